@@ -1,0 +1,24 @@
+using System.Globalization;
+
+namespace CarScannerMaui.Common.XAMLConverters;
+
+public class DTCStatusCollectionToStringConverter : IValueConverter
+{
+    public object? Convert(object? value, Type? targetType, object? parameter, CultureInfo? culture)
+    {
+        // Joins status texts with ", " and skips null entries; any other input gives null.
+        if ((value is not null) && (value is IEnumerable<string> descriptions))
+            return string.Join(", ", descriptions.Where(item => item is not null));
+        return null;
+    }
+
+    public object? ConvertBack(object? value, Type? targetType, object? parameter, CultureInfo? culture)
+    {
+        // Splits on commas and on spaces, so a status that contains a space comes back as two
+        // entries. Empty text gives null, not an empty list.
+        if ((value is string descriptions) && !string.IsNullOrEmpty(descriptions))
+            return descriptions.Split([',', ' '], StringSplitOptions.RemoveEmptyEntries).ToList();
+        return null;
+    }
+
+}

@@ -1,0 +1,41 @@
+using CarScannerMaui.OBD2;
+using System.Globalization;
+using CarScannerMaui.ELM327_Device;
+
+namespace CarScannerMaui.Common.XAMLConverters;
+
+internal class OBDReaderStatusConnectingToELMToTrueConverter : IValueConverter
+{
+    public object? Convert(object? value, Type? targetType, object? parameter, CultureInfo? culture)
+    {
+        if ((value is null) || (value is not ECU_STATUSES status))
+            return null;
+        // True only while the adapter hardware is connecting. Every listed later state gives
+        // false.
+        switch (status)
+        {
+            case ECU_STATUSES.HardwareConnecting:
+                return true;
+                
+            case ECU_STATUSES.HardwareConnected:
+            case ECU_STATUSES.CodingAvailable:
+            case ECU_STATUSES.IdentsAvailable:
+            case ECU_STATUSES.CommandLineMode:
+            case ECU_STATUSES.NoECU:
+                return false;
+                
+            case ECU_STATUSES.NoHardware:
+                return false;
+                
+        }
+        // Any status missing from the switch gives null, not false.
+        return null;
+    }
+
+    public object? ConvertBack(object? value, Type? targetType, object? parameter, CultureInfo? culture)
+    {
+        // No need to convert back
+        throw new NotSupportedException();
+    }
+
+}

@@ -1,0 +1,55 @@
+using CarScannerMaui.Dashboard;
+using CarScannerMaui.Dashboard.ViewModels;
+using CarScannerMaui.Dashboard.Views;
+
+namespace CarScannerMaui.Dashboard.DashboardPageTemplates
+{
+    /// <summary>
+    /// This shares DashboardTypes.BigTop with Dash_1big4small_top. ItemsCount (3 versus 5) tells
+    /// the two apart.
+    /// </summary>
+    public class Dash_1big2small : BaseDashboardPage
+    {
+        public Dash_1big2small() : base()
+        {
+            // 2 rows x 2 columns gives 4 cells for the 3 tiles that ItemsCount reports.
+            SetRowsAndColumns(2, 2);
+        }
+
+        public override DashboardTypes DashboardType
+        {
+            get
+            {
+                return DashboardTypes.BigTop;
+            }
+        }
+
+        /// <summary>
+        /// Each template overrides both orientations, so rotating never falls back to the base
+        /// layout.
+        /// </summary>
+        protected override void RotateVertical()
+        {
+        }
+
+        protected override void RotateHorizontal()
+        {
+        }
+
+        public override string PreviewFile
+        {
+            get
+            {
+                return Constants.DASH_SPLIT_JPG;
+            }
+        }
+
+        public override int ItemsCount
+        {
+            get
+            {
+                return 3;
+            }
+        }
+    }
+}

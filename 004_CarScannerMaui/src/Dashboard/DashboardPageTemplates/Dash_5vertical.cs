@@ -1,0 +1,25 @@
+namespace CarScannerMaui.Dashboard.DashboardPageTemplates;
+
+public class Dash_5vertical : BaseDashboardPage
+{
+    public override DashboardTypes DashboardType => DashboardTypes.Fivevertical;
+
+    public override string PreviewFile => "Dash_5vertical.png";
+
+    /// <summary>
+    /// Five slots, one per vertical column; keep in step with the Fivevertical layout.
+    /// </summary>
+    public override int ItemsCount => 5;
+
+    protected override void RotateVertical()
+    {
+    }
+
+    protected override void RotateHorizontal()
+    {
+    }
+
+    public Dash_5vertical() : base()
+    {
+    }
+}

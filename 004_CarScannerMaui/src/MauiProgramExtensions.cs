@@ -1,0 +1,95 @@
+using CommunityToolkit.Maui;
+
+using Microsoft.Maui.Platform;
+using SkiaSharp.Views.Maui.Controls.Hosting;
+using MR.Gestures;
+
+using LocalizationResourceManager.Maui;
+
+using System.Globalization;
+
+using CarScannerMaui.Diagnostics;
+using CarScannerMaui.Dashboard;
+using CarScannerMaui.Dashboard.Widgets;
+using CarScannerMaui.Settings;
+using CarScannerMaui.Values;
+using Microsoft.Maui.Controls.Handlers.Compatibility;
+
+
+#if ANDROID
+using CarScannerMaui.OBD2.Android;
+using CarScannerMaui.Platforms.Android.Handlers;
+#endif
+
+namespace CarScannerMaui
+{
+    public static class MauiProgramExtensions
+    {
+        public static MauiAppBuilder UseMauiAppCarScanner(this MauiAppBuilder builder)
+        {
+            
+            LocalizationManager.Current.SaveLanguagePrefs = true;
+            LocalizationManager.Current.AddOtherCulture(new CultureInfo("be"));
+            LocalizationManager.Current.AddOtherCulture(new CultureInfo("sh"));
+            LocalizationManager.Current.AddOtherCulture(new CultureInfo("zh-Hans"));
+            
+            builder
+                .UseMauiApp<App>()
+                .UseFontGoogleIcon().ConfigureFonts(fonts =>
+                {
+                    
+                    fonts.AddFont("MaterialSymbolsRounded[FILL,GRAD,opsz,wght].ttf", "MaterialIcons");
+                    fonts.AddFont("materialdesignicons-webfont.ttf", "MaterialDesign");
+                    fonts.AddFont("OpenSans-Regular.ttf", "OpenSansRegular");
+                    fonts.AddFont("OpenSans-Semibold.ttf", "OpenSansSemibold");
+
+                })
+                .UseMauiCommunityToolkit()
+                .UseSkiaSharp()
+                .UseLocalizationResourceManager(settings =>
+                {
+                    settings.InitialCulture = new CultureInfo("en");
+                    settings.RestoreLatestCulture(true);
+                })
+                .UseNativeLocalizationManager()
+                
+                .RegisterDashboardServices()
+                .RegisterDialogServices()
+
+                
+                .HandlersManageLifeCycle()
+                .ConfigureMauiHandlers(handlers =>
+                {
+                    handlers.AddHandler<Microsoft.Maui.Platform.ContentPanel, CarScannerContentPanelHandler>();
+                    handlers.AddHandler<FlyoutPage, FlyoutPageRenderer>();
+                    
+                    // Visual element handlers
+        #if ANDROID
+                    handlers.AddHandler<Button, CarScannerButtonHandler>();
+                    handlers.AddHandler<Entry, CarScannerEntryHandler>();
+                    handlers.AddHandler<Image, CarScannerImageHandler>();
+                    handlers.AddHandler<Label, CarScannerLabelHandler>();
+                    handlers.AddHandler<Picker, CarScannerPickerHandler>();
+                    handlers.AddHandler<DatePicker, CarScannerDatePickerHandler>();
+                    handlers.AddHandler<TimePicker, CarScannerTimePickerHandler>();
+                    handlers.AddHandler<RadioButton, CarScannerRadioButtonHandler>();
+                    handlers.AddHandler<CarScannerMaui.Controls.Android.ActivityIndicator, CarScannerMaui.Controls.Android.ActivityIndicatorRenderer>();
+                    handlers.AddHandler<CarScannerMaui.Controls.Android.CarScannerWebView, CarScannerMaui.Controls.Android.CarScannerWebViewRendererAndroid>();
+
+
+                  
+                    handlers.AddHandler<GestureViewGroup, GestureViewGroupHandler>();
+                    handlers.AddHandler<ShellContent, CarScannerMaui.Controls.Android.CarScannerShellContentHandler>();
+        #endif
+                });
+            builder.Services.AddSingleton<PermissionService>();
+
+            
+#if ANDROID
+            builder.Services.AddSingleton<CarScannerMaui.OBD2.IOBD2Connection, CarScannerMaui.OBD2.Android.OBD2ConnectionBluetoothAndroid>();
+#endif
+            
+            return builder;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using CarScannerMaui.OBD2.PIDS;
+
+namespace CarScannerMaui.Navigation.Arguments;
+
+/// <summary>
+/// Callback defaults to null when omitted, so receivers may get none.
+/// </summary>
+public sealed record SettingsPidOverrideNavigationArgs(
+    IPID Pid,
+    Action<IPID>? Callback = null
+);

@@ -1,0 +1,45 @@
+using CarScannerMaui.T15Mappings;
+using LocalizationResourceManager.Maui;
+using System.Timers;
+
+namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Common;
+
+class PID_TotalDistance_AllTime : CalculatedPIDV2
+{
+    IPIDFloatValue DistancePID;
+    public override void Initialize()
+    {
+        if (!CustomPIDs.Any(x => x.Name == "COMMON.TOTALDISTANCE.ALLTIME.KM"))
+        {
+            Shortname = "COMMON.TOTALDISTANCE.ALLTIME.KM";
+            Name = "Total distance";
+            Unit = "km";
+
+            // Built on the raw total-distance reading. The custom branch never looks it up, so
+            // DistancePID stays null there.
+            DistancePID = VehicleManager.GetAvailablePID(PIDCodesReference.TotalDistance) as IPIDFloatValue;
+
+            if (DistancePID != null)
+                IsAvailable = true;
+            else
+                IsAvailable = false;
+
+        }
+        else
+        {
+            var pidCustom = CustomPIDs.Find(x => x.Name == "COMMON.TOTALDISTANCE.ALLTIME.KM");
+            if (pidCustom != null)
+            {
+                CopyFromCustomPID(pidCustom);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Reset leaves this long-term value untouched.
+    /// </summary>
+    public override void ResetValues()
+    {
+
+    }
+}

@@ -1,0 +1,23 @@
+using CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Common;
+
+namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
+{
+	/// <summary>
+	/// The trip average is built from trip distance and trip fuel used.
+	/// </summary>
+	internal class PID_AVGFuelConsumption : CalculatedPIDV2
+	{
+		CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Common.PID_TotalDistance distancePID;
+		PID_TotalFuelUsed fuelUsedPID;
+
+		public override void Initialize()
+		{
+			// The result is cast twice. A lookup of another type leaves distancePID null.
+			distancePID = this.followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(
+												PIDsLocator.GetPIDKey<CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Common.PID_TotalDistance>(), false) as CalculatedPIDV2) as CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Common.PID_TotalDistance;
+
+			fuelUsedPID = this.followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(
+												PIDsLocator.GetPIDKey<PID_TotalFuelUsed>(), false) as CalculatedPIDV2) as PID_TotalFuelUsed;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using CarScannerMaui.OBD2.Helper.Data;
+using CarScannerMaui.OBD2.InternalStatistics;
+
+namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
+{
+	/// <summary>
+	/// Today's average from today's fuel used and distance totals.
+	/// </summary>
+	internal class PID_AvgFuelConsumptionStatistics_Today : CalculatedPIDV2
+	{
+		IPIDFloatValue FuelUsedPID;
+		IPIDFloatValue DistanceTravelledPID;
+
+		public override void Initialize()
+		{
+			FuelUsedPID = this.followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_TotalFuelUsed_Today>(
+								PIDsLocator.GetPIDKey<PID_TotalFuelUsed_Today>(), false) as CalculatedPIDV2);
+			DistanceTravelledPID = this.followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<Common.PID_TotalDistance_Today>(
+								PIDsLocator.GetPIDKey<Common.PID_TotalDistance_Today>(), false) as CalculatedPIDV2);
+		}
+	}
+}

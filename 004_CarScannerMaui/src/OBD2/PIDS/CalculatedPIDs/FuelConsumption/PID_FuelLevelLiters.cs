@@ -1,0 +1,22 @@
+using CarScannerMaui.Common;
+using CarScannerMaui.OBD2.CommandsRunner;
+using CarScannerMaui.OBD2.Helper.Data;
+using CarScannerMaui.OBD2.PIDS.UnitConverters;
+
+namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
+{
+	/// <summary>
+	/// Liters in the tank are derived from the tank level percentage.
+	/// </summary>
+	internal class PID_FuelLevelLiters : CalculatedPIDV2
+	{
+		IPIDFloatValue pidFuelPercent;
+
+		public override void Initialize()
+		{
+			this.pidFuelPercent = this.followingPIDs.Add(
+				PIDsLocator.GetPIDByCommandKey<PID_FuelTankLevel>(
+					PIDsLocator.GetPIDKey<PID_FuelTankLevel>(), false) as PIDFloatValue);
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption;
+
+namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
+{
+	/// <summary>
+	/// Free tank space is derived from the fuel level in liters, which in turn follows the tank
+	/// level percentage.
+	/// </summary>
+	internal class PID_FreeSpaceInFuelTank : CalculatedPIDV2
+	{
+		IPIDFloatValue pidFuelLevelLiters;
+
+		public override void Initialize()
+		{
+			this.pidFuelLevelLiters = this.followingPIDs.Add(
+				PIDsLocator.GetPIDByCommandKey<PID_FuelLevelLiters>(
+					PIDsLocator.GetPIDKey(typeof(PID_FuelLevelLiters)), false) as CalculatedPIDV2);
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using CarScannerMaui.Common;
+using CarScannerMaui.OBD2.Helper.Data;
+using CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption;
+using OBD.Common.Database;
+
+namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
+{
+	/// <summary>
+	/// Torque follows power-from-fuel-consumption and RPM. That power PID in turn follows the
+	/// instant fuel rate.
+	/// </summary>
+	public class PID_TorqueFromPower_Fuel : CalculatedPIDV2
+	{
+		IPIDFloatValue POWER;
+		IPIDFloatValue RPM;
+
+		public override void Initialize()
+		{
+			POWER = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_PowerFromFuelConsumption>(PIDsLocator.GetPIDKey<PID_PowerFromFuelConsumption>(), false)) as PIDFloatValue;
+
+			RPM = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_RPM>(PIDsLocator.GetPIDKey<PID_RPM>(), false)) as PIDFloatValue;
+		}
+	}
+}

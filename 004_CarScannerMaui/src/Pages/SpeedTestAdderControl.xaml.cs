@@ -1,0 +1,34 @@
+namespace CarScannerMaui.Pages;
+
+using CarScannerMaui.Common.Interfaces;
+using CarScannerMaui.OBD2;
+
+using static CarScannerMaui.MauiProgram;
+using static CarScannerMaui.Common.Services.ConnectionManager;
+using static CarScannerMaui.Intefaces.IProtocolComms;
+using static CarScannerMaui.OBD2.OBD2Utils;
+using static CarScannerMaui.SpeedTest.ProxySpeedTest;
+
+public partial class SpeedTestAdderControl : ContentView
+{
+    public SpeedTestAdderControl()
+    {
+        InitializeComponent();
+    }
+
+    private void btnOK_Clicked(object sender, EventArgs e)
+    {
+        this.Feedback();
+        DialogResult = true;
+        // Both buttons are disabled once a choice is made, so a second tap cannot overwrite
+        // DialogResult.
+        btnCancel.IsEnabled = btnOK.IsEnabled = false;
+    }
+
+    private void btnCancel_Clicked(object sender, EventArgs e)
+    {
+        this.Feedback();
+        DialogResult = false;
+        btnCancel.IsEnabled = btnOK.IsEnabled = false;
+    }
+}

@@ -1,0 +1,8 @@
+namespace CarScannerMaui;
+
+/// <summary>
+/// Adds nothing to ContentPage; it only provides a distinct page type.
+/// </summary>
+public class StatusBarPage : ContentPage
+{
+}

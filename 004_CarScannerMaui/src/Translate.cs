@@ -1,0 +1,13 @@
+using LocalizationResourceManager.Maui;
+using CarScannerMaui.Values;
+
+namespace CarScannerMaui;
+
+public class Translate
+{ 
+
+    /// <summary>
+    /// Marker text used when a translation key is not found.
+    /// </summary>
+    public const string KEY_NOT_FOUND = "TRANSLATION MANAGER KEY NOT FOUND";
+}
