@@ -32,6 +32,8 @@ namespace CarScannerMaui.Common
             this._ba = bitArray_;
         }
 
+        private int GetIndex(int index) => _ba.Length - 1 - index;
+
         public bool this[int index]
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -2,6 +2,8 @@ using System.Runtime.CompilerServices;
 
 namespace CarScannerMaui.Common
 {
+    public enum InitialCrcValue { Zeros, NonZero1 = 0xffff, NonZero2 = 0x1D0F }
+
     #region Класс для вычисления CRC16-CCITT
     internal class Crc16Ccitt
     {

@@ -167,6 +167,12 @@ namespace CarScannerMaui.Common
 
         }
 
+        public Enumerator GetEnumerator() => new Enumerator(this);
+
+        IEnumerator<T> IEnumerable<T>.GetEnumerator() => GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
         /// <summary>
         /// Enumerate the contents of the ring buffer.
         /// </summary>
@@ -194,6 +200,9 @@ namespace CarScannerMaui.Common
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get => Current!;
             }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public bool MoveNext() => ++_idx < _buf.Count;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void Reset() => _idx = -1;
