@@ -8,10 +8,11 @@ namespace FeatureInstallerLib
         public IPAddress Address { get; set; }
         public int Port { get; set; }
         /// <summary>
-        /// Write-only: the value is stored but not exposed by ToString or any getter.
+        /// Not shown by ToString.
         /// </summary>
         public int DiagnosticAddress
         {
+            get => _DiagnosticAddress;
             set
             {
                 _DiagnosticAddress = value;
@@ -20,6 +21,7 @@ namespace FeatureInstallerLib
         int _DiagnosticAddress;
         public long MacAddress
         {
+            get => _MacAddress;
             set
             {
                 _MacAddress = value;
@@ -28,6 +30,10 @@ namespace FeatureInstallerLib
         long _MacAddress;
         public VciDeviceType VciDeviceType { get; set; }
         public IPAddress AdapterAddress { get; set; }
+        /// <summary>
+        /// Image file for the gateway's certificate state; null shows the page's error image.
+        /// </summary>
+        public string? CertificateImageSource { get; set; }
         /// <summary>
         /// Shows VIN, endpoint and device type only; adapter address, MAC and diagnostic address
         /// are left out.

@@ -12,7 +12,8 @@ namespace FeatureInstallerLib
     {
 
         private static IPAddress _defaultAddress = IPAddress.Any;
-        private static readonly IPAddress GoogleIpV4 = new IPAddress([8, 8, 8, 8]);
+        // A setting (FI_PROBE_ADDRESS) points the probe elsewhere, e.g. at 127.0.0.1 for runs and tests.
+        private static readonly IPAddress GoogleIpV4 = IPAddress.Parse(Environment.GetEnvironmentVariable("FI_PROBE_ADDRESS") ?? "8.8.8.8");
         private static readonly IPAddress GoogleIpV6 = IPAddress.Parse("2001:4860:4860::8888");
 
         /// <summary>

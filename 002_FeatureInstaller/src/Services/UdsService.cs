@@ -438,6 +438,34 @@ public partial class UdsService: IDisposable, IAsyncDisposable
     }
 
     /// <summary>
+    /// Decode a read-SVK response: 62 F1 01, then the header (version, programming dependencies,
+    /// entry count as 2 bytes, programming date as 3 BCD bytes YY MM DD), then 8 bytes per entry.
+    /// </summary>
+    /// <exception cref="UdsException">Thrown when the data is short or garbled.</exception>
+    private static List<string> DecodeSvkResponse(UdsMessage response)
+    {
+        var data = response.Message.Span;
+        if (data.Length < 10 || data[0] != 0x62 || data[1] != 0xF1 || data[2] != 0x01)
+        {
+            throw new UdsException(0x02, "invalid svk response");
+        }
+
+        var count = System.Buffers.Binary.BinaryPrimitives.ReadUInt16BigEndian(data.Slice(5, 2));
+        if (UInt32ToBcd(data[7]) == 0xFF || UInt32ToBcd(data[8]) == 0xFF || UInt32ToBcd(data[9]) == 0xFF)
+        {
+            throw new UdsException(0x02, "invalid svk programming date");
+        }
+
+        var entries = data[10..];
+        if (count == 0 || entries.Length != count * 8)
+        {
+            throw new UdsException(0x02, $"svk holds {entries.Length} bytes for {count} entries");
+        }
+
+        return DecodeSvkList(entries);
+    }
+
+    /// <summary>
     /// Decode a list of SVK elements.
     /// </summary>
     /// <param name="data">The SVK data read from the ECU.</param>

@@ -24,7 +24,6 @@ public partial class AppViewModel : ObservableObject
     /// A flag indicating whether the page is busy. This flag is used to disable most of the page's widgets.
     /// </summary>
     [NotifyPropertyChangedFor(nameof(IsNotBusy))]
-    [ExcludeFromCodeCoverage]
     [ObservableProperty]
     public partial bool IsBusy { get; set; }
 
@@ -36,7 +35,6 @@ public partial class AppViewModel : ObservableObject
     /// <summary>
     /// The status message displayed to the user.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     [ObservableProperty]
     public partial string StatusMessage { get; set; }
 
@@ -53,21 +51,18 @@ public partial class AppViewModel : ObservableObject
     /// <summary>
     /// If true, the identify button is enabled.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     [ObservableProperty]
     public partial bool IsIdentifyEnabled { get; set; }
 
     /// <summary>
     /// If true, the option button is enabled.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     [ObservableProperty]
     public partial bool IsOptionEnabled { get; set; }
 
     /// <summary>
     /// If true, the start button is enabled.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     [ObservableProperty]
     public partial bool IsStartEnabled { get; set; }
 
