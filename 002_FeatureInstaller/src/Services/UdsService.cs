@@ -561,6 +561,18 @@ public partial class UdsService: IDisposable, IAsyncDisposable
     public static ReadOnlyMemory<byte> ClearDtcListMessage => new byte[] { 0x14, 0xFF, 0xFF, 0xFF };
 
     public static ReadOnlyMemory<byte> ReadDtcListMessage => new byte[] { 0x19, 0x02, 0x0C };
+
+    /// <summary>
+    /// Read the feature enable code (FSC) status: 62 25 02, then per feature its 2-byte id and
+    /// 00 (no FSC) or 01 (valid FSC stored).
+    /// </summary>
+    public static ReadOnlyMemory<byte> ReadFscStatusMessage => new byte[] { 0x22, 0x25, 0x02 };
+
+    /// <summary>
+    /// Store the feature enable code (FSC) of one feature: 2E 25 03, the 2-byte feature id, the FSC.
+    /// </summary>
+    public static ReadOnlyMemory<byte> BuildStoreFscMessage(ushort featureId, byte[] fsc) =>
+        new byte[] { 0x2E, 0x25, 0x03, (byte)(featureId >> 8), (byte)featureId }.Concat(fsc).ToArray();
     public static ReadOnlyMemory<byte> ReadSupportedDtcListMessage => new byte[] { 0x19, 0x0A };
 
     /// <summary>
@@ -796,7 +808,7 @@ public class UdsMessage
     /// <summary>
     /// Gets a value indicating whether this is a negative response.
     /// </summary>
-    public bool IsNegativeResponse => Message.Span[0] == 0x7F;
+    public bool IsNegativeResponse => !Message.IsEmpty && Message.Span[0] == 0x7F;
 
     /// <summary>
     /// Gets or sets the message.
