@@ -1,0 +1,66 @@
+using System.Diagnostics;
+using System.Net;
+using System.Text;
+using HsfzGateway;
+
+namespace FeatureInstaller.Tests;
+
+/// <summary>
+/// The program itself, started as a process on the headless host, with the gateway stand-in and a
+/// validation service that refuses every code.
+/// </summary>
+public class StartPageRunTests
+{
+    [Fact]
+    public async Task Start_page_finds_the_car_copies_its_vin_masks_the_code_and_shows_the_refusal()
+    {
+        using var gateway = new Gateway();
+        gateway.Start();
+        using var validation = new HttpListener();
+        validation.Prefixes.Add("http://127.0.0.1:5080/");
+        validation.Start();
+        var requests = new List<string>();
+        _ = Task.Run(async () =>
+        {
+            while (validation.IsListening)
+            {
+                var context = await validation.GetContextAsync();
+                requests.Add(await new StreamReader(context.Request.InputStream).ReadToEndAsync());
+                var answer = Encoding.UTF8.GetBytes("{\"Success\":false,\"Message\":\"unknown code\"}");
+                await context.Response.OutputStream.WriteAsync(answer);
+                context.Response.Close();
+            }
+        });
+
+        var data = Directory.CreateTempSubdirectory().FullName;
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "FeatureInstaller.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        start.Environment["HEADLESS_DATA"] = data;
+        start.Environment["FI_PROBE_ADDRESS"] = "127.0.0.1";
+        start.Environment["FI_DISCOVERY_TARGET"] = $"127.0.0.1:{gateway.UdpPort}";
+        using var app = Process.Start(start)!;
+        var errors = app.StandardError.ReadToEndAsync();
+        await app.StandardInput.WriteAsync("wait 3000\nhold WBA00000000000001\ntap WBA00000000000001\ntype CodeInput abcde12345\nwait 1500\nquit\n");
+        app.StandardInput.Close();
+        var output = await app.StandardOutput.ReadToEndAsync();
+        await app.WaitForExitAsync();
+
+        Assert.True(output.Contains("1 vehicle found."), output + await errors);
+        Assert.Contains("Label \"127.0.0.1\"", output);
+        Assert.Contains("[clipboard] WBA00000000000001", output);
+        Assert.Contains("Entry #CodeInput value=\"ABCDE-12345\"", output);
+        Assert.Contains("Label \"The code is not valid.\"", output);
+        Assert.Contains("Button \"Continue\" [disabled]", output);
+        Assert.Contains("\"code\":\"ABCDE-12345\"", requests.First());
+
+        // The log: the marker byte, the RSA-2048 block that wraps the key, then the AES-CTR stream.
+        var log = File.ReadAllBytes(Directory.GetFiles(Path.Combine(data, "AppData"), "FeatureInstaller_log-*.log").Single());
+        Assert.Equal(0xAE, log[0]);
+        Assert.True(log.Length > 1 + 256);
+        Assert.DoesNotContain("StartFindVehicles", Encoding.ASCII.GetString(log));
+    }
+}
