@@ -36,6 +36,8 @@ namespace FeatureInstallerLib
             _clientId = clientId;
             _serviceId = serviceId;
             _remoteUsingSsl = remoteUsingSsl;
+            // Passive mode listens on the port of the endpoint it relays to.
+            _srcPort = remoteEp?.Port ?? 0;
             _logger.LogInformation("new netproxy: {serviceId}: {localEp} <=> {remoteEp}", _serviceId, _localEp, _remoteEp);
         }
 

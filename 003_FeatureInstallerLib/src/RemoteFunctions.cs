@@ -19,10 +19,10 @@ namespace FeatureInstallerLib
         public static string ValidateFeatureCodeUrl { get; set; }
 
         /// <summary>
-        /// Asks the validation service whether the code is valid. A transport or server error gives
+        /// Asks the validation service whether the code is valid (for the car with this VIN, when given). A transport or server error gives
         /// a failed result with the error as its message.
         /// </summary>
-        public static async Task<ValidateCodeResult> ValidateFeatureCodeAsync(string code, string appId)
+        public static async Task<ValidateCodeResult> ValidateFeatureCodeAsync(string code, string appId, string? vin = null)
         {
             var source = SrcAddress;
             using var handler = new SocketsHttpHandler();
@@ -47,7 +47,7 @@ namespace FeatureInstallerLib
             using var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(20) };
             try
             {
-                using var response = await client.PostAsJsonAsync(ValidateFeatureCodeUrl, new ValidateCodeRequest { Code = code, AppId = appId });
+                using var response = await client.PostAsJsonAsync(ValidateFeatureCodeUrl, new ValidateCodeRequest { Code = code, AppId = appId, Vin = vin });
                 if (!response.IsSuccessStatusCode)
                     return new ValidateCodeResult { Success = false, Message = $"{(int)response.StatusCode} {response.ReasonPhrase}" };
                 return await response.Content.ReadFromJsonAsync<ValidateCodeResult>()

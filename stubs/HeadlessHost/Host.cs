@@ -1,6 +1,7 @@
 // Stand-in for what Android / iOS do for a MAUI app: the UI thread and its dispatcher, the
 // Essentials (through MAUI's internal static hooks), the window made from the application, and a
 // text screen over that window (see TextScreen).
+#pragma warning disable CS0612 // named font sizes are obsolete in MAUI but still asked of the platform
 using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
@@ -61,7 +62,6 @@ public static class Host
 
     sealed class NamedFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
     {
-#pragma warning disable CS0612 // NamedSize is what the interface takes
         public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
         {
             NamedSize.Micro => 10, NamedSize.Small => 12, NamedSize.Medium => 16, NamedSize.Large => 20,

@@ -93,6 +93,25 @@ public sealed class MainViewModelTests : IDisposable
     }
 
     [Fact]
+    public async Task Copy_logs_puts_both_logs_on_the_clipboard()
+    {
+        Validate(true);
+        await _vm.IdentifyCommand.ExecuteAsync(null);
+        lock (typeof(MainViewModelTests))
+        {
+            if (!s_hostInstalled)
+                HeadlessHost.Host.Install("FeatureInstaller.Tests", "1.0");
+            s_hostInstalled = true;
+        }
+        await _vm.CopyLogsCommand.ExecuteAsync(null);
+        var text = await Clipboard.Default.GetTextAsync();
+        Assert.Contains($"VIN: {Gateway.DefaultVin}", text);
+        Assert.Contains("Identify", text);
+    }
+
+    static bool s_hostInstalled;
+
+    [Fact]
     public async Task Reset_waits_until_the_ecu_answers_again()
     {
         Validate(true);
@@ -114,5 +133,49 @@ public sealed class MainViewModelTests : IDisposable
         Assert.Equal(1, _gateway.Ecus[0x40].FeatureStatus[0x0120]);
         Assert.Equal(1, _gateway.Ecus[0x10].FeatureStatus[0x00A1]);
         Assert.Contains("ECU 40: 1 feature(s) installed", _vm.ExecutionLog);
+    }
+}
+
+/// <summary>
+/// Start with a code that names a relay: the car is reached through the tunnel for the run.
+/// </summary>
+public class StartTunnelTests
+{
+    [Fact]
+    public async Task Start_opens_the_tunnel_so_the_relay_reaches_the_car()
+    {
+        using var gateway = new Gateway();
+        gateway.Start(0, 0);
+        using var key = System.Security.Cryptography.RSA.Create(2048);
+        var request = new System.Security.Cryptography.X509Certificates.CertificateRequest("CN=CertificateServices", key,
+            System.Security.Cryptography.HashAlgorithmName.SHA256, System.Security.Cryptography.RSASignaturePadding.Pkcs1);
+        using var cert = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
+        using var serverCert = System.Security.Cryptography.X509Certificates.X509CertificateLoader.LoadPkcs12(cert.Export(System.Security.Cryptography.X509Certificates.X509ContentType.Pfx), null);
+        RemoteClient.PinnedPublicKeySha256 = Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(cert.GetPublicKey()));
+        var relay = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        relay.Start();
+
+        var vm = new MainViewModel(NullLoggerFactory.Instance);
+        vm.SetGatewayInfo(new GatewayInfo { Vin = Gateway.DefaultVin, Address = IPAddress.Loopback, Port = gateway.TcpPort, DiagnosticAddress = 0x10, AdapterAddress = IPAddress.Loopback });
+        vm.SetCodeResult("ABCDE-12345", new ValidateCodeResult { Success = true, FeatureList = "40:0120:0102030405060708", Endpoint = $"127.0.0.1:{((IPEndPoint)relay.LocalEndpoint).Port}" });
+        var run = vm.StartCommand.ExecuteAsync(null);
+
+        using var client = await relay.AcceptTcpClientAsync();
+        var stream = client.GetStream();
+        var header = new List<byte>();
+        for (int b; (b = stream.ReadByte()) != '\n';) header.Add((byte)b);
+        Assert.Equal($"{Gateway.DefaultVin};ABCDE-12345", System.Text.Encoding.UTF8.GetString(header.ToArray()));
+        stream.WriteByte(1);
+        using var tls = new System.Net.Security.SslStream(stream);
+        await tls.AuthenticateAsServerAsync(serverCert);
+        await tls.WriteAsync(new byte[] { 0, 0, 0, 5, 0, 1, 0xF4, 0x10, 0x22, 0xF1, 0x90 }); // HSFZ: read the VIN
+        var answer = new byte[11 + 8 + 3 + 17];
+        await tls.ReadExactlyAsync(answer);
+        Assert.Equal(Gateway.DefaultVin, System.Text.Encoding.ASCII.GetString(answer, 22, 17));
+
+        await run;
+        Assert.Equal("Start: done", vm.Status);
+        vm.Disconnect();
+        relay.Stop();
     }
 }

@@ -26,6 +26,14 @@ public partial class CodeValidationPopup : PopupBase
         CodeInput.Behaviors.Add(maskedBehavior);
     }
 
+    /// <summary>
+    /// The state is the tapped car's gateway; its VIN goes with the code to the validation.
+    /// </summary>
+    protected override void Initialize(object state)
+    {
+        _vm.Vin = (state as FeatureInstallerLib.GatewayInfo)?.Vin ?? string.Empty;
+    }
+
     protected override void OnAppearing()
     {
         base.OnAppearing();

@@ -106,12 +106,13 @@ public partial class AppViewModel : ObservableObject
         if (firstTime)
         {
             // The source address is looked up off the UI thread and only on the first scan.
-            // RemoteClient and RemoteFunctions always share the same value.
+            // RemoteClient, RemoteFunctions and the tunnel always share the same value.
             await Task.Run(() =>
             {
                 var srcAddress = NetworkUtils.GetOnlineInterfaceAddress();
                 RemoteClient.SrcAddress = srcAddress;
                 RemoteFunctions.SrcAddress = srcAddress;
+                NetworkProxy.WanAddress = srcAddress;
                 _logger.LogInformation("SrcAddress: {address}", RemoteClient.SrcAddress);
             });
         }

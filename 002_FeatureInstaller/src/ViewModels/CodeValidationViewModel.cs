@@ -152,7 +152,7 @@ public partial class CodeValidationViewModel : ObservableObject
         try
         {
             RemoteFunctions.ValidateFeatureCodeUrl = AppResources.UrlA;
-            Result = await RemoteFunctions.ValidateFeatureCodeAsync(FeatureCode, AppId);
+            Result = await RemoteFunctions.ValidateFeatureCodeAsync(FeatureCode, AppId, Vin);
             IsFeatureCodeValid = Result is { Success: true } == true;
         }
         catch (Exception)

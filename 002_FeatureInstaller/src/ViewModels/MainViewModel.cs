@@ -25,6 +25,7 @@ public partial class MainViewModel : ObservableObject
     readonly ILogger<MainViewModel> _logger;
     readonly UdsService _uds;
     GatewayInfo _gw;
+    string _code;
     ValidateCodeResult _result;
     List<FeatureCode> _features = [];
     bool _connected;
@@ -83,6 +84,7 @@ public partial class MainViewModel : ObservableObject
 
     public void SetCodeResult(string code, ValidateCodeResult? result)
     {
+        _code = code;
         _result = result;
         _features = result is { Success: true } ? FeatureCode.ParseList(result.FeatureList, Detail) : [];
         Detail($"Feature code {code}: {_features.Count} feature(s)");
@@ -197,10 +199,40 @@ public partial class MainViewModel : ObservableObject
 
     /// <summary>
     /// The installation run: for each ECU, extended session, the feature codes stored, a restart to
-    /// activate them, then a check that every feature reads back as stored.
+    /// activate them, then a check that every feature reads back as stored. When the code names a
+    /// relay (its Endpoint, "host:port"), the car is reachable through a tunnel to it for the run.
     /// </summary>
     [RelayCommand]
     Task Start() => RunJob("Start", async ct =>
+    {
+        var tunnel = await OpenTunnel();
+        try
+        {
+            await Install(ct);
+        }
+        finally
+        {
+            tunnel?.Cancel();
+        }
+    });
+
+    async Task<NetworkProxy?> OpenTunnel()
+    {
+        if (string.IsNullOrEmpty(_result.Endpoint))
+        {
+            return null;
+        }
+
+        var endpoint = _result.Endpoint.Split(':');
+        var address = (await Dns.GetHostAddressesAsync(endpoint[0])).First(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork);
+        var relay = new IPEndPoint(address, int.Parse(endpoint[1], CultureInfo.InvariantCulture));
+        Exec($"Remote tunnel to {relay}");
+        var tunnel = new NetworkProxy(_logger, _gw.AdapterAddress ?? IPAddress.Any, new IPEndPoint(_gw.Address, _gw.Port), relay, _gw.Vin, _code, true);
+        await tunnel.Run();
+        return tunnel;
+    }
+
+    async Task Install(CancellationToken ct)
     {
         var ecus = _features.Select(f => f.Ecu).Distinct().ToList();
         OverallProgress = 0;
@@ -240,7 +272,7 @@ public partial class MainViewModel : ObservableObject
             OverallProgress = (i + 1.0) / ecus.Count;
             Exec($"ECU {ecu:X2}: {features.Count} feature(s) installed");
         }
-    });
+    }
 
     async Task ResetEcu(byte ecu, CancellationToken ct)
     {
@@ -324,7 +356,7 @@ public partial class MainViewModel : ObservableObject
             await job(cancel.Token);
             Status = $"{name}: done";
         }
-        catch (Exception ex) when (ex is UdsException or TimeoutException or OperationCanceledException or IOException or InvalidOperationException)
+        catch (Exception ex) when (ex is UdsException or TimeoutException or OperationCanceledException or IOException or InvalidOperationException or System.Net.Sockets.SocketException or FormatException or IndexOutOfRangeException)
         {
             _logger.LogError(ex, "{job} failed", name);
             Exec($"{name} failed: {ex.Message}");

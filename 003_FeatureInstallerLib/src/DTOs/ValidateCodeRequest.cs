@@ -7,5 +7,6 @@ namespace FeatureInstallerLib.DTOs
     {
         public string Code { get; set; }
         public string AppId { get; set; }
+        public string? Vin { get; set; }
     }
 }

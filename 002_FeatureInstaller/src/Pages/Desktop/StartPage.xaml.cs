@@ -48,6 +48,7 @@ namespace FeatureInstaller.Pages.Desktop
 
             // The popup is taken from the service container on every tap.
             var popup = App.ServiceProvider.GetService<CodeValidationPopup>();
+            popup.SetInitialState(_gw);
             // Register the close callback before pushing, so the result reaches
             // CodeValidationCloseAction.
             popup.OnResult<Tuple<string, RemoteCloudContracts.ValidateCodeResult>>(

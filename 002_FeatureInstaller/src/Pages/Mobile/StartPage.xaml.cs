@@ -45,6 +45,7 @@ namespace FeatureInstaller.Pages.Mobile
             _gw = gw;
 
             var popup = App.ServiceProvider.GetService<CodeValidationPopup>();
+            popup.SetInitialState(_gw);
             popup.OnResult<Tuple<string, ValidateCodeResult>>(CodeValidationCloseAction);
             await Mopups.Services.MopupService.Instance.PushAsync(popup);
         }
