@@ -33,13 +33,6 @@ public class TouchBehavior : Behavior<VisualElement>
     public static readonly BindableProperty LongPressCommandParameterProperty =
         Create(nameof(LongPressCommandParameter), typeof(object));
 
-    // Named so by Pages/Mobile/StartPage.xaml of the feature installer; run together with LongPressCommand.
-    public static readonly BindableProperty LongPressCompletedCommandProperty =
-        Create(nameof(LongPressCompletedCommand), typeof(ICommand));
-
-    public static readonly BindableProperty LongPressCompletedCommandParameterProperty =
-        Create(nameof(LongPressCompletedCommandParameter), typeof(object));
-
     public static readonly BindableProperty LongPressDurationProperty =
         Create(nameof(LongPressDuration), typeof(int), 500);
 
@@ -72,18 +65,6 @@ public class TouchBehavior : Behavior<VisualElement>
         set => SetValue(LongPressCommandParameterProperty, value);
     }
 
-    public ICommand? LongPressCompletedCommand
-    {
-        get => (ICommand?)GetValue(LongPressCompletedCommandProperty);
-        set => SetValue(LongPressCompletedCommandProperty, value);
-    }
-
-    public object? LongPressCompletedCommandParameter
-    {
-        get => GetValue(LongPressCompletedCommandParameterProperty);
-        set => SetValue(LongPressCompletedCommandParameterProperty, value);
-    }
-
     public int LongPressDuration
     {
         get => (int)GetValue(LongPressDurationProperty);
@@ -98,7 +79,6 @@ public class TouchBehavior : Behavior<VisualElement>
     public void HandleHostLongPress()
     {
         Run(LongPressCommand, LongPressCommandParameter);
-        Run(LongPressCompletedCommand, LongPressCompletedCommandParameter);
         LongPressCompleted?.Invoke(this, new LongPressCompletedEventArgs());
     }
 
