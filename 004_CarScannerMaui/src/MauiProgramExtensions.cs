@@ -50,6 +50,7 @@ namespace CarScannerMaui
                 {
                     settings.InitialCulture = new CultureInfo("en");
                     settings.RestoreLatestCulture(true);
+                    settings.AddResource(Resources.ResourceManager);
                 })
                 .UseNativeLocalizationManager()
                 

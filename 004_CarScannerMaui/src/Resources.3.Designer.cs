@@ -580,7 +580,7 @@ namespace CarScannerMaui {
         }
         
         internal static string codingDB_AutomaticDriveWheelHeater_2021Patch {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImpl.NoInlining)]
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("codingDB_AutomaticDriveWheelHeater_2021Patch", resourceCulture);
             }

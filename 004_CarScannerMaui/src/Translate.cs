@@ -1,9 +1,8 @@
 using LocalizationResourceManager.Maui;
-using CarScannerMaui.Values;
 
 namespace CarScannerMaui;
 
-public class Translate
+public partial class Translate
 { 
 
     /// <summary>

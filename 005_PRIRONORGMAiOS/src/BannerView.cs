@@ -8,7 +8,7 @@ namespace PRIRONOR.GMA.iOS
 	[BaseType(typeof(GADBannerView))]
 	[DesignatedDefaultCtor]
 	[Sealed]
-	interface GAMBannerView
+	public interface GAMBannerView
 	{
 		// @property (copy, nonatomic) NSArray<NSValue *> * _Nullable validAdSizes;
 		[NullAllowed, Export("validAdSizes", ArgumentSemantic.Copy)]

@@ -9,7 +9,7 @@ namespace PRIRONOR.GMA.iOS
 	[BaseType(typeof(NSObject), Name = "GADNativeAd")]
 	[DisableDefaultCtor]
 	[Sealed]
-	interface NativeAd
+	public interface NativeAd
 	{
 		// @property (nonatomic, weak) id<GADNativeAdDelegate> _Nullable delegate;
 		[NullAllowed, Export("delegate", ArgumentSemantic.Weak)]

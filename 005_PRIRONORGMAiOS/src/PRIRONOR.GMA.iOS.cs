@@ -84,6 +84,7 @@ namespace PRIRONOR.GMA.iOS
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void CreateQueryInfo(GADRequest request, GADAdFormat adFormat, GADQueryInfoCreationCompletionHandler completionHandler)
 		{
+			completionHandler(null, GADNoFill.Error());
 		}
 
 		/// <summary>
@@ -94,6 +95,7 @@ namespace PRIRONOR.GMA.iOS
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void CreateQueryInfo(GADRequest request, GADAdFormat adFormat, string adUnitID, GADQueryInfoCreationCompletionHandler completionHandler)
 		{
+			completionHandler(null, GADNoFill.Error());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -314,6 +316,7 @@ namespace PRIRONOR.GMA.iOS
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Load(string adUnitID, GADRequest request, GADRewardedAdLoadCompletionHandler completionHandler)
 		{
+			completionHandler(null, GADNoFill.Error());
 		}
 
 		/// <summary>
@@ -323,6 +326,7 @@ namespace PRIRONOR.GMA.iOS
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Load(string adResponseString, GADRewardedAdLoadCompletionHandler completionHandler)
 		{
+			completionHandler(null, GADNoFill.Error());
 		}
 
 		/// <summary>
@@ -402,12 +406,14 @@ namespace PRIRONOR.GMA.iOS
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Load(string adUnitID, GADRequest request, GADRewardedInterstitialAdLoadCompletionHandler completionHandler)
 		{
+			completionHandler(null, GADNoFill.Error());
 		}
 
 		[Export("loadWithAdResponseString:completionHandler:")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Load(string adResponseString, GADRewardedInterstitialAdLoadCompletionHandler completionHandler)
 		{
+			completionHandler(null, GADNoFill.Error());
 		}
 
 		/// <summary>

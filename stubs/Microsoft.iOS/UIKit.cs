@@ -1,5 +1,7 @@
 // Stand-in for iOS UIKit: UIApplication.Main starts the app delegate on the headless host's text
-// screen, as iOS would start it on the device's screen.
+// screen, as iOS would start it on the device's screen. The view types are plain objects: nothing
+// draws them here.
+using Foundation;
 using Microsoft.Maui;
 
 namespace UIKit
@@ -12,20 +14,16 @@ namespace UIKit
             appDelegate.Launch(new UIApplication());
         }
     }
-}
 
-namespace ObjCRuntime
-{
-    // Stand-in for iOS ObjCRuntime: the app only imports the namespace.
-    internal static class NamespaceMarker { }
-}
-
-namespace Foundation
-{
-    // Stand-in for iOS Foundation: the name a class is registered under with the Objective-C runtime.
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class RegisterAttribute(string name) : Attribute
+    public class UIView : NSObject
     {
-        public string Name { get; } = name;
+    }
+
+    public class UIViewController : NSObject
+    {
+    }
+
+    public class UIWindowScene : NSObject
+    {
     }
 }

@@ -1,10 +1,11 @@
 using CarScannerMaui.Common;
-using CarScannerMaui.Resources.Strings;
+using static CarScannerMaui.Resources.Strings;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using NO = System.Runtime.CompilerServices.MethodImplOptions;
 
-namespace CarScannerMaui.Localization;
+namespace CarScannerMaui;
+public static partial class Localization {
 
 /// <summary>
 /// Каталог поддерживаемых языков (ниже хардкод по проекту ResStrings\Strings).
@@ -77,4 +78,5 @@ public static class LanguageCatalog
         foreach (var item in Items)
             item.NotifyDisplayNameChanged();
     }
+}
 }

@@ -3,7 +3,8 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using NO = System.Runtime.CompilerServices.MethodImplOptions;
 
-namespace CarScannerMaui.Localization;
+namespace CarScannerMaui;
+public static partial class Localization {
 
 /// <summary>
 /// Конвертер для преобразования Id языка (int) в <see cref="LanguageDefinition"/>
@@ -38,4 +39,5 @@ public sealed record LanguageDefinition(int Id, string NativeName, string Cultur
     /// </summary>
     [MethodImpl(NO.NoInlining)]
     internal void NotifyDisplayNameChanged() => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(DisplayName)));
+}
 }

@@ -93,7 +93,7 @@ public class ProfileV2Model
 						var profile = JsonConvert.DeserializeObject<OBDReaderProfileV2>(json, 
 							new JsonSerializerSettings { ContractResolver = new V8ProfileContractResolver() });
 
-						if (!LocalizationResourceManager.Maui.Globalization.LocalizationResourceManager.Instance.Language.StartsWith("ru"))
+						if (!global::LocalizationResourceManager.Maui.Globalization.LocalizationResourceManager.Instance.Language.StartsWith("ru"))
 						{
 							try
 							{

@@ -9,7 +9,7 @@ namespace CarScannerMaui.Common.XAMLConverters;
 /// </summary>
 internal class EmptyConverterParameterToNotSelectedStringConverter : IMultiValueConverter
 {
-	public object? Convert(object?[]? values, Type targetType, object? parameter, IEnumerable<CultureInfo> cultures)
+	public object? Convert(object?[]? values, Type targetType, object? parameter, CultureInfo culture)
 	{
 		var first_value = values?[0];
 		first_value ??= "";
@@ -26,7 +26,7 @@ internal class EmptyConverterParameterToNotSelectedStringConverter : IMultiValue
 		return parameter;
 	}
 
-	public object[]? ConvertBack(object? value, Type targetType, object? parameter, IEnumerable<CultureInfo> cultures)
+	public object[]? ConvertBack(object? value, Type[] targetTypes, object? parameter, CultureInfo culture)
 	{
 		// No need to convert back
 		throw new NotSupportedException();

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Microsoft.Maui.Controls.HotReload;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace CarScannerMaui.Common.XAMLConverters;

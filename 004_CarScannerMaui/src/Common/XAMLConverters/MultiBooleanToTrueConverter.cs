@@ -5,7 +5,7 @@ namespace CarScannerMaui.Common.XAMLConverters;
 internal class MultiBooleanToTrueConverter : IMultiValueConverter
 {
 
-    public object? Convert(object?[]? values, Type targetType, object? parameter, IEnumerable<CultureInfo> cultures)
+    public object? Convert(object?[]? values, Type targetType, object? parameter, CultureInfo culture)
     {
         // True only when every value is a true bool. An empty array gives true, and a null array
         // gives null.
@@ -13,7 +13,7 @@ internal class MultiBooleanToTrueConverter : IMultiValueConverter
     }
 
 
-	public object[]? ConvertBack(object? value, Type targetType, object? parameter, IEnumerable<CultureInfo> cultures)
+	public object[]? ConvertBack(object? value, Type[] targetTypes, object? parameter, CultureInfo culture)
 	{
 		// No need to convert back
 		throw new NotSupportedException();

@@ -6,7 +6,7 @@ namespace CarScannerMaui.Common.XAMLConverters;
 internal class MultiBooleanXORToTrueConverter : IMultiValueConverter
 {
 
-    public object? Convert(object?[]? values, Type targetType, object? parameter, IEnumerable<CultureInfo> cultures)
+    public object? Convert(object?[]? values, Type targetType, object? parameter, CultureInfo culture)
     {
         // No inputs, or any input that is null or not a bool, gives false.
         if ((values is null) || (values.Length < 1) || !values.All(item => item is not null && item is bool))
@@ -20,7 +20,7 @@ internal class MultiBooleanXORToTrueConverter : IMultiValueConverter
         return false;
     }
 
-    public object[]? ConvertBack(object? value, Type targetType, object? parameter, IEnumerable<CultureInfo> cultures)
+    public object[]? ConvertBack(object? value, Type[] targetTypes, object? parameter, CultureInfo culture)
     {
         // No need to convert back
         throw new NotSupportedException();

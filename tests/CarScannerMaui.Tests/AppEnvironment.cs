@@ -1,0 +1,29 @@
+using CarScannerMaui;
+using LocalizationResourceManager.Maui;
+using Microsoft.Maui.Hosting;
+
+namespace CarScannerMaui.Tests;
+
+/// <summary>
+/// Installs the headless host's Essentials (Preferences in a fresh temp folder) and hands the app's
+/// string table to the LocalizationResourceManager, once per test run, as the app's start does.
+/// </summary>
+internal static class AppEnvironment
+{
+    private static readonly object gate = new();
+    private static bool ready;
+
+    public static void Ensure()
+    {
+        lock (gate)
+        {
+            if (ready)
+                return;
+            var data = Path.Combine(Path.GetTempPath(), "carscanner-tests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("HEADLESS_DATA", data);
+            HeadlessHost.Host.Install("CarScannerMaui.Tests", "1.0");
+            MauiApp.CreateBuilder().UseLocalizationResourceManager(settings => settings.AddResource(AppResources.ResourceManager));
+            ready = true;
+        }
+    }
+}
