@@ -2,6 +2,7 @@
 # Starts a program on the headless host (stubs/HeadlessHost) with the stand-in servers it needs,
 # all on 127.0.0.1. The program reads its commands from stdin (type "help").
 #   ./start.sh featureinstaller
+#   ./start.sh carscanner
 set -euo pipefail
 cd "$(dirname "$0")"
 export HEADLESS_DATA="${HEADLESS_DATA:-$PWD/.run/data}"
@@ -16,5 +17,11 @@ case "${1:-}" in
     serve stubs/HsfzGateway -- --tcp 6801 --udp 6811
     dotnet run --project 002_FeatureInstaller
     ;;
-  *) echo "usage: $0 featureinstaller"; exit 2 ;;
+  carscanner)
+    # The main app as its Android head starts (examples/CarScannerStart); crash reports go to the
+    # remote services stand-in.
+    serve stubs/RemoteServices -- 5080 .run/remote-services
+    dotnet run --project examples/CarScannerStart
+    ;;
+  *) echo "usage: $0 featureinstaller|carscanner"; exit 2 ;;
 esac

@@ -1,9 +1,7 @@
 using System.Diagnostics;
 using CarScannerMaui.Dashboard;
 using CarScannerMaui.Dashboard.Dash;
-using CarScannerMaui.DataLogging;
 using CarScannerMaui.Settings;
-using CarScannerMaui.Settings.SettingsPages;
 using CarScannerMaui.Tools;
 
 namespace CarScannerMaui;

@@ -1,6 +1,5 @@
 using CommunityToolkit.Maui;
 
-using Microsoft.Maui.Platform;
 using SkiaSharp.Views.Maui.Controls.Hosting;
 using MR.Gestures;
 
@@ -8,15 +7,13 @@ using LocalizationResourceManager.Maui;
 
 using System.Globalization;
 
-using CarScannerMaui.Diagnostics;
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.Widgets;
 using CarScannerMaui.Settings;
-using CarScannerMaui.Values;
-using Microsoft.Maui.Controls.Handlers.Compatibility;
 
 
 #if ANDROID
+using Microsoft.Maui.Platform;
+using Microsoft.Maui.Controls.Handlers.Compatibility;
 using CarScannerMaui.OBD2.Android;
 using CarScannerMaui.Platforms.Android.Handlers;
 #endif
@@ -25,6 +22,9 @@ namespace CarScannerMaui
 {
     public static class MauiProgramExtensions
     {
+        /// <summary>The shared app as a platform head adds it (the MAUI template's name for UseMauiAppCarScanner).</summary>
+        public static MauiAppBuilder UseSharedMauiApp(this MauiAppBuilder builder) => builder.UseMauiAppCarScanner();
+
         public static MauiAppBuilder UseMauiAppCarScanner(this MauiAppBuilder builder)
         {
             
@@ -61,11 +61,11 @@ namespace CarScannerMaui
                 .HandlersManageLifeCycle()
                 .ConfigureMauiHandlers(handlers =>
                 {
+        #if ANDROID
                     handlers.AddHandler<Microsoft.Maui.Platform.ContentPanel, CarScannerContentPanelHandler>();
                     handlers.AddHandler<FlyoutPage, FlyoutPageRenderer>();
                     
                     // Visual element handlers
-        #if ANDROID
                     handlers.AddHandler<Button, CarScannerButtonHandler>();
                     handlers.AddHandler<Entry, CarScannerEntryHandler>();
                     handlers.AddHandler<Image, CarScannerImageHandler>();

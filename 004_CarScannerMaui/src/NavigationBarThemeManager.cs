@@ -6,7 +6,6 @@ using CarScannerMaui.Controls;
 using CarScannerMaui.Dashboard;
 using CarScannerMaui.OBD2;
 using CarScannerMaui.Settings;
-using CarScannerMaui.Values;
 using System.Diagnostics;
 
 

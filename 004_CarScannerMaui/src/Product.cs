@@ -20,7 +20,7 @@ namespace CarScannerMaui
         public string CurrencyCode { set => currencyCode = value; }
 
         private long price;
-        public long Price { set => price = value; }
+        public long Price { get => price; set => price = value; }
         
         public Product(string productID, string productName, string productDescription, string localizedPriceString, long price, string currencyCode)
         {

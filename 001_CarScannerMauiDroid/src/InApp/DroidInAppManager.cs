@@ -1,7 +1,6 @@
 using Android.BillingClient.Api;
 using Android.Content;
 using Android.OS;
-using CarScannerMaui.Common.Services.InApp;
 using CarScannerMaui.InApp;
 using Microsoft.Maui.ApplicationModel;
 using Newtonsoft.Json;

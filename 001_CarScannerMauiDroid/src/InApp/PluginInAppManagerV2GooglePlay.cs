@@ -3,7 +3,6 @@ using Android.Content;
 using CarScannerMaui.Droid.Common;
 using CarScannerMaui.Droid.InApp;
 using CarScannerMaui.InApp;
-using CarScannerMaui.Models;
 using Newtonsoft.Json;
 using Plugin.InAppBilling;
 using System;
@@ -272,7 +271,7 @@ namespace CarScannerMaui.Droid.InApp
                                 {
                                     if (SharedSettings.Current.PurchaseDebug)
                                     {
-                                        await App.OBDReader?.DebugWrite($"\r\n#231: OID={confirmation.OrderId}; PID={confirmation.ProductId}; TKN={confirmation.Token}");
+                                        await (App.OBDReader?.DebugWrite($"\r\n#231: OID={confirmation.OrderId}; PID={confirmation.ProductId}; TKN={confirmation.Token}") ?? Task.CompletedTask);
                                     }
 
                                     SharedSettings.Current.AdsProductPurchased = false;
@@ -313,7 +312,7 @@ namespace CarScannerMaui.Droid.InApp
                         SharedSettings.Current.AdsProductPurchased = false;
                         if (SharedSettings.Current.PurchaseDebug)
                         {
-                            await App.OBDReader?.DebugWrite($"\r\n#250: OID={SharedSettings.Current.PurchaseOrderId}; PID={SharedSettings.Current.PurchaseProductId}; TKN={SharedSettings.Current.PurchaseToken}");
+                            await (App.OBDReader?.DebugWrite($"\r\n#250: OID={SharedSettings.Current.PurchaseOrderId}; PID={SharedSettings.Current.PurchaseProductId}; TKN={SharedSettings.Current.PurchaseToken}") ?? Task.CompletedTask);
                         }
                     }
                 }
@@ -432,7 +431,7 @@ namespace CarScannerMaui.Droid.InApp
                             SharedSettings.Current.AdsProductPurchased = false;
                             if (SharedSettings.Current.PurchaseDebug)
                             {
-                                await App.OBDReader?.DebugWrite($"\r\n#297: OID={SharedSettings.Current.PurchaseOrderId}; PID={SharedSettings.Current.PurchaseProductId}; TKN={SharedSettings.Current.PurchaseToken}");
+                                await (App.OBDReader?.DebugWrite($"\r\n#297: OID={SharedSettings.Current.PurchaseOrderId}; PID={SharedSettings.Current.PurchaseProductId}; TKN={SharedSettings.Current.PurchaseToken}") ?? Task.CompletedTask);
                             }
 
                         }
@@ -504,7 +503,7 @@ namespace CarScannerMaui.Droid.InApp
                                     {
                                         if (SharedSettings.Current.PurchaseDebug)
                                         {
-                                            await App.OBDReader?.DebugWrite($"\r\n#344: OID={SharedSettings.Current.PurchaseOrderId}; PID={SharedSettings.Current.PurchaseProductId}; TKN={SharedSettings.Current.PurchaseToken}");
+                                            await (App.OBDReader?.DebugWrite($"\r\n#344: OID={SharedSettings.Current.PurchaseOrderId}; PID={SharedSettings.Current.PurchaseProductId}; TKN={SharedSettings.Current.PurchaseToken}") ?? Task.CompletedTask);
                                         }
                                         SharedSettings.Current.AdsProductPurchased = false;
                                         SharedSettings.Current.LicenseFinishDate = DateTime.MinValue;

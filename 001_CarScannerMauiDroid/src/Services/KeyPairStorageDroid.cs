@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.Content.Res;
 using Android.Util;
-using com.carscannerprofessional.app.Services;
 using CommunityToolkit.Maui.Converters;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics.Text;

@@ -20,8 +20,6 @@ using CarScannerMaui.Droid.Phone;
 using CarScannerMaui.GPS;
 using CarScannerMaui.PlatformAdapters;
 using CarScannerMaui.Settings;
-using CarScannerMaui.Settings.Obd;
-using CarScannerMaui.Settings.Platform;
 using Java.Lang;
 using Java.Security;
 using Microsoft.Extensions.DependencyInjection;
@@ -48,7 +46,7 @@ using Uri = System.Uri;
 
 namespace CarScannerMaui.Droid.Services;
 
-public class PlatformCommonServiceImplementationDroid : IPlatformCommonService
+public partial class PlatformCommonServiceImplementationDroid : IPlatformCommonService
 {
 	private PlatformCommonServiceImplementationDroid()
 	{
@@ -112,7 +110,7 @@ public class PlatformCommonServiceImplementationDroid : IPlatformCommonService
 		{
 			try
 			{
-				Activity? activity = Microsoft.Maui.ApplicationModel.Platform.CurrentActivity;
+				Activity? activity = MainActivity.Instance;
 				if(activity is null) return;
 				InputMethodManager? InputMethodManager = (InputMethodManager?)activity.GetSystemService(Context.InputMethodService);
 				Android.OS.IBinder? window = activity.CurrentFocus?.WindowToken;
@@ -152,8 +150,10 @@ public class PlatformCommonServiceImplementationDroid : IPlatformCommonService
 	{
 		get
 		{
-			var date = new Java.Util.Date();
-			return new DateTime(date.Year, date.Month, date.Day, date.Hours, date.Minutes, date.Seconds);
+			// Java's Date getters count years from 1900, months from 0, and Day is the day of the week,
+			// so the local clock's fields are used, at the same (second) precision.
+			var now = DateTime.Now;
+			return new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
 		}
 	}
 
@@ -175,11 +175,6 @@ public class PlatformCommonServiceImplementationDroid : IPlatformCommonService
 	public IBluetooth2Manager GetNewBluetooth2Manager()
 	{
 		return new AndroidBluetooth2Manager();
-	}
-
-	public ICustomInAppManager GetNewInAppManagerInstance()
-	{
-		return new PluginInAppManagerV2GooglePlay();
 	}
 
 	[NotNull][DisallowNull] public static PlatformCommonServiceImplementationDroid? Instance { get; private set; } = new PlatformCommonServiceImplementationDroid();

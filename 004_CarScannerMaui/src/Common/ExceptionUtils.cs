@@ -10,7 +10,7 @@ namespace CarScannerMaui.Common;
 /// <summary>
 /// Утилиты для работы с исключениями
 /// </summary>
-public static class ExceptionUtils
+public static partial class ExceptionUtils
 {
     // КЭШ ТЯЖЕЛЫХ ВЫЗОВОВ
     private static string _cachedVersion = "?";

@@ -78,7 +78,7 @@ public partial class ActionSheetPopup : CommunityToolkit.Maui.Views.Popup<string
 /// <summary>
 /// Per-edge insets; Zero is the default struct, with all four values 0.
 /// </summary>
-public readonly record struct SafeAreaOverlap(
+public readonly partial record struct SafeAreaOverlap(
     double Left,
     double Top,
     double Right,

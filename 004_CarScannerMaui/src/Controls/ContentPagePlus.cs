@@ -25,6 +25,9 @@ public class ContentPagePlus : ContentPage
 	{
 		base.OnNavigatedTo(args);
 
+		// No current shell yet while the window that will hold the page is being made.
+		if (Shell.Current is null)
+			return;
 		Shell.Current.Navigating += Current_Navigating;
 		Shell.Current.Navigated += Current_Navigated;
 	}
@@ -64,6 +67,8 @@ public class ContentPagePlus : ContentPage
 	/// </summary>
 	protected void UnsubscribeFromShellNavigationEvents()
 	{
+		if (Shell.Current is null)
+			return;
 		Shell.Current.Navigating -= Current_Navigating;
 		Shell.Current.Navigated -= Current_Navigated;
 	}

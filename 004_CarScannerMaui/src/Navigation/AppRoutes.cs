@@ -1,10 +1,12 @@
+using CarScannerMaui.Pages;
+
 namespace CarScannerMaui.Navigation;
 
 /// <summary>
 /// Реестр маршрутов Shell-а. Здесь нет страниц Android / iOS / Windows / Mac Catalyst:
 /// они выбираются по TargetFramework и существуют только внутри своих platform folders.
 /// </summary>
-public static class AppRoutes
+public static partial class AppRoutes
 {
     /// <summary>
     /// Every route in section order, which is also registration order. The same page type may
@@ -15,26 +17,32 @@ public static class AppRoutes
         Roots.WelcomePage_Language,
         Roots.WelcomePage_EULA,
         Roots.CrashPage,
-        Roots.SimpleMainPage
 
     }
     .Concat(WelcomePages.All)
     .Concat(Selectors.All)
-    .Concat(Settings.All)
-    .Concat(MainPages.All)
-    .Concat(Coding.All)
-    .Concat(FirstSetupPages.All)
-    .Concat(DTC.All)
-    .Concat(DataRecorder.All)
-    .Concat(Dashboard.All)
+    .Concat(AreaRoutes())
     .ToArray();
+
+    /// <summary>
+    /// The routes of the areas whose pages are built in AppRoutes.Areas.cs (the main page, settings,
+    /// trips, coding, DTC, data recorder, dashboard); none while that file is left out of the build.
+    /// </summary>
+    private static IEnumerable<PageRoute> AreaRoutes()
+    {
+        var routes = new List<PageRoute>();
+        AddAreaRoutes(routes);
+        return routes;
+    }
+
+    static partial void AddAreaRoutes(List<PageRoute> routes);
 
     /// <summary>
     /// Read by AppRouteRegistry, which rejects duplicate route strings across all sections.
     /// </summary>
     internal static IReadOnlyList<PageRoute> All => all;
 
-    public static class Roots
+    public static partial class Roots
     {
         const string SectionName = "Root";
 
@@ -44,8 +52,7 @@ public static class AppRoutes
         /// </summary>
         public static readonly RootRoute WelcomePage_Language = new(SectionName, Routes.WelcomePage_Language, typeof(WelcomePage_Language));
         public static readonly RootRoute WelcomePage_EULA = new(SectionName, Routes.WelcomePage_EULA, typeof(WelcomePage_EULA));
-        public static readonly RootRoute CrashPage = new(SectionName, Routes.CrashPage, typeof(AppCrashPage));
-        public static readonly RootRoute SimpleMainPage = new(SectionName, Routes.MainPage_SimpleMainPage, typeof(SimpleMainPage));
+        public static readonly RootRoute CrashPage = new(SectionName, Routes.CrashPage, typeof(Pages.CrashPage));
     }
 
     public static class WelcomePages
@@ -53,10 +60,16 @@ public static class AppRoutes
         private const string SectionName = "WelcomePages";
 
         /// <summary>
-        /// Empty section. It still joins the combined list and adds nothing to it.
+        /// The welcome wizard's steps, routed by the names the pages navigate with.
         /// </summary>
         private static readonly IReadOnlyList<PageRoute> all = new PageRoute[]
         {
+            new PageRoute(SectionName, Routes.WelcomePage_AdapterInfo, typeof(WelcomePage_AdapterInfo)),
+            new PageRoute(SectionName, Routes.WelcomePage_UnitsOfMeasurement, typeof(WelcomePage_Units)),
+            new PageRoute(SectionName, Routes.WelcomePage_FuelConsumption, typeof(WelcomePage_FuelConsumption)),
+            new PageRoute(SectionName, Routes.WelcomePage_Interface, typeof(WelcomePage_Interface)),
+            new PageRoute(SectionName, Routes.WelcomePage_Privacy, typeof(WelcomePage_Privacy)),
+            new PageRoute(SectionName, Routes.WelcomePage_PrivacyPolicy, typeof(Pages.WelcomePages.WelcomePage_PrivacyPolicy)),
         }
         .ToArray();
 
@@ -77,109 +90,4 @@ public static class AppRoutes
         internal static IReadOnlyList<PageRoute> All => all;
     }
 
-    public static class Settings
-    {
-        private const string SectionName = "Settings";
-
-        private static readonly IReadOnlyList<PageRoute> all = new[]
-        {
-            //General screens
-            new PageRoute(SectionName, Routes.Settings, typeof(AdvSettingsPage)),
-            new PageRoute(SectionName, Routes.TranslationEditor, typeof(TranslationEditorPage)),
-        }.ToArray();
-
-        internal static IReadOnlyList<PageRoute> All => all;
-    }
-
-    public static class MainPages
-    {
-        private const string SectionName = "MainPages";
-
-        /// <summary>
-        /// Main_MainMenu points at SimpleMainPage, as the root entry MainPage_SimpleMainPage does.
-        /// These two route constants must differ, or registration throws.
-        /// </summary>
-        private static readonly IReadOnlyList<PageRoute> all = new[]
-        {
-						//Main page menu
-						new PageRoute(SectionName, Routes.Main_MainMenu, typeof(SimpleMainPage)),
-
-						//Trip data
-						new PageRoute(SectionName, Routes.Main_MyTrips, typeof(MyTripsPage)),
-						new PageRoute(SectionName, Routes.Main_TripScreen, typeof(TripScreen)),
-						new PageRoute(SectionName, Routes.Main_TripGraphData, typeof(TripGraphData)),
-
-						new PageRoute(SectionName, Routes.Main_MaintenanceSchedule, typeof(MaintenanceSchedule)),
-						new PageRoute(SectionName, Routes.Main_ServiceSchedule, typeof(ServiceSchedule)),
-				}.ToArray();
-
-				internal static IReadOnlyList<PageRoute> All => all;
-		}
-
-    public static class FirstSetupPages
-    {
-        private const string SectionName = "FirstSetupPages";
-
-        private static readonly IReadOnlyList<PageRoute> all = new[]
-        {
-            new PageRoute(SectionName, Routes.FirstSetupPages_OBDConnect, typeof(FirstSetup_OBDConnect)),
-            new PageRoute(SectionName, Routes.FirstSetupPages_FindingControlUnit, typeof(FirstSetupPages_FindingControlUnit))
-        }.ToArray();
-
-        internal static IReadOnlyList<PageRoute> All => all;
-    }
-
-    public static class Coding
-    {
-        private const string SectionName = "Coding";
-
-        /// <summary>
-        /// Coding_Main is the only route here that sets a title resource key.
-        /// </summary>
-        private static readonly IReadOnlyList<PageRoute> all = new[]
-        {
-            new PageRoute(SectionName, Routes.Coding_Main, typeof(Coding_Main)) {  TitleResourceKey = nameof(TranslationSource.CarCoding) },
-            new PageRoute(SectionName, Routes.Coding_PasswordEdit, typeof(Coding_PasswordEdit)),
-            new PageRoute(SectionName, Routes.Coding_DoK_Custom, typeof(Coding_DoKCustom))
-        }.ToArray();
-
-        internal static IReadOnlyList<PageRoute> All => all;
-    }
-    public static class DTC
-    {
-        private const string SectionName = "DTC";
-
-        private static readonly IReadOnlyList<PageRoute> all = new[]
-        {
-            new PageRoute(SectionName, Routes.DTC_DataView, typeof(DTC_DataView))
-        }.ToArray();
-
-        internal static IReadOnlyList<PageRoute> All => all;
-    }
-    public static class DataRecorder
-    {
-        private const string SectionName = "DataRecorder";
-
-        private static readonly IReadOnlyList<PageRoute> all = new[]
-        {
-            new PageRoute(SectionName, Routes.DataRecorder, typeof(DataRecorderPage))
-        }.ToArray();
-
-        internal static IReadOnlyList<PageRoute> All => all;
-    }
-
-    public static class Dashboard
-    {
-        private const string SectionName = "Dashboard";
-
-        private static readonly IReadOnlyList<PageRoute> all = new[]
-        {
-						//Dashboard
-						new PageRoute(SectionName, Routes.Dashboard_SelectDashboardConfig, typeof(SelectDashboardConfigurationScreen)),
-						new PageRoute(SectionName, Routes.Dashboard_Customization, typeof(DashboardCustomization)),
-            new PageRoute(SectionName, Routes.Dashboard_CustomElement, typeof(dashboardCustomElement))
-        }.ToArray();
-
-        internal static IReadOnlyList<PageRoute> All => all;
-    }
 }

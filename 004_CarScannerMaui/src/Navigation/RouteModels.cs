@@ -4,8 +4,17 @@ namespace CarScannerMaui.Navigation;
 /// Route metadata describing a page and its navigation argument.
 /// Used to organize route structure and configuration.
 /// </summary>
-public abstract class PageRoute
+public class PageRoute
 {
+    /// <summary>
+    /// A route of a section of the registry (AppRoutes): the route string and the page it shows.
+    /// </summary>
+    public PageRoute(string section, string route, Type pageType)
+        : this(route, pageType)
+    {
+        Section = section;
+    }
+
     /// <summary>
     /// RequiresArgument is true only when argumentType is given and argumentLifetime is Route. A
     /// type with any other lifetime, or none, does not require a payload.
@@ -27,6 +36,15 @@ public abstract class PageRoute
     /// Route value.
     /// </summary>
     public string Value { get; }
+
+    /// <summary>The route string registered with Shell (the same as Value).</summary>
+    public string Route => Value;
+
+    /// <summary>The registry section the route belongs to (null for routes made without one).</summary>
+    public string? Section { get; }
+
+    /// <summary>The string-table key of the page title, when the route names one.</summary>
+    public string? TitleResourceKey { get; init; }
 
     /// <summary>
     /// Type of the page shown for the route.
@@ -55,20 +73,30 @@ public abstract class PageRoute
 /// Absolute shell route.
 /// Used to organize route structure and configuration.
 /// </summary>
-public sealed class RootRoute
+public sealed class RootRoute : PageRoute
 {
     /// <summary>
     /// Creates a new <see cref="RootRoute"/>.
     /// </summary>
     /// <param name="value">Absolute route value.</param>
     public RootRoute(string value)
+        : base(value, typeof(Page))
     {
         // Stored as given, without checking that the value is absolute.
-        Value = value;
     }
 
     /// <summary>
-    /// Absolute route value.
+    /// A root of the app: its page becomes the window's shell root (RoutesResolver wraps it in AppShell).
     /// </summary>
-    public string Value { get; }
+    public RootRoute(string section, string route, Type pageType)
+        : base(section, route, pageType)
+    {
+    }
+}
+
+/// <summary>How long a navigation argument lives.</summary>
+public enum NavigationArgumentLifetime
+{
+    /// <summary>Passed with the route and gone once the page has it.</summary>
+    Route,
 }

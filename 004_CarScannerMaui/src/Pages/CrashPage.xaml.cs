@@ -27,7 +27,7 @@ public partial class CrashPage : AutoAdjustableContentPage
 			var sent = await CrashTracker.SendPendingReportAsync();
 			if (sent)
 			{
-				await Shell.Current.GoToAsync("..");
+				App.Instance?.ShowFirstPage();
 				return;
 			}
 			// On failure the controls come back so the user can retry, copy or skip.
@@ -47,6 +47,7 @@ public partial class CrashPage : AutoAdjustableContentPage
 
 	private async void btnSkip_Clicked(object sender, EventArgs e)
 	{
-		await Shell.Current.GoToAsync("..");
+		CrashTracker.DiscardPendingReport();
+		App.Instance?.ShowFirstPage();
 	}
 }

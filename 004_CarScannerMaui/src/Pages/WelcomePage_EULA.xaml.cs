@@ -45,7 +45,7 @@ public partial class WelcomePage_EULA : AutoAdjustableContentPage
         this.Feedback();
         var p = Preferences.Default;
         p.Set(CarScannerMauiPreferences.EULA.ToString(), HashEULA());
-        await App.Current?.MainPage?.Navigation.PushAsync(new WelcomePage_BT());
+        App.Instance?.ShowFirstPage();
     }
 
     private async void btnDisagree_Tapped(object sender, EventArgs e)

@@ -30,11 +30,9 @@ namespace CarScannerMaui.Pages
 					if (SharedSettings.Instance.VolumeSystem == Localization.VolumeSystems.Imperial)
 					{
 						SharedSettings.Instance.FuelType = OBD2.FuelTypes.Gasoline;
-						SharedSettings.Instance.FuelType = OBD2.FuelTypes.Diesel;
 					}
 					else
 					{
-						SharedSettings.Instance.FuelType = OBD2.FuelTypes.Gasoline;
 						SharedSettings.Instance.FuelType = OBD2.FuelTypes.Diesel;
 					}
 
@@ -57,7 +55,7 @@ namespace CarScannerMaui.Pages
 
 			Device.BeginInvokeOnMainThread(async () =>
 			{
-				string SelectedText = "###";
+				string SelectedText = pickerFuelType.SelectedItem as string;
 
 				if (SelectedText == string.Empty || SelectedText == null || SelectedText.Trim() == "na" || SelectedText.Trim() == "WelcomePage_FuelConsumption_Picker_Title".Translate().Trim())
 				{
@@ -70,10 +68,11 @@ namespace CarScannerMaui.Pages
 				else
 				{
 					Title = "WelcomePage_FuelTypes".Translate() + ": " + SelectedText;
+					if (Enum.TryParse(SelectedText, out OBD2.FuelTypes fuelType)) SharedSettings.Instance.FuelType = fuelType;
 
 					// Only a disabled button gets re-enabled, pulsed and followed by navigation;
 					// an enabled one just gets the new title.
-					if (btnNext.IsEnabled == false)
+					if (btnNext.IsEnabled)
 					{
 						btnNext.Opacity = 1.0;
 						btnNext.IsEnabled = true;
@@ -88,7 +87,7 @@ namespace CarScannerMaui.Pages
 
 						// The stack check keeps a second Interface page from being pushed if this
 						// runs more than once.
-						if (!Shell.Current.Navigation.NavigationStack.Any(x => x.GetType() == typeof(WelcomePage_Interface)))
+						if (!Shell.Current.Navigation.NavigationStack.Any(x => x?.GetType() == typeof(WelcomePage_Interface)))
 							await Shell.Current.GoToAsync(nameof(WelcomePage_Interface), false);
 					}
 				}

@@ -82,7 +82,7 @@ namespace CarScannerMaui.Pages
 
 			Device.BeginInvokeOnMainThread(async () =>
 			{
-				string SelectedText = "all";
+				string SelectedText = SharedSettings.Instance.ThemeName.ToString();
 
 				if (SelectedText == string.Empty || SelectedText == null || SelectedText.Trim() == "na" || SelectedText.Trim() == "WelcomePage_InterfacePage_LblMode_Text".Translate().Trim())
 				{
@@ -96,7 +96,7 @@ namespace CarScannerMaui.Pages
 				{
 					Title = "WelcomePage_InterfaceTitle".Translate() + ": " + SelectedText;
 
-					if (btnNext.IsEnabled == false)
+					if (btnNext.IsEnabled)
 					{
 						btnNext.Opacity = 1.0;
 						btnNext.IsEnabled = true;
@@ -109,7 +109,7 @@ namespace CarScannerMaui.Pages
 						await Task.Delay(200);
 
 						// The stack check keeps a duplicate Privacy page off the stack.
-						if (!Shell.Current.Navigation.NavigationStack.Any(x => x.GetType() == typeof(WelcomePage_Privacy)))
+						if (!Shell.Current.Navigation.NavigationStack.Any(x => x?.GetType() == typeof(WelcomePage_Privacy)))
 							await Shell.Current.GoToAsync(nameof(WelcomePage_Privacy), false);
 					}
 				}

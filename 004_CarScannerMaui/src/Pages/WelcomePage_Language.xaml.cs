@@ -33,7 +33,7 @@ namespace CarScannerMaui.Pages
 		{
 			Device.BeginInvokeOnMainThread(async () =>
 			{
-				SharedSettings.Instance.Language = Localization.Languages.English;
+				LocalizationManager.Current.SetLanguage(SharedSettings.Instance.Language);
 				await btnOK.FadeTo(0.5);
 				await Task.Delay(50);
 				await btnOK.FadeTo(1);
@@ -63,7 +63,7 @@ namespace CarScannerMaui.Pages
 				else
 				{
 					await Task.Delay((int)(animDuration));
-					await Shell.Current.GoToAsync($"{nameof(WelcomePage_UnitsOfMeasurement)}", false);
+					await Shell.Current.GoToAsync($"{CarScannerMaui.Navigation.Routes.WelcomePage_UnitsOfMeasurement}", false);
 					return;
 				}
 

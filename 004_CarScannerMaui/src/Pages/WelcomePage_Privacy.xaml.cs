@@ -30,6 +30,9 @@ namespace CarScannerMaui.Pages
 
 		private async void btnNext_Tapped(object sender, EventArgs e)
 		{
+			// The second Next (after the ad choice) ends the wizard: it is marked done and the main page opens.
+			if (panelAdsSelection2.IsVisible) { App.Instance?.CompleteWelcomeWizard(); return; }
+
 			// The interstitial display limit is set to 5 before the ad choice is shown.
 			SharedSettings.Instance.AdMob_Interstitial_SpecialCounter_DisplayLimit = 5;
 

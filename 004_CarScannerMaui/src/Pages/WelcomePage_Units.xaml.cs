@@ -56,7 +56,7 @@ namespace CarScannerMaui.Pages
         {
             // Always goes to the activation page next, by route name, so WelcomePage_RusActivation
             // must be registered under nameof with Shell.
-            await Shell.Current.GoToAsync(nameof(WelcomePage_RusActivation));
+            await Shell.Current.GoToAsync(nameof(WelcomePage_FuelConsumption));
         }
     }
 }

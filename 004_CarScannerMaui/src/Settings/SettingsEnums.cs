@@ -32,4 +32,7 @@ namespace CarScannerMaui.Settings
     public enum VolumeUnitTypes { Liter, Gallon, ImperialGallon }
 
     public enum FuelConsumptionUnits { LPer100Km, KmPerL, MpgUS, MpgUK }
+
+    /// <summary>The pressure unit the first-start units page set for the boost warning; NotSet until then.</summary>
+    public enum DeviceKPAtrigger { NotSet, KPa, PSI }
 }

@@ -230,3 +230,19 @@ namespace CarScannerMaui.Settings
         public static SharedSettings CurrentSettings => SharedSettings.Instance;
     }
 }
+
+namespace CarScannerMaui.Settings
+{
+    /// <summary>Where the app's crash reports go, and the first-start settings (units, dealer activation).</summary>
+    public partial class SharedSettings
+    {
+        public string CrashReportUrl { get => Get("http://127.0.0.1:5080/crash-report"); set => Set(value); }
+
+        public bool UnitsAreOkayFlag { get => Get(false); set => Set(value); }
+        public DeviceKPAtrigger kPa_triggerToWarningPopup { get => Get(DeviceKPAtrigger.NotSet); set => Set(value); }
+        public string dealerUid { get => Get(""); set => Set(value); }
+        public string dealerPassword { get => Get(""); set => Set(value); }
+        public string ActivationScannerSerial { get => Get(""); set => Set(value); }
+        public string ActivationEmail { get => Get(""); set => Set(value); }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Text;
+
+namespace CarScannerMaui.Common;
+
+public static partial class ExceptionUtils
+{
+    /// <summary>The exception and its inner exceptions as the crash log writes them.</summary>
+    public static string ExceptionToString(Exception ex)
+    {
+        var sb = new StringBuilder();
+        int level = 0;
+        for (var current = ex; current != null; current = current.InnerException)
+            AppendException(sb, current, level++);
+        return sb.ToString();
+    }
+}
