@@ -10,13 +10,13 @@ namespace CarScannerMaui.DriveCyclesV2;
 public static class DriveCycleCsvExporter
 {
     /// <summary>
-    /// The field is quoted when it holds a comma, a quote, CR or LF, and inner quotes are doubled.
-    /// For example, 5" wheel becomes "5"" wheel". Null becomes an empty field.
+    /// The field is quoted when it holds the ';' separator, a comma, a quote, CR or LF, and inner
+    /// quotes are doubled. For example, 5" wheel becomes "5"" wheel". Null becomes an empty field.
     /// </summary>
     public static string EscapeCsvField(string? field)
     {
         if (field is null) return string.Empty;
-        if (field.Contains(',') || field.Contains('"') || field.Contains('\n') || field.Contains('\r'))
+        if (field.Contains(';') || field.Contains(',') || field.Contains('"') || field.Contains('\n') || field.Contains('\r'))
         {
             var escaped = field.Replace("\"", "\"\"");
             return $"\"{escaped}\"";

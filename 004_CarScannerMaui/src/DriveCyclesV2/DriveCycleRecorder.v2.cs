@@ -6,7 +6,7 @@ namespace CarScannerMaui.DriveCyclesV2;
 /// A single recorder shared through Instance. Every Record*Step, SaveCurrentSync and Reset takes
 /// _sync, so changes to CurrentDriveCycle and the change-detection fields never interleave.
 /// </summary>
-internal class DriveCycleRecorderV2
+internal partial class DriveCycleRecorderV2
 {
     private static DriveCycleRecorderV2? _instance;
 
@@ -56,11 +56,11 @@ internal class DriveCycleRecorderV2
     {
         lock (_sync)
         {
+            MaybeSplitBeforeWrite(timeStamp);
+
             // This is set first, so stepTicks below is the gap from the previous reading of any
             // kind to this one. An out-of-order timestamp is clamped to 0.
             _lastDistanceTs = timeStamp;
-            _fuelSinceLastDistance    = false;
-            _energySinceLastDistance  = false;
 
             var stepTicks = _lastDistanceTs is { } curr && _lastAnyTs is { } last
                 ? (curr - last).Ticks
@@ -70,6 +70,9 @@ internal class DriveCycleRecorderV2
             // This runs before _lastDistanceStepMm is updated, so the interval just ended is
             // classed by the previous distance step.
             AccumulateTimeByLastDistanceState(timeStamp);
+            // Cleared only after the interval just ended was classed by them.
+            _fuelSinceLastDistance    = false;
+            _energySinceLastDistance  = false;
 
             // km to mm: 0.0125 km → 12,500 mm. The cast truncates toward zero.
             var stepMm = (long)(distanceStep_km * 1_000_000.0);
@@ -94,6 +97,7 @@ internal class DriveCycleRecorderV2
             _lastAnyTs  = timeStamp;
             _lastAnyUtc = DateTimeOffset.UtcNow;
             CurrentDriveCycle.TimeStampActiveLast = timeStamp;
+            StampTrip(timeStamp);
 
             if (!inactivitySplit)
                 SaveDriveCycleSync(CurrentDriveCycle);
@@ -105,6 +109,7 @@ internal class DriveCycleRecorderV2
     {
         lock (_sync)
         {
+            MaybeSplitBeforeWrite(timeStamp);
             _lastFuelTs = timeStamp;
 
             AccumulateTimeByLastDistanceState(timeStamp);
@@ -129,6 +134,7 @@ internal class DriveCycleRecorderV2
             _lastAnyTs  = timeStamp;
             _lastAnyUtc = DateTimeOffset.UtcNow;
             CurrentDriveCycle.TimeStampActiveLast = timeStamp;
+            StampTrip(timeStamp);
 
             if (!inactivitySplit)
                 SaveDriveCycleSync(CurrentDriveCycle);
@@ -140,6 +146,7 @@ internal class DriveCycleRecorderV2
     {
         lock (_sync)
         {
+            MaybeSplitBeforeWrite(timeStamp);
             _lastEnergyTs = timeStamp;
 
             AccumulateTimeByLastDistanceState(timeStamp);
@@ -172,6 +179,7 @@ internal class DriveCycleRecorderV2
             _lastAnyTs  = timeStamp;
             _lastAnyUtc = DateTimeOffset.UtcNow;
             CurrentDriveCycle.TimeStampActiveLast = timeStamp;
+            StampTrip(timeStamp);
 
             if (!inactivitySplit)
                 SaveDriveCycleSync(CurrentDriveCycle);
@@ -262,8 +270,7 @@ internal class DriveCycleRecorderV2
             }
             else if (CurrentDriveCycle.DriveCycleId > 0)
             {
-                _ = VehicleDataSensorManager.Instance.DatabaseDriveCycles.DriveCycleDb.DriveCyclesV2
-                    .DeleteAsync(CurrentDriveCycle.DriveCycleId);
+                _ = DriveCycleRepository.Instance.DeleteTripsAsync(new[] { CurrentDriveCycle.DriveCycleId });
             }
         }
     }
@@ -289,8 +296,8 @@ internal class DriveCycleRecorderV2
     }
 
     /// <summary>
-    /// If the idle gap since last activity meets the threshold, flush
-    /// the current cycle.
+    /// If the idle gap since last activity (wall clock, or reading times) meets the threshold, flush
+    /// the current cycle and start a new one.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void MaybeSplitBeforeWrite(TimeSpan currentTs)
@@ -298,7 +305,12 @@ internal class DriveCycleRecorderV2
         if (_inactivitySplitThreshold.Ticks <= 0) return;
         if (_lastAnyUtc is not { } lastUtc) return;
         var gapTicks = (DateTimeOffset.UtcNow - lastUtc).Ticks;
+        if (_lastAnyTs is { } lastAny && (currentTs - lastAny).Ticks > gapTicks)
+            gapTicks = (currentTs - lastAny).Ticks;
         if (gapTicks >= _inactivitySplitThreshold.Ticks)
+        {
             SaveCurrentSync();
+            Reset();
+        }
     }
 }

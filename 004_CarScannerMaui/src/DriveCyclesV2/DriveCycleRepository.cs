@@ -115,7 +115,7 @@ namespace CarScannerMaui.DriveCyclesV2
             if (existing != null)
             {
                 // Update existing row
-                existing.EndedUtcMs = row.EndedUtcMs;
+                existing.FinishedUtcMs = row.FinishedUtcMs;
                 existing.DistanceTotalMm = row.DistanceTotalMm;
                 existing.DrivingTicks = row.DrivingTicks;
                 existing.StandingTicks = row.StandingTicks;
@@ -174,8 +174,8 @@ namespace CarScannerMaui.DriveCyclesV2
             if (sort != null)
                 query = ApplyTripSort(query, sort);
             
-            var skip = paging?.Skip ?? 0;
-            var take = paging?.Take ?? int.MaxValue;
+            var skip = paging?.Offset ?? 0;
+            var take = paging?.Limit ?? int.MaxValue;
 
             // Skip and Take are added only when paging narrows the result, and after filter and
             // sort, so pages follow the sort order.
@@ -214,10 +214,10 @@ namespace CarScannerMaui.DriveCyclesV2
         /// </summary>
         public async Task<int> CountTripsAsync(TripFilter filter)
         {
-            var where = BuildWhereClause(filter);
+            var (where, args) = TripSqlProvider.BuildWhere(filter);
             // The clause is appended straight after "Trips", so it must be empty or start with
             // whitespace.
-            return await Conn.ExecuteScalarAsync<int>($"SELECT COUNT(*) FROM Trips{where};").ConfigureAwait(false);
+            return await Conn.ExecuteScalarAsync<int>($"SELECT COUNT(*) FROM Trips{where};", args).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace CarScannerMaui.DriveCyclesV2
         /// </summary>
         public async Task<TripAggregates> GetAggregatesAsync(TripFilter filter)
         {
-            var where = BuildWhereClause(filter);
+            var (where, args) = TripSqlProvider.BuildWhere(filter);
 
             // COALESCE makes NULL columns count as zero, and the AS aliases must match the Column
             // names on AggregateRow.
@@ -245,7 +245,7 @@ FROM Trips
 {where};";
 
             // SQLite.NET returns the single row as a List<AggregateRow>.
-            var rows = await Conn.QueryAsync<AggregateRow>(sql).ConfigureAwait(false);
+            var rows = await Conn.QueryAsync<AggregateRow>(sql, args).ConfigureAwait(false);
             var row = rows?.FirstOrDefault();
             // An aggregate SELECT with no GROUP BY returns one row even when nothing matches, so
             // this fallback only covers an empty result list.
@@ -282,9 +282,9 @@ FROM Trips
         public Task<int> DeleteTripsAsync(TripFilter? filter)
         {
             // A null filter is treated the same as a default TripFilter.
-            var where   = BuildWhereClause(filter ?? new TripFilter());
+            var (where, args) = TripSqlProvider.BuildWhere(filter ?? new TripFilter());
             var sql     = $@"DELETE FROM Trips{where};";
-            return Conn.ExecuteAsync(sql);
+            return Conn.ExecuteAsync(sql, args);
         }
 
         /// <summary> 

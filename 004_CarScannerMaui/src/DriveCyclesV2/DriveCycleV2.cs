@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
+using FormattingMethods = CarScannerMaui.Settings;
 
 namespace CarScannerMaui.DriveCyclesV2
 {
@@ -8,7 +9,7 @@ namespace CarScannerMaui.DriveCyclesV2
     /// To save units into database.
     /// </summary>
     [DebuggerDisplay("Id = {Id}, Started = {StartedLocalDebug}, Finished = {FinishedLocalDebug}")]
-    public class DriveCycleV2
+    public partial class DriveCycleV2
     {
         /// <summary>
         /// Only code in this assembly can assign the id; other callers can only read it.
@@ -333,6 +334,7 @@ namespace CarScannerMaui.DriveCyclesV2
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get => mWhToKwh.ToValue(EnergyUsed_mWh);
+            set => EnergyUsed_mWh = mWhToKwh.FromValue(value);
         }
 
         /// <summary>
@@ -503,7 +505,7 @@ namespace CarScannerMaui.DriveCyclesV2
                     switch (Settings.FuelConsumptionUnit)
                     {
                         case FormattingMethods.FuelConsumptionUnits.LPer100Km:
-                            fuel = FuelUsed;
+                            fuel = FuelUsed_L;
                             return FuelConsumption.FromLPer100Km(fuel / distance_km * 100.0);
                         case FormattingMethods.FuelConsumptionUnits.KmPerL:
                             fuel = FuelUsed_L;

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace CarScannerMaui.DriveCyclesV2
 {
-    internal static class FakeDriveCycleGenerator
+    internal static partial class FakeDriveCycleGenerator
     {
         /// <summary>
         /// A single Random instance is shared by every member of this class.

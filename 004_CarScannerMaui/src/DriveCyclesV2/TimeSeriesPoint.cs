@@ -7,7 +7,7 @@ namespace CarScannerMaui.DriveCyclesV2
     /// it cannot change after creation. Sums use DriveCycleV2's integer units: millimetres,
     /// milliwatt-hours, microlitres and 100 ns ticks.
     /// </summary>
-    public sealed class TimeSeriesPoint
+    public sealed partial class TimeSeriesPoint
     {
         private readonly string _bucketKey;
 

@@ -36,7 +36,7 @@ public sealed class PagingOptions
     public int Offset { get; set; } = 0;
 }
 
-public sealed class TripAggregates
+public sealed partial class TripAggregates
 {
     /// <summary>
     /// Totals are long integers, while costs and per-100 km rates are doubles; all are set only at

@@ -6,7 +6,7 @@ namespace CarScannerMaui.DriveCyclesV2
     /// One page of trips together with a count and totals. All three values are set through init
     /// and cannot change afterwards.
     /// </summary>
-    public sealed class TripPageResult
+    public sealed partial class TripPageResult
     {
         private readonly IReadOnlyList<TripDto> _items;
 

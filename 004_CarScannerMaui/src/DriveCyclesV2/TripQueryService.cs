@@ -12,7 +12,7 @@ namespace CarScannerMaui.DriveCyclesV2;
 public sealed partial class TripQueryService
 {
     // Converts stored ticks to seconds as REAL so SUM works natively
-    private const string TicksToReal = "CAST(d.TimeStampTotal AS REAL) / 10000000.0";
+    private const string TicksToReal = "CAST(d.TotalTicks AS REAL) / 10000000.0";
 
     private readonly IDriveCycleRepository _repo;
 
@@ -35,8 +35,8 @@ public sealed partial class TripQueryService
         ArgumentNullException.ThrowIfNull(sort);
         ArgumentNullException.ThrowIfNull(paging);
 
-        var td = GetTableDescription<DriveCycleV2>();
-        var from = $"FROM {td.Name}";
+        var td = GetTableDescription<TripRow>();
+        var from = $"FROM {td.Name} d";
 
         // One WHERE clause and one parameter list serve all three queries, so the page, the count
         // and the totals always cover the same rows.
@@ -44,8 +44,8 @@ public sealed partial class TripQueryService
 
         var orderBySql = TripSqlProvider.BuildOrderBy(sort.Key, sort.Ascending);
 
-        var limit = paging.Take;
-        var offset = paging.Skip;
+        var limit = paging.Limit;
+        var offset = paging.Offset;
         var pageSql =
             $@"SELECT {TripSqlProvider.SelectColumns}
                {from}
@@ -60,18 +60,20 @@ public sealed partial class TripQueryService
                {from}
                {whereSql}";
 
-        // COALESCE makes an empty match return 0 sums instead of NULL. The last column is in
-        // seconds, because TicksToReal divides by 10,000,000 (36,000,000,000 ticks → 3600.0).
+        // COALESCE makes an empty match return 0 sums instead of NULL. The aliases are
+        // TripAggregates' property names, so the row maps onto it.
         var aggSql =
             $@"SELECT
                     COUNT(*),
-                    COALESCE(SUM(d.DistanceTotalMm), 0),
-                    COALESCE(SUM(d.EnergyUsedMWh), 0),
-                    COALESCE(SUM(d.EnergyRecupMWh), 0),
-                    COALESCE(SUM(d.FuelUsedUl), 0),
-                    COALESCE(SUM(d.FuelCost), 0),
-                    COALESCE(SUM(d.EnergyCost), 0),
-                    COALESCE(SUM({TicksToReal}), 0)
+                    COALESCE(SUM(d.DistanceTotalMm), 0) AS SumDistanceTotalMm,
+                    COALESCE(SUM(d.EnergyUsedMWh), 0)   AS SumEnergyUsedMWh,
+                    COALESCE(SUM(d.EnergyRecupMWh), 0)  AS SumEnergyRecupMWh,
+                    COALESCE(SUM(d.FuelUsedUl), 0)      AS SumFuelUsedUl,
+                    COALESCE(SUM(d.FuelCost), 0)        AS SumFuelCost,
+                    COALESCE(SUM(d.EnergyCost), 0)      AS SumEnergyCost,
+                    COALESCE(SUM(d.DrivingTicks), 0)    AS SumDrivingTicks,
+                    COALESCE(SUM(d.StandingTicks), 0)   AS SumStandingTicks,
+                    COALESCE(SUM(d.TotalTicks), 0)      AS SumTotalTicks
                {from}
                {whereSql}";
 
@@ -79,7 +81,7 @@ public sealed partial class TripQueryService
         // appended after the filter parameters, in that order.
         object[] pageParameters = [.. parameters, limit, offset];
 
-        var pageTask = Conn.QueryAsync<TripDto>(pageSql, pageParameters);
+        var pageTask = Conn.QueryAsync<TripRow>(pageSql, pageParameters);
         var totalTask = Conn.ExecuteScalarAsync<int>(totalSql, parameters);
         var aggTask = Conn.FindWithQueryAsync<TripAggregates>(aggSql, parameters);
 
@@ -90,10 +92,13 @@ public sealed partial class TripQueryService
         var pageRows = pageTask.Result;
         // SQLite-net returns a List, which already implements IReadOnlyList, so a copy is made
         // only for other types.
-        var page = pageRows is IReadOnlyList<TripDto> rd ? rd : [.. pageRows];
+        IReadOnlyList<TripDto> page = [.. pageRows.Select(r => new TripDto { Id = r.Id, Data = DbMappers.ToDomainTrip(r) })];
 
         var totalCount = totalTask.Result;
-        var agg = aggTask.Result;
+        var sums = aggTask.Result;
+        // The rates (per 100 km, average speed) come from the sums.
+        var agg = new TripAggregates(sums.SumDistanceTotalMm, sums.SumDrivingTicks, sums.SumStandingTicks, sums.SumTotalTicks,
+            sums.SumEnergyUsedMWh, sums.SumEnergyRecupMWh, sums.SumFuelUsedUl, sums.SumFuelCost, sums.SumEnergyCost);
 
         return new TripPageResult(page, totalCount, agg);
     }
@@ -113,8 +118,7 @@ public sealed partial class TripQueryService
         [Column("SumFuelCost")] public double SumFuelCost { set; get; }
         [Column("SumEnergyCost")] public double SumEnergyCost { set; get; }
         /// <summary>
-        /// This holds seconds, not ticks, because the SQL sums TicksToReal. It is turned back into
-        /// a TimeSpan with FromSeconds.
+        /// The summed driving time in ticks; it is turned back into a TimeSpan with FromTicks.
         /// </summary>
         [Column("SumDrivingTicks")] public long SumDrivingTicks { set; get; }
     }
@@ -126,8 +130,8 @@ public sealed partial class TripQueryService
     {
         ArgumentNullException.ThrowIfNull(filter);
 
-        var td = GetTableDescription<DriveCycleV2>();
-        var from = $"FROM {td.Name}";
+        var td = GetTableDescription<TripRow>();
+        var from = $"FROM {td.Name} d";
 
         var (baseWhereSql, parameters) = TripSqlProvider.BuildWhere(filter);
 
@@ -136,8 +140,8 @@ public sealed partial class TripQueryService
         // The keys 'YYYY-MM-DD' and 'YYYY-MM' sort as text in date order, which keeps ORDER BY
         // Bucket chronological. Any bucket other than Day groups by month.
         var keyExpr = bucket == TimeBucket.Day
-            ? $"strftime('%Y-%m-%d', d.StartTime, '{modifier}')"
-            : $"strftime('%Y-%m', d.StartTime, '{modifier}')";
+            ? $"strftime('%Y-%m-%d', d.StartedUtcMs / 1000, 'unixepoch', '{modifier}')"
+            : $"strftime('%Y-%m', d.StartedUtcMs / 1000, 'unixepoch', '{modifier}')";
 
         // A StartTime that strftime cannot read gives a NULL key, and that trip is left out. The
         // WHERE keyword is added here only when the filter produced no clause.
@@ -155,7 +159,7 @@ public sealed partial class TripQueryService
                     COALESCE(SUM(d.FuelUsedUl), 0)      AS SumFuelUsedUl,
                     COALESCE(SUM(d.FuelCost), 0)        AS SumFuelCost,
                     COALESCE(SUM(d.EnergyCost), 0)      AS SumEnergyCost,
-                    COALESCE(SUM({TicksToReal}), 0)     AS SumDrivingTicks
+                    COALESCE(SUM(d.DrivingTicks), 0)    AS SumDrivingTicks
                {from}
                {whereSql}
                GROUP BY Bucket
@@ -171,7 +175,7 @@ public sealed partial class TripQueryService
                 r.SumFuelUsedUl,
                 r.SumFuelCost,
                 r.SumEnergyCost,
-                TimeSpan.FromSeconds(r.SumDrivingTicks)))];
+                TimeSpan.FromTicks(r.SumDrivingTicks)))];
     }
 
     // -------------------------
@@ -194,8 +198,8 @@ public sealed partial class TripQueryService
     {
         ArgumentNullException.ThrowIfNull(filter);
 
-        var td = GetTableDescription<DriveCycleV2>();
-        var from = $"FROM {td.Name}";
+        var td = GetTableDescription<TripRow>();
+        var from = $"FROM {td.Name} d";
 
         var (whereSql, parameters) = TripSqlProvider.BuildWhere(filter);
 
