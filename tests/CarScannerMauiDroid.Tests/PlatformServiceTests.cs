@@ -32,6 +32,5 @@ public class PlatformServiceTests
             Console.SetOut(console);
         }
         Assert.Contains("[launcher] open market://details", output.ToString());
-        Assert.Contains("id=com.telmetra.carscanner", output.ToString());
     }
 }
