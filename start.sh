@@ -20,7 +20,10 @@ case "${1:-}" in
   carscanner)
     # The main app as its Android head starts (examples/CarScannerStart); crash reports go to the
     # remote services stand-in.
+    # The ELM327 adapter stand-in (Wi-Fi mode; the Bluetooth stand-in's socket reaches it too) on
+    # the connection settings' default address, 127.0.0.1:35000.
     serve stubs/RemoteServices -- 5080 .run/remote-services
+    serve stubs/Elm327 -- --port 35000
     dotnet run --project examples/CarScannerStart
     ;;
   *) echo "usage: $0 featureinstaller|carscanner"; exit 2 ;;

@@ -10,7 +10,7 @@ namespace CarScannerMaui;
 /// The application: its services, the window and the first page, navigation from code, the
 /// app-resumed signal and the shared settings and strings. The first page is, in order: a pending
 /// crash report (CrashPage), the EULA until the agreed text's hash matches, the welcome wizard
-/// until it is done, then the main page (AppShell with the landing page).
+/// until it is done, then the main page (AppShell with the main screen, SimpleMainPage).
 /// </summary>
 public partial class App : Application
 {
@@ -28,6 +28,12 @@ public partial class App : Application
     public new static App Current => (App)Application.Current!;
 
     public static SharedSettings Settings => SharedSettings.Instance;
+
+    /// <summary>The adapter reader (one for the app) as the pages reach it.</summary>
+    public static OBD2.OBDReader OBDReader => OBD2.OBDReader.Instance;
+
+    /// <summary>The reader's request queue as the pages hand it their requests.</summary>
+    public static OBD2.OBDService OBDService => OBD2.OBDService.Instance;
 
     public static AppLocalizer Localizer { get; } = new();
 
@@ -73,7 +79,7 @@ public partial class App : Application
             return RoutesResolver.CreatePage(Routes.WelcomePage_EULA);
         if (!SharedSettings.Instance.WelcomeCompleted)
             return RoutesResolver.CreatePage(Routes.WelcomePage_Language);
-        return new AppShell(RoutesResolver.CreatePage<DashboardPage>());
+        return new AppShell(RoutesResolver.CreatePage<Pages.SimpleMainPage>());
     }
 
     /// <summary>True when the EULA hash stored at agreement matches the packaged EULA text.</summary>
@@ -99,6 +105,14 @@ public partial class App : Application
     public Page? CurrentPage => GetCurrentPage();
 
     public Page? currentPage => GetCurrentPage();
+
+    /// <summary>The current page when it is one of the app's own pages (with the activity frame).</summary>
+    public Controls.ContentPagePlus? ContentPage => GetCurrentPage() as Controls.ContentPagePlus;
+
+    /// <summary>The main screen's menu button: the menu page is open, nothing more to do here.</summary>
+    public void btnMenu_Clicked(object? sender, EventArgs? e)
+    {
+    }
 
     /// <summary>Opens a page of the given type on top of the current one.</summary>
     public async void NavigateToPage(Type pageType)

@@ -41,7 +41,7 @@ public class StartRunTests
             "tap rbDark\ntap btnNext\nwait 1500\n" +
             "tap btnNext\ntap cbPersonalizedAds\ntap btnNext\nwait 300\n");
         Assert.True(first.Contains("== WelcomePage_EULA"), first);
-        foreach (var step in new[] { "WelcomePage_Language", "WelcomePage_Units", "WelcomePage_FuelConsumption", "WelcomePage_Interface", "WelcomePage_Privacy", "DashboardPage" })
+        foreach (var step in new[] { "WelcomePage_Language", "WelcomePage_Units", "WelcomePage_FuelConsumption", "WelcomePage_Interface", "WelcomePage_Privacy", "SimpleMainPage" })
             Assert.True(first.Contains("== " + step), step + " not reached:\n" + first);
         Assert.DoesNotContain("[unhandled]", first);
         var saved = Preferences(data);
@@ -50,7 +50,7 @@ public class StartRunTests
             Assert.True(saved.Contains(choice), choice + " not saved:\n" + saved);
 
         var second = await RunAsync(data, "");
-        Assert.StartsWith("== DashboardPage", second.TrimStart());
+        Assert.StartsWith("== SimpleMainPage", second.TrimStart());
 
         // A crash recorded since comes first, and skipping it drops the report and opens the main page.
         Directory.CreateDirectory(Path.Combine(data, "AppData", "Crash"));
@@ -58,7 +58,7 @@ public class StartRunTests
         var third = await RunAsync(data, "tap btnSkip\nwait 300\n");
         Assert.StartsWith("== CrashPage", third.TrimStart());
         Assert.Contains("Editor #editor value=\"System.Exception: test crash", third);
-        Assert.Contains("== DashboardPage", third);
+        Assert.Contains("== SimpleMainPage", third);
         Assert.False(File.Exists(Path.Combine(data, "AppData", "Crash", "pending-report.txt")));
     }
 
@@ -74,5 +74,46 @@ public class StartRunTests
 
         // Not agreed, so the next start asks again.
         Assert.StartsWith("== WelcomePage_EULA", (await RunAsync(data, "")).TrimStart());
+    }
+
+    [Fact]
+    public async Task The_main_screen_connects_to_the_adapter_and_the_terminal_answers()
+    {
+        using var adapter = new Elm327.Emulator();
+        var context = SynchronizationContext.Current;
+        SynchronizationContext.SetSynchronizationContext(null);
+        int port;
+        try
+        {
+            port = adapter.Start(0);
+        }
+        finally
+        {
+            SynchronizationContext.SetSynchronizationContext(context);
+        }
+        using var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        closed.Start();
+        int closedPort = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        var data = Directory.CreateTempSubdirectory("carscanner-start-").FullName;
+
+        var run = await RunAsync(data,
+            "tap btnAgree\nwait 300\ntap btnOK\nwait 2500\ntap btnNext\nwait 500\ntap btnNext\nwait 1500\n" +
+            "tap btnNext\nwait 1500\ntap btnNext\ntap btnNext\nwait 1500\n" +
+            $"type entryAdapterAddress 127.0.0.1:{port}\ntap btnConnectPortrait\nwait 3000\ntree\n" +
+            "tap btnTerminal\nwait 800\ntype entryCmd ATI\nwait 800\ntype entryCmd 010C\nwait 800\ntree\n" +
+            "tap btnCancel\nwait 500\ntap btnDisconnectPortrait\nwait 1500\ntree\n" +
+            $"type entryAdapterAddress 127.0.0.1:{closedPort}\ntap btnConnectPortrait\nwait 2500\ntree\ntap btnDisconnectPortrait\nwait 1500\n");
+        var trees = run.Split("\n==\n");
+        Assert.DoesNotContain("[unhandled]", run);
+        var connected = trees.First(t => t.Contains("> tap btnConnectPortrait") is false && t.Contains("lblConnectionState \"Connected\""));
+        Assert.Contains("Label #lblECUs \"7E8, 7E9\"", connected);
+        var terminal = trees.Last(t => t.Contains("== TerminalPage"));
+        Assert.Contains("Label \"ELM327 v1.5\"", terminal);
+        Assert.Matches("Label \"7E8 04 41 0C [0-9A-F]{2} [0-9A-F]{2}\"", terminal);
+        Assert.Contains(trees, t => t.Contains("== SimpleMainPage") && t.Contains("lblConnectionState \"Disconnected\"") && t.Contains("\"Connect\"\n"));
+        // A port nobody listens on: the app's own connection-failed message.
+        Assert.Contains(trees, t => t.Contains($"value=\"127.0.0.1:{closedPort}\"") && t.Contains("lblConnectionState \"Connection failed\""));
+        Assert.NotEmpty(Directory.GetFiles(Path.Combine(data, "AppData", "Log"), "MauiApp_*.txt").Where(f => File.ReadAllText(f).Contains("> 010C")));
     }
 }

@@ -1,15 +1,13 @@
 namespace CarScannerMaui.Common
 {
-    /// <summary>
-    /// Both properties are write-only. Their values are kept in private fields that nothing shown
-    /// reads.
-    /// </summary>
+    /// <summary>One line of the terminal: its kind and text (the terminal list shows them).</summary>
     public class TerminalElement
     {
         TerminalElementTypes _elementType;
 
         public TerminalElementTypes ElementType
         {
+            get => _elementType;
             set
             {
                 _elementType = value;
@@ -19,6 +17,7 @@ namespace CarScannerMaui.Common
 		
         public string Text
         {
+            get => _text;
             set
             {
                 _text = value;

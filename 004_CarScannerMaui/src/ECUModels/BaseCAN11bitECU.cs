@@ -29,8 +29,8 @@ namespace CarScannerMaui.ECUModels
         protected string currentOpenSession;
 
         public override ELMFormat ELMFormat { get => ELMFormat.CAN_11_500; }
-        public override List<string> ReadDTCCommands { set => readDTCCommands = value; }
-        public override List<string> ClearDTCCommands { set => clearDTCCommands = value; }
+        public override List<string> ReadDTCCommands { get => readDTCCommands; set => readDTCCommands = value; }
+        public override List<string> ClearDTCCommands { get => clearDTCCommands; set => clearDTCCommands = value; }
         public string AdditionalPreInit { set => additionalPreInit = value; }
         public string AdditionalPostInit { set => additionalPostInit = value; }
 

@@ -158,6 +158,11 @@ namespace CarScannerMaui
         public static string Apply => T(nameof(Apply));
         public static string Back => T(nameof(Back));
         public static string Bluetooth => T(nameof(Bluetooth));
+        public static string WIFI => T(nameof(WIFI));
+        public static string Ask_For_Exit => T(nameof(Ask_For_Exit));
+        public static string Exit => T(nameof(Exit));
+        public static string Close => T(nameof(Close));
+        public static string MainMenu => T(nameof(MainMenu));
         public static string Calibration => T(nameof(Calibration));
         public static string CalibrationHasBeenPerformed => T(nameof(CalibrationHasBeenPerformed));
         public static string CancelText => T(nameof(CancelText));
@@ -167,6 +172,14 @@ namespace CarScannerMaui
         public static string ConnectionConnecting => T(nameof(ConnectionConnecting));
         public static string ConnectionDisconnected => T(nameof(ConnectionDisconnected));
         public static string ConnectionFailed => T(nameof(ConnectionFailed));
+        public static string ConnectionConnected => T(nameof(ConnectionConnected));
+        public static string Disconnect => T(nameof(Disconnect));
+        public static string DemoMode => T(nameof(DemoMode));
+        public static string Terminal => T(nameof(Terminal));
+        public static string DetectedECUs => T(nameof(DetectedECUs));
+        public static string AdapterAddress => T(nameof(AdapterAddress));
+        public static string TerminalCommandHint => T(nameof(TerminalCommandHint));
+        public static string TerminalNotConnected => T(nameof(TerminalNotConnected));
         public static string ConnectionNotConfigurable => T(nameof(ConnectionNotConfigurable));
         public static string ConnectionOmitted => T(nameof(ConnectionOmitted));
         public static string Connection_Waiting => T(nameof(Connection_Waiting));

@@ -42,11 +42,11 @@ namespace CarScannerMaui.OBD2
             if (req.Header != null)
             {
                 string header = req.Header.ToHexString();
-                // Headers of 2 to 7 hex characters become "607", while 1 character or 8 and more
-                // pass unchanged. For example, "7E0" becomes "607" and "18DA10F1" stays.
-                if (header.Length > 1 && header.Length < 8)
+                // An 11-bit id is the last 3 hex digits of the header, so 4- to 7-digit headers
+                // are cut to those ("6C723" becomes "723"); "7E0" and "18DA10F1" pass unchanged.
+                if (header.Length > 3 && header.Length < 8)
                 {
-                    header = "607";
+                    header = header.Substring(header.Length - 3);
                 }
                 req.Protocol.Connector.SendData("ATSH" + header);
                 // Requests with a manual ECU header get only ATSH, with no receive command and no
@@ -61,9 +61,9 @@ namespace CarScannerMaui.OBD2
         }
             
         /// <summary>
-        /// Matches substrings of the request with its spaces removed. The first matching case wins,
-        /// so a short pattern such as "28" catches any request containing it, and case order
-        /// decides the result.
+        /// Matches the request with its spaces removed. The first matching case wins, so case
+        /// order decides the result; the service patterns ("28", "19", "1902") match the request's
+        /// first bytes only, so a "19" or "28" inside the data (22F190) does not pick them.
         /// </summary>
         internal static void SetKeysForSTN(OBDRequest req)
         {
@@ -72,7 +72,7 @@ namespace CarScannerMaui.OBD2
             switch (request_string)
             {
                 case string s when
-                    s.Contains("28") ||
+                    s.StartsWith("28") ||
                     s.Contains("1005") ||
                     s.Contains("1027") ||
                     s.Contains("1027") ||
@@ -102,12 +102,12 @@ namespace CarScannerMaui.OBD2
                 
                 // Listed before the general "19" case, so these requests skip the "6+" receive
                 // address.
-                case string s when s.Contains("1902"):
+                case string s when s.StartsWith("1902"):
                   req.Protocol.Connector.SendData(RequestMessageGenerator.Command_AT_CAF_1_PROTOCOL);
                   req.regexForReceivedData = RequestMessageGenerator.regexSTN11bit_2;
                     break;
 
-                case string s when s.Contains("19"):
+                case string s when s.StartsWith("19"):
                     req.Protocol.Connector.SendData(RequestMessageGenerator.Command_AT_CAF_1_PROTOCOL);
                     req.regexForReceivedData = RequestMessageGenerator.regexSTN11bit_2;
                     req.Protocol.Connector.SendData(RequestMessageGenerator.Command_AT_CRA_PROTOCOL + "6+");

@@ -19,7 +19,7 @@ namespace CarScannerMaui.OBD2
             switch (request_string)
             {
                 case string s when
-                    s.Contains("28") ||
+                    s.StartsWith("28") ||
                     s.Contains("1005") ||
                     s.Contains("1027") ||
                     s.Contains("1047") ||
@@ -37,7 +37,7 @@ namespace CarScannerMaui.OBD2
                     break;
 
                 // Auto-formatting is turned on and the response pattern stays unchanged.
-                case string s when s.Contains("3E") || s.Contains("1102"):
+                case string s when s.StartsWith("3E") || s.StartsWith("1102"):
                     req.Protocol.Connector.SendData(RequestMessageGenerator.Command_AT_AL_ALLOW_LONG_RESPONSES_PROTOCOL);
                     req.Protocol.Connector.SendData(RequestMessageGenerator.Command_AT_CAF_1_PROTOCOL);
 

@@ -6,9 +6,6 @@ using System.Diagnostics;
 using System.Text;
 using CarScannerMaui.ViewModels;
 using CarScannerMaui.OBD2.VWTP20;
-using CarScannerMaui.Services.NetworkServices;
-using CarScannerMaui.Common.Abstraction;
-using CarScannerMaui.OBD2.AdapterSpecific;
 using CarScannerMaui.Common;
 using CarScannerMaui.DataModels.CarInfo;
 using ZLinq;
@@ -51,6 +48,13 @@ public partial class OBDDataReader : INotifyPropertyChanged
 
     public OBDDataReader()
     {
+        // The fields the loop and the header parsing use are set here, before any start.
+        stopwatch = new Stopwatch();
+        line_splitter = ['\r', '\n'];
+        readBufferQueue = new Queue<string>();
+        readSb = new StringBuilder();
+        lock_obj = new object();
+        _gate = new QueueDrainGate();
     }
 
     public CarInfoViewModel CarInfoModel { get; private set; }
@@ -172,7 +176,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
     protected volatile bool RWCycleEnded;
     protected OBDDataReaderStatus _CurrentStatus = OBDDataReaderStatus.Disconnected;
 
-    public event CurrentStatusChangedEvent StatusChanged;
+    public event ReaderStatusChangedEvent StatusChanged;
 
     private string[] EmptyStringArray = new string[0];
 
@@ -213,6 +217,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
 
     public bool BadELM
     {
+        get => _BadELM;
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set { _BadELM = value; }
     }
@@ -306,6 +311,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
     }
     public int SelectedECU
     {
+        get => _ECU_ID;
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set => _ECU_ID = value;
     }
@@ -334,6 +340,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
 
     public OBDDataReaderStatus CurrentStatus
     {
+        get => _CurrentStatus;
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected set
         {
@@ -351,6 +358,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
 
     public bool ECUSelectorVisible
     {
+        get => _ECUSelectorVisible;
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set
         {
@@ -493,10 +501,8 @@ public partial class OBDDataReader : INotifyPropertyChanged
         {
             while (Running)
             {
-                // This is set on every pass. The setter does not compare values, so StatusChanged
-                // and PropertyChanged fire each time.
-                CurrentStatus = OBDDataReaderStatus.Connecting;
-
+                // Connecting is reported only when the link has to be (re)made, below; a connected
+                // pass keeps the status SendOBDRequestV2 sets.
                 if (!IsConnectedBT())
                 {
                     DebugWriteSync(string.Format("IsConnectedBT: Connection dropped or not connected, TickCount_Read={0}\n", Environment.TickCount64));
@@ -617,6 +623,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
         CurrentELMFormat = ELMFormat.Unknown;
 
         // Auto subscribe self to the collection changed 
+        _ECUHeaders.CollectionChanged -= _ECUHeaders_CollectionChanged;
         _ECUHeaders.CollectionChanged += _ECUHeaders_CollectionChanged;
     }
 
@@ -670,10 +677,12 @@ public partial class OBDDataReader : INotifyPropertyChanged
                     // The test looks at the whole reply, not at this line, so one match chooses
                     // the 8-character slice for every line. Otherwise the 4-character slice is
                     // used.
-                    if (reply0100.Contains("\u0011") || reply0100.Contains("CAN"))
+                    if (reply0100.Contains("\u0011") || reply0100.Contains("CAN")
+                        || CurrentELMFormat is ELMFormat.CAN_11_500 or ELMFormat.CAN_29_500)
                     {
-                        // Assume CAN:
-                        str = (elm.Length >= index + 6) ? elm.Substring(index - 6, 8) : null;
+                        // Assume CAN: with headers on the line is header, PCI byte, then the
+                        // marker, so the header is everything before the PCI ("7E8", "18DAF110").
+                        str = index >= 5 ? reply.Substring(0, index - 2) : null;
                     }
                     else
                     {

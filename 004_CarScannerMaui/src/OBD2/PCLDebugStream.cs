@@ -47,7 +47,7 @@ namespace CarScannerMaui.OBD2 {
 
             // Each instance writes its own file, named from its creation time, under a Log folder
             // in app data.
-            string filename = $"MauiApp_{DateTime.Now:yyyyMMdd_hhmmss}.txt";
+            string filename = $"MauiApp_{DateTime.Now:yyyyMMdd_HHmmss}.txt";
             _filePath = Path.Combine(FileSystem.Current.AppDataDirectory, ((("Log/" + filename))));
 
             EnsureDirectoryExists();

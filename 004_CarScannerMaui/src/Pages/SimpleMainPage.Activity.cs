@@ -1,5 +1,5 @@
 using System;
-using CarScannerMaui.Adapters;
+using CarScannerMaui.Common;
 using CarScannerMaui.Controls;
 using Microsoft.Maui.Platform;
 

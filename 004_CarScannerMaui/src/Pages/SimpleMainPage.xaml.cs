@@ -1,26 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
-using CarScannerMaui.Adapters;
 using CarScannerMaui.Common;
 using CarScannerMaui.Controls;
-using CarScannerMaui.Dialogs;
 using CarScannerMaui.OBD2;
-using CarScannerMaui.OBD2.LogFileReader;
-using CarScannerMaui.OBD2.ReaderView;
-using CarScannerMaui.OBD2.ReaderView.TwoColumnStyle;
-using CarScannerMaui.Pages.MainPage.Views;
 using CarScannerMaui.Settings;
-using CarScannerMaui.Settings.ScanSettings;
-using CarScannerMaui.Settings.SettingsView;
-using CarScannerMaui.Settings.SettingsView.CustomView;
-using CarScannerMaui.Settings.SettingsView.TextView;
-using CarScannerMaui.Settings.SettingsView.ToggleView;
-using CarScannerMaui.Terminal;
 using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Platform;
-using Rate;
 using MainPageViewModel = CarScannerMaui.Pages.MainPage.SimpleMainPageViewModel;
 
 namespace CarScannerMaui.Pages;
@@ -32,6 +19,7 @@ public partial class SimpleMainPage : AutoAdjustableContentPage
     public SimpleMainPage()
     {
         InitializeComponent();
+        Instance = this;
     }
 
     private void SetLoadingContent()
@@ -67,9 +55,13 @@ public partial class SimpleMainPage : AutoAdjustableContentPage
                 new Thread(RestoreRatingIfNeeded).Start();
                 new Thread(SetCurrentView).Start();
 
+                // Unsubscribed first, so a repeated visit does not add the handlers twice.
+                SizeChanged -= SimpleMainPage_SizeChanged;
                 SizeChanged += SimpleMainPage_SizeChanged;
 
+                btnConnectPortrait.Clicked -= btnConnect_Clicked;
                 btnConnectPortrait.Clicked += btnConnect_Clicked;
+                btnDisconnectPortrait.Clicked -= btnDisconnect_Clicked;
                 btnDisconnectPortrait.Clicked += btnDisconnect_Clicked;
                 PageDisposal.DisposeIfNeeded();
                 PageDisposal.OnPageChanged(this);

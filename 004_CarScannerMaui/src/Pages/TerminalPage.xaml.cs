@@ -5,13 +5,10 @@ using static CarScannerMaui.MauiProgram;
 using System.Collections.ObjectModel;
 
 using CarScannerMaui.Common;
-using CarScannerMaui.Common.Interfaces;
 using CarScannerMaui.Controls;
 using CarScannerMaui.OBD2;
 
-using static Localization.Localization;
 using static CarScannerMaui.Common.CommonUtils;
-using CarScannerMaui.Common.Exceptions;
 
 public partial class TerminalPage : AutoAdjustableContentPage
 {

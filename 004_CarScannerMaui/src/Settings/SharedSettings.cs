@@ -184,6 +184,8 @@ namespace CarScannerMaui.Settings
         public string WifiIP { get => Get("127.0.0.1"); set => Set(value); }
         public string WifiPort { get => Get("35000"); set => Set(value); }
         public bool ELMAutoConfigDone { get => Get(false); set => Set(value); }
+        /// <summary>The Bluetooth adapter the reader connects to (its address, as the device list shows it).</summary>
+        public string BluetoothDeviceAddress { get => Get(""); set => Set(value); }
         public double BluetoothConnectionTimeout { get => Get(10.0); set => Set(value); }
         public int AndroidBluetoothConnectionMethod { get => Get(0); set => Set(value); }
         public DroidGpsServiceTypes DroidGpsService { get => Get(DroidGpsServiceTypes.Auto); set => Set(value); }
