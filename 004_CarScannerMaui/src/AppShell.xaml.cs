@@ -18,6 +18,7 @@ public partial class AppShell : Shell
         // RootShellContent is created by InitializeComponent, so this assignment must come after
         // it.
         RootShellContent.Content = initialRootPage;
+        AddSettingsEntry(initialRootPage);
         this.Navigated += AppShell_Navigated;
     }
     

@@ -23,6 +23,9 @@ internal static class AppEnvironment
             Environment.SetEnvironmentVariable("HEADLESS_DATA", data);
             HeadlessHost.Host.Install("CarScannerMaui.Tests", "1.0");
             MauiApp.CreateBuilder().UseLocalizationResourceManager(settings => settings.AddResource(AppResources.ResourceManager));
+            // An application made on the host's thread lends its dispatcher to pages the tests make
+            // on other threads (binding updates are queued to the host's loop).
+            _ = new Microsoft.Maui.Controls.Application();
             ready = true;
         }
     }

@@ -1,6 +1,6 @@
 namespace CarScannerMaui.Controls;
 
-public class ContentPagePlus : ContentPage
+public partial class ContentPagePlus : ContentPage
 {
 	#region Navigation
 

@@ -12,6 +12,7 @@ namespace CarScannerMaui.Controls
         public SettingsCheckBox() : base()
         {
             ArrowLabel.IsVisible = false;
+            CheckboxView.IsVisible = true;
             // The drawable must be in place before UpdateVisualState invalidates the view.
             CheckboxView.Drawable = new CheckBoxDrawable(this);
             UpdateVisualState();

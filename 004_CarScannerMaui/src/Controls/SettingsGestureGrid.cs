@@ -30,7 +30,26 @@ public class SettingsGestureGrid : Grid, ISettingsGestureSink
     private Func<bool>? _hasLongPressAction;
     private Func<Task>? _longPressAction;
 
+    private readonly SettingsGestureController _gestureController;
+
     #endregion
+
+    /// <summary>The row takes its presses from its gesture controller as soon as it exists.</summary>
+    public SettingsGestureGrid()
+    {
+        _gestureController = new SettingsGestureController(this);
+        _gestureController.Attach();
+    }
+
+    internal SettingsGestureController GestureController => _gestureController;
+
+    internal double TapMovementThresholdValue => _tapMovementThreshold;
+
+    internal TimeSpan LongPressDurationValue => _longPressDuration;
+
+    internal bool HasLongPressAction => _longPressAction != null && (_hasLongPressAction?.Invoke() ?? false);
+
+    internal Task RunLongPressAction() => _longPressAction?.Invoke() ?? Task.CompletedTask;
 
     #region Public Properties
 

@@ -69,6 +69,7 @@ public partial class SettingsItemBase : SettingsGestureGrid
             IsVisible = false,
             Aspect = Aspect.AspectFit
         };
+        IconSlot.Content = EditorImage;
 
         // Source, alignment and size follow this row's bindable properties through bindings, so
         // ApplyIcon only has to manage visibility.

@@ -2,7 +2,7 @@ using Microsoft.Maui.Controls;
 
 namespace CarScannerMaui.Navigation;
 
-public static class AppNavigation
+public static partial class AppNavigation
 {
     public static void SetRootPage<
 #if ANDROID

@@ -1,3 +1,5 @@
+using CarScannerMaui.Navigation;
+
 namespace CarScannerMaui.Settings.SettingsPages;
 
 public partial class ContactDeveloperChooseQuestionPage : ContentPage

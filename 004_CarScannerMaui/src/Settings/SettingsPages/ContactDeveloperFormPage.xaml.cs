@@ -1,12 +1,6 @@
-using CarScannerMaui.Coding;
-using CarScannerMaui.Controls;
-using CarScannerMaui.CustomForms;
 using CarScannerMaui.ECUs;
 using CarScannerMaui.Enums;
-using CarScannerMaui.Maps;
 using CarScannerMaui.Settings.SettingsPages.Popups;
-using Maui.ColorPicker;
-using Size = Microsoft.Maui.Graphics.Size;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 
@@ -37,33 +31,11 @@ public partial class ContactDeveloperFormPage : IQueryAttributable
     /// </summary>
     private async void btnNext_Tapped(object sender, EventArgs e)
     {
-        if (string.IsNullOrEmpty(entryDescribeProblem.Text))
+        // The required fields are checked in the order problem, brand, model, year (a number); the
+        // first one missing raises the page's alert for it and stops.
+        if (MissingRequiredFieldMessageKey() is { } messageKey)
         {
-            await DisplayAlert(Localization.GetTranslation("settingsPageEmailMessageEditorErrHeader"), Localization.GetTranslation("settingsPageEmailMessageEditorErrDescribeProblem"), Localization.GetTranslation("OK"));
-            return;
-        }
-
-        if (string.IsNullOrEmpty(entryBrand.Text))
-        {
-            await DisplayAlert(Localization.GetTranslation("settingsPageEmailMessageEditorErrHeader"), Localization.GetTranslation("settingsPageEmailMessageEditorErrBrand"), Localization.GetTranslation("OK"));
-            return;
-        }
-
-        if (string.IsNullOrEmpty(entryModel.Text))
-        {
-            await DisplayAlert(Localization.GetTranslation("settingsPageEmailMessageEditorErrHeader"), Localization.GetTranslation("settingsPageEmailMessageEditorErrModel"), Localization.GetTranslation("OK"));
-            return;
-        }
-
-        if (string.IsNullOrEmpty(entryYear.Text))
-        {
-            await DisplayAlert(Localization.GetTranslation("settingsPageEmailMessageEditorErrHeader"), Localization.GetTranslation("settingsPageEmailMessageEditorErrYear"), Localization.GetTranslation("OK"));
-            return;
-        }
-        else
-        if (int.TryParse(entryYear.Text, out int num) == false)
-        {
-            await DisplayAlert(Localization.GetTranslation("settingsPageEmailMessageEditorErrHeader"), Localization.GetTranslation("settingsPageEmailMessageEditorErrYear"), Localization.GetTranslation("OK"));
+            await DisplayAlert(Localization.GetTranslation("settingsPageEmailMessageEditorErrHeader"), Localization.GetTranslation(messageKey), Localization.GetTranslation("OK"));
             return;
         }
 
@@ -103,20 +75,20 @@ public partial class ContactDeveloperFormPage : IQueryAttributable
         {
             if (query.ContainsKey("type"))
             {
-                entryBrand.Text = (query["brand"].ToString() ?? string.Empty).Trim();
-                entryModel.Text = (query["model"].ToString() ?? string.Empty).Trim();
-                entryYear.Text = (query["year"].ToString() ?? string.Empty).Trim();
-                Scanner.ECUImagePath =  (query["device_image"].ToString() ?? string.Empty).Trim();
+                entryBrand.Text = QueryText(query, "brand");
+                entryModel.Text = QueryText(query, "model");
+                entryYear.Text = QueryText(query, "year");
+                Scanner.ECUImagePath =  QueryText(query, "device_image");
             }
             else
             {
-                entryBrand.Text = (query["brand"].ToString() ?? string.Empty).Trim();
-                entryModel.Text = (query["model"].ToString() ?? string.Empty).Trim();
-                entryYear.Text = (query["year"].ToString() ?? string.Empty).Trim();
+                entryBrand.Text = QueryText(query, "brand");
+                entryModel.Text = QueryText(query, "model");
+                entryYear.Text = QueryText(query, "year");
             }
         }
 
-        entryDescribeProblem.Text = (query["problem"].ToString() ?? string.Empty).Trim();
+        entryDescribeProblem.Text = QueryText(query, "problem");
     }
     #endregion
 }

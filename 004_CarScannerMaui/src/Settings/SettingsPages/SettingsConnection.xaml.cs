@@ -1,6 +1,6 @@
 namespace CarScannerMaui.Settings.SettingsPages;
 
-using CarScannerMaui.Localization;
+using CarScannerMaui.Navigation;
 using CarScannerMaui.Settings.SettingsProperties;
 
 public partial class SettingsConnection : ContentPage
@@ -54,81 +54,51 @@ public partial class SettingsConnection : ContentPage
         {
         // Routes are the page class names taken through nameof, so each page must be registered
         // under that exact name. Renaming a page class changes its route.
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsDiagnosticGuideConnections),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsDiagnosticGuideConnections" );
         }
 
     private async void btnAdapterRecommendations_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsRecommendedAdapters),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsRecommendedAdapters" );
         }
 
     private async void btnBackgroudFix_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsDiagnosticGuideBackgroundLimitation),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsDiagnosticGuideBackgroundLimitation" );
         }
 
     private async void btnExportLog_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsDiagnosticSendLog),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsDiagnosticSendLog" );
         }
 
     private async void btnELMErrors_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsDiagnosticELM327Errors),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsDiagnosticELM327Errors" );
         }
 
     private async void btnWiFiTroubleshooting_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsDiagnosticWiFiTroubleshoot),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsDiagnosticWiFiTroubleshoot" );
         }
 
     private async void btnAdvancedELM327_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsAdvancedELM327Configuration),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsAdvancedELM327Configuration" );
         }
 
     private async void btnAdvancedInit_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsAdvancedInitializationConfiguration),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsAdvancedInitializationConfiguration" );
         }
 
     private async void btnOptimizations_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsAdvancedOptimizations),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( "SettingsAdvancedOptimizations" );
         }
 
     private async void btnCompatibility_Tapped ( object? sender, EventArgs e )
         {
-        await Shell.Current.GoToAsync (
-            route: nameof (SettingsConnectionCompatibility),
-            animate: true
-            );
+        await SettingsRoutes.GoToAsync ( nameof ( SettingsConnectionCompatibility ) );
         }
     }

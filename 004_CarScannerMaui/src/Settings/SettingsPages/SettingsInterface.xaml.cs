@@ -1,9 +1,4 @@
-using CarScannerMaui.Common.Services;
-using CarScannerMaui.Configuration;
-using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Device;
-using CarScannerMaui.Settings.SettingsViewControlHandlers;
-using CarScannerMaui.Settings.Themes;
+using CarScannerMaui.Navigation;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 
@@ -30,11 +25,11 @@ public partial class SettingsInterface : ContentPage
     void OnLanguageCultureChanged(object? sender, EventArgs args)
     {
         // Reapplies the stored language preference whenever the culture-change event fires.
-        SupportedLangCultures.Set(SharedSettings.Language);
+        SupportedLangCultures.Set(SharedSettings.Instance.Language);
     }
 
     async void btnMainScreenConfiguration_Tapped(object sender, EventArgs e)
     {
-        await page.Navigation.PushAsync(Dependencies.Resolve<SettingsMainScreenConfiguration>());
+        await SettingsRoutes.GoToAsync("SettingsMainScreenConfiguration");
     }
 }

@@ -1,5 +1,10 @@
 using System.ComponentModel;
+using CarScannerMaui.Navigation;
 using CarScannerMaui.ViewModels;
+using Resx = CarScannerMaui.Resources.Resx;
+using SettingsConnectionPage = CarScannerMaui.Settings.SettingsPages.SettingsConnection;
+using SettingsInterfacePage = CarScannerMaui.Settings.SettingsPages.SettingsInterface;
+using SettingsUnitsPage = CarScannerMaui.Settings.SettingsPages.SettingsUnits;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 
@@ -18,7 +23,8 @@ public partial class SettingsRootPage : Controls.ContentPagePlus
         // the page without reflection.
         scrollView.SetBinding(
             ScrollView.PaddingProperty,
-            static (Controls.ContentPagePlus page) => new Thickness(0, 0, 0, page.SafeMargin.Bottom),
+            static (Controls.ContentPagePlus page) => page.SafeMargin,
+            converter: Controls.BottomThicknessConverter.Instance,
             source: page
         );
 
@@ -59,6 +65,10 @@ public partial class SettingsRootPage : Controls.ContentPagePlus
 
     private void SettingsRootPage_NavigatedTo(object? sender, NavigatedToEventArgs e)
     {
+        // The handler leaves on NavigatedFrom, so it comes back with each visit.
+        Application.Current.PropertyChanged -= Current_PropertyChanged;
+        Application.Current.PropertyChanged += Current_PropertyChanged;
+        UpdateConnectionDescription();
         LockElement(SettingsConnection);
         LockElement(SettingsInterface);
         LockElement(SettingsUnits);
@@ -84,6 +94,9 @@ public partial class SettingsRootPage : Controls.ContentPagePlus
 
     void Current_PropertyChanged(object? sender, PropertyChangedEventArgs e)
     {
+        // The application's properties include its theme and main page; the connection line is
+        // rebuilt so it follows the app's current state.
+        UpdateConnectionDescription();
     }
 
     void UpdateConnectionDescription()
@@ -106,6 +119,7 @@ public partial class SettingsRootPage : Controls.ContentPagePlus
 
     public string ConnectionDescription
     {
+        get => connectionDescription;
         set
         {
             connectionDescription = value;
@@ -130,86 +144,91 @@ public partial class SettingsRootPage : Controls.ContentPagePlus
 
     private void SettingsFuel_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsFuelPage>(4);
+        page.SwitchTo("SettingsFuelPage", 4);
     }
 
     void btnDashboardSettings_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsDashboardPage>(5, new SettingsDashboardPage.NavigationParam());
+        page.SwitchTo("SettingsDashboardPage", 5);
     }
 
     void btnSettingsInfo_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsInfoPage>(4);
+        page.SwitchTo("SettingsInfoPage", 4);
     }
 
     void btnConnectionProfile_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsConnectionProfilesPage>(3);
+        page.SwitchTo("SettingsConnectionProfilesPage", 3);
     }
 
     void btnVehicleOptions_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsVehicleOptionsPage>(3);
+        page.SwitchTo("SettingsVehicleOptionsPage", 3);
     }
 
     void btnSensors_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsSensorsPage>(3);
+        page.SwitchTo("SettingsSensorsPage", 3);
     }
 
     void btnBackup_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsBackupPage>(2);
+        page.SwitchTo("SettingsBackupPage", 2);
     }
 
     void btnMyCars_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsMyCarsPage>(3);
+        page.SwitchTo("SettingsMyCarsPage", 3);
     }
 
     void SettingsAction_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsActionPage>(2);
+        page.SwitchTo("SettingsActionPage", 2);
     }
 
     void btnTerminal_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsTerminalPage>(4);
+        page.SwitchTo("SettingsTerminalPage", 4);
     }
 
     void btnCoding_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsCodingFunctionsPage>(2, new SettingsCodingFunctionsPage.NavigationParam { ShowModulesAfterUnlock = false });
+        page.SwitchTo("SettingsCodingFunctionsPage", 2);
     }
 
     void btnECUInfo_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsECUInfoPage>(5);
+        page.SwitchTo("SettingsECUInfoPage", 5);
     }
 
     void btnBuy_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsBuyPage>(3);
+        page.SwitchTo("SettingsBuyPage", 3);
     }
 
     void btnSubscriptions_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsSubscriptionsPage>(2);
+        page.SwitchTo("SettingsSubscriptionsPage", 2);
     }
 
     void btnRate_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsRatePage>(3);
+        page.SwitchTo("SettingsRatePage", 3);
     }
 
     void btnCustomCodings_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsCustomCodingsPage>(5);
+        page.SwitchTo("SettingsCustomCodingsPage", 5);
+    }
+
+    void btnContactDeveloper_Tapped(object? sender, EventArgs e)
+    {
+        AppNavigation.Go(AppNavigation.Definition("contactDeveloperMenu", "Settings", nameof(SettingsRootPage)));
     }
 
     void settingsAbrp_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo<SettingsAbrpPage>(2);
+        page.SwitchTo("SettingsAbrpPage", 2);
     }
 }

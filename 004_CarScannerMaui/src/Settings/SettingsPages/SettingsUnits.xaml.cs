@@ -1,7 +1,3 @@
-using CarScannerMaui.Common.Services.Popup;
-using CarScannerMaui.Settings.Service;
-using CarScannerMaui.Settings.Views;
-using R = CarScannerMaui.Settings.Resources.Resources;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 

@@ -1,0 +1,156 @@
+using System.Net;
+using System.Reflection;
+using DistanceUnits = CarScannerMaui.Settings.DistanceUnits;
+using CarScannerMaui.Settings;
+using CarScannerMaui.Settings.SettingsPages;
+using CarScannerMaui.Settings.SettingsPages.Popups;
+
+namespace CarScannerMaui.Tests;
+
+/// <summary>The settings pages' rules, through the pages' own handlers.</summary>
+public class SettingsPagesTests
+{
+    public SettingsPagesTests() => AppEnvironment.Ensure();
+
+    private static void Appear(Page page) =>
+        page.GetType().GetMethod("OnAppearing", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)!.Invoke(page, null);
+
+    private static T Named<T>(Element page, string name) => (T)page.FindByName(name)!;
+
+    [Fact]
+    public void A_unit_picked_on_the_units_page_is_saved_and_changes_the_units_the_app_shows()
+    {
+        try
+        {
+            var page = new SettingsUnits();
+            Appear(page);
+            Assert.Equal("km", Named<Picker>(page, "pickerDistanceUnits").SelectedItem);
+
+            Named<Picker>(page, "pickerDistanceUnits").SelectedIndex = 1;
+            Named<Picker>(page, "pickerFuelConsumptionUnits").SelectedIndex = 2;
+
+            var reloaded = new SharedSettings(); // what a restart reads back
+            Assert.Equal("1", Microsoft.Maui.Storage.Preferences.Default.Get<string?>("SharedSettings.DistanceUnits", null));
+            Assert.Equal(DistanceUnits.MI, SharedSettings.Instance.DistanceUnits);
+            Assert.Equal(SpeedUnits.MPH, SharedSettings.Instance.SpeedUnits);
+            Assert.Equal(FuelConsumptionUnits.MpgUS, SharedSettings.Instance.CurrentFuelConsumptionUnits);
+            Assert.Equal("mi", CarScannerMaui.DriveCyclesV2.Distance.MeasureUnit);
+        }
+        finally
+        {
+            SharedSettings.Instance.DistanceUnits = DistanceUnits.KM;
+            SharedSettings.Instance.SpeedUnits = SpeedUnits.KMH;
+            SharedSettings.Instance.CurrentFuelConsumptionUnits = FuelConsumptionUnits.LPer100Km;
+            SharedSettings.Instance.Save();
+        }
+    }
+
+    [Fact]
+    public void The_connection_page_saves_a_valid_wifi_port_and_its_rule_refuses_bad_ports_and_addresses()
+    {
+        var before = SharedSettings.Instance.WifiPort;
+        try
+        {
+            var page = new SettingsConnection();
+            Appear(page);
+            var port = Named<Entry>(page, "entryWifiPort");
+            var error = Named<Label>(page, "lblWifiError");
+
+            port.Text = "35007";
+            port.SendCompleted();
+            Assert.Equal("35007", Microsoft.Maui.Storage.Preferences.Default.Get<string?>("SharedSettings.WifiPort", null));
+            Assert.False(error.IsVisible);
+
+            // A refused value raises the page's alert (which needs a window); the rule it applies:
+            foreach (var bad in new[] { "", "0", "65536", "80a", "-1", " 1" })
+                Assert.False(SettingsConnection.IsValidWifiPort(bad));
+            Assert.True(SettingsConnection.IsValidWifiPort("65535"));
+
+            Assert.True(SettingsConnection.IsValidWifiAddress("127.0.0.1"));
+            Assert.True(SettingsConnection.IsValidWifiAddress("obd-adapter.local"));
+            Assert.False(SettingsConnection.IsValidWifiAddress(""));
+            Assert.False(SettingsConnection.IsValidWifiAddress("bad address"));
+        }
+        finally
+        {
+            SharedSettings.Instance.WifiPort = before;
+            SharedSettings.Instance.Save();
+        }
+    }
+
+    [Fact]
+    public void The_language_picked_on_the_interface_page_is_saved_and_switches_the_strings()
+    {
+        try
+        {
+            var page = new SettingsInterface();
+            Appear(page);
+            Named<Picker>(page, "pickerLanguage").SelectedIndex = (int)Localization.Languages.Russian;
+
+            Assert.Equal("Да", AppResources.Yes);
+            Assert.Equal("Russian", Microsoft.Maui.Storage.Preferences.Default.Get<string?>("SharedSettings.Language", null));
+        }
+        finally
+        {
+            SupportedLangCultures.Set(Localization.Languages.English);
+        }
+    }
+
+    [Fact]
+    public void The_contact_form_names_the_first_missing_required_field_in_its_order()
+    {
+        var page = new ContactDeveloperFormPage();
+        string? Missing() => page.MissingRequiredFieldMessageKey();
+
+        Assert.Equal("settingsPageEmailMessageEditorErrDescribeProblem", Missing());
+        Named<Editor>(page, "entryDescribeProblem").Text = "No RPM";
+        Assert.Equal("settingsPageEmailMessageEditorErrBrand", Missing());
+        Named<Entry>(page, "entryBrand").Text = "Lada";
+        Assert.Equal("settingsPageEmailMessageEditorErrModel", Missing());
+        Named<Entry>(page, "entryModel").Text = "Vesta";
+        Assert.Equal("settingsPageEmailMessageEditorErrYear", Missing());
+        Named<Entry>(page, "entryYear").Text = "twenty";
+        Assert.Equal("settingsPageEmailMessageEditorErrYear", Missing());
+        Named<Entry>(page, "entryYear").Text = "2019";
+        Assert.Null(Missing());
+        Assert.NotEqual("settingsPageEmailMessageEditorErrYear", Localization.GetTranslation("settingsPageEmailMessageEditorErrYear"));
+    }
+
+    [Fact]
+    public async Task The_contact_message_is_posted_to_the_contact_service()
+    {
+        int port = FreePort();
+        using var listener = new HttpListener();
+        listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+        listener.Start();
+        var received = Task.Run(async () =>
+        {
+            var context = await listener.GetContextAsync();
+            using var reader = new StreamReader(context.Request.InputStream);
+            var body = await reader.ReadToEndAsync();
+            context.Response.StatusCode = 200;
+            context.Response.Close();
+            return (context.Request.Url!.AbsolutePath, body);
+        });
+
+        var form = new ContactDeveloperFormPage();
+        var message = new EmailChooserPage("Lada", "Vesta", 2019, "Automatic", "1.6", "K4M", "Gasoline", "", "No RPM", form).Message;
+        bool sent = await EmailChooserPage.SendAsync($"http://127.0.0.1:{port}/contact-developer", message);
+
+        var (path, body) = await received;
+        Assert.True(sent);
+        Assert.Equal("/contact-developer", path);
+        Assert.Contains("\"problem\":\"No RPM\"", body);
+        Assert.Contains("\"year\":\"2019\"", body);
+        Assert.False(await EmailChooserPage.SendAsync($"http://127.0.0.1:{FreePort()}/contact-developer", message));
+    }
+
+    private static int FreePort()
+    {
+        var socket = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        socket.Start();
+        int port = ((IPEndPoint)socket.LocalEndpoint).Port;
+        socket.Stop();
+        return port;
+    }
+}
