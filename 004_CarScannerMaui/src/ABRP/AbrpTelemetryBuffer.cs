@@ -378,6 +378,7 @@ public sealed class AbrpTelemetryBuffer : IDisposable
             case ABRPRoles.Soh:
             case ABRPRoles.Odometer:
             case ABRPRoles.Speed:
+            case ABRPRoles.Height:
             case ABRPRoles.Voltage:
                 { 
                     AbrpTelemetryPoint point = new(Environment.TickCount64, role, AbrpTelemetryValueKind.Double, valueInRequiredUnits, 0, 0, 0);

@@ -6,12 +6,12 @@ using System.Runtime.CompilerServices;
 namespace CarScannerMaui.ABRP;
 
 /// <summary>
-/// Posts batches to the telemetry endpoint, using the API key from GlobalSinks.
+/// Posts batches to the telemetry endpoint (the ABRP telemetry URL setting), using the API key
+/// from GlobalSinks.
 /// </summary>
-public sealed class AbrpTelemetryClient
+public sealed class AbrpTelemetryClient : IDisposable
 {
-    private const string BaseUrl = "https://api.iternio.com/2";
-    private const string TelemetryEndpoint = $"{BaseUrl}/app/tlm";
+    private static string TelemetryEndpoint => CarScannerMaui.Settings.SharedSettings.Instance.ABRP.AbrpTelemetryUrl;
     private readonly HttpClient _httpClient;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -31,6 +31,8 @@ public sealed class AbrpTelemetryClient
         // client.
         _httpClient.DefaultRequestHeaders.Add("Authorization", "APIKEY " + GlobalSinks.InputABRPApiKey);
     }
+
+    public void Dispose() => _httpClient.Dispose();
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public async Task<AbrpTelemetrySendResult> SendAsync(string vehicleToken, List<AbrpTelemetryPoint> points, CancellationToken cancellationToken)

@@ -1,3 +1,4 @@
+using System.Net.Http.Headers;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 
@@ -6,8 +7,45 @@ namespace CarScannerMaui.ABRP;
 internal static class AbrpTelemetryV2JsonContentFactory
 {
     /// <summary>
-    /// Writes one property per point. Roles not listed, such as Speed, Current or Heading, write
-    /// nothing.
+    /// The batch as JSON: {"token": vehicleToken, "points": [{ROLE: {...}}, ...]}, one object per
+    /// point, oldest first, each with its reading and its time ("timestamp", Unix milliseconds).
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static HttpContent Create(string vehicleToken, List<AbrpTelemetryPoint> points)
+    {
+        using var stream = new MemoryStream();
+        using (var writer = new Utf8JsonWriter(stream))
+        {
+            writer.WriteStartObject();
+            writer.WriteString("token", vehicleToken ?? string.Empty);
+            writer.WritePropertyName("points");
+            writer.WriteStartArray();
+            foreach (var point in points)
+            {
+                if (point.PointType == ABRPRoles.None)
+                    continue;
+                writer.WriteStartObject();
+                WriteInputPointObject(writer, point);
+                writer.WriteEndObject();
+            }
+            writer.WriteEndArray();
+            writer.WriteEndObject();
+        }
+
+        var content = new ByteArrayContent(stream.ToArray());
+        content.Headers.ContentType = new MediaTypeHeaderValue("application/json") { CharSet = "utf-8" };
+        return content;
+    }
+
+    /// <summary>
+    /// A point's time as Unix milliseconds: points are stamped with Environment.TickCount64, so
+    /// the wall-clock time is now minus the point's age.
+    /// </summary>
+    static long ToUnixMs(long timestampMs)
+        => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - (Environment.TickCount64 - timestampMs);
+
+    /// <summary>
+    /// Writes one property per point, named by its role.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     static void WriteInputPointObject(Utf8JsonWriter writer, AbrpTelemetryPoint point)
@@ -20,10 +58,16 @@ internal static class AbrpTelemetryV2JsonContentFactory
             case ABRPRoles.Voltage:
             case ABRPRoles.CellTemp:
             case ABRPRoles.AuxTemp:
+            case ABRPRoles.Current:
+            case ABRPRoles.Speed:
+            case ABRPRoles.Height:
+            case ABRPRoles.Soh:
+            case ABRPRoles.Odometer:
                 WriteDoubleField(writer, point.PointType, point.DoubleValue, point.TimestampMs);
                 break;
                 
             case ABRPRoles.IsCharging:
+            case ABRPRoles.Heading:
                 WriteIntField(writer, point.PointType, point.IntValue, point.TimestampMs);
                 break;
 
@@ -43,6 +87,7 @@ internal static class AbrpTelemetryV2JsonContentFactory
 
         writer.WritePropertyName("value");
         writer.WriteNumberValue(value);
+        writer.WriteNumber("timestamp", ToUnixMs(timestampMs));
 
         writer.WriteEndObject();
     }
@@ -55,6 +100,7 @@ internal static class AbrpTelemetryV2JsonContentFactory
 
         writer.WritePropertyName("value");
         writer.WriteNumberValue(value);
+        writer.WriteNumber("timestamp", ToUnixMs(timestampMs));
 
         writer.WriteEndObject();
     }
@@ -71,6 +117,7 @@ internal static class AbrpTelemetryV2JsonContentFactory
 
         writer.WritePropertyName("long");
         writer.WriteNumberValue(longitude);
+        writer.WriteNumber("timestamp", ToUnixMs(timestampMs));
 
         writer.WriteEndObject();
     }

@@ -127,7 +127,7 @@ internal static partial class BackupManager
     private static readonly System.Text.UTF8Encoding StrictUtf8 = new(false, true);
     private static readonly SemaphoreSlim OperationGate = new(1, 1);
     private static readonly uint[] CrcTable;
-    private static readonly string[] PropertiesList = [];
+    private static readonly string[] PropertiesList = CarScannerMaui.Settings.SharedSettings.BackupPreferenceKeys;
     private static readonly HashSet<string> SettingsNames = new(StringComparer.OrdinalIgnoreCase)
     {
         "Units", "GlobalUserSetting", "FineSetting", "Connection",
@@ -351,6 +351,8 @@ internal static partial class BackupManager
         try
         {
             progress?.Report((0, "Preparing backup..."));
+            // Settings changed but not yet saved go to Preferences first, so the archive has them.
+            CarScannerMaui.Settings.SharedSettings.Instance.Save();
 
             var workDir = Path.Combine(FileSystem.CacheDirectory, "backup_work_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(workDir);
@@ -569,6 +571,7 @@ internal static partial class BackupManager
                     slice.Complete();
                 }
                 filesProgress.Complete();
+                ApplyRestoredPreferences();
 
                 return string.Empty;
             }
