@@ -22,7 +22,12 @@ internal static class AppEnvironment
             var data = Path.Combine(Path.GetTempPath(), "carscanner-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("HEADLESS_DATA", data);
             HeadlessHost.Host.Install("CarScannerMaui.Tests", "1.0");
+            // No loop runs in the tests: an await must not capture the host loop's context.
+            SynchronizationContext.SetSynchronizationContext(null);
             MauiApp.CreateBuilder().UseLocalizationResourceManager(settings => settings.AddResource(AppResources.ResourceManager));
+            // An application made on the host's thread lends its dispatcher to pages the tests make
+            // on other threads (binding updates are queued to the host's loop).
+            _ = new Microsoft.Maui.Controls.Application();
             ready = true;
         }
     }

@@ -10,6 +10,7 @@ namespace CarScannerMaui.Tests;
 /// filters and aggregates, the statistics queries and the CSV format. All tests share the trip
 /// database in the test data folder, so each uses its own car ids.
 /// </summary>
+[Collection("Shared settings store")]
 public class TripsTests
 {
     private static readonly DateTime T0 = new(2021, 3, 1, 10, 0, 0, DateTimeKind.Utc);
