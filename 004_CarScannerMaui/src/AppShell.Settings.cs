@@ -12,7 +12,7 @@ public partial class AppShell
     {
         SettingsRoutes.Register();
         // Only the landing page (the main screen) carries the entry; the start pages do not.
-        if (landingPage is not Dashboard.Dash.DashboardPage)
+        if (landingPage is not (Dashboard.Dash.DashboardPage or Pages.SimpleMainPage))
             return;
         landingPage.ToolbarItems.Add(new ToolbarItem
         {
