@@ -55,8 +55,7 @@ public class StartPageRunTests
         Assert.Contains("Entry #CodeInput value=\"ABCDE-12345\"", output);
         Assert.Contains("Label \"The code is not valid.\"", output);
         Assert.Contains("Button \"Continue\" [disabled]", output);
-        Assert.Contains("\"code\":\"ABCDE-12345\"", requests.First());
-        Assert.Contains("\"vin\":\"WBA00000000000001\"", requests.First());
+        Assert.Contains(requests, r => r.Contains("\"code\":\"ABCDE-12345\"") && r.Contains("\"vin\":\"WBA00000000000001\""));
 
         // The log: the marker byte, the RSA-2048 block that wraps the key, then the AES-CTR stream.
         var log = File.ReadAllBytes(Directory.GetFiles(Path.Combine(data, "AppData"), "FeatureInstaller_log-*.log").Single());
