@@ -10,7 +10,7 @@ namespace CarScannerMaui.Tests;
 /// with the ELM init and ECU discovery, requests through the queue with the per-request CAN
 /// set-up, reply reassembly, negative responses and adapter errors.
 /// </summary>
-[Collection("Reader")]
+[Collection("Shared settings store")]
 public class ReaderTests : IDisposable
 {
     private readonly Elm327.Emulator emulator = new();

@@ -3,6 +3,7 @@ using CarScannerMaui.Settings;
 
 namespace CarScannerMaui.Tests;
 
+[Collection("Shared settings store")]
 public class SettingsAndStringsTests
 {
     public SettingsAndStringsTests() => AppEnvironment.Ensure();
@@ -17,14 +18,15 @@ public class SettingsAndStringsTests
         store.ConnectionType = ConnectionTypes.TCPIP;
         store.LicenseFinishDate = new DateTime(2030, 1, 2, 3, 4, 5, DateTimeKind.Utc);
         store.Save();
-        store.WifiPort = "35001"; // written, not saved
+        var savedPort = store.WifiPort;
+        store.WifiPort = savedPort + "1"; // written, not saved
 
         var reloaded = new SharedSettings();
         Assert.Equal(new[] { "WifiIP", "ConnectionType", "LicenseFinishDate", "WifiPort" }, changes);
         Assert.Equal("127.0.0.1", reloaded.WifiIP);
         Assert.Equal(ConnectionTypes.TCPIP, reloaded.ConnectionType);
         Assert.Equal(new DateTime(2030, 1, 2, 3, 4, 5, DateTimeKind.Utc), reloaded.LicenseFinishDate);
-        Assert.Equal("35000", reloaded.WifiPort);
+        Assert.Equal(savedPort, reloaded.WifiPort);
     }
 
     [Fact]

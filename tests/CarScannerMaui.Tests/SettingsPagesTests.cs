@@ -8,6 +8,7 @@ using CarScannerMaui.Settings.SettingsPages.Popups;
 namespace CarScannerMaui.Tests;
 
 /// <summary>The settings pages' rules, through the pages' own handlers.</summary>
+[Collection("Shared settings store")]
 public class SettingsPagesTests
 {
     public SettingsPagesTests() => AppEnvironment.Ensure();
