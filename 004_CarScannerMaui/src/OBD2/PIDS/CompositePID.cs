@@ -1,4 +1,3 @@
-using System.Net.Http.Headers;
 using mXparser = org.mariuszgromada.math.mxparser;
 
 namespace CarScannerMaui.OBD2.PIDS
@@ -18,6 +17,17 @@ namespace CarScannerMaui.OBD2.PIDS
             else
                 this.y = parameterValue;
         }
+
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "x","n" }[parameterIndex];
+
+        public double calculate()
+        {
+            return ((long)x >> (int)y) & 1;
+        }
+
+        public mXparser.FunctionExtension clone() => new GetBitFunc();
 
         public GetBitFunc()
         {
@@ -40,6 +50,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.y = parameterValue;
         }
 
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "x","n" }[parameterIndex];
+
+        public double calculate()
+        {
+            return ((long)x >> (int)y) & 1;
+        }
+
+        public mXparser.FunctionExtension clone() => new BITFunc();
+
         public BITFunc()
         {
         }
@@ -56,6 +77,17 @@ namespace CarScannerMaui.OBD2.PIDS
             if (parameterIndex == 0)
                 this.x = parameterValue;
         }
+
+        public int getParametersNumber() => 1;
+
+        public string getParameterName(int parameterIndex) => new string[] { "x" }[parameterIndex];
+
+        public double calculate()
+        {
+            return (sbyte)(byte)(long)x;
+        }
+
+        public mXparser.FunctionExtension clone() => new SignedFunc();
 
         public SignedFunc()
         {
@@ -77,6 +109,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.B = parameterValue;
         }
 
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "A","B" }[parameterIndex];
+
+        public double calculate()
+        {
+            return (short)((((long)A & 0xFF) << 8) | ((long)B & 0xFF));
+        }
+
+        public mXparser.FunctionExtension clone() => new ShortSignedFunc();
+
         public ShortSignedFunc()
         {
         }
@@ -97,6 +140,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.bitNumber = parameterValue;
         }
 
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "b","mask" }[parameterIndex];
+
+        public double calculate()
+        {
+            return (long)b & (long)bitNumber;
+        }
+
+        public mXparser.FunctionExtension clone() => new BitAndFunc();
+
         public BitAndFunc()
         {
         }
@@ -114,6 +168,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.bitNumber = parameterValue;
         }
 
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "b","n" }[parameterIndex];
+
+        public double calculate()
+        {
+            return (long)b >> (int)bitNumber;
+        }
+
+        public mXparser.FunctionExtension clone() => new BitShrFunc();
+
         public BitShrFunc()
         {
         }
@@ -129,6 +194,17 @@ namespace CarScannerMaui.OBD2.PIDS
             else
                 this.bitNumber = parameterValue;
         }
+
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "b","n" }[parameterIndex];
+
+        public double calculate()
+        {
+            return (long)b << (int)bitNumber;
+        }
+
+        public mXparser.FunctionExtension clone() => new BitShlFunc();
 
         public BitShlFunc()
         {
@@ -150,6 +226,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.b = parameterValue;
         }
 
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "a","b" }[parameterIndex];
+
+        public double calculate()
+        {
+            return Math.Max(a, b);
+        }
+
+        public mXparser.FunctionExtension clone() => new MaxFunc();
+
         public MaxFunc() { }
     }
     internal class MinFunc : mXparser.FunctionExtension
@@ -164,6 +251,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.b = parameterValue;
         }
 
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "a","b" }[parameterIndex];
+
+        public double calculate()
+        {
+            return Math.Min(a, b);
+        }
+
+        public mXparser.FunctionExtension clone() => new MinFunc();
+
         public MinFunc() { }
     }
     internal class AbsFunc : mXparser.FunctionExtension
@@ -174,6 +272,17 @@ namespace CarScannerMaui.OBD2.PIDS
             if (parameterIndex == 0)
                 this.a = parameterValue;
         }
+
+        public int getParametersNumber() => 1;
+
+        public string getParameterName(int parameterIndex) => new string[] { "a" }[parameterIndex];
+
+        public double calculate()
+        {
+            return Math.Abs(a);
+        }
+
+        public mXparser.FunctionExtension clone() => new AbsFunc();
 
         public AbsFunc() { }
     }
@@ -198,6 +307,17 @@ namespace CarScannerMaui.OBD2.PIDS
             else
                 this.D = parameterValue;
         }
+
+        public int getParametersNumber() => 4;
+
+        public string getParameterName(int parameterIndex) => new string[] { "A","B","C","D" }[parameterIndex];
+
+        public double calculate()
+        {
+            return BitConverter.ToSingle(CompositeBytes.BigEndian(A, B, C, D), 0);
+        }
+
+        public mXparser.FunctionExtension clone() => new Float32Func();
 
         public Float32Func() { }
     }
@@ -234,6 +354,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.H = parameterValue;
         }
 
+        public int getParametersNumber() => 8;
+
+        public string getParameterName(int parameterIndex) => new string[] { "A","B","C","D","E","F","G","H" }[parameterIndex];
+
+        public double calculate()
+        {
+            return BitConverter.ToDouble(CompositeBytes.BigEndian(A, B, C, D, E, F, G, H), 0);
+        }
+
+        public mXparser.FunctionExtension clone() => new Float64Func();
+
         public Float64Func() { }
     }
 	
@@ -251,6 +382,17 @@ namespace CarScannerMaui.OBD2.PIDS
             else if (parameterIndex == 1)
                 this.B = parameterValue;
         }
+
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "A","B" }[parameterIndex];
+
+        public double calculate()
+        {
+            return BitConverter.ToInt16(CompositeBytes.BigEndian(A, B), 0);
+        }
+
+        public mXparser.FunctionExtension clone() => new Int16Func();
 
         public Int16Func() { }
     }
@@ -271,6 +413,18 @@ namespace CarScannerMaui.OBD2.PIDS
             else
                 this.C = parameterValue;
         }
+
+        public int getParametersNumber() => 3;
+
+        public string getParameterName(int parameterIndex) => new string[] { "A","B","C" }[parameterIndex];
+
+        public double calculate()
+        {
+            int v = (((int)A & 0xFF) << 16) | (((int)B & 0xFF) << 8) | ((int)C & 0xFF);
+            return (v & 0x800000) != 0 ? v - 0x1000000 : v;
+        }
+
+        public mXparser.FunctionExtension clone() => new Int24Func();
 
         public Int24Func() { }
     }
@@ -295,6 +449,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.D = parameterValue;
         }
 
+        public int getParametersNumber() => 4;
+
+        public string getParameterName(int parameterIndex) => new string[] { "A","B","C","D" }[parameterIndex];
+
+        public double calculate()
+        {
+            return BitConverter.ToInt32(CompositeBytes.BigEndian(A, B, C, D), 0);
+        }
+
+        public mXparser.FunctionExtension clone() => new Int32Func();
+
         public Int32Func() { }
     }
     /// <summary>
@@ -315,6 +480,17 @@ namespace CarScannerMaui.OBD2.PIDS
                 this.C = parameterValue;
         }
 
+        public int getParametersNumber() => 3;
+
+        public string getParameterName(int parameterIndex) => new string[] { "condition","then","else" }[parameterIndex];
+
+        public double calculate()
+        {
+            return A != 0 ? B : C;
+        }
+
+        public mXparser.FunctionExtension clone() => new IFCapitalFunc();
+
         public IFCapitalFunc() { }
     }
     /// <summary>
@@ -328,6 +504,17 @@ namespace CarScannerMaui.OBD2.PIDS
             if (parameterIndex == 0)
                 this.a = parameterValue;
         }
+
+        public int getParametersNumber() => 1;
+
+        public string getParameterName(int parameterIndex) => new string[] { "pid" }[parameterIndex];
+
+        public double calculate()
+        {
+            return PIDsLocator.GetPIDByCommandKey("01" + ((int)a).ToString("X2"), false) is IPIDFloatValue { FloatValue: double v } ? v : double.NaN;
+        }
+
+        public mXparser.FunctionExtension clone() => new GetPidFunc();
 
         public GetPidFunc() { }
     }
@@ -353,6 +540,19 @@ namespace CarScannerMaui.OBD2.PIDS
                 value = parameterValue;
         }
 
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "key","value" }[parameterIndex];
+
+        public double calculate()
+        {
+            lock (sync)
+                dict[key] = value;
+            return value;
+        }
+
+        public mXparser.FunctionExtension clone() => new SetVarFunc();
+
         public SetVarFunc()
         {
         }
@@ -373,6 +573,22 @@ namespace CarScannerMaui.OBD2.PIDS
                 value = parameterValue;
         }
 
+        public int getParametersNumber() => 2;
+
+        public string getParameterName(int parameterIndex) => new string[] { "key","value" }[parameterIndex];
+
+        public double calculate()
+        {
+            lock (SetVarFunc.sync)
+            {
+                if (!SetVarFunc.dict.TryGetValue(key, out var stored))
+                    SetVarFunc.dict[key] = stored = value;
+                return stored;
+            }
+        }
+
+        public mXparser.FunctionExtension clone() => new SetVarOnceFunc();
+
         public SetVarOnceFunc()
         {
         }
@@ -383,13 +599,26 @@ namespace CarScannerMaui.OBD2.PIDS
         double value;
 
         /// <summary>
-        /// Only a key is taken. Nothing here assigns the value field.
+        /// Only a key is taken. The value field keeps the last value read (NaN for a key never set).
         /// </summary>
         public void setParameterValue(int parameterIndex, double parameterValue)
         {
             if (parameterIndex == 0)
                 key = (int)parameterValue;
         }
+
+        public int getParametersNumber() => 1;
+
+        public string getParameterName(int parameterIndex) => new string[] { "key" }[parameterIndex];
+
+        public double calculate()
+        {
+            lock (SetVarFunc.sync)
+                value = SetVarFunc.dict.TryGetValue(key, out var stored) ? stored : double.NaN;
+            return value;
+        }
+
+        public mXparser.FunctionExtension clone() => new GetVarFunc();
 
         public GetVarFunc()
         {
@@ -404,7 +633,30 @@ namespace CarScannerMaui.OBD2.PIDS
         {
         }
 
+        public int getParametersNumber() => 0;
+
+        public string getParameterName(int parameterIndex) => new string[] {  }[parameterIndex];
+
+        public double calculate()
+        {
+            return DateTimeOffset.Now.ToUnixTimeMilliseconds();
+        }
+
+        public mXparser.FunctionExtension clone() => new GetTimestampMsFunc();
+
         public GetTimestampMsFunc() { }
+    }
+
+    /// <summary>Arguments as bytes, most significant first, in the host's order for BitConverter.</summary>
+    internal static class CompositeBytes
+    {
+        public static byte[] BigEndian(params double[] values)
+        {
+            var bytes = values.Select(v => (byte)((long)v & 0xFF)).ToArray();
+            if (BitConverter.IsLittleEndian)
+                Array.Reverse(bytes);
+            return bytes;
+        }
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using CarScannerMaui.ViewModels.Scan;
 using System;
 
 namespace CarScannerMaui.OBD2.PIDS
@@ -71,7 +70,7 @@ namespace CarScannerMaui.OBD2.PIDS
             _timer.Stop();
             IsAvailable = false;
         }
-        public double Value { set => _Value = value; }
+        public new double Value { get => _Value; set => _Value = value; }
         public UnitsHelper.Units Units {  set => unit = value; }
 
         /// <summary>

@@ -27,6 +27,15 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs
 				this.UpdateForTimeLimit();
 			}
 		}
+		/// <summary>The average of the items within the time limit (NaN when there are none).</summary>
+		public double GetTimeFilteredAvgValue()
+		{
+			lock (this.lockObj)
+			{
+				this.UpdateForTimeLimit();
+				return this.list.Count == 0 ? double.NaN : this.list.Average(x => x.Value);
+			}
+		}
 		/// <summary>
 		/// Re-entering the lock from AddLast is fine because C# locks are re-entrant on the same
 		/// thread.

@@ -13,7 +13,7 @@ class PID_AccelerationFromSpeed : CalculatedPIDV2
     public override void Initialize()
     {
 
-        SpeedPID = VehicleManager.GetAvailablePID(PIDCodesReference.Speed) as IPIDFloatValue;
+        SpeedPID = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.Speed) as IPIDFloatValue);
         if (!CustomPIDs.Any(x => x.Name == "COMMON.SPEED.ACCELERATION.KMH.S"))
         {
             Shortname = "COMMON.SPEED.ACCELERATION.KMH.S";
@@ -39,6 +39,17 @@ class PID_AccelerationFromSpeed : CalculatedPIDV2
         DataCollection.Clear();
     }
 
-
-
+    /// <summary>Δv/Δt over the speed samples of the last second.</summary>
+    protected override void Calculate(PID source)
+    {
+        if (!ReferenceEquals(source, SpeedPID))
+            return;
+        var now = TimeSpan.FromTicks(System.Diagnostics.Stopwatch.GetTimestamp() * TimeSpan.TicksPerSecond / System.Diagnostics.Stopwatch.Frequency);
+        DataCollection.Add(new KeyValuePair<TimeSpan, double>(now, SpeedPID.Value));
+        DataCollection.RemoveAll(x => now - x.Key > TimeSpan.FromSeconds(1) && DataCollection.Count > 2);
+        var first = DataCollection[0];
+        var seconds = (now - first.Key).TotalSeconds;
+        if (seconds > 0)
+            value = (SpeedPID.Value - first.Value) / seconds;
+    }
 }

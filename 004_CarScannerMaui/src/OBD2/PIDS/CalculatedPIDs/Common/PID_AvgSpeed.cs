@@ -25,7 +25,7 @@ class PID_AvgSpeed : CalculatedPIDV2
     {
         // The all-time distance code must resolve to a PID_TotalDistance instance. Otherwise the
         // cast yields null and this PID is unavailable.
-        TotalDistancePID = VehicleManager.GetAvailablePID(PIDCodesReference.TotalDistance_AllTime) as PID_TotalDistance;
+        TotalDistancePID = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.TotalDistance) as PID_TotalDistance);
         if (!CustomPIDs.Any(x => x.Name == "COMMON.TOTALTIME.MAXSPEED.AVGSPEED"))
         {
             Shortname = "COMMON.TOTALTIME.MAXSPEED.AVGSPEED";
@@ -46,4 +46,19 @@ class PID_AvgSpeed : CalculatedPIDV2
             }
         }
     }
+
+    /// <summary>The trip's distance over its time; the highest speed seen is kept.</summary>
+    protected override void Calculate(PID source)
+    {
+        if (!ReferenceEquals(source, TotalDistancePID))
+            return;
+        if (VehicleManager.GetAvailablePID(PIDCodesReference.Speed) is IPIDFloatValue speed)
+            maxSpeed = Math.Max(maxSpeed, speed.Value);
+        total_time_ticks = TotalDistancePID.timeElapsedTicks;
+        double hours = total_time_ticks / (double)TimeSpan.TicksPerHour;
+        if (hours > 0)
+            value = TotalDistancePID.Value / hours;
+    }
+
+    public double MaxSpeed => maxSpeed;
 }

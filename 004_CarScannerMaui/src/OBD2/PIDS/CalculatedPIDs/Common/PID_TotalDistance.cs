@@ -39,6 +39,7 @@ class PID_TotalDistance : CalculatedPIDV2
             else
             {
                 RPM = VehicleManager.GetAvailablePID(PIDCodesReference.EngineRPM) as IPIDFloatValue;
+                followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.Speed) as IPIDFloatValue);
                 IsAvailable = true;
                 sw = Stopwatch.StartNew();
             }
@@ -62,5 +63,16 @@ class PID_TotalDistance : CalculatedPIDV2
                 }
             }
         }
+    }
+
+    /// <summary>Distance = ∫ speed dt: each speed value counts for the time since the previous one.</summary>
+    protected override void Calculate(PID source)
+    {
+        if (source.Pid != PIDCodesReference.Speed || sw == null)
+            return;
+        long now = sw.Elapsed.Ticks;
+        S += source.Value * (now - timeElapsedTicks) / TimeSpan.TicksPerHour;
+        timeElapsedTicks = now;
+        value = S;
     }
 }

@@ -1,4 +1,3 @@
-using CarScannerMaui.T15Mappings;
 using LocalizationResourceManager.Maui;
 using System.Timers;
 
@@ -17,7 +16,7 @@ class PID_TotalDistance_AllTime : CalculatedPIDV2
 
             // Built on the raw total-distance reading. The custom branch never looks it up, so
             // DistancePID stays null there.
-            DistancePID = VehicleManager.GetAvailablePID(PIDCodesReference.TotalDistance) as IPIDFloatValue;
+            DistancePID = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.TotalDistance) as IPIDFloatValue);
 
             if (DistancePID != null)
                 IsAvailable = true;
@@ -41,5 +40,11 @@ class PID_TotalDistance_AllTime : CalculatedPIDV2
     public override void ResetValues()
     {
 
+    }
+
+    protected override void Calculate(PID source)
+    {
+        if (ReferenceEquals(source, DistancePID))
+            AddTripToPeriod(DistancePID, Period.AllTime);
     }
 }

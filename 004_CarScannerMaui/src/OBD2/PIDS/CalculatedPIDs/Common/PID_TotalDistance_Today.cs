@@ -1,4 +1,3 @@
-using CarScannerMaui.T15Mappings;
 using LocalizationResourceManager.Maui;
 using System.Timers;
 
@@ -17,7 +16,7 @@ class PID_TotalDistance_Today : CalculatedPIDV2
 
             // Uses the same raw total-distance reading as the all-time value. DistancePID is set
             // only when no custom PID matches.
-            DistancePID = VehicleManager.GetAvailablePID(PIDCodesReference.TotalDistance) as IPIDFloatValue;
+            DistancePID = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.TotalDistance) as IPIDFloatValue);
 
             if (DistancePID != null)
                 IsAvailable = true;
@@ -40,5 +39,11 @@ class PID_TotalDistance_Today : CalculatedPIDV2
     public override void ResetValues()
     {
 
+    }
+
+    protected override void Calculate(PID source)
+    {
+        if (ReferenceEquals(source, DistancePID))
+            AddTripToPeriod(DistancePID, Period.Today);
     }
 }

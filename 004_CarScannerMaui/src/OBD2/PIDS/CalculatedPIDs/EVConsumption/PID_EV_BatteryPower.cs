@@ -1,4 +1,3 @@
-using CarScannerMaui.T15Mappings;
 using LocalizationResourceManager.Maui;
 
 namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.EVConsumption;
@@ -9,8 +8,8 @@ class PID_EV_BatteryPower : CalculatedPIDV2
     private IPIDFloatValue CURRENT;
     public override void Initialize()
     {
-        VOLTAGE = VehicleManager.GetAvailablePID(PIDCodesReference.EV_BatteryVoltage) as IPIDFloatValue;
-        CURRENT = VehicleManager.GetAvailablePID(PIDCodesReference.EV_BatteryCurrent) as IPIDFloatValue;
+        VOLTAGE = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.EV_BatteryVoltage) as IPIDFloatValue);
+        CURRENT = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.EV_BatteryCurrent) as IPIDFloatValue);
 
         // A custom PID already named EV.BATTERY.POWER takes precedence. Its settings are copied
         // instead of these defaults, and this branch never sets IsAvailable itself.
@@ -32,5 +31,12 @@ class PID_EV_BatteryPower : CalculatedPIDV2
                 CopyFromCustomPID(pidBattPower);
             }
         }
+    }
+
+    /// <summary>kW = V × A / 1000.</summary>
+    protected override void Calculate(PID source)
+    {
+        if (ReferenceEquals(source, VOLTAGE) || ReferenceEquals(source, CURRENT))
+            value = VOLTAGE.Value * CURRENT.Value / 1000;
     }
 }

@@ -1,4 +1,3 @@
-using CarScannerMaui.T15Mappings;
 using LocalizationResourceManager.Maui;
 
 namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.EVConsumption;
@@ -9,10 +8,10 @@ class PID_EV_CharghingPower : CalculatedPIDV2
     private IPIDFloatValue CURRENT;
     public override void Initialize()
     {
-        VOLTAGE = VehicleManager.GetAvailablePID(PIDCodesReference.EV_BatteryVoltage) as IPIDFloatValue;
+        VOLTAGE = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.EV_BatteryVoltage) as IPIDFloatValue);
         // Unlike battery power, the current here is the total charge current. The voltage is the
         // same battery-voltage reading.
-        CURRENT = VehicleManager.GetAvailablePID(PIDCodesReference.EV_TotalChargeCurrent) as IPIDFloatValue;
+        CURRENT = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.EV_TotalChargeCurrent) as IPIDFloatValue);
 
         // A custom PID of this name replaces the defaults below, and its settings are copied
         // instead.
@@ -38,5 +37,12 @@ class PID_EV_CharghingPower : CalculatedPIDV2
         }
 
 
+    }
+
+    /// <summary>kW = V × A / 1000.</summary>
+    protected override void Calculate(PID source)
+    {
+        if (ReferenceEquals(source, VOLTAGE) || ReferenceEquals(source, CURRENT))
+            value = VOLTAGE.Value * CURRENT.Value / 1000;
     }
 }

@@ -39,4 +39,15 @@ class PID_EV_EnergyUsed : CalculatedPIDV2
         }
 
     }
+
+    private long lastTicks;
+
+    /// <summary>kWh = ∫ P dt: each power value counts for the time since the previous one.</summary>
+    protected override void Calculate(PID source)
+    {
+        if (!ReferenceEquals(source, PID_EnergyConsumption))
+            return;
+        total += PID_EnergyConsumption.Value * SecondsSince(ref lastTicks) / 3600;
+        value = total;
+    }
 }

@@ -9,8 +9,8 @@ class PID_EV_InstantConsumptio_DIST_KWH : CalculatedPIDV2
     TimeSpan lastReadTimeStamp = TimeSpan.Zero;
     public override void Initialize()
     {
-        EV_INSTANT_CONSUMPTION_KWH = VehicleManager.GetAvailablePID(PIDCodesReference.EV_InstantConsumption) as IPIDFloatValue;
-        SPEED = VehicleManager.GetAvailablePID(PIDCodesReference.Speed) as IPIDFloatValue;
+        EV_INSTANT_CONSUMPTION_KWH = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.EV_InstantConsumption) as IPIDFloatValue);
+        SPEED = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.Speed) as IPIDFloatValue);
 
 
         // Same inputs as the kWh/100 km reading, but the unit is inverted to km per kWh.
@@ -42,5 +42,12 @@ class PID_EV_InstantConsumptio_DIST_KWH : CalculatedPIDV2
     public override void ResetValues()
     {
         lastReadTimeStamp = TimeSpan.Zero;
+    }
+
+    /// <summary>km per kWh = speed [km/h] / power [kW].</summary>
+    protected override void Calculate(PID source)
+    {
+        if (ReferenceEquals(source, EV_INSTANT_CONSUMPTION_KWH) || ReferenceEquals(source, SPEED))
+            value = EV_INSTANT_CONSUMPTION_KWH.Value > 0 ? SPEED.Value / EV_INSTANT_CONSUMPTION_KWH.Value : 0;
     }
 }

@@ -9,8 +9,8 @@ class PID_EV_InstantConsumption_KWH_100KM : CalculatedPIDV2
     TimeSpan lastReadTimeStamp = TimeSpan.Zero;
     public override void Initialize()
     {
-        EV_INSTANT_CONSUMPTION_KWH = VehicleManager.GetAvailablePID(PIDCodesReference.EV_InstantConsumption) as IPIDFloatValue;
-        SPEED = VehicleManager.GetAvailablePID(PIDCodesReference.Speed) as IPIDFloatValue;
+        EV_INSTANT_CONSUMPTION_KWH = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.EV_InstantConsumption) as IPIDFloatValue);
+        SPEED = followingPIDs.Add(VehicleManager.GetAvailablePID(PIDCodesReference.Speed) as IPIDFloatValue);
 
 
         if (!CustomPIDs.Any(x => x.Name == "EV.INSTANT.CONSUMPTION.KWH.100KM"))
@@ -43,5 +43,12 @@ class PID_EV_InstantConsumption_KWH_100KM : CalculatedPIDV2
     public override void ResetValues()
     {
         lastReadTimeStamp = TimeSpan.Zero;
+    }
+
+    /// <summary>kWh/100 km = power [kW] × 100 / speed [km/h].</summary>
+    protected override void Calculate(PID source)
+    {
+        if (ReferenceEquals(source, EV_INSTANT_CONSUMPTION_KWH) || ReferenceEquals(source, SPEED))
+            value = SPEED.Value > 0 ? EV_INSTANT_CONSUMPTION_KWH.Value * 100 / SPEED.Value : 0;
     }
 }

@@ -11,7 +11,7 @@ class PID_EV_InstantEnergyConsumptionKWH : CalculatedPIDV2
 
         // Depends on the calculated EV.BATTERY.POWER PID rather than raw voltage and current. If
         // that PID is absent, this one is unavailable.
-        BATT_POWER = VehicleManager.GetAvailablePID("EV.BATTERY.POWER") as IPIDFloatValue;
+        BATT_POWER = followingPIDs.Add(VehicleManager.GetAvailablePID("EV.BATTERY.POWER") as IPIDFloatValue);
 
         if (!CustomPIDs.Any(x => x.Name == "EV.INSTANT.CONSUMPTION.KW"))
         {
@@ -38,5 +38,11 @@ class PID_EV_InstantEnergyConsumptionKWH : CalculatedPIDV2
     public override void ResetValues()
     {
         lastReadTime = TimeSpan.Zero;
+    }
+
+    protected override void Calculate(PID source)
+    {
+        if (ReferenceEquals(source, BATT_POWER))
+            value = BATT_POWER.Value;
     }
 }

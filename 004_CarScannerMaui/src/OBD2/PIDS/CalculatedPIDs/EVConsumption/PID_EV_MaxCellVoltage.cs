@@ -12,7 +12,7 @@ class PID_EV_MaxCellVoltage : CalculatedPIDV2
 		// returned PID is not a float value.
 		cells = VehicleManager.GetAvailablePIDs(PIDCodesReference.EV_CellVoltage)
 			.Cast<IPIDFloatValue>()
-            .Where(x=> x.Value.Name.StartsWith(PIDCodesReference.EV_CellVoltage))
+            .Where(x=> x.ShortName.StartsWith(PIDCodesReference.EV_CellVoltage))
 			.Cast<IPIDFloatValue>()
             .ToList();
 
@@ -37,4 +37,10 @@ class PID_EV_MaxCellVoltage : CalculatedPIDV2
         }
 
 	}
+
+    protected override void Calculate(PID source)
+    {
+        if (cells.Contains(source as IPIDFloatValue))
+            value = cells.Max(x => x.Value);
+    }
 }

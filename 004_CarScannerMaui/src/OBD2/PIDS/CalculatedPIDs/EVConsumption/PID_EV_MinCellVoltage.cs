@@ -11,7 +11,7 @@ class PID_EV_MinCellVoltage : CalculatedPIDV2
 		// float value.
 		cells = VehicleManager.GetAvailablePIDs(PIDCodesReference.EV_CellVoltage)
 			.Cast<IPIDFloatValue>()
-            .Where(x => x.Value.Name.StartsWith(PIDCodesReference.EV_CellVoltage))
+            .Where(x => x.ShortName.StartsWith(PIDCodesReference.EV_CellVoltage))
             .Cast<IPIDFloatValue>()
 			.ToList();
 
@@ -38,5 +38,11 @@ class PID_EV_MinCellVoltage : CalculatedPIDV2
 
 
 
+    }
+
+    protected override void Calculate(PID source)
+    {
+        if (cells.Contains(source as IPIDFloatValue))
+            value = cells.Min(x => x.Value);
     }
 }

@@ -1,4 +1,3 @@
-using CarScannerMaui.T15Mappings;
 using LocalizationResourceManager.Maui;
 
 namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.EVConsumption;

@@ -15,6 +15,8 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
 		{
 			// Assumes the lookup returns a PID_AVGFuelConsumption. Otherwise the as-cast gives
 			// null and AddAction throws.
+			Name = "Average fuel consumption (10 s)";
+			Unit = "L/100km";
 			avgConsumption = this.followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(
 																								PIDsLocator.GetPIDKey<FuelConsumption.PID_AVGFuelConsumption>(), false) as CalculatedPIDV2) as PID_AVGFuelConsumption;
 			valueContainer = new DoubleValueTimeLimitedList(new TimeSpan(0, 0, 10));

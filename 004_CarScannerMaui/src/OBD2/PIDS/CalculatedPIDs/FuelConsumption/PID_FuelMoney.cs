@@ -11,7 +11,14 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
 
 		public override void Initialize()
 		{
+			Name = "Fuel cost";
 			this.FuelUsedPID = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(PIDsLocator.GetPIDKey<CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption.PID_TotalFuelUsed>(), false)) as PIDFloatValue;
+		}
+
+		/// <summary>The fuel used × the fuel price.</summary>
+		protected override void Calculate(PID source)
+		{
+			value = this.FuelUsedPID.Value * (double)CarScannerMaui.Settings.SharedSettings.Instance.FuelPricePerLiter;
 		}
 	}
 }

@@ -1,9 +1,5 @@
-using CarScannerMaui.OBD2.CommandsRunner;
 using CarScannerMaui.Common;
 using CarScannerMaui.OBD2.Helper.Data;
-using CarScannerMaui.Common.Utilities.Extensions;
-using OBD.Common.Database;
-using OBD.Common.OBD2.PIDS.OldUnitsHelper;
 using CarScannerMaui.OBD2.PIDS.UnitConverters;
 
 namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
@@ -14,6 +10,8 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
 
 		public override void Initialize()
 		{
+			Name = "Fuel cost, all time";
+			Unit = "";
 			this.FuelMoneyPID = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(PIDsLocator.GetPIDKey<CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption.PID_FuelMoney>(), false)) as PIDFloatValue;
 		}
 
@@ -23,6 +21,12 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
 		public override void ResetValues()
 		{
 			this.SetFloatValue(this.FuelMoneyPID.Value);
+		}
+
+		protected override void Calculate(PID source)
+		{
+			if (ReferenceEquals(source, this.FuelMoneyPID))
+				AddTripToPeriod(this.FuelMoneyPID, Period.AllTime);
 		}
 	}
 }

@@ -23,7 +23,18 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption
 
 		public override void Initialize()
 		{
+			Name = "Fuel used";
+			Unit = "L";
 			PID_FuelRate = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(PIDsLocator.GetPIDKey<PID_InstantFuelRate>(), false)) as PID_InstantFuelRate;
+		}
+
+		/// <summary>Litres = ∫ fuel rate dt: each rate value counts for the time since the previous one.</summary>
+		protected override void Calculate(PID source)
+		{
+			sw ??= System.Diagnostics.Stopwatch.StartNew();
+			double hours = sw.Elapsed.TotalHours;
+			sw.Restart();
+			value += PID_FuelRate.Value * hours;
 		}
 	}
 }

@@ -12,9 +12,17 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 
 		public override void Initialize()
 		{
+			Name = "Free space in fuel tank";
+			Unit = "L";
 			this.pidFuelLevelLiters = this.followingPIDs.Add(
 				PIDsLocator.GetPIDByCommandKey<PID_FuelLevelLiters>(
 					PIDsLocator.GetPIDKey(typeof(PID_FuelLevelLiters)), false) as CalculatedPIDV2);
+		}
+
+		/// <summary>The tank's capacity less the fuel in it.</summary>
+		protected override void Calculate(PID source)
+		{
+			value = Math.Max(0, CarScannerMaui.Settings.SharedSettings.Instance.FuelTankCapacity - this.pidFuelLevelLiters.Value);
 		}
 	}
 }

@@ -1,8 +1,7 @@
-using CarScannerMaui.OBD2.CommandsRunner;
 using CarScannerMaui.Common;
+using CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Common;
 using CarScannerMaui.OBD2.PIDS.UnitConverters;
 using CarScannerMaui.OBD2.Helper.Data;
-using OBD.Common.Database;
 
 namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 {
@@ -25,6 +24,8 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 
 		public override void Initialize()
 		{
+			Name = "Power from acceleration";
+			Unit = "kW";
 			SpeedPID = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(
 																	PIDsLocator.GetPIDKey<PID_SpeedKMH>(), false)) as PIDFloatValue;
 			BARO = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(
@@ -38,6 +39,21 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 			ACCELERATION_FROM_SPEED = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(
 																							PIDsLocator.GetPIDKey<PID_AccelerationFromSpeed>(), false)) as
 					PIDFloatValue;
+		}
+
+		/// <summary>
+		/// P = F × v, F = m × a + the air drag ½ ρ CdA v² (air density from the barometric
+		/// pressure and the air temperature, CdA 0.7 m²).
+		/// </summary>
+		protected override void Calculate(PID source)
+		{
+			if (!ReferenceEquals(source, ACCELERATION_FROM_SPEED))
+				return;
+			double v = SpeedPID.Value / 3.6;
+			double a = ACCELERATION_FROM_SPEED.Value / 3.6;
+			double rho = BARO.Value * 1000 / (287.05 * (AMBIENT_TEMP.Value + 273.15));
+			double force = CarScannerMaui.Settings.SharedSettings.Instance.VehicleMass * a + 0.5 * rho * 0.7 * v * v;
+			value = Math.Max(0, force * v / 1000);
 		}
 	}
 }

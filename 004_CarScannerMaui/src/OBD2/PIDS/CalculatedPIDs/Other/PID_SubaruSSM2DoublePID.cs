@@ -1,11 +1,6 @@
 using System;
-using CarScannerMaui.OBD2.CommandsRunner;
 using CarScannerMaui.Common;
-using OBD.Common.OBD2;
-using CarScannerMaui.Common.Utilities.Extensions;
-using OBD.Common.Database;
 using CarScannerMaui.OBD2.PIDS.UnitConverters;
-using OBD.Common.OBD2.PIDS.OldUnitsHelper;
 
 namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 {
@@ -36,6 +31,12 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 															PIDsLocator.GetPIDKey(s_pid_A, ECUHeaders.Engine), false)) as PIDFloatValue;
 			pid_B = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey(
 															PIDsLocator.GetPIDKey(s_pid_B, ECUHeaders.Engine), false)) as PIDFloatValue;
+		}
+
+		protected override void Calculate(PID source)
+		{
+			if (pid_A != null && pid_B != null && decode_action != null)
+				value = decode_action(pid_A.Value, pid_B.Value);
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using CarScannerMaui.Common;
 using CarScannerMaui.OBD2.Helper.Data;
 using CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption;
-using OBD.Common.Database;
 
 namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 {
@@ -16,9 +15,18 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 
 		public override void Initialize()
 		{
+			Name = "Engine torque (fuel)";
+			Unit = "Nm";
 			POWER = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_PowerFromFuelConsumption>(PIDsLocator.GetPIDKey<PID_PowerFromFuelConsumption>(), false)) as PIDFloatValue;
 
 			RPM = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_RPM>(PIDsLocator.GetPIDKey<PID_RPM>(), false)) as PIDFloatValue;
+		}
+
+		/// <summary>Nm = kW × 9549 / rpm.</summary>
+		protected override void Calculate(PID source)
+		{
+			if (RPM.Value > 0)
+				value = POWER.Value * 9549 / RPM.Value;
 		}
 	}
 }

@@ -1,0 +1,116 @@
+namespace CarScannerMaui.OBD2.PIDS
+{
+    /// <summary>
+    /// Polls the sensors a page shows through the reader: one request per sensor, in turn, while
+    /// the reader is connected. A calculated sensor is not requested; the sensors it follows are.
+    /// The first poll after a connection reads the car's support maps.
+    /// </summary>
+    public static class LiveDataPoller
+    {
+        private static readonly object sync = new();
+        private static List<PID> polled = [];
+        private static CancellationTokenSource? loop;
+        private static bool supportLoaded;
+
+        static LiveDataPoller()
+        {
+            OBDDataReader.Instance.StatusChanged += (_, status, _) =>
+            {
+                if (status is OBDDataReaderStatus.Disconnected or OBDDataReaderStatus.Connecting)
+                    supportLoaded = false;
+            };
+        }
+
+        /// <summary>Sends one request and waits for its reply; tests hand in their own link.</summary>
+        internal static Func<OBDRequest, string> Send { get; set; } =
+            r => ELM327.Instance().Request(r, false, null, CancellationToken.None);
+
+        internal static Func<bool> IsConnected { get; set; } = () =>
+            !OBDDataReader.IsDemoMode && OBDDataReader.Instance.CurrentStatus is OBDDataReaderStatus.Connected or OBDDataReaderStatus.Working or OBDDataReaderStatus.Reading;
+
+        /// <summary>The sensors polled now.</summary>
+        public static IReadOnlyList<PID> Polled
+        {
+            get
+            {
+                lock (sync)
+                    return polled.ToList();
+            }
+        }
+
+        /// <summary>Replaces the polled sensors (an empty list stops polling).</summary>
+        public static void Poll(IEnumerable<IPID> pids)
+        {
+            var requested = new List<PID>();
+            foreach (var pid in pids.OfType<PID>())
+                AddWithInputs(pid, requested);
+            lock (sync)
+            {
+                polled = requested;
+                if (polled.Count == 0)
+                {
+                    loop?.Cancel();
+                    loop = null;
+                }
+                else if (loop == null)
+                {
+                    loop = new CancellationTokenSource();
+                    var token = loop.Token;
+                    Task.Run(() => Run(token));
+                }
+            }
+        }
+
+        public static void Stop() => Poll([]);
+
+        private static void AddWithInputs(PID pid, List<PID> list)
+        {
+            if (pid is CalculatedPIDV2 calculated)
+            {
+                foreach (var input in calculated.Inputs.OfType<PID>())
+                    AddWithInputs(input, list);
+                return;
+            }
+            if (!string.IsNullOrEmpty(pid.Request) && !list.Contains(pid))
+                list.Add(pid);
+        }
+
+        /// <summary>Reads the support maps once per connection.</summary>
+        public static bool EnsureSupportLoaded()
+        {
+            if (supportLoaded || !IsConnected())
+                return supportLoaded;
+            supportLoaded = VehicleManager.LoadSupportedPIDs(Send);
+            return supportLoaded;
+        }
+
+        private static async Task Run(CancellationToken token)
+        {
+            while (!token.IsCancellationRequested)
+            {
+                if (!IsConnected() || !EnsureSupportLoaded())
+                {
+                    await Task.Delay(500, CancellationToken.None);
+                    continue;
+                }
+                PollOnce(token);
+                await Task.Delay(10, CancellationToken.None);
+            }
+        }
+
+        /// <summary>One round: each polled sensor the car supports is requested once.</summary>
+        internal static void PollOnce(CancellationToken token = default)
+        {
+            foreach (var pid in Polled)
+            {
+                if (token.IsCancellationRequested)
+                    return;
+                if (!pid.IsAvailable && pid.PidType == PIDType.OBD)
+                    continue;
+                var request = pid.getOBDRequest();
+                if (request != null)
+                    Send(request);
+            }
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using CarScannerMaui.OBD2;
+using CarScannerMaui.OBD2.PIDS;
+using CarScannerMaui.OBD2.PIDS.CalculatedPIDs.FuelConsumption;
+using CarScannerMaui.Settings;
+
+namespace CarScannerMaui.Tests;
+
+/// <summary>
+/// The sensor model: the J1979 formula groups, a calculated sensor's rule, a custom formula with
+/// the custom functions, and live values read from the ELM327 stand-in through the reader.
+/// </summary>
+[Collection("Shared settings store")]
+public class SensorsTests
+{
+    public SensorsTests()
+    {
+        AppEnvironment.Ensure();
+        PIDsLocator.Clear();
+    }
+
+    private static double Decode(string key, params byte[] data)
+    {
+        var pid = (PID)PIDsLocator.GetPIDByCommandKey(key, false)!;
+        pid.Decode(data, TimeSpan.Zero, "7E8");
+        return pid.Value;
+    }
+
+    [Theory]
+    [InlineData("010C", new byte[] { 0x1A, 0xF8 }, 1726)]        // (256A+B)/4
+    [InlineData("010D", new byte[] { 0x58 }, 88)]                // A
+    [InlineData("0105", new byte[] { 0x7B }, 83)]
+    [InlineData("0111", new byte[] { 0xFF }, 100)]               // 100A/255
+    [InlineData("0106", new byte[] { 0x90 }, 12.5)]              // (A-128)*100/128
+    [InlineData("0110", new byte[] { 0x01, 0x2C }, 3)]           // (256A+B)/100
+    [InlineData("015E", new byte[] { 0x00, 0x64 }, 5)]           // (256A+B)/20
+    [InlineData("0142", new byte[] { 0x36, 0xB0 }, 14)]          // (256A+B)/1000
+    [InlineData("0162", new byte[] { 0xAF }, 50)]
+    [InlineData("01A6", new byte[] { 0x00, 0x01, 0xE2, 0x40 }, 12345.6)] // 32-bit/10
+    public void Standard_sensors_decode_with_the_J1979_formulas(string key, byte[] data, double expected)
+    {
+        Assert.Equal(expected, Decode(key, data), 3);
+    }
+
+    [Fact]
+    public void Status_sensor_reads_the_lamp_and_the_code_count()
+    {
+        var status = (PID_Status)PIDsLocator.Find("0101")!;
+        status.Decode([0x83, 0x07, 0xE5, 0x00], TimeSpan.Zero, "7E8");
+        Assert.True(status.CheckEngineLampValue!.Value.HasFlag(CheckEngineLampValue.MilState));
+        Assert.Equal(3, status.DtcCount);
+    }
+
+    [Fact]
+    public void Instant_fuel_consumption_follows_speed_and_fuel_rate()
+    {
+        PIDsLocator.Find("010D")!.IsAvailable = true;
+        PIDsLocator.Find("015E")!.IsAvailable = true;
+        var consumption = PIDsLocator.GetPIDByCommandKey<PID_InstantFuelConsumption>(PIDsLocator.GetPIDKey<PID_InstantFuelConsumption>(), false)!;
+        Assert.True(consumption.IsAvailable);
+
+        Decode("010D", 100);             // 100 km/h
+        Decode("015E", 0x00, 0xA0);      // 8 L/h
+        Assert.Equal(8, consumption.Value, 3);   // L/100 km
+
+        Decode("010D", 0);               // standing: no distance, no L/100 km
+        Assert.Equal(0, consumption.Value);
+    }
+
+    [Fact]
+    public void A_calculated_sensor_without_its_inputs_is_not_available()
+    {
+        var consumption = PIDsLocator.GetPIDByCommandKey<PID_InstantFuelConsumption>(PIDsLocator.GetPIDKey<PID_InstantFuelConsumption>(), false)!;
+        Assert.False(consumption.IsAvailable);
+    }
+
+    [Fact]
+    public void Custom_formula_uses_the_custom_functions()
+    {
+        var pid = new CustomPID { Mode = "22", Pid = "1234", ShortName = "CUSTOM.T", Name = "Custom", Formula = "Int16(A,B)/10+GETBIT(C,1)*100+IF(D>1,Max(A,D),0)" };
+        pid.Decode([0xFF, 0x38, 0x02, 0x05], TimeSpan.Zero, "7E8");
+        // Int16(FF38) = -200 -> -20; bit 1 of 02 = 1 -> 100; D=5>1 -> Max(255,5) = 255.
+        Assert.Equal(335, pid.Value, 3);
+
+        pid.Formula = "Float32(A,B,C,D)+Signed(E)+SetVar(1,A)*0+GetVar(1)";
+        pid.Decode([0x40, 0x49, 0x0F, 0xDB, 0xFE], TimeSpan.Zero, "7E8");
+        Assert.Equal(Math.PI - 2 + 0x40, pid.Value, 5);
+
+        pid.Formula = "A+";
+        pid.Decode([1], TimeSpan.Zero, "7E8");
+        Assert.NotEqual("", pid.LastError);
+        Assert.Equal(Math.PI - 2 + 0x40, pid.Value, 5);  // a failing formula keeps the last value
+    }
+
+    [Fact]
+    public void Live_values_come_from_the_car_through_the_reader_and_calculated_sensors_follow()
+    {
+        using var emulator = new Elm327.Emulator();
+        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        var reader = OBDDataReader.Instance;
+        try
+        {
+            reader.StartReadingData();
+            ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+            var rpm = (PID)PIDsLocator.Find("010C")!;
+            var consumption = (PID)PIDsLocator.Find(nameof(PID_InstantFuelConsumption))!;
+            LiveDataPoller.Poll([rpm, consumption]);
+            ReaderEnvironment.WaitFor(() => rpm.FloatValue.HasValue && consumption.FloatValue.HasValue);
+
+            Assert.True(rpm.IsAvailable);
+            Assert.Contains(VehicleManager.SupportedStandardPIDs, p => p.Request == "01A6");
+            Assert.DoesNotContain(VehicleManager.SupportedStandardPIDs, p => p.Request == "0152");
+            Assert.InRange(rpm.Value, 500, 8000);
+            var speed = PIDsLocator.Find("010D")!;
+            var rate = PIDsLocator.Find("015E")!;
+            Assert.Equal(speed.Value > 0 ? rate.Value * 100 / speed.Value : 0, consumption.Value, 1);
+        }
+        finally
+        {
+            LiveDataPoller.Stop();
+            reader.StopReadingData();
+            ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        }
+    }
+}
