@@ -18,6 +18,7 @@ public partial class App : Application
     {
         Instance = this;
         InitializeComponent();
+        DriveCyclesV2.TripRecorderFeed.Start();
     }
 
     /// <summary>The app's services (set by the platform head once the MauiApp is built).</summary>

@@ -1,7 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
-using CarScannerMaui.LanguageResources;
-using static Insight.Maui.InsightsView;
 
 namespace CarScannerMaui.DriveCyclesV2;
 
@@ -45,8 +43,7 @@ public partial class DateTimeIntervalSelectorPopup : ContentView
         // item's text must also parse as a time there.
         var newFrom = DateTime.Parse($"{dateStart.Date:yyyy-MM-dd} {timeStart.SelectedItem.ToString()}", CultureInfo.InvariantCulture);
         var newTo = DateTime.Parse($"{dateFinish.Date:yyyy-MM-dd} {timeFinish.SelectedItem.ToString()}", CultureInfo.InvariantCulture);
-        // Subscribers receive a null sender.
         if (PeriodSelected is not null)
-            PeriodSelected(null, (newFrom, newTo));
+            PeriodSelected(this, (newFrom, newTo));
     }
 }

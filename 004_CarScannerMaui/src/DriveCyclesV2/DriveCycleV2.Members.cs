@@ -7,7 +7,7 @@ namespace CarScannerMaui.DriveCyclesV2
     /// (through Info) and the table stores. Amounts the recorder adds in litres and kWh land in the
     /// integer fields of the first half (µL, mWh); times are TimeSpans over stored ticks.
     /// </summary>
-    public partial class DriveCycleV2
+    public partial class DriveCycleV2 : System.ComponentModel.INotifyPropertyChanged
     {
         public DriveCycleV2() { }
 
@@ -17,12 +17,16 @@ namespace CarScannerMaui.DriveCyclesV2
         /// <summary>The stored row's id (0 until the trip was saved once).</summary>
         public long DriveCycleId => Id;
 
-        /// <summary>Copies every value of other into this trip, the id included.</summary>
+        /// <summary>Copies every value of other into this trip, the id included, and tells bound views (the Trips page's rows).</summary>
         public void Copy(DriveCycleV2 other)
         {
             foreach (var field in typeof(DriveCycleV2).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                field.SetValue(this, field.GetValue(other));
+                if (!typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    field.SetValue(this, field.GetValue(other));
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(string.Empty));
         }
+
+        public event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
 
         // ---- amounts in the recorder's units ----
 

@@ -82,7 +82,7 @@ namespace CarScannerMaui.DriveCyclesV2
     /// The settings the trip log reads, by the names its code uses (inside this namespace a plain
     /// "Settings" would otherwise be the namespace CarScannerMaui.Settings).
     /// </summary>
-    public static class Settings
+    public static partial class Settings
     {
         public static FuelConsumptionUnits FuelConsumptionUnit => SharedSettings.Instance.CurrentFuelConsumptionUnits;
         public static EnergyConsumptionUnits EnergyConsumptionUnit => SharedSettings.Instance.CurrentEnergyConsumptionUnits;

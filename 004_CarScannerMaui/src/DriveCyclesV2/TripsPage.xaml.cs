@@ -1,6 +1,5 @@
 using CarScannerMaui.DriveCyclesV2.Models;
-using CarScannerMaui.Resources.Resx;
-using CarScannerMaui.SVG;
+using CarScannerMaui.OBD2;
 using Microsoft.Maui.Controls.Shapes;
 using Syncfusion.Maui.Toolkit.Charts;
 using System.Timers;
@@ -110,7 +109,7 @@ public partial class TripsPage
         Loaded -= TripsPage_Loaded;
     }
 
-    void btnReset_Tapped()
+    void btnReset_Tapped(object? sender, EventArgs e)
     {
         Model.IsBusy = true;
         DebugInfo.Instance.StartMeasure("----------------- Updating for btnReset_Tapped -------------");
@@ -125,7 +124,7 @@ public partial class TripsPage
     /// </summary>
     void AddRequestsDelegate(List<OBD2.OBDRequest> requests)
     {
-        MainPage.Instance.Providers.DataProvider.AddOBDRequests(requests);
+        OBDService.Instance.AddRequests(requests);
     }
 
 
@@ -166,22 +165,23 @@ public partial class TripsPage
     /// <param name="e"></param>
     void btnCustomPeriod_Clicked(object? sender, EventArgs e)
     {
-        var selector = MainPage.Instance.DialogService.CreatePeriodSelector();
-        selector.PeriodSelected += Selector_PeriodSelected;
         // The dialog is preset to the first hour of the trip's start day. For example, a trip
         // starting 14:35 gives 00:00 to 01:00 of that date.
-        var ti = Model.SelectedTrip!.Start;
+        var ti = Model.SelectedTrip!.StartedLocal;
+        var selector = new DateTimeIntervalSelectorPopup(ti.Date.AddYears(-10), ti.Date, ti.Date.AddHours(1));
+        selector.PeriodSelected += Selector_PeriodSelected;
 
-        selector.Show((ti.Date, ti.Date.AddHours(1)));
+        Navigation.PushModalAsync(new ContentPage { Content = selector });
     }
 
     private void Selector_PeriodSelected(object? sender, (DateTime start, DateTime end) e)
     {
-        if (sender is Dialogs.Cycles.PeriodSelector selector)
+        if (sender is DateTimeIntervalSelectorPopup selector)
         {
             // The handler is attached per dialog, so it is removed here to avoid duplicate calls
             // from reused selectors.
             selector.PeriodSelected -= Selector_PeriodSelected;
+            Navigation.PopModalAsync();
         }
 
         // A MinValue at either end means no period was chosen, so the current range is kept.

@@ -13,7 +13,9 @@ public class MainMenuPage : ContentPagePlus
         Title = AppResources.MainMenu;
         var terminal = new Button { Text = AppResources.Terminal, StyleId = "btnTerminal" };
         terminal.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(TerminalPage));
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal } };
+        var trips = new Button { Text = Localization.GetTranslation("Trips"), StyleId = "btnTrips" };
+        trips.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(DriveCyclesV2.TripsPage));
+        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, trips } };
     }
 }
 

@@ -13,7 +13,7 @@ using MR.Gestures;
 
 namespace CarScannerMaui.DriveCyclesV2.Models
 {
-	internal class TripsPageViewModel : INotifyPropertyChanged
+	internal partial class TripsPageViewModel : INotifyPropertyChanged
 	{
 		/// <summary>
 		/// An explicit backing field lets Raise and RaiseUpdateProperties invoke the event.
@@ -28,7 +28,7 @@ namespace CarScannerMaui.DriveCyclesV2.Models
 		public SmartCollection<DriveCycleV2> FilteredRawDriveCycles { get; private set; }= new();
 		public SmartCollection<DriveCycleV2> FilteredDayDriveCycles { get; private set; } = new();
 		private bool _isBusy;
-		public bool IsBusy { get; private set; } = false;
+		public bool IsBusy { get => _isBusy; set { _isBusy = value; Raise(nameof(IsBusy)); } }
 
 		public double Distance { get; private set; } = 0.0;
 		public double DistanceICE { get; private set; } = 0.0;
@@ -190,10 +190,10 @@ namespace CarScannerMaui.DriveCyclesV2.Models
 			// sequence.
 			AvgSpeed = rawDriveCycles.Where(x=>x.AvgSpeed.HasValue).Select(x => x.AvgSpeed!.Value).DefaultIfEmpty(0.0).Average();
 			// Null, zero and negative values are skipped.
-			FuelUsed = rawDriveCycles.Where(x=>x.FuelUsed.HasValue && x.FuelUsed>0).Sum(x => x.FuelUsed!.Value);
+			FuelUsed = rawDriveCycles.Where(x=>x.FuelUsed>0).Sum(x => x.FuelUsed);
 			EnergyUsed = rawDriveCycles.Where(x=>x.EnergyUsed.HasValue && x.EnergyUsed>0).Sum(x => x.EnergyUsed!.Value);
-			FuelCosts = rawDriveCycles.Where(x=>x.FuelCost.HasValue && x.FuelCost>0).Sum(x => x.FuelCost!.Value);
-			EnergyCosts = rawDriveCycles.Where(x=>x.EnergyCost.HasValue && x.EnergyCost>0).Sum(x => x.EnergyCost!.Value);
+			FuelCosts = rawDriveCycles.Where(x=>x.FuelCost>0).Sum(x => x.FuelCost);
+			EnergyCosts = rawDriveCycles.Where(x=>x.EnergyCost>0).Sum(x => x.EnergyCost);
 			// Durations are in seconds.
 			DrivingTime = TimeSpan.FromSeconds(result.Durations.EngineOn.Value);
 			StandingTime = TimeSpan.FromSeconds(result.Durations.EngineOff.Value);
@@ -202,8 +202,8 @@ namespace CarScannerMaui.DriveCyclesV2.Models
 			// Consumption per 100 distance units: 6 fuel over 120 distance gives 5. Only trips
 			// with positive distance count, and those without a fuel value still add to the
 			// divisor. With no such trips this is 0/0, which yields NaN.
-			AvgFuelConsumption = rawDriveCycles.Where(x=>x.FuelUsed.HasValue && x.Distance>0).Sum(x => x.FuelUsed!.Value)/rawDriveCycles.Where(x=>x.Distance>0).Sum(x => x.Distance) * 100;
-			AvgEnergyConsumption = rawDriveCycles.Where(x=>x.EnergyUsed.HasValue && x.Distance>0).Sum(x => x.EnergyUsed!.Value)/rawDriveCycles.Where(x=>x.Distance>0).Sum(x => x.Distance) * 100;
+			AvgFuelConsumption = rawDriveCycles.Where(x=>x.DistanceTotal>0).Sum(x => x.FuelUsed)/rawDriveCycles.Where(x=>x.DistanceTotal>0).Sum(x => x.DistanceTotal) * 100;
+			AvgEnergyConsumption = rawDriveCycles.Where(x=>x.EnergyUsed.HasValue && x.DistanceTotal>0).Sum(x => x.EnergyUsed!.Value)/rawDriveCycles.Where(x=>x.DistanceTotal>0).Sum(x => x.DistanceTotal) * 100;
 
 			RaiseUpdateProperties();
 		}
@@ -219,7 +219,7 @@ namespace CarScannerMaui.DriveCyclesV2.Models
 
 		private void EnsureDefaultDates()
 		{
-			if (_FromDate == null || _ToDate == null)
+			if (_FromDate == default || _ToDate == default)
 			{
 				SetRangeAndRefresh(DateTime.Today, DateTime.Today);
 			}
@@ -312,7 +312,7 @@ namespace CarScannerMaui.DriveCyclesV2.Models
 				// The first entry starting with "Currency_" supplies the key after its first
 				// underscore. If there is none, the key is "".
 				if (fr.Values != null)
-					preferredCountry = fr.Values.Where(x => x != null && x.StartsWith("Currency_")).Select(x => x[x.IndexOf('_') + 1..]).FirstOrDefault() ?? "";
+					preferredCountry = fr.Values.Where(x => x != null && x.StartsWith("Currency_")).Select(x => x[(x.IndexOf('_') + 1)..]).FirstOrDefault() ?? "";
 				else
 					preferredCountry = "fr";
 
@@ -327,7 +327,7 @@ namespace CarScannerMaui.DriveCyclesV2.Models
 			{
 				string preferredCountry = null;
 				if (fr.Values != null)
-					preferredCountry = fr.Values.Where(x => x != null && x.StartsWith("Currency_")).Select(x => x[x.IndexOf('_') + 1..]).FirstOrDefault() ?? "";
+					preferredCountry = fr.Values.Where(x => x != null && x.StartsWith("Currency_")).Select(x => x[(x.IndexOf('_') + 1)..]).FirstOrDefault() ?? "";
 				else
 					preferredCountry = "fr";
 
