@@ -1,9 +1,6 @@
 using CarScannerMaui.Common;
-using CarScannerMaui.Common.Converters;
-using CarScannerMaui.DTC;
 using CarScannerMaui.Settings;
 using CarScannerMaui.SpeedTest;
-using CarScannerMaui.Pids;
 using CommunityToolkit.Maui.Alerts;
 using Newtonsoft.Json;
 using ZLinq;
@@ -13,13 +10,12 @@ namespace CarScannerMaui.DataRecorder
     /// <summary>
     /// transferable between sessions. It can keep information about the recording
     /// </summary>
-    class DataRecordContainer : IDataRecordContainer
+    partial class DataRecordContainer : IDataRecordContainer
     {
         int version;
         string vin, carName, connectionProfile, device;
         DateTime timeEnded, timeStarted;
         List<DataRecord> dataRecords;
-        List<DTCItemV2> dtcList;
         List<PointWithTime> positionList;
         List<ProxySpeedTest> speedTestList;
         string filename;
@@ -91,15 +87,6 @@ namespace CarScannerMaui.DataRecorder
             }
         }
 
-        public List<DTCItemV2> DTCs
-        {
-            get => dtcList;
-            private set
-            {
-                dtcList = value;
-            }
-        }
-
         public List<PointWithTime> Positions
         {
             get => positionList;
@@ -117,9 +104,6 @@ namespace CarScannerMaui.DataRecorder
                 speedTestList = value;
             }
         }
-
-        //Property (bool) show if the session has DTCs
-        public bool HasDTC => DTCs != null && DTCs.Count > 0;
 
         public bool HasSpeedTests => SpeedTests != null && SpeedTests.Count > 0;
         public string Filename
@@ -166,6 +150,8 @@ namespace CarScannerMaui.DataRecorder
                 }
 
                 DataRecordElements_CurrentList = DataRecord_CurrentRecord.RecordedElements;
+                // Each record is a sensor of its own, so a jump is looked for within one record only.
+                DataRecordElement_LastElement = null;
 
                 if (DataRecordElements_CurrentList == null)
                 {
@@ -179,9 +165,6 @@ namespace CarScannerMaui.DataRecorder
                 for (int j = 0; j < dataRecordElementCount; j++)
                 {
                     DataRecordElement_CurrentElement = DataRecordElements_CurrentList[j];
-                    // The last element is not reset between records. The first element of each
-                    // record is therefore compared with the last kept element of the previous
-                    // non-empty record.
                     if (DataRecordElement_LastElement != null)
                     {
                         // When two consecutive values differ by more than 5, the earlier element
@@ -239,7 +222,8 @@ namespace CarScannerMaui.DataRecorder
         /// </summary>
         public void AlignByTime(double alignmentStepSeconds)
         {
-            var alignedTo = 0.0;
+            // The grid starts at the earliest sample of all records.
+            var alignedTo = dataRecords.SelectMany(x => x.RecordedElements).Select(x => x.TimeAdded.TotalSeconds).DefaultIfEmpty(0.0).Min();
 
             while (true)
             {
@@ -253,26 +237,26 @@ namespace CarScannerMaui.DataRecorder
 
                 // Each pass moves alignedTo forward to a strictly later timestamp, so the loop
                 // ends once the latest timestamp is reached.
-                if (!double.IsFinite(minTimeOfNext))
+                // After the latest timestamp only that timestamp itself is left to align.
+                var last = !double.IsFinite(minTimeOfNext);
+                if (last)
                 {
-                    break;
+                    minTimeOfNext = alignedTo + alignmentStepSeconds / 2;
                 }
 
                 foreach (var record in dataRecords)
                 {
-                    var recordsForThisSlice = record.RecordedElements
-                        .Where(x => x.TimeAdded.TotalSeconds > alignedTo && x.TimeAdded.TotalSeconds < minTimeOfNext)
-                        .DefaultIfEmpty()
-                        .ToList();
-
-                    // DefaultIfEmpty turns an empty slice into a single null, so a record with no
-                    // samples in this slice is skipped.
-                    if (recordsForThisSlice.Any(x => x == null))
+                    // The record's own samples around the slice [alignedTo, minTimeOfNext) are the
+                    // bounds; a record without samples is skipped.
+                    var recordsForThisSlice = record.RecordedElements.ToList();
+                    if (recordsForThisSlice.Count == 0)
                     {
                         continue;
                     }
 
-                    var desiredTime = alignedTo + alignmentStepSeconds;
+                    // The slice's first time is the timestamp of some record, so every record gets
+                    // a value there, then one per step until the next timestamp.
+                    var desiredTime = alignedTo;
                     while (desiredTime < minTimeOfNext)
                     {
                         var time = desiredTime;
@@ -280,8 +264,10 @@ namespace CarScannerMaui.DataRecorder
                         var boundUpper = recordsForThisSlice.FirstOrDefault(x => x.TimeAdded.TotalSeconds >= time);
 
                         DataRecordElement newElement = null;
-                        if (boundLower == null && boundUpper == null)
+                        if ((boundLower == null && boundUpper == null) || boundLower?.TimeAdded.TotalSeconds == time)
                         {
+                            // The record already has a sample at this time.
+                            desiredTime += alignmentStepSeconds;
                             continue;
                         }
                         else if (boundLower == null)
@@ -310,6 +296,11 @@ namespace CarScannerMaui.DataRecorder
                     // New elements are appended at the end, so the list is re-sorted to keep
                     // elements in time order.
                     record.RecordedElements.Sort((x, y) => x.SecondsAdded.CompareTo(y.SecondsAdded));
+                }
+
+                if (last)
+                {
+                    break;
                 }
 
                 alignedTo = minTimeOfNext;
@@ -418,101 +409,4 @@ namespace CarScannerMaui.DataRecorder
         }
     }
 
-    class DTCListModel : System.Collections.ObjectModel.ObservableCollection<DTCItemV2>
-    {
-        List<DTCItemV2> fullList;
-
-        public DTCListModel(List<DTCItemV2> fullList)
-        {
-            this.fullList = fullList;
-            SharedSettings.ShowOnlyDtcDescriptionPropertyChanged += SharedSettings_PropertyChanged;
-
-            UpdateCollection();
-        }
-
-        void UpdateCollection()
-        {
-            // The collection is cleared first so that a rebuild after a setting change does not
-            // duplicate entries.
-            Clear();
-
-            var codes = fullList;
-            if (SharedSettings._ShowOnlyDtcDescription)
-            {
-                codes = fullList.AsValueEnumerable().Where(x => !string.IsNullOrEmpty(x.Description)).ToList();
-            }
-
-            // MIL codes appear one per item. Codes flagged PreventReset or Reserved are left out
-            // here and shown in their own groups.
-            var mil = codes.AsValueEnumerable().Where(x => x.MalfunctionIndicatorLight && !x.PreventReset && !x.Reserved).Select(x => $"({x.Description})").ToList();
-            var pending = codes.AsValueEnumerable().Where(x => x.Pending && !x.MalfunctionIndicatorLight).Select(x => $"(Pending {x.Description})").ToList();
-            if (pending.Count > 0)
-            {
-                if (mil.Count > 0)
-                {
-                    // When MIL codes exist, all pending codes collapse into a single comma-joined
-                    // item. For example, A, B pending C, D gives "(A)", "(B)" and " (Pending C),
-                    // (Pending D)".
-                    mil.Add(" " + string.Join(", ", pending));
-                }
-                else
-                {
-                    // Otherwise mil becomes the pending list itself, so each pending code gets its
-                    // own item, and later groups are appended to that same list.
-                    mil = pending;
-                }
-            }
-
-            var history = codes.AsValueEnumerable().Where(x => x.History && !x.MalfunctionIndicatorLight).Select(x => $"(History {x.Description})").ToList();
-            if (history.Count > 0)
-            {
-                if (mil.Count > 0 || pending.Count > 0)
-                {
-                    mil.Add(" " + string.Join(", ", history));
-                }
-                else
-                {
-                    mil = history;
-                }
-            }
-
-            // NoReset codes come from fullList, not codes, so they are shown even when the
-            // description-only setting hides others.
-            var noreset = fullList.AsValueEnumerable().Where(x => x.PreventReset && !x.Reserved).Select(x => $"[NoReset {x.Description}]").ToList();
-            if (noreset.Count > 0)
-            {
-                if (mil.Count > 0 || pending.Count > 0 || history.Count > 0)
-                {
-                    mil.Add(" " + string.Join(", ", noreset));
-                }
-                else
-                {
-                    mil = noreset;
-                }
-            }
-
-            foreach (var code in mil)
-            {
-                Add(new DTCItemV2(code));
-            }
-
-            // Reserved codes are only counted, also from fullList, and are shown as one summary
-            // item at the end.
-            var reserved = fullList.AsValueEnumerable().Count(x => x.Reserved);
-            if (reserved > 0)
-            {
-                Add(new DTCItemV2($"(reserved, {reserved} codes unknown in the app)"));
-            }
-        }
-
-        void SharedSettings_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
-        {
-            // Only the description-only setting triggers a rebuild. Other property names are
-            // ignored.
-            if (SharedSettings.ShowOnlyDtcDescriptionPropertyName == e.PropertyName)
-            {
-                UpdateCollection();
-            }
-        }
-    }
 }

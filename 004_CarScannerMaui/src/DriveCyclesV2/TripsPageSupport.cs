@@ -41,13 +41,20 @@ namespace CarScannerMaui.DriveCyclesV2
         public static Engines? Engines => Fuel == Fuels.Electric ? DriveCyclesV2.Engines.Electric : DriveCyclesV2.Engines.Combustion;
     }
 
-    /// <summary>Unit titles and which distances the Trips page shows.</summary>
-    public static class GlobalConstants
+}
+
+namespace CarScannerMaui
+{
+    /// <summary>Unit titles and which distances the Trips page shows; the recording file's element names.</summary>
+    public static partial class GlobalConstants
     {
-        public static string DistanceUnit() => Distance.MeasureUnit;
-        public static string AvgSpeedUnit() => Speed.MeasureUnit;
-        public static string AvgConsumptionUnit() => FuelConsumption.MeasureUnit;
-        public static string AvgEnergyConsumptionUnit() => Settings.EnergyConsumptionUnit == EnergyConsumptionUnits.KWhPer100Mi ? "kWh/100mi" : "kWh/100km";
+        public const string ElementTime = "t";
+        public const string ElementValue = "v";
+
+        public static string DistanceUnit() => DriveCyclesV2.Distance.MeasureUnit;
+        public static string AvgSpeedUnit() => DriveCyclesV2.Speed.MeasureUnit;
+        public static string AvgConsumptionUnit() => DriveCyclesV2.FuelConsumption.MeasureUnit;
+        public static string AvgEnergyConsumptionUnit() => DriveCyclesV2.Settings.EnergyConsumptionUnit == Settings.EnergyConsumptionUnits.KWhPer100Mi ? "kWh/100mi" : "kWh/100km";
         public static string DrivingTimeUnit() => Localization.GetString("hours_short");
 
         public static bool bDisplayICEDistance => true;
@@ -55,6 +62,10 @@ namespace CarScannerMaui.DriveCyclesV2
         public static bool bDisplayCombinedDistance => true;
         public static bool bDisplayUnknownDistance => true;
     }
+}
+
+namespace CarScannerMaui.DriveCyclesV2
+{
 
     /// <summary>The user's preference entries the page reads the currency from ("Currency_&lt;country&gt;").</summary>
     public static class fr

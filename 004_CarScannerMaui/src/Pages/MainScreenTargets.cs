@@ -15,7 +15,9 @@ public class MainMenuPage : ContentPagePlus
         terminal.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(TerminalPage));
         var trips = new Button { Text = Localization.GetTranslation("Trips"), StyleId = "btnTrips" };
         trips.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(DriveCyclesV2.TripsPage));
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, trips } };
+        var records = new Button { Text = Localization.GetTranslation("DataRecorder"), StyleId = "btnRecords" };
+        records.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(RecordingsPage));
+        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, trips, records } };
     }
 }
 
@@ -37,4 +39,75 @@ public class DebugGpsViewerPage : ContentPagePlus
         Title = "GPS";
         Content = new Label { Text = "GPS", Margin = 20 };
     }
+}
+
+/// <summary>
+/// The data recorder's list (the recorder area's list page is not in this build): start and stop
+/// a recording, add a speed test (measured against the live speed), the speed-test results, the
+/// recorded sessions; a tapped session is read back and summed up.
+/// </summary>
+public class RecordingsPage : ContentPagePlus
+{
+    readonly ViewModels.RecorderedTracksViewModel model = new();
+    readonly Label results = new() { StyleId = "lblSpeedTests" };
+    readonly Label session = new() { StyleId = "lblSession" };
+
+    public RecordingsPage()
+    {
+        Title = Localization.GetTranslation("DataRecorder");
+        BindingContext = model;
+        var record = new Button { StyleId = "btnRecord" };
+        void ShowRecordState() => record.Text = Localization.GetTranslation(DataRecorder.DataRecorderSession.IsRecording ? "DataRecorder_Stop" : "DataRecorder_Start");
+        ShowRecordState();
+        record.Clicked += (_, _) =>
+        {
+            if (DataRecorder.DataRecorderSession.IsRecording)
+                DataRecorder.DataRecorderSession.Stop();
+            else
+                DataRecorder.DataRecorderSession.Start();
+            ShowRecordState();
+            model.LoadListV2();
+        };
+        var addTest = new Button { Text = Localization.GetTranslation("SpeedTest_Add"), StyleId = "btnAddSpeedTest" };
+        addTest.Clicked += async (_, _) =>
+        {
+            var adder = new SpeedTestAdderControl(new SpeedTest.ProxySpeedTest { Name = "0-60", FromSpeed = 0, ToSpeed = 60 });
+            var dialog = new ContentPage { Content = adder };
+            adder.Closed += async (_, _) =>
+            {
+                await Navigation.PopModalAsync();
+                if (adder.DialogResult == true && adder.Test is { } test)
+                    DataRecorder.DataRecorderSession.AddSpeedTest(test);
+                ShowResults();
+            };
+            await Navigation.PushModalAsync(dialog);
+        };
+        DataRecorder.DataRecorderSession.SpeedTestFinished += _ => Dispatcher.Dispatch(ShowResults);
+        var list = new CollectionView
+        {
+            StyleId = "listRecords",
+            SelectionMode = SelectionMode.Single,
+            ItemTemplate = new DataTemplate(() =>
+            {
+                var name = new Label();
+                name.SetBinding(Label.TextProperty, nameof(DataRecorder.FileToRecordProxy.Name));
+                return name;
+            }),
+        };
+        list.SetBinding(ItemsView.ItemsSourceProperty, nameof(model.RecorderedTracks));
+        list.SelectionChanged += (_, e) =>
+        {
+            if (e.CurrentSelection.FirstOrDefault() is not DataRecorder.FileToRecordProxy file)
+                return;
+            var container = DataRecorder.DataRecordContainer.Load(file.FullPath);
+            session.Text = string.Join("\n", container.Records.Select(r => $"{r.Name}: {r.RecordedElements.Count} values, " +
+                $"{r.RecordedElements.Select(x => x.Value).DefaultIfEmpty().Min():0.#}-{r.RecordedElements.Select(x => x.Value).DefaultIfEmpty().Max():0.#} {r.Units}")
+                .Concat(container.SpeedTests.Select(t => t.ResultText)));
+        };
+        ShowResults();
+        Content = new ScrollView { Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { record, addTest, results, list, session } } };
+        Loaded += (_, _) => model.LoadListV2();
+    }
+
+    void ShowResults() => results.Text = string.Join("\n", DataRecorder.DataRecorderSession.SpeedTests.Select(t => t.ResultText));
 }

@@ -1,13 +1,6 @@
 namespace CarScannerMaui.Pages;
 
-using CarScannerMaui.Common.Interfaces;
 using CarScannerMaui.OBD2;
-
-using static CarScannerMaui.MauiProgram;
-using static CarScannerMaui.Common.Services.ConnectionManager;
-using static CarScannerMaui.Intefaces.IProtocolComms;
-using static CarScannerMaui.OBD2.OBD2Utils;
-using static CarScannerMaui.SpeedTest.ProxySpeedTest;
 
 public partial class SpeedTestAdderControl : ContentView
 {
