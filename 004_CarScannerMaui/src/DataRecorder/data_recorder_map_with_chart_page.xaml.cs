@@ -394,7 +394,8 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
         {
             if (lbSpeed != null)
             {
-                var speed = value * 0.621371;
+                // The recorded speed is in km/h; it is shown in the unit the settings choose.
+                var speed = DriveCyclesV2.Speed.ToUserFromKmh(value);
                 lbSpeed.Text = speed.ToString("0");
             }
         }
