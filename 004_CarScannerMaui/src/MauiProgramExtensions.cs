@@ -84,6 +84,10 @@ namespace CarScannerMaui
         #endif
                 });
             builder.Services.AddSingleton<PermissionService>();
+            // The services the backup and ABRP pages share with the live loop (one of each).
+            builder.Services.AddSingleton<CarScannerMaui.Abrp.AbrpSendService>();
+            builder.Services.AddSingleton<CarScannerMaui.ChargeStat.ChargeSessionService>();
+            builder.Services.AddSingleton<CarScannerMaui.Settings.LocalSettings>();
 
             
 #if ANDROID

@@ -14,6 +14,9 @@ public sealed class AbrpSendService : IDisposable
     private readonly object _sync = new();
     private AbrpTelemetryBuffer? _buffer;
 
+    /// <summary>The last live value handed over for each role (the ABRP PIDs page shows them).</summary>
+    public System.Collections.Concurrent.ConcurrentDictionary<ABRPRoles, (double Value, UnitsHelper.Units Units)> LastValues { get; } = new();
+
     /// <summary>A live value in its own units; roles the upload does not carry are ignored.</summary>
     public void AddValue(double value, UnitsHelper.Units units, ABRPRoles role)
     {
@@ -21,6 +24,7 @@ public sealed class AbrpSendService : IDisposable
             return;
         lock (_sync)
         {
+            LastValues[role] = (value, units);
             try
             {
                 CurrentBuffer()?.AddValueWithUnitsConversion(value, units, role);

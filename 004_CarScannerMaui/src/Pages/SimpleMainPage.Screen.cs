@@ -13,6 +13,7 @@ public partial class SimpleMainPage
     {
         MainThread.BeginInvokeOnMainThread(() =>
         {
+            AssignMainButtonCommands();
             BindingContext = SimpleMainPageViewModel.Instance;
             page.Content = mainContent;
             SimpleMainPageViewModel.Instance.UpdateOBDControlButtons();

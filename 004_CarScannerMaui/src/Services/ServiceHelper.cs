@@ -21,6 +21,10 @@ public static class ServiceHelper
         }
     }
 
+    /// <summary>The registered service of type T; a type nobody registered is made with its dependencies from the provider.</summary>
+    public static T GetService<T>() where T : class =>
+        Services is null ? null : Microsoft.Extensions.DependencyInjection.ActivatorUtilities.GetServiceOrCreateInstance<T>(Services);
+
     public static void Initialize(IServiceProvider serviceProvider)
     {
         Services = serviceProvider;

@@ -28,7 +28,8 @@ internal class MainPageConfigurationModel
     {
         string path = PathHelper.GetSettingsFolder();
         path = Path.Combine(path, Settings.ObfuscatedSettingsFile9);
-        File.WriteAllText(path, JsonConvert.SerializeObject(Instance));
+        // The list is stored, as the constructor reads it back.
+        File.WriteAllText(path, JsonConvert.SerializeObject(Configuration));
     }
 
     private MainPageConfigurationModel()

@@ -1,7 +1,6 @@
 using CarScannerMaui.Common;
 using CarScannerMaui.MainView;
 using CarScannerMaui.OBD2;
-using CarScannerMaui.PIDsRequest;
 using LocalizationResourceManager.Maui;
 using Newtonsoft.Json;
 using System.ComponentModel;
@@ -74,6 +73,8 @@ public partial class MainPageConfigurationProxyItem : INotifyPropertyChanged
     }
 
     public event PropertyChangedEventHandler PropertyChanged;
+    // A command is not stored: the main screen gives each item its command when it shows it.
+    [JsonIgnore]
     public ICommand TappedCommand
     {
         get
@@ -110,12 +111,13 @@ public partial class MainPageConfigurationProxyItem : INotifyPropertyChanged
     }
     /// <summary>
     /// Writes the field and builds the properties directly, because the setter skips building when
-    /// the new value equals the current one.
+    /// the new value equals the current one. It follows the reader's status like the other constructor.
     /// </summary>
     public MainPageConfigurationProxyItem(MainPageButtons ButtonType)
     {
         _ButtonType = ButtonType;
         BuildButtonProperties(ButtonType);
+        OBD2.OBD2.OBDReader.StatusChanged += OBDReader_StatusChanged;
     }
 
     public MainPageConfigurationProxyItem(MainPageButtons ButtonType, bool IsVisible)
@@ -232,6 +234,7 @@ public partial class MainPageConfigurationProxyItem : INotifyPropertyChanged
     internal void NotifyVisibleChanged()
     {
         OnPropertyChanged(nameof(IsVisible));
+        OnPropertyChanged(nameof(IsEnabled));
     }
 
     /// <summary>

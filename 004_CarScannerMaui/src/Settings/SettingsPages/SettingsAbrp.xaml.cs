@@ -1,6 +1,7 @@
 using System.Diagnostics;
 
 using CarScannerMaui.Common;
+using CarScannerMaui.Services;
 using CarScannerMaui.Settings;
 
 namespace CarScannerMaui.Settings.SettingsPages;
@@ -118,5 +119,7 @@ public partial class SettingsAbrp : ContentPage
     {
         if (Window is not null)
             Window.Resumed -= SettingsAbrp_AppResumed;
+        // The switches and the car model are bound to the store; leaving the page keeps them.
+        SharedSettings.Instance.Save();
     }
 }

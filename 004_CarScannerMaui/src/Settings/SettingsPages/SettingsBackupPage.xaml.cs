@@ -1,5 +1,5 @@
 using CarScannerMaui.Abrp;
-using CarScannerMaui.AppResources;
+using CarScannerMaui.Services;
 using CarScannerMaui.ChargeStat;
 using CarScannerMaui.Common;
 using CarScannerMaui.Database;
@@ -157,7 +157,12 @@ public partial class SettingsBackupPage : ContentPage
 
         bool restore = await Shell.Current.DisplayAlert("Restore database?", $"To fail and revert restored database[" + $"{title}" + "] back to default" + $", delete or rename backup file[{title}] manually.", "Restore", "Cancel");
 
-		if (restore)
+		if (restore && IsArchive((string)f.BindingContext))
+		{
+			await RestoreArchiveAsync((string)f.BindingContext);
+			LoadFiles();
+		}
+		else if (restore)
 		{
 			var bkpDb = new FileInfo(((string)f.BindingContext));
 			
@@ -237,6 +242,7 @@ public partial class SettingsBackupPage : ContentPage
         // directory's current files.
         localSettings.PrepareSave();
         localSettings.Save();
+        await CreateBackupArchiveAsync();
 
         LoadFiles();
 
@@ -249,6 +255,7 @@ public partial class SettingsBackupPage : ContentPage
     void btnRestoreFromBackup_Tapped(object? sender, EventArgs e)
     {
         NavigationHelpers.ShowToastNotification("Correct restoring requires application restart. Backup will be restored after application exit with considered approach with batched copy. DO NOT kill application before it ends.");
+        PickAndRestoreAsync().SafeFireAndForget(Log);
     }
 
     /// <summary>

@@ -1,0 +1,61 @@
+namespace CarScannerMaui.MainView
+{
+    /// <summary>The main screen's buttons (the main-screen configuration lists one item for each but None).</summary>
+    public enum MainPageButtons
+    {
+        None,
+        Discover,
+        ConnectELM,
+        ConnectECU,
+        PIDs,
+        CustomPIDs,
+        ResetFlashver,
+        Histograms,
+        EcuInformation,
+        SavedFileRead,
+        Map,
+        ClearFlashvar,
+        CustomScreen,
+        ReadFaults,
+        AppInformation,
+        GeneralSettings,
+        Dashboards,
+        ProfileSettings,
+        Screenshots,
+        Updates,
+        ExecuteCommand,
+    }
+}
+
+namespace CarScannerMaui.Settings
+{
+    /// <summary>The settings files' names and the vehicle profile in use, as the settings models read them.</summary>
+    public static class Settings
+    {
+        /// <summary>The main-screen configuration's JSON file in the settings folder.</summary>
+        public const string ObfuscatedSettingsFile9 = "mainpage_configuration.json";
+
+        public sealed record UsedProfile(string ProfileName);
+
+        /// <summary>The vehicle profile the connection uses; null while none is chosen (the profiles area sets it).</summary>
+        public static UsedProfile? UsedOBDProfile { get; set; }
+    }
+}
+
+namespace CarScannerMaui.Common
+{
+    public static class PathHelper
+    {
+        /// <summary>The folder the settings files are kept in, under the app's data folder.</summary>
+        public static string GetSettingsFolder() => Directory.CreateDirectory(Path.Combine(FileSystem.Current.AppDataDirectory, "settings")).FullName;
+    }
+}
+
+namespace CarScannerMaui.Settings
+{
+    public partial class MainPageConfigurationProxyItem
+    {
+        private void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string name = "") =>
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+    }
+}
