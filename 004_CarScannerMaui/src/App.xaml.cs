@@ -18,6 +18,8 @@ public partial class App : Application
     {
         Instance = this;
         InitializeComponent();
+        // The version, build and market written into a crash report are read once, while the app is sound.
+        Common.ExceptionUtils.CacheCrashMetadata();
     }
 
     /// <summary>The app's services (set by the platform head once the MauiApp is built).</summary>

@@ -29,7 +29,8 @@ namespace Android.Runtime
 
         /// <summary>
         /// Installs the headless host on the calling thread (the main thread from now on) and routes
-        /// unobserved task exceptions and unhandled exceptions to AndroidEnvironment.UnhandledExceptionRaiser.
+        /// unobserved task exceptions, unhandled exceptions and the exceptions that escape a handler on the
+        /// UI loop to AndroidEnvironment.UnhandledExceptionRaiser.
         /// </summary>
         public static void Install(string name, string version)
         {
@@ -40,6 +41,7 @@ namespace Android.Runtime
                 if (AndroidEnvironment.RaiseUnhandled(e.Exception.InnerException ?? e.Exception))
                     e.SetObserved();
             };
+            HeadlessHost.Host.UnhandledException += ex => AndroidEnvironment.RaiseUnhandled(ex);
             AppDomain.CurrentDomain.UnhandledException += (_, e) =>
             {
                 if (e.ExceptionObject is Exception ex)

@@ -20,6 +20,15 @@ public static class Host
     internal static MainLoop Loop => s_loop ?? throw new InvalidOperationException("Host.Install has not been called.");
 
     /// <summary>
+    /// An exception that escaped a handler on the UI thread (on a device the app would crash
+    /// there): the platform's crash path (the Android stand-in's AndroidEnvironment) subscribes.
+    /// The text screen keeps running after it.
+    /// </summary>
+    public static event Action<Exception>? UnhandledException;
+
+    internal static void RaiseUnhandled(Exception exception) => UnhandledException?.Invoke(exception);
+
+    /// <summary>
     /// Makes the calling thread the UI thread and installs the dispatcher and the Essentials.
     /// Call it before MauiProgram.CreateMauiApp(), on the thread that will call Run.
     /// </summary>

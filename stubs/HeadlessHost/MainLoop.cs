@@ -106,6 +106,7 @@ internal sealed class MainLoop
         {
             Console.Error.WriteLine("[unhandled] " + ex);
             Console.WriteLine("[unhandled] " + ex.GetType().Name + ": " + ex.Message);
+            Host.RaiseUnhandled(ex);
         }
     }
 }

@@ -92,6 +92,7 @@ internal sealed class TextScreen
                 {
                     var inner = ex is TargetInvocationException { InnerException: { } ie } ? ie : ex;
                     Console.Error.WriteLine("[unhandled] " + inner);
+                    Host.RaiseUnhandled(inner);
                     error = $"{command} failed: {inner.GetType().Name}: {inner.Message}";
                 }
                 if (error != null)

@@ -351,7 +351,10 @@ public partial class OBDDataReader
             if (messages.Count > 0)
                 request.cmdResponseRaw = messages[0].Data;
             foreach (var message in messages)
+            {
                 request.RaiseResponseDecoded(message.Data, message.NegativeResponseCode == null, message.Header);
+                Abrp.AbrpLiveFeed.OnDecoded(message.Data);
+            }
             if (sentCmd.Replace(" ", "") == "0100")
                 ParseECUHeaders("0100", text.Replace(" ", ""));
         }
