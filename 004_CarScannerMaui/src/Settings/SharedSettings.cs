@@ -159,18 +159,27 @@ namespace CarScannerMaui.Settings
         }
 
         /// <summary>The store's units, read through any descriptor.</summary>
+        [Backupable]
         public TemperatureUnits TemperatureUnits { get => Instance.Get(TemperatureUnits.Celsius); set => Instance.Set(value); }
+        [Backupable]
         public DistanceUnits DistanceUnits { get => Instance.Get(DistanceUnits.KM); set => Instance.Set(value); }
+        [Backupable]
         public SpeedUnits SpeedUnits { get => Instance.Get(SpeedUnits.KMH); set => Instance.Set(value); }
+        [Backupable]
         public PressureUnits PressureUnits { get => Instance.Get(PressureUnits.KPa); set => Instance.Set(value); }
+        [Backupable]
         public VolumeUnitTypes VolumeUnit { get => Instance.Get(VolumeUnitTypes.Liter); set => Instance.Set(value); }
+        [Backupable]
         public FuelConsumptionUnits CurrentFuelConsumptionUnits { get => Instance.Get(FuelConsumptionUnits.LPer100Km); set => Instance.Set(value); }
 
         #endregion
 
         #region app, language, units
 
+        [Backupable]
+
         public CarScannerMaui.Localization.Languages Language { get => Get(CarScannerMaui.Localization.Languages.Auto); set => Set(value); }
+        [Backupable]
         public CarScannerMaui.Localization.VolumeSystems VolumeSystem { get => Get(CarScannerMaui.Localization.VolumeSystems.Metric); set => Set(value); }
         public bool IsiOS => DeviceInfo.Current.Platform == DevicePlatform.iOS || DeviceInfo.Current.Platform == DevicePlatform.MacCatalyst;
         public bool EULAAccepted { get => Get(false); set => Set(value); }
@@ -180,11 +189,16 @@ namespace CarScannerMaui.Settings
 
         #region connection
 
+        [Backupable]
+
         public ConnectionTypes ConnectionType { get => Get(ConnectionTypes.None); set => Set(value); }
+        [Backupable]
         public string WifiIP { get => Get("127.0.0.1"); set => Set(value); }
+        [Backupable]
         public string WifiPort { get => Get("35000"); set => Set(value); }
         public bool ELMAutoConfigDone { get => Get(false); set => Set(value); }
         /// <summary>The Bluetooth adapter the reader connects to (its address, as the device list shows it).</summary>
+        [Backupable]
         public string BluetoothDeviceAddress { get => Get(""); set => Set(value); }
         public double BluetoothConnectionTimeout { get => Get(10.0); set => Set(value); }
         public int AndroidBluetoothConnectionMethod { get => Get(0); set => Set(value); }

@@ -7,5 +7,6 @@ public partial class SquareLayout : Layout
     /// </summary>
     public static void SetIsSquare(BindableObject view, bool value)
     {
+        view.SetValue(IsSquareProperty, value);
     }
 }

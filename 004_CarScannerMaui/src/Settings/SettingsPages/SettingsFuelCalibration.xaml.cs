@@ -37,7 +37,7 @@ public partial class SettingsFuelCalibration : ContentPage
         TerminalBackground.cancelFuelCalibrationProcess = true;    
 
         //Go back to main window
-        Shell.Current.GoToAsync("\\MainPage");
+        Shell.Current.GoToAsync("//Root");
     }
     //------------------------------------------
     private void btnFinishCalibration_Tapped(object sender, EventArgs e)
@@ -73,7 +73,7 @@ public partial class SettingsFuelCalibration : ContentPage
         SharedSettings.FuelCorrectionFactor = _calculatedOdometer / _calculatedfuelTotalFilled; 
 
         //Returns to main page
-        Shell.Current.GoToAsync("\\MainPage");
+        Shell.Current.GoToAsync("//Root");
     }
     //------------------------------------------
     // userchose to do calibration manually

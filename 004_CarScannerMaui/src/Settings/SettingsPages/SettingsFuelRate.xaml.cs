@@ -1,11 +1,6 @@
 using CarScannerMaui.Common;
-using CarScannerMaui.Helpers;
 using CarScannerMaui.Localizations;
 using CarScannerMaui.OBD2;
-using CarScannerMaui.Settings.Models;
-using CarScannerMaui.Settings.ViewModels;
-using CarScannerMaui.VehicleStatistics;
-using static CarScannerMaui.Helpers.ContentPgeMessaging;
 
 namespace CarScannerMaui.Settings.SettingsPages {
   public partial class SettingsFuelRate : ContentPage {

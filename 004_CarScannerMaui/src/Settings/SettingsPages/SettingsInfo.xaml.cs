@@ -1,6 +1,4 @@
-using CarScannerMaui.Helpers;
 using CarScannerMaui.Localizations;
-using CarScannerMaui.Settings.ViewModels;
 using Syncfusion.Maui.Toolkit.EffectsView;
 using System.Diagnostics.CodeAnalysis;
 using System.Timers;
