@@ -19,6 +19,8 @@ public partial class App : Application
         Instance = this;
         InitializeComponent();
         DriveCyclesV2.TripRecorderFeed.Start();
+        // The version, build and market written into a crash report are read once, while the app is sound.
+        Common.ExceptionUtils.CacheCrashMetadata();
     }
 
     /// <summary>The app's services (set by the platform head once the MauiApp is built).</summary>
