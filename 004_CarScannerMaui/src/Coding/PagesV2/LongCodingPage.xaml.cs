@@ -10,7 +10,7 @@ using CarScannerMaui.Coding.PagesV2.ViewModels;
 using CarScannerMaui.Coding.UI;
 using CarScannerMaui.OBD2;
 using CarScannerMaui.OBD2.Services;
-using CarScannerMaui.Resources.Languages;
+using static CarScannerMaui.Resources.Languages;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 
@@ -538,9 +538,10 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
             await Task.Delay(50);
         }
 
-        // Any reply other than LowCommNR counts as success, including an empty one after a
-        // timeout.
-        MarkStatus(text1 != OBDStringHelper.LowCommNR, OBDStringHelper.LowCommNR != text1 ? string.Empty : Strings.req_not_pos);
+        // Only the login's positive reply counts as success; no reply (NR, or none before the
+        // timeout) or a negative one is a failure.
+        bool loggedIn = OBDStringHelper.IsPositiveResponseCode(text1.Clean(), hex) == true;
+        await MarkStatus(loggedIn, loggedIn ? string.Empty : Strings.req_not_pos);
         await scannerBusy.RaiseOperationStateChangedAsync(Model, OperationState.WriteFinished, null, cts2.Token);
         LOGM.Debug("task 2 done");
     }

@@ -1,0 +1,134 @@
+using System.Reflection;
+using CarScannerMaui.Coding.Models;
+using CarScannerMaui.Coding.PagesV2;
+using CarScannerMaui.Coding.PagesV2.ViewModels;
+using CarScannerMaui.Coding.UI;
+using CarScannerMaui.OBD2;
+using CarScannerMaui.OBD2.Services;
+
+namespace CarScannerMaui.Tests;
+
+/// <summary>
+/// The coding pages against the ELM327 stand-in: the transmission's long coding read, edited bit
+/// by bit and written with the login, the bit rules of its options, the failure when the unit's
+/// login is not answered in time.
+/// </summary>
+[Collection("Shared settings store")]
+public class CodingTests : IDisposable
+{
+    private readonly Elm327.Emulator emulator = new();
+    private readonly OBDDataReader reader = OBDDataReader.Instance;
+
+    public CodingTests()
+    {
+        AppEnvironment.Ensure();
+        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        reader.StartReadingData();
+        ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+    }
+
+    public void Dispose()
+    {
+        reader.StopReadingData();
+        ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        emulator.Dispose();
+    }
+
+    private byte[] TransmissionCoding => emulator.Car.FindEcu("Transmission")!.ReadDid(0x0600)!;
+
+    private static LongCodingPage OpenLongCoding()
+    {
+        var page = new LongCodingPage();
+        var unit = new UnitModel { Name = "Transmission", Header = "7E1" };
+        page.ApplyQueryAttributes(new Dictionary<string, object> { ["Unit"] = unit, ["ViewModel"] = new LongCodingModel(unit) });
+        Call(page, "page_Loaded");
+        return page;
+    }
+
+    private static void Call(Page page, string handler) =>
+        page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [page, EventArgs.Empty]);
+
+    private static T Named<T>(Element page, string name) => (T)page.FindByName(name)!;
+
+    private static CheckBox Bit(Page page, int index, int bit) =>
+        page.GetVisualTreeDescendants().OfType<CheckBox>().Single(c => c.StyleId == $"bit{index}_{bit}");
+
+    /// <summary>Runs a handler and waits until the status line shows its outcome.</summary>
+    private static string Run(Page page, string handler)
+    {
+        var status = Named<Label>(page, "lbStatus");
+        status.Text = "";
+        Call(page, handler);
+        ReaderEnvironment.WaitFor(() => !string.IsNullOrEmpty(status.Text), 15000);
+        return status.Text;
+    }
+
+    [Fact]
+    public void A_long_coding_is_read_a_bit_changed_and_written_and_a_new_read_shows_it()
+    {
+        var page = OpenLongCoding();
+        var value = Named<HexEditorView>(page, "txtValue");
+        Call(page, "BtnUpdateState_Clicked");
+        ReaderEnvironment.WaitFor(() => value.HexView == "0001023000000000000205");
+        Assert.Equal(0, Named<Picker>(page, "cbFirmware").SelectedIndex);
+
+        Bit(page, 5, 3).IsChecked = true;
+        Named<Entry>(page, "entryPassword").Text = "1234";
+        Assert.Equal(AppResources.ResourceManager.GetString("coding_progress_DataAccepted"), Run(page, "btnSaveState_Clicked"));
+        Assert.Equal("0001023000080000000205", Convert.ToHexString(TransmissionCoding));
+
+        var again = OpenLongCoding();
+        Call(again, "BtnUpdateState_Clicked");
+        ReaderEnvironment.WaitFor(() => Named<HexEditorView>(again, "txtValue").HexView == "0001023000080000000205");
+        Assert.True(Bit(again, 5, 3).IsChecked);
+    }
+
+    [Fact]
+    public void Option_bits_follow_their_rules_torque_type_is_one_hot_and_the_pedal_option_sets_byte_0()
+    {
+        var page = OpenLongCoding();
+        var value = Named<HexEditorView>(page, "txtValue");
+        value.SetHexStringFromString("0000010000000000000205");
+
+        Bit(page, 2, 1).IsChecked = true;   // 6D1: bits 0 and 2 of byte 2 are cleared
+        Assert.Equal(0x02, value.GetByteObject(2).Value);
+        Assert.Equal(2, Named<Picker>(page, "cbTransmissionTorqueType").SelectedIndex);
+
+        Bit(page, 3, 5).IsChecked = true;   // AWD IVECK/DSG: byte 3 = 0x20 and byte 0 bit 5 set
+        Assert.Equal(0x20, value.GetByteObject(3).Value);
+        Assert.True(value.GetBitObject(0, 5).Checked);
+        Bit(page, 3, 5).IsChecked = false;  // None: byte 3 bits 4-6 and byte 0 bit 5 cleared
+        Assert.Equal(0x00, value.GetByteObject(3).Value);
+        Assert.False(value.GetBitObject(0, 5).Checked);
+
+        Bit(page, 1, 2).IsChecked = true;   // six cylinders keeps bit 2; a cleared bit clears both
+        Bit(page, 1, 2).IsChecked = false;
+        Assert.Equal(0x00, value.GetByteObject(1).Value);
+    }
+
+    [Fact]
+    public void A_login_that_gets_no_reply_in_time_shows_the_failure_not_success()
+    {
+        var page = OpenLongCoding();
+        Call(page, "BtnUpdateState_Clicked");
+        ReaderEnvironment.WaitFor(() => Named<HexEditorView>(page, "txtValue").HexView == "0001023000000000000205");
+        Bit(page, 4, 0).IsChecked = true;
+        Named<Entry>(page, "entryPassword").Text = "1234";
+        var status = Named<Label>(page, "lbStatus");
+        status.Text = "";
+        Call(page, "btnSaveState_Clicked");
+        // The write lands; the adapter then falls silent during the login's one-second delay.
+        ReaderEnvironment.WaitFor(() => TransmissionCoding[4] == 0x01);
+        emulator.Stop();
+        ReaderEnvironment.WaitFor(() => !string.IsNullOrEmpty(status.Text), 15000);
+        Assert.StartsWith(AppResources.ResourceManager.GetString("coding_progress_DataRejected")!, status.Text);
+    }
+
+    [Theory]
+    [InlineData(" 6E 06 00", "2E0600000102", true)]
+    [InlineData(" 7F 2E 31", "2E0600000102", false)]
+    [InlineData(" 62 06 01 00", "220600", false)]
+    [InlineData(" 71 02 12 34", "31021234", true)]
+    public void Positive_replies_echo_the_service_and_identifier(string reply, string request, bool positive) =>
+        Assert.Equal(positive, OBDStringHelper.IsPositiveResponseCode(reply, request));
+}
