@@ -1,6 +1,6 @@
 // Stand-in for the control units of the simulated car: each answers OBD2 (J1979) modes when it is an
-// emission-related unit, UDS (ISO 14229) and KWP2000 (ISO 14230) services, and keeps its DTCs and
-// coding DIDs until the emulator stops.
+// emission-related unit, UDS (ISO 14229), KWP2000 (ISO 14230) and SSM memory services, and keeps its
+// DTCs, coding DIDs and memory until the emulator stops.
 namespace Elm327;
 
 public sealed class Ecu
@@ -14,6 +14,7 @@ public sealed class Ecu
     private readonly Dictionary<int, Func<byte[]>> infoTypes = [];
     private readonly Dictionary<int, byte[]> freezeFrame = [];
     private readonly Dictionary<int, byte[]> monitorTests = [];
+    private readonly Dictionary<int, byte> memory = [];
     private int freezeFrameDtc;
     private double clearedAt = -3600;
     private byte[]? seed;
@@ -70,6 +71,23 @@ public sealed class Ecu
         get { lock (car.SyncRoot) return dids.ToDictionary(p => p.Key, p => (byte[])p.Value.Clone()); }
     }
 
+    /// <summary>Bytes of the unit's memory (SSM); null where the unit has none.</summary>
+    public byte[]? ReadMemory(int address, int count)
+    {
+        lock (car.SyncRoot)
+        {
+            var data = new byte[count];
+            for (int i = 0; i < count; i++)
+            {
+                if (!memory.TryGetValue(address + i, out data[i]))
+                {
+                    return null;
+                }
+            }
+            return data;
+        }
+    }
+
     public byte[]? ReadDid(int did)
     {
         lock (car.SyncRoot) return dids.TryGetValue(did, out var value) ? (byte[])value.Clone() : null;
@@ -118,6 +136,8 @@ public sealed class Ecu
         // Mode 06: MID 01 (O2 sensor bank 1 sensor 1, two tests) and MID 21 (catalyst bank 1).
         ecu.monitorTests[0x01] = Car.Bytes("01 01 0A 0B B8 07 D0 0F A0 01 02 0A 01 90 00 C8 02 58");
         ecu.monitorTests[0x21] = Car.Bytes("21 80 24 00 9A 00 00 01 2C");
+        // SSM memory: a hex coding block at 0x0F1A00 whose last byte is the 8-bit sum of the others.
+        ecu.SetMemory(0x0F1A00, Car.Bytes("05 2C 01 32"));
         return ecu;
     }
 
@@ -198,8 +218,20 @@ public sealed class Ecu
             0x3E => TesterPresent(request, functional),
             0x81 => One([0xC1, 0xEF, 0x8F]),
             0x82 => One([0xC2]),
+            0xA0 => SsmReadBlock(request),
+            0xA8 => SsmReadAddresses(request),
+            0xB0 => SsmWriteBlock(request),
+            0xB8 => SsmWriteAddress(request),
             _ => Negative(sid, 0x11, functional),
         };
+    }
+
+    private void SetMemory(int address, byte[] data)
+    {
+        for (int i = 0; i < data.Length; i++)
+        {
+            memory[address + i] = data[i];
+        }
     }
 
     private static List<byte[]> One(byte[]? message) => message == null ? [] : [message];
@@ -676,5 +708,72 @@ public sealed class Ecu
             0x80 => [],
             _ => Negative(0x3E, 0x12, functional),
         };
+    }
+
+    // ---- SSM (Subaru Select Monitor, 3-byte addresses) ----
+
+    private static int Address(byte[] request, int at) => request[at] << 16 | request[at + 1] << 8 | request[at + 2];
+
+    /// <summary>A0 00 addr(3) n: E0 and the n+1 bytes from addr; 7F A0 31 outside the unit's memory.</summary>
+    private List<byte[]> SsmReadBlock(byte[] request)
+    {
+        if (request.Length != 6)
+        {
+            return Negative(0xA0, 0x13);
+        }
+        byte[]? data = ReadMemory(Address(request, 2), request[5] + 1);
+        return data == null ? Negative(0xA0, 0x31) : [[0xE0, .. data]];
+    }
+
+    /// <summary>A8 00 addr(3) [addr(3)...]: E8 and one byte per address.</summary>
+    private List<byte[]> SsmReadAddresses(byte[] request)
+    {
+        if (request.Length < 5 || (request.Length - 2) % 3 != 0)
+        {
+            return Negative(0xA8, 0x13);
+        }
+        var reply = new List<byte> { 0xE8 };
+        for (int i = 2; i < request.Length; i += 3)
+        {
+            if (!memory.TryGetValue(Address(request, i), out byte value))
+            {
+                return Negative(0xA8, 0x31);
+            }
+            reply.Add(value);
+        }
+        return [[.. reply]];
+    }
+
+    /// <summary>B0 addr(3) data: stored where the unit has memory; F0 and the data written.</summary>
+    private List<byte[]> SsmWriteBlock(byte[] request)
+    {
+        if (request.Length < 5)
+        {
+            return Negative(0xB0, 0x13);
+        }
+        int address = Address(request, 1);
+        byte[] data = request[4..];
+        if (ReadMemory(address, data.Length) == null)
+        {
+            return Negative(0xB0, 0x31);
+        }
+        SetMemory(address, data);
+        return [[0xF0, .. data]];
+    }
+
+    /// <summary>B8 addr(3) byte: F8 and the byte written.</summary>
+    private List<byte[]> SsmWriteAddress(byte[] request)
+    {
+        if (request.Length != 5)
+        {
+            return Negative(0xB8, 0x13);
+        }
+        int address = Address(request, 1);
+        if (!memory.ContainsKey(address))
+        {
+            return Negative(0xB8, 0x31);
+        }
+        memory[address] = request[4];
+        return [[0xF8, request[4]]];
     }
 }

@@ -1,4 +1,5 @@
 using System.Reflection;
+using CarScannerMaui.Coding;
 using CarScannerMaui.Coding.Models;
 using CarScannerMaui.Coding.PagesV2;
 using CarScannerMaui.Coding.PagesV2.ViewModels;
@@ -11,7 +12,8 @@ namespace CarScannerMaui.Tests;
 /// <summary>
 /// The coding pages against the ELM327 stand-in: the transmission's long coding read, edited bit
 /// by bit and written with the login, the bit rules of its options, the failure when the unit's
-/// login is not answered in time.
+/// login is not answered in time; the engine's hex coding (SSM memory) read, edited and written
+/// with its checksum.
 /// </summary>
 [Collection("Shared settings store")]
 public class CodingTests : IDisposable
@@ -131,4 +133,45 @@ public class CodingTests : IDisposable
     [InlineData(" 71 02 12 34", "31021234", true)]
     public void Positive_replies_echo_the_service_and_identifier(string reply, string request, bool positive) =>
         Assert.Equal(positive, OBDStringHelper.IsPositiveResponseCode(reply, request));
+
+    private const string HexItem = """{"Name":"Idle","ReadAddress":"0F1A00","Length":4}""";
+
+    private static CodingWithHexInput OpenHexCoding()
+    {
+        var page = new CodingWithHexInput();
+        page.ApplyQueryAttributes(new Dictionary<string, object> { ["item"] = HexItem, ["ecu"] = """{"Name":"Engine","Header":"7E0"}""" });
+        return page;
+    }
+
+    [Fact]
+    public void A_hex_coding_edit_is_written_with_its_checksum_and_becomes_the_current_value()
+    {
+        var page = OpenHexCoding();
+        Call(page, "BtnUpdateState_Clicked");
+        ReaderEnvironment.WaitFor(() => page.Model.CurrentValue != null);
+        Assert.Equal("05 2C 01 32", page.Model.CurrentValue!.String);
+
+        var hex = Named<Entry>(page, "entryHex");
+        hex.Text = "07";
+        page.GetType().GetMethod("HexEntry_Completed", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [hex, EventArgs.Empty]);
+        Assert.Equal("07 2C 01 34", page.Model.NewValueText);
+
+        Call(page, "btnSaveState_Clicked");
+        ReaderEnvironment.WaitFor(() => Named<Button>(page, "btnUpdateState").IsVisible);
+        Assert.Equal("072C0134", Convert.ToHexString(emulator.Car.FindEcu("Engine")!.ReadMemory(0x0F1A00, 4)!));
+        Assert.Equal("072C0134", page.Model.MyCodingItem.LastValue);
+    }
+
+    [Fact]
+    public void A_hex_value_typed_in_full_is_taken_only_with_a_valid_checksum()
+    {
+        var model = new HexCodingModel(0x0F1A00, null, HexBasedStudCoding.ParseFromJson(HexItem)!)
+        {
+            CurrentValue = new HexObject(0x0F1A00, [0x05, 0x2C, 0x01, 0x32]),
+        };
+        Assert.False(model.SetNewHexFullValue("07 2C 01 32"));
+        Assert.False(model.SetNewHexFullValue("07 2C 34"));
+        Assert.True(model.SetNewHexFullValue("07 2C 01 34"));
+        Assert.Equal("07 2C 01 34", model.GetNewValue().String);
+    }
 }

@@ -86,7 +86,10 @@ namespace CarScannerMaui.Coding.PagesV2.Models
 
         public override string ToString() => HexView;
     }
+}
 
+namespace CarScannerMaui.Coding
+{
     /// <summary>One byte of a coding, with its eight bits.</summary>
     public class ByteObject
     {

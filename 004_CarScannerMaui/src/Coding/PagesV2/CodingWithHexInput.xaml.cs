@@ -29,7 +29,7 @@ public partial class CodingWithHexInput : ContentPage, IQueryAttributable
         var item = parameter == null ? null : HexBasedStudCoding.ParseFromJson(parameter);
         if (item == null)
         {
-            App.Current?.CurrentPage?.DisplayAlert(Resources.Strings.AppResources.ErrorText, Resources.Strings.AppResources.NoElementFoundText, Resources.Strings.AppResources.CancelText);
+            App.Current?.CurrentPage?.DisplayAlert(CarScannerMaui.Resources.Strings.AppResources.ErrorText, CarScannerMaui.Resources.Strings.AppResources.NoElementFoundText, CarScannerMaui.Resources.Strings.AppResources.CancelText);
             return;
         }
         var ecu = query["ecu"].ToString();
@@ -166,7 +166,9 @@ public partial class CodingWithHexInput : ContentPage, IQueryAttributable
                 Model.MyCodingItem.WriteAddress = data.ReadAddress.Value;
             }
             await SSMP.Instance!.OpenConnection(Model.MyECU);
-            int abc7=await SSMP.Instance!.WriteCurrentValue(data, Model.MyECU, Model.MyCodingItem);
+            // The edited value (with its checksum) is written, and is the current value from then on.
+            int abc7=await SSMP.Instance!.WriteCurrentValue(newData, Model.MyECU, Model.MyCodingItem);
+            data = Model.CurrentValue = newData;
             // Kept as uppercase hex with no spaces, e.g. "0a 1b" becomes "0A1B", and stored as
             // LastValue below.
             editorHex.Text = data.String.ToUpper().Replace(" ", "");

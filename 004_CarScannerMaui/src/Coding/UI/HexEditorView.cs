@@ -1,3 +1,4 @@
+using CarScannerMaui.Coding;
 using CarScannerMaui.Coding.PagesV2.Models;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
