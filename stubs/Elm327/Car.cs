@@ -57,6 +57,7 @@ public sealed class Car
             Ecu.Brand(this, "Body controller rear (Changan 75B/79B)", 0x75B, 0x79B, null, "RBCM",
                 [new Dtc(0x9A21, 0x11, 0x08)],
                 new() { [0x0600] = Bytes("00 12 00 01 00") }),
+            Ecu.TyrePressure(this),
         ];
     }
 

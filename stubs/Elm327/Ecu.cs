@@ -15,6 +15,7 @@ public sealed class Ecu
     private readonly Dictionary<int, byte[]> freezeFrame = [];
     private readonly Dictionary<int, byte[]> monitorTests = [];
     private readonly Dictionary<int, byte> memory = [];
+    private readonly Dictionary<int, byte[]> localIds = [];
     private int freezeFrameDtc;
     private double clearedAt = -3600;
     private byte[]? seed;
@@ -164,6 +165,25 @@ public sealed class Ecu
         return ecu;
     }
 
+    /// <summary>
+    /// The tyre-pressure receiver: the four wheel sensors' IDs as UDS DIDs 2A01-2A04 (front left,
+    /// front right, rear left, rear right) and, for the Toyota-style tools, all four as KWP local
+    /// identifier 2A (read 21 2A, write 3B 2A, whole or one wheel's record).
+    /// </summary>
+    internal static Ecu TyrePressure(Car car)
+    {
+        var ecu = new Ecu(car, "TPMS receiver", 0x750, 0x758, null, null, false, [],
+            new()
+            {
+                [0x2A01] = Car.Bytes("0A 1B 2C 01"),
+                [0x2A02] = Car.Bytes("0A 1B 2C 02"),
+                [0x2A03] = Car.Bytes("0A 1B 2C 03"),
+                [0x2A04] = Car.Bytes("0A 1B 2C 04"),
+            });
+        ecu.localIds[0x2A] = Car.Bytes("1A 2B 3C 01 1A 2B 3C 02 1A 2B 3C 03 1A 2B 3C 04");
+        return ecu;
+    }
+
     internal static Ecu Brand(Car car, string name, int requestId, int responseId, byte? address29, string tag,
         IEnumerable<Dtc> dtcs, Dictionary<int, byte[]> coding)
     {
@@ -211,6 +231,8 @@ public sealed class Ecu
             0x17 => KwpStatusOfDtc(request),
             0x18 => KwpDtcsByStatus(),
             0x19 => ReadDtcInformation(request, functional),
+            0x21 => ReadLocalIdentifier(request, functional),
+            0x3B => WriteLocalIdentifier(request),
             0x22 => ReadDataByIdentifier(request, functional),
             0x27 => SecurityAccess(request, functional),
             0x2E => WriteDataByIdentifier(request),
@@ -775,5 +797,55 @@ public sealed class Ecu
         }
         memory[address] = request[4];
         return [[0xF8, request[4]]];
+    }
+
+    // ---- KWP2000 local identifiers ----
+
+    /// <summary>21 lid: 61 lid data.</summary>
+    private List<byte[]> ReadLocalIdentifier(byte[] request, bool functional)
+    {
+        if (request.Length != 2)
+        {
+            return Negative(0x21, 0x13, functional);
+        }
+        return localIds.TryGetValue(request[1], out var data) ? [[0x61, request[1], .. data]] : Negative(0x21, 0x31, functional);
+    }
+
+    /// <summary>
+    /// 3B lid data: stored when the identifier exists and the length matches; 7B lid. An
+    /// identifier made of 4-byte records (the tyre IDs) also takes one record: 3B lid n data(4),
+    /// n from 1, which fits a single CAN frame.
+    /// </summary>
+    private List<byte[]> WriteLocalIdentifier(byte[] request)
+    {
+        if (request.Length < 3)
+        {
+            return Negative(0x3B, 0x13);
+        }
+        if (!localIds.TryGetValue(request[1], out var old))
+        {
+            return Negative(0x3B, 0x31);
+        }
+        if (request.Length == 7 && old.Length % 4 == 0 && old.Length > 4)
+        {
+            int record = request[2] - 1;
+            if (record < 0 || record >= old.Length / 4)
+            {
+                return Negative(0x3B, 0x31);
+            }
+            request[3..].CopyTo(old, record * 4);
+            return [[0x7B, request[1]]];
+        }
+        if (old.Length != request.Length - 2)
+        {
+            return Negative(0x3B, 0x13);
+        }
+        localIds[request[1]] = request[2..];
+        return [[0x7B, request[1]]];
+    }
+
+    public byte[]? ReadLocalId(int lid)
+    {
+        lock (car.SyncRoot) return localIds.TryGetValue(lid, out var value) ? (byte[])value.Clone() : null;
     }
 }

@@ -174,4 +174,39 @@ public class CodingTests : IDisposable
         Assert.True(model.SetNewHexFullValue("07 2C 01 34"));
         Assert.Equal("07 2C 01 34", model.GetNewValue().String);
     }
+
+    private static Task<bool> Invoke(Page page, string method, params object[] args) =>
+        (Task<bool>)page.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, args)!;
+
+    [Fact]
+    public void Four_tyre_sensor_ids_are_read_and_a_changed_one_is_written_and_read_back()
+    {
+        var page = new TPMS4WheelsPage();
+        Call(page, "page_Loaded");
+        var write = Named<Button>(page, "btnSaveNewValue");
+        Named<Button>(page, "btnUpdateState").SendClicked();
+        ReaderEnvironment.WaitFor(() => write.IsVisible);
+        Assert.Equal("0A1B2C03", Named<Entry>(page, "entryRearLeft").Text);
+
+        Named<Entry>(page, "entryRearLeft").Text = "0A1B2C33";
+        var activity = Named<VerticalStackLayout>(page, "activityFrame");
+        write.SendClicked();
+        ReaderEnvironment.WaitFor(() => activity.Children.Count == 2);
+        Assert.Equal(AppResources.ResourceManager.GetString("coding_progress_DataAccepted"), ((Label)activity.Children[0]).Text);
+        Assert.Equal("0A1B2C33", Convert.ToHexString(emulator.Car.FindEcu("TPMS")!.ReadDid(0x2A03)!));
+    }
+
+    [Fact]
+    public async Task Toyota_tyre_ids_are_read_and_written_and_a_wrong_input_is_refused()
+    {
+        var page = new ToyotaTPMS2APage();
+        using var cts = new CancellationTokenSource(5000);
+        Assert.True(await Invoke(page, "LoadTPMSValue", new Action<string>(_ => { }), cts.Token));
+
+        Named<Entry>(page, "entryNewValue").Text = "1A2B3C01 1A2B3C02 1A2B3C03";
+        Assert.False(await Invoke(page, "SetTPMSValue", cts.Token));
+        Named<Entry>(page, "entryNewValue").Text = "1A2B3C01 1A2B3C02 1A2B3C03 1A2B3C44";
+        Assert.True(await Invoke(page, "SetTPMSValue", cts.Token));
+        Assert.Equal("1A2B3C011A2B3C021A2B3C031A2B3C44", Convert.ToHexString(emulator.Car.FindEcu("TPMS")!.ReadLocalId(0x2A)!));
+    }
 }

@@ -9,7 +9,6 @@ using Microsoft.Maui.Platform;
 
 namespace CarScannerMaui.Coding.PagesV2;
 
-[global::Microsoft.Maui.Controls.Xaml.XamlFilePathAttribute("Coding\\PagesV2\\TPMS4WheelsPage.xaml")]
 public partial class TPMS4WheelsPage : global::Microsoft.Maui.Controls.ContentPage, global::Microsoft.Maui.Controls.IQueryAttributable
 {
     public TPMS4WheelsPage()

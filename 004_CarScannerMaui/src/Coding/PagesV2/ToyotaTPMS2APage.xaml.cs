@@ -1,6 +1,6 @@
 using CarScannerMaui.Coding.DB.Toyota;
 using CarScannerMaui.OBD2;
-using CarScannerMaui.Resources.Languages;
+using static CarScannerMaui.Resources.Languages;
 
 using Microsoft.Maui.Controls;
 
