@@ -209,4 +209,25 @@ public class CodingTests : IDisposable
         Assert.True(await Invoke(page, "SetTPMSValue", cts.Token));
         Assert.Equal("1A2B3C011A2B3C021A2B3C031A2B3C44", Convert.ToHexString(emulator.Car.FindEcu("TPMS")!.ReadLocalId(0x2A)!));
     }
+
+    [Fact]
+    public void The_value_picker_filters_by_hex_and_hands_the_chosen_value_to_the_caller()
+    {
+        var values = Enumerable.Range(0, 40).Select(i => new CarScannerMaui.Common.ValueItemWithTranslation { Value = i.ToString() }).ToList();
+        CarScannerMaui.Common.ValueItemWithTranslation? chosen = null;
+        var page = new ItemWithValueSelectorPage();
+        page.ApplyQueryAttributes(new Dictionary<string, object>
+        {
+            ["args"] = new CarScannerMaui.Navigation.Arguments.ItemWithValueSelectorPageNavigationArgs("Value", values, values[0], v => chosen = v),
+        });
+        Assert.Equal(40, page.FilteredItems.Count);
+
+        Named<SearchBar>(page, "searchBar").Text = "0x1A";
+        Assert.Equal("26", Assert.Single(page.FilteredItems).ReadValue);
+        Named<SearchBar>(page, "searchBar").Text = "";
+        Assert.Equal(40, page.FilteredItems.Count);
+
+        Named<CollectionView>(page, "cvItems").SelectedItem = values[26];
+        Assert.Same(values[26], chosen);
+    }
 }

@@ -9,19 +9,19 @@ namespace CarScannerMaui.Common
     /// <summary>
     /// Data structure for processing and storing an OBD datum and its subsets (translations and descriptions associated with that datum).
     /// </summary>
-    public class ValueItemWithTranslation : INotifyPropertyChanged
+    public partial class ValueItemWithTranslation : INotifyPropertyChanged
     {
         private string _Value;
 
         [JsonProperty ("VL")]
         public string Value
         {
+            get => _Value;
             set
             {
                 _Value = value;
-                // The first translation whose TranslationValue contains the value wins. This is a
-                // substring match, so "1" also matches an entry for "10".
-                var trans = Translations.Where(item => item.TranslationValue.Contains(_Value)).Select(x => x.Translation).FirstOrDefault();
+                // The translation whose TranslationValue is the value wins.
+                var trans = Translations.Where(item => item.TranslationValue == _Value).Select(x => x.Translation).FirstOrDefault();
                 if (trans != null)
                 {
                     Title = trans;
@@ -38,18 +38,11 @@ namespace CarScannerMaui.Common
         [JsonProperty ("TTL")]
         public string Title
         {
+            get => _Title;
             set
             {
-                // After the first assignment, each new value is prepended to the stored title
-                // rather than replacing it.
-                if(_Title != null)
-                {
-                    _Title = value + _Title;
-                }
-                else
-                {
-                    _Title = value;
-                }
+                _Title = value;
+                OnPropertyChanged(nameof(Title));
             }
         }
 
@@ -73,6 +66,7 @@ namespace CarScannerMaui.Common
         [JsonProperty ("DSC")]
         public string Description
         {
+            get => _Description;
             set
             {
                 _Description = value;

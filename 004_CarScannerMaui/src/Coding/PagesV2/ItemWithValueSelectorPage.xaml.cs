@@ -3,6 +3,7 @@ using CarScannerMaui.Common.Services.Popups;
 using CommunityToolkit.Maui.Core.Extensions;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
+using CarScannerMaui.Navigation.Arguments;
 
 namespace CarScannerMaui.Coding.PagesV2;
 
@@ -22,11 +23,21 @@ public partial class ItemWithValueSelectorPage : ContentPage, IQueryAttributable
 
     public void ApplyQueryAttributes(IDictionary<string,object> query)
     {
+        // The caller's arguments (title, values, current value, the callback that gets the
+        // choice), or the values as "item" JSON.
+        if (query.TryGetValue("args", out var value) && value is ItemWithValueSelectorPageNavigationArgs args)
+        {
+            Title = args.Title;
+            selectedCallback = args.SelectedCallback;
+            Items = args.Items.ToObservableCollection();
+            SetFilteredCollection(Items);
+            return;
+        }
         var parameter = query["item"].ToString();
         var item = Json.Deserialize<ValueSelectionItem>(parameter);
         Items = item.Values.ToObservableCollection();
         // Every value is listed until the user types a search.
-        FilteredItems = new ObservableCollection<ValueItemWithTranslation>(Items);
+        SetFilteredCollection(Items);
     }
 
     private void searchBar_TextChanged(object sender, TextChangedEventArgs e)
@@ -34,10 +45,10 @@ public partial class ItemWithValueSelectorPage : ContentPage, IQueryAttributable
         try
         {
             if (Items == null) SetFilteredCollection(Enumerable.Empty<ValueItemWithTranslation>());
-            // A null, empty or single-space search clears the list rather than showing every item.
+            // A null, empty or single-space search shows every item again.
             if ((e.NewTextValue == null) || (e.NewTextValue == "") || (e.NewTextValue == " "))
             {
-                SetFilteredCollection(Enumerable.Empty<ValueItemWithTranslation>());
+                SetFilteredCollection(Items ?? Enumerable.Empty<ValueItemWithTranslation>());
                 return;
             }
             var collectionCopy = new List<ValueItemWithTranslation>(Items!);
@@ -90,7 +101,7 @@ public partial class ItemWithValueSelectorPage : ContentPage, IQueryAttributable
         {
             var items = cv.SelectedItem as ValueItemWithTranslation;
             if (items is not null)
-                AlertActions.ShowLocalizedAlert("Selected", $"{items.CustomStringValue} - {items.DisplayTranslation} - {items.StringIndex}", "CancelText");
+                ReturnChoice(items);
         }
     }
 
@@ -101,7 +112,7 @@ public partial class ItemWithValueSelectorPage : ContentPage, IQueryAttributable
             // The tapped row's binding context is its value item.
             var items = cv.BindingContext as ValueItemWithTranslation;
             if (items is not null)
-                await AlertActions.ShowLocalizedAlertAsync("Selected", $"{items.CustomStringValue} - {items.DisplayTranslation} - {items.StringIndex}", "CancelText");
+                ReturnChoice(items);
         }
     }
 }
