@@ -7,7 +7,7 @@ namespace CarScannerMaui.ECUModels
     /// This class implements OBD2 0x09 service - ISO15765-4 for UDS
     /// Also used for OBD2 PIDs and DTC reading and clearing
     /// </summary>
-    class BaseCAN11bitECU : BaseECU
+    partial class BaseCAN11bitECU : BaseECU
     {
         protected static string[] DEFAULT_DTC_CLEAR_COMMANDS = [
             "04", // Clear Diagnostic Codes
@@ -29,8 +29,6 @@ namespace CarScannerMaui.ECUModels
         protected string currentOpenSession;
 
         public override ELMFormat ELMFormat { get => ELMFormat.CAN_11_500; }
-        public override List<string> ReadDTCCommands { get => readDTCCommands; set => readDTCCommands = value; }
-        public override List<string> ClearDTCCommands { get => clearDTCCommands; set => clearDTCCommands = value; }
         public string AdditionalPreInit { set => additionalPreInit = value; }
         public string AdditionalPostInit { set => additionalPostInit = value; }
 

@@ -8,9 +8,18 @@ namespace CarScannerMaui.ECUModels
     /// </summary>
     class BaseCAN29bitECU : BaseCAN11bitECU
     {
-        public BaseCAN29bitECU(string name, string requestHeader, string responseHeader)
+        public BaseCAN29bitECU()
         {
         }
+
+        public BaseCAN29bitECU(string name, string requestHeader, string responseHeader)
+        {
+            Name = name;
+            RequestHeader = requestHeader;
+            ResponseHeader = responseHeader;
+        }
+
+        private ELMFormat elmFormat = ELMFormat.CAN_29_500;
 
         /// <summary>
         /// The three-argument constructor runs first, then the priority is stored in the same field
@@ -21,7 +30,7 @@ namespace CarScannerMaui.ECUModels
             CanPriority = canPriority;
         }
 
-        public override ELMFormat ELMFormat { get => ELMFormat.CAN_29_500; }
+        public override ELMFormat ELMFormat { get => elmFormat; }
 
         public override int Protocol
         {

@@ -15,7 +15,7 @@ namespace CarScannerMaui.ECUModels;
 /// Each ECU is itself an observable collection of DTCItemV2 and also keeps a separate DTCCollection
 /// list. The two are independent storage, and adding to one does not add to the other.
 /// </summary>
-public abstract class BaseECU : ObservableCollection<DTCItemV2>, IECU
+public abstract partial class BaseECU : ObservableCollection<DTCItemV2>, IECU
 {
     /// <summary>
     /// These names are compared by exact value in subclasses. For example, DongFengCAN11bitECU
@@ -183,9 +183,9 @@ public abstract class BaseECU : ObservableCollection<DTCItemV2>, IECU
 
     protected abstract OBDRequest[] GetTestECUExistsRequest();
 
-    protected abstract void AddKWP2000Idents();
+    protected virtual void AddKWP2000Idents() { }
 
-    protected abstract void AddUDSIdents();
+    protected virtual void AddUDSIdents() { }
 
     public abstract OBDRequest GetRequestForCommand(string cmd);
 
@@ -198,6 +198,9 @@ public abstract class BaseECU : ObservableCollection<DTCItemV2>, IECU
 
     public virtual void UpdateCollection()
     {
+        Clear();
+        foreach (var dtc in DTCCollection)
+            Add(dtc);
     }
 
     /// <summary>

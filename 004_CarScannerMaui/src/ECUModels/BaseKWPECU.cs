@@ -1,3 +1,4 @@
+using CarScannerMaui.CSCode;
 using CarScannerMaui.DTC;
 using CarScannerMaui.OBD2;
 using CarScannerMaui.Tool;
@@ -13,7 +14,7 @@ namespace CarScannerMaui.ECUModels;
 /// A KWP-style ECU. Reading runs in this order: an optional existence probe, an optional slow init,
 /// the read requests, then bus monitoring for the read pattern.
 /// </summary>
-internal class BaseKWPECU : BaseECU
+internal partial class BaseKWPECU : BaseECU
 {
     #region OVERRIDE
     private string? ECUInitSequence_val;
@@ -250,6 +251,8 @@ internal class BaseKWPECU : BaseECU
 
                 // always expect many responses for GetDTC
                 r.IsResponseExpected = false;
+                r.ResponseDecoded += DtcReadRequest_ResponseDecoded1;
+                r.ResponseReceived += this.DtcReadRequest_ResponseReceived;
                 ELM327.Instance().Request(r, false, responseReceived, CancellationToken.None);
             }
 

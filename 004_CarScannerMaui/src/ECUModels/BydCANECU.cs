@@ -1,7 +1,7 @@
 using CarScannerMaui.CSCode;
 using CarScannerMaui.DTC;
 using CarScannerMaui.OBD2;
-using CarScannerMaui.Resources.Strings;
+using static CarScannerMaui.Resources.Strings;
 using CarScannerMaui.Tool;
 using System.Collections.Generic;
 
@@ -18,14 +18,10 @@ internal class BydCANECU : BaseCAN11bitECU
         Name = name;
         RequestHeader = request.ToString("X");
         ResponseHeader = (request + 8).ToString("X");
-        // Headers shorter than four characters get a leading "8" in ATSH and ATCRA, otherwise "0".
-        // For example, "70E" gives "ATSH870E".
-        string send_size = !string.IsNullOrEmpty(RequestHeader) && RequestHeader.Length < 4 ? "8" : "0";
-        string res_size = !string.IsNullOrEmpty(ResponseHeader) && ResponseHeader.Length < 4 ? "8" : "0";
 
         TesterAddress = Protocol > 6 ? "00" : "";
-        // With openSession "1001" the sequence is ATSH870E, ATCRA8716, 101001, 220101.
-        OpenSessionCommands = [$"ATSH{send_size}{RequestHeader}", $"ATCRA{res_size}{ResponseHeader}",
+        // With openSession "1001" the sequence is ATSH70E, ATCRA716, 101001, 220101.
+        OpenSessionCommands = [$"ATSH{RequestHeader}", $"ATCRA{ResponseHeader}",
             $"10{openSession}", $"22{openSession.Substring(2, 2)}01"];
 
         // The close commands are derived from openSession. For "1003": "220300", then "10" parsed

@@ -8,8 +8,7 @@ namespace CarScannerMaui.ECUModels;
 internal class ChanganCANECU : BaseCAN11bitECU
 {
     /// <summary>
-    /// Only the header properties are trimmed. The raw arguments go into the ATSH6C and ATCRA6C
-    /// commands, for example "ATSH6C723" and "ATCRA6C7A3".
+    /// The headers go into the ATSH and ATCRA commands, for example "ATSH723" and "ATCRA7A3".
     /// </summary>
     public ChanganCANECU(string name, string requestHeader, string responseHeader,
         string openSessionCommand, string readCommand, string clearCommand)
@@ -19,7 +18,7 @@ internal class ChanganCANECU : BaseCAN11bitECU
         ResponseHeader = responseHeader.Trim();
         TesterAddress = "00";
 
-        OpenSessionCommands = [$"ATSH6C{requestHeader}", $"ATCRA6C{responseHeader}", openSessionCommand];
+        OpenSessionCommands = [$"ATSH{RequestHeader}", $"ATCRA{ResponseHeader}", openSessionCommand];
         ReadDTCCommands = [readCommand];
         ClearDTCCommands = [clearCommand];
     }

@@ -14,9 +14,8 @@ internal class CitroenPeugeotCAN11bit : BaseCAN11bitECU
         Name = name;
         RequestHeader = request;
         ResponseHeader = response;
-        // The session commands are fixed and include ATSH18DA10F1, whatever request header is
-        // passed.
-        OpenSessionCommands = new() { "ATAR", "ATSP6", "ATCRA", "ATSH18DA10F1", "1001" };
+        // The session commands set the unit's 11-bit request header.
+        OpenSessionCommands = new() { "ATAR", "ATSP6", "ATCRA", $"ATSH{request}", "1001" };
         ReadDTCCommands = new() { "1902ff" };
         ClearDTCCommands = new() { "14ffff" };
     }

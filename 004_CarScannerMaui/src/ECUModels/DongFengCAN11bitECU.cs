@@ -1,5 +1,5 @@
 using CarScannerMaui.CSCode;
-using CarScannerMaui.Resources.Strings;
+using static CarScannerMaui.Resources.Strings;
 using System.Collections.Generic;
 
 namespace CarScannerMaui.ECUModels;

@@ -1,6 +1,6 @@
 using CarScannerMaui.CSCode;
 using CarScannerMaui.OBD2;
-using CarScannerMaui.Resources.Strings;
+using static CarScannerMaui.Resources.Strings;
 using CarScannerMaui.Tool;
 using System.Collections.Generic;
 

@@ -31,6 +31,9 @@ namespace CarScannerMaui.OBD2
         /// <summary>Sends one command line now and waits for its reply (the CAN set-up's AT lines).</summary>
         string SendData(string command);
 
+        /// <summary>Monitors the bus (ATMA) for ms, stops the monitor and returns the lines seen.</summary>
+        Task<string> MonitorAsync(int ms);
+
         void Close();
     }
 
@@ -109,6 +112,51 @@ namespace CarScannerMaui.OBD2
                     reply.Append(Encoding.ASCII.GetString(bytes));
                     int prompt = reply.ToString().IndexOf('>');
                     if (prompt >= 0)
+                    {
+                        var text = reply.ToString(0, prompt);
+                        Log("< " + text.Replace("\r", "\\r"));
+                        return text;
+                    }
+                }
+                Log("< (no prompt) " + reply.ToString().Replace("\r", "\\r"));
+                return "";
+            }
+            finally
+            {
+                exchange.Release();
+            }
+        }
+
+        public async Task<string> MonitorAsync(int ms)
+        {
+            await exchange.WaitAsync();
+            try
+            {
+                while ((await link.ReadBytesAsync()).Length > 0)
+                {
+                }
+                Log("> ATMA");
+                await link.WriteBytesAsync(Encoding.ASCII.GetBytes("ATMA\r"));
+                var reply = new StringBuilder();
+                var watch = Stopwatch.StartNew();
+                bool stopSent = false;
+                while (watch.ElapsedMilliseconds < ms + AtTimeoutMs && link.Connected)
+                {
+                    if (!stopSent && watch.ElapsedMilliseconds >= ms)
+                    {
+                        // Any character ends the monitor; the adapter answers STOPPED and its prompt.
+                        await link.WriteBytesAsync(Encoding.ASCII.GetBytes("\r"));
+                        stopSent = true;
+                    }
+                    var bytes = await link.ReadBytesAsync();
+                    if (bytes.Length == 0)
+                    {
+                        await Task.Delay(5);
+                        continue;
+                    }
+                    reply.Append(Encoding.ASCII.GetString(bytes));
+                    int prompt = reply.ToString().IndexOf('>');
+                    if (stopSent && prompt >= 0)
                     {
                         var text = reply.ToString(0, prompt);
                         Log("< " + text.Replace("\r", "\\r"));

@@ -38,6 +38,9 @@ public partial class OBDDataReader
     /// <summary>The adapter's identification (ATZ reply), e.g. "ELM327 v1.5".</summary>
     public string AdapterVersion { get; private set; } = "";
 
+    /// <summary>The protocol a first connect sets (ATSP); 0 searches automatically.</summary>
+    public int PreferredProtocolNumber { get; set; }
+
     /// <summary>True while the loop runs (from StartReadingData until it ends).</summary>
     public bool IsRunning => Running;
 
@@ -151,6 +154,8 @@ public partial class OBDDataReader
             STCommandsStupported = IsAnswered(await Connection.SendCommandAsync("STI", AtTimeoutMs), "STI");
             VTCommandsStupported = IsAnswered(await Connection.SendCommandAsync("VTI", AtTimeoutMs), "VTI");
 
+            if (ProtocolNumber <= 0)
+                ProtocolNumber = PreferredProtocolNumber;
             await Connection.SendCommandAsync(ProtocolNumber > 0 ? "ATSP" + ProtocolNumber.ToString("X") : "ATSP0", AtTimeoutMs);
             var reply0100 = string.Join("\r", ElmReply.Lines(await Connection.SendCommandAsync("0100", SearchTimeoutMs), "0100"));
             CheckReplyForBadELM("0100", reply0100);
@@ -257,9 +262,17 @@ public partial class OBDDataReader
             if (!connection.AutoFormat)
                 cmd = (cmd.Replace(" ", "").Length / 2).ToString("X2") + cmd.Replace(" ", "");
         }
+        else if (!request.IsAtCommand && CurrentOBDProtocol != null && request.Header != ELM327_LastSentHeader)
+        {
+            // K-line: the unit's 3-byte header, or back to the protocol's functional one.
+            connection.SendData("ATSH" + (request.Header ?? (CurrentOBDProtocol.Number == 3 ? "686AF1" : "C133F1")));
+            SetELM327_LastSentHeader(request.Header);
+        }
         LastAction = RemoteDeviceLastAction.Write;
         CommandsCounter++;
-        var raw = await connection.SendCommandAsync(cmd, request.Timeout > 0 ? request.Timeout : OBDRequest.DefaultTimeoutMs);
+        var raw = request.MonitorMs > 0
+            ? await connection.MonitorAsync(request.MonitorMs)
+            : await connection.SendCommandAsync(cmd, request.Timeout > 0 ? request.Timeout : OBDRequest.DefaultTimeoutMs);
         LastAction = RemoteDeviceLastAction.Read;
         LastReadTimeStamp = TimeSpan.FromMilliseconds(Environment.TickCount64);
 
@@ -311,8 +324,8 @@ public partial class OBDDataReader
 
     /// <summary>
     /// A reply: its lines, the adapter's error (NO DATA, CAN ERROR, ?...), the negative-response
-    /// check, the ISO-TP messages per ECU; then ResponseReceived (the text) and ResponseDecoded
-    /// (once per answering ECU, 7F sid 78 "pending" messages skipped) and the terminal's copy.
+    /// check, the ISO-TP messages per ECU; then ResponseDecoded (once per answering ECU, 7F sid 78
+    /// "pending" messages skipped), ResponseReceived (the text) and the terminal's copy.
     /// A 0100 reply also refreshes the ECU list. NO DATA is retried up to the request's MAX_TRY_COUNT.
     /// </summary>
     private void HandleReply(OBDRequest request, string sentCmd, string raw)
@@ -342,7 +355,6 @@ public partial class OBDDataReader
                 DisassembleFailedMultiRequest(request.Parent);
         }
 
-        request.RaiseResponseReceived(text);
         if (!request.IsAtCommand && request.ElmError == null)
         {
             bool isCan = CurrentOBDProtocol?.IsCAN == true;
@@ -355,6 +367,8 @@ public partial class OBDDataReader
             if (sentCmd.Replace(" ", "") == "0100")
                 ParseECUHeaders("0100", text.Replace(" ", ""));
         }
+        // The text last: whoever waits for the reply finds the decoded messages handled.
+        request.RaiseResponseReceived(text);
         PushDataToTerminalPage(text, request);
     }
 

@@ -60,7 +60,7 @@ namespace CarScannerMaui.OBD2
     /// The reader sends it, raises ResponseReceived with the reply text and ResponseDecoded once per
     /// answering ECU with the reassembled bytes.
     /// </summary>
-    public class OBDRequest
+    public partial class OBDRequest
     {
         public const int DefaultTimeoutMs = 2000;
 
@@ -101,8 +101,8 @@ namespace CarScannerMaui.OBD2
         /// command, expected the positive reply it starts with.
         /// </summary>
         public OBDRequest(string[] headers, string cmd, string expected, string expectedResponse, int timeout,
-            ConnectionType connectionType, Func<OBDRequest, byte[], bool>? decoder, object? userTag,
-            ResponseReceivedDelegate? responseReceived) : this(cmd, cmd)
+            ConnectionType connectionType, Action<OBDRequest, byte[]>? decoder, object? userTag = null,
+            ResponseReceivedDelegate? responseReceived = null) : this(cmd, cmd)
         {
             supportedHeaders = headers;
             if (headers.Length > 0)
@@ -184,7 +184,8 @@ namespace CarScannerMaui.OBD2
 
         public ConnectionType ConnectionType { get; set; }
 
-        public Func<OBDRequest, byte[], bool>? Decoder { get; set; }
+        /// <summary>Runs on each positive decoded reply before ResponseDecoded.</summary>
+        public Action<OBDRequest, byte[]>? Decoder { get; set; }
 
         public int TryCounter { get; set; }
 
@@ -214,7 +215,8 @@ namespace CarScannerMaui.OBD2
 
         public object? UserTag { get; set; }
 
-        public event ResponseReceivedDelegate? ResponseReceived;
+        /// <summary>The reply handlers (added with +=, or set outright by the ECU flows).</summary>
+        public ResponseReceivedDelegate? ResponseReceived { get; set; }
 
         public event ResponseDecodedDelegate? ResponseDecoded;
 
@@ -286,7 +288,7 @@ namespace CarScannerMaui.OBD2
         {
             ResponseHeader = responseHeader;
             if (Decoder != null && decodeResult)
-                decodeResult = Decoder(this, data);
+                Decoder(this, data);
             ResponseDecoded?.Invoke(this, data, decodeResult, responseHeader);
         }
 

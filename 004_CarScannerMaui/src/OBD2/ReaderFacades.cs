@@ -117,6 +117,23 @@ namespace CarScannerMaui.OBD2
         public string Request(string cmd, bool noWait, ResponseReceivedDelegate? responseReceived, CancellationToken token) =>
             Request(new OBDRequest(cmd) { MAX_TRY_COUNT = 1 }, noWait, responseReceived, token);
 
+        /// <summary>
+        /// Monitors the bus for a moment (ATMA) through the queue; unless noWait, waits for it. The
+        /// callback gets the monitored lines that contain the pattern (spaces and line ends
+        /// ignored), or all lines when the pattern is empty.
+        /// </summary>
+        public void MonitorCANForPattern(string pattern, bool noWait, ResponseReceivedDelegate? responseReceived, CancellationToken token)
+        {
+            var wanted = (pattern ?? "").Replace("\r", "").Replace("\n", "").Replace(" ", "").ToUpperInvariant();
+            var request = new OBDRequest("ATMA") { MAX_TRY_COUNT = 1, MonitorMs = 500 };
+            Request(request, noWait, (r, data) =>
+            {
+                var lines = (data ?? "").Split('\r', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+                    .Where(l => wanted.Length == 0 || l.Replace(" ", "").ToUpperInvariant().Contains(wanted));
+                responseReceived?.Invoke(r, string.Join("\r", lines));
+            }, token);
+        }
+
         public void Logger_(string text) => PCLDebugStream.CurrentInstance?.WriteLineAsync(text);
     }
 
