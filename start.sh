@@ -24,6 +24,11 @@ case "${1:-}" in
     # the connection settings' default address, 127.0.0.1:35000.
     serve stubs/RemoteServices -- 5080 .run/remote-services
     serve stubs/Elm327 -- --port 35000
+    # The billing stand-in's catalogue: the one-time products the Google Play purchase manager
+    # names, each offered once (purchases still end "not purchased").
+    export BILLING_CATALOGUE="$PWD/.run/billing-catalogue.txt"
+    grep -o '"[a-z.]*\.pro[0-9]"' 001_CarScannerMauiDroid/src/InApp/PluginInAppManagerV2GooglePlay.cs | tr -d '"' |
+      awk '{ n = NR; printf "%s;InAppPurchase;Pro %d;Pro licence %d;%d.99 EUR;%d990000;EUR\n", $0, n, n, 5 * n - 1, 5 * n - 1 }' > "$BILLING_CATALOGUE"
     dotnet run --project examples/CarScannerStart
     ;;
   *) echo "usage: $0 featureinstaller|carscanner"; exit 2 ;;

@@ -16,7 +16,7 @@ namespace CarScannerMaui
         private string localizedPriceString;
         private string currencyCode;
         public string ProductDescription { set => productDescription = value; }
-        public string LocalizedPriceString { set => localizedPriceString = value; }
+        public string LocalizedPriceString { get => localizedPriceString; set => localizedPriceString = value; }
         public string CurrencyCode { set => currencyCode = value; }
 
         private long price;

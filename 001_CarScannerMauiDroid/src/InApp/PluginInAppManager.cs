@@ -19,6 +19,7 @@ namespace CarScannerMaui.Droid.InApp
     {
         public event EventHandler<String> Error;
         public event EventHandler ActionFinished;
+        public IReadOnlyList<string> ProductIds => Array.Empty<string>();
 
         private IInAppBilling billing = CrossInAppBilling.Current;
 
@@ -452,14 +453,14 @@ namespace CarScannerMaui.Droid.InApp
                     switch (server)
                     {
                         case PluginInAppManager.Servers.Google:
-                            url = "https://iap-verify-cloud.example/iap";
+                            url = string.Format(SharedSettings.Current.IapVerifyUrl, "cloud");
                             break;
                         case PluginInAppManager.Servers.CS_CC:
-                            url = "https://iap-verify-backup.example/iap";
+                            url = string.Format(SharedSettings.Current.IapVerifyUrl, "backup");
                             break;
                         case PluginInAppManager.Servers.CS_NL:
                         default:
-                            url = "https://iap-verify-main.example/iap";
+                            url = string.Format(SharedSettings.Current.IapVerifyUrl, "main");
                             break;
                     }
 

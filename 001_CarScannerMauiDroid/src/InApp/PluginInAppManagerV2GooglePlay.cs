@@ -32,6 +32,7 @@ namespace CarScannerMaui.Droid.InApp
         };        
 
         public event ProductsReceivedEvent OnProductsReceived;
+        public IReadOnlyList<string> ProductIds => purchaseIds;
         public event EventHandler<string> Error;
         public event EventHandler ActionFinished;
 
@@ -654,11 +655,11 @@ internal static async Task<Servers> GetPreferableServer(int overallTimeoutMs = 5
 {
     var servers = new (Servers SelectedServer, string Url)[]
     {
-        (Servers.Node2, "https://node2.iap-validation.example/iapv2"),
-        (Servers.Node3, "https://node3.iap-validation.example/iapv2"),
-        (Servers.Node4USA, "https://node4.iap-validation.example/iapv2"),
-        (Servers.Google, "https://cloud.iap-validation.example/iapv2"),
-        (Servers.CS_CC, "https://iap-validation-cc.example/iapv2"),
+        (Servers.Node2, string.Format(SharedSettings.Current.IapValidationUrl, "node2")),
+        (Servers.Node3, string.Format(SharedSettings.Current.IapValidationUrl, "node3")),
+        (Servers.Node4USA, string.Format(SharedSettings.Current.IapValidationUrl, "node4")),
+        (Servers.Google, string.Format(SharedSettings.Current.IapValidationUrl, "cloud")),
+        (Servers.CS_CC, string.Format(SharedSettings.Current.IapValidationUrl, "cc")),
     };
 
     var probeTasks = servers
@@ -732,7 +733,7 @@ internal static async Task<Servers> GetPreferableServer(int overallTimeoutMs = 5
                         case Servers.Node2:
                             http_request = new HttpRequestMessage()
                             {
-                                RequestUri = new Uri("https://node2.iap-validation.example/iapv2"),
+                                RequestUri = new Uri(string.Format(SharedSettings.Current.IapValidationUrl, "node2")),
                                 Method = HttpMethod.Post,
                                 Content = content,
                             };
@@ -740,7 +741,7 @@ internal static async Task<Servers> GetPreferableServer(int overallTimeoutMs = 5
                         case Servers.Node3:
                             http_request = new HttpRequestMessage()
                             {
-                                RequestUri = new Uri("https://node3.iap-validation.example/iapv2"),
+                                RequestUri = new Uri(string.Format(SharedSettings.Current.IapValidationUrl, "node3")),
                                 Method = HttpMethod.Post,
                                 Content = content,
                             };
@@ -748,7 +749,7 @@ internal static async Task<Servers> GetPreferableServer(int overallTimeoutMs = 5
                         case Servers.Google:
                             http_request = new HttpRequestMessage()
                             {
-                                RequestUri = new Uri("https://cloud.iap-validation.example/iapv2"),
+                                RequestUri = new Uri(string.Format(SharedSettings.Current.IapValidationUrl, "cloud")),
                                 Method = HttpMethod.Post,
                                 Content = content,
                             };
@@ -756,7 +757,7 @@ internal static async Task<Servers> GetPreferableServer(int overallTimeoutMs = 5
                         case Servers.Node4USA:
                             http_request = new HttpRequestMessage()
                             {
-                                RequestUri = new Uri("https://node4.iap-validation.example/iapv2"),
+                                RequestUri = new Uri(string.Format(SharedSettings.Current.IapValidationUrl, "node4")),
                                 Method = HttpMethod.Post,
                                 Content = content,
                             };
@@ -764,7 +765,7 @@ internal static async Task<Servers> GetPreferableServer(int overallTimeoutMs = 5
                         case Servers.CS_CC:
                             http_request = new HttpRequestMessage()
                             {
-                                RequestUri = new Uri("https://iap-validation-cc.example/iapv2"),
+                                RequestUri = new Uri(string.Format(SharedSettings.Current.IapValidationUrl, "cc")),
                                 Method = HttpMethod.Post,
                                 Content = content,
                             };
@@ -772,7 +773,7 @@ internal static async Task<Servers> GetPreferableServer(int overallTimeoutMs = 5
                         default:
                             http_request = new HttpRequestMessage()
                             {
-                                RequestUri = new Uri("https://www.iap-validation.example/iapv2"),
+                                RequestUri = new Uri(string.Format(SharedSettings.Current.IapValidationUrl, "www")),
                                 Method = HttpMethod.Post,
                                 Content = content,
                             };

@@ -18,7 +18,7 @@ namespace CarScannerMaui.Common
             // the caller as an exception.
             client.Timeout = TimeSpan.FromSeconds(3);
             var content = new StringContent($"device_fpgc={localFPGC}", null, "application/json");
-            var response = await client.PostAsync("https://license.example:445/check_fpgc/", content);
+            var response = await client.PostAsync(CarScannerMaui.Settings.SharedSettings.Instance.FpgcLicenseUrl, content);
             var r = await response.Content.ReadAsStreamAsync();
             System.Text.Json.JsonDocument document = await System.Text.Json.JsonDocument.ParseAsync(r);
             System.Text.Json.JsonElement TestOut = new System.Text.Json.JsonElement();

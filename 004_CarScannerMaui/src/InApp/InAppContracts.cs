@@ -22,6 +22,9 @@ namespace CarScannerMaui
         event EventHandler ActionFinished;
         event ProductsReceivedEvent OnProductsReceived;
 
+        /// <summary>The store products the manager sells (what the purchase page asks the store about).</summary>
+        IReadOnlyList<string> ProductIds { get; }
+
         Task<bool> CanMakePayments();
         void RequestProductData(List<string> productIds);
         void Purchase(string productID);

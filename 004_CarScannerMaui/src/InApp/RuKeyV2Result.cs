@@ -1,6 +1,6 @@
 namespace CarScannerMaui.InApp;
 
-public sealed class RuKeyV2Result
+public sealed partial class RuKeyV2Result
 {
     public string? Status { get; init; }
     public string? Error { get; init; }

@@ -246,12 +246,6 @@ namespace CarScannerMaui
                 public static string LanguageAuto => Localization.GetTranslation(nameof(LanguageAuto));
             }
 
-            internal static class CUIBanners
-            {
-                public static string ADS_HEADER_JOIN_TO_PRO => Localization.GetTranslation(nameof(ADS_HEADER_JOIN_TO_PRO));
-                public static string ADS_PROMOTE_RUS => Localization.GetTranslation(nameof(ADS_PROMOTE_RUS));
-            }
-
             internal static class AppResources
             {
                 public static string ErrorText => CarScannerMaui.AppResources.ErrorText;

@@ -70,6 +70,7 @@ public static partial class AppRoutes
             new PageRoute(SectionName, Routes.WelcomePage_Interface, typeof(WelcomePage_Interface)),
             new PageRoute(SectionName, Routes.WelcomePage_Privacy, typeof(WelcomePage_Privacy)),
             new PageRoute(SectionName, Routes.WelcomePage_PrivacyPolicy, typeof(Pages.WelcomePages.WelcomePage_PrivacyPolicy)),
+            new PageRoute(SectionName, nameof(WelcomePage_RusActivation), typeof(WelcomePage_RusActivation)),
         }
         .ToArray();
 

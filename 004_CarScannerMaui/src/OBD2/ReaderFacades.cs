@@ -52,6 +52,13 @@ namespace CarScannerMaui.OBD2
             foreach (var request in requests)
                 OBDDataReader.Instance.AddRequestToQueue(request);
         }
+
+        /// <summary>Writes a line of the purchase code's diagnostics to the reader's debug output.</summary>
+        public Task DebugWrite(string text)
+        {
+            OBDDataReader.Instance.DebugWriteSync(text);
+            return Task.CompletedTask;
+        }
     }
 
     /// <summary>The reader reached as OBD2.OBDReader.</summary>

@@ -17,16 +17,6 @@ public class MainMenuPage : ContentPagePlus
     }
 }
 
-/// <summary>The purchase page (the purchase area builds it).</summary>
-public class PurchasePage : ContentPagePlus
-{
-    public PurchasePage()
-    {
-        Title = AppResources.AppFullName;
-        Content = new Label { Text = AppResources.AppFullName, Margin = 20 };
-    }
-}
-
 /// <summary>The GPS debug view (the GPS area builds it).</summary>
 public class DebugGpsViewerPage : ContentPagePlus
 {

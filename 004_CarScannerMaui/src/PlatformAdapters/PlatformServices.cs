@@ -37,6 +37,8 @@ namespace CarScannerMaui.PlatformAdapters
         Task<bool> ConnectToNetwork(string SSID);
         Task<Stream?> PickImageStreamAsync();
         IAdmobView CreateBanner();
+        /// <summary>A new purchase manager of the head's store (the head's in-app half provides it; none without one).</summary>
+        ICustomInAppManager? GetNewInAppManagerInstance() => null;
         void DisplayUMPConsentRequest();
         IKeyPairStorage GetIKeyPairStorage();
         void RequestRating(bool forceOpenMarket);

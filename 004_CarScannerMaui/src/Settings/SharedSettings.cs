@@ -205,6 +205,23 @@ namespace CarScannerMaui.Settings
         public bool WhitelistDeviceActivated { get => Get(false); set => Set(value); }
         public long LastTimeLicenceChecked { get => Get(0L); set => Set(value); }
         public TimeSpan LicenseCheckPeriod { get => Get(TimeSpan.FromDays(1)); set => Set(value); }
+        /// <summary>The pro licence: a purchase the validation server confirmed, not yet expired. Ads show and pro features stay locked without it.</summary>
+        public bool ProFeaturesUnlocked => AdsProductPurchased && LicenseFinishDate > DateTime.UtcNow;
+        /// <summary>The purchase validation servers (V2), {0} = the server's name (node2, node3, node4, cloud, cc, www).</summary>
+        public string IapValidationUrl { get => Get("http://127.0.0.1:5080/iap-validation/{0}/iapv2"); set => Set(value); }
+        /// <summary>The purchase verification servers (V1), {0} = main, backup or cloud.</summary>
+        public string IapVerifyUrl { get => Get("http://127.0.0.1:5080/iap-validation/{0}/iap"); set => Set(value); }
+        /// <summary>The scanner-key licence service (v2), {0} = verify, confirm or transfer.</summary>
+        public string RuKeyV2LicenseUrl { get => Get("http://127.0.0.1:5080/license/rukey-v2/{0}"); set => Set(value); }
+        public string RuKeyV2Token { get => Get(""); set => Set(value); }
+        public string RuKeyV2LastKey { get => Get(""); set => Set(value); }
+        public string ActivationKeyLicenseUrl { get => Get("http://127.0.0.1:5080/license/activation-key"); set => Set(value); }
+        /// <summary>The adapter licence check (ab.check_online).</summary>
+        public string FpgcLicenseUrl { get => Get("http://127.0.0.1:5080/license/check_fpgc/"); set => Set(value); }
+        public string ActivationBackupUrl { get => Get("http://127.0.0.1:5080/activation-backup"); set => Set(value); }
+        public string ActivationBackupSentKey { get => Get(""); set => Set(value); }
+        /// <summary>Where the ad slot's time-management offer leads.</summary>
+        public string TimeManagementHubUrl { get => Get("http://127.0.0.1:5080/time-management"); set => Set(value); }
 
         #endregion
     }

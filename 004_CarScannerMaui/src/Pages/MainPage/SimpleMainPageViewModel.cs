@@ -90,6 +90,9 @@ public sealed class SimpleMainPageViewModel : INotifyPropertyChanged
 
     public bool CanDisconnect => OBDDataReader.Instance.IsRunning || IsDemoActive;
 
+    /// <summary>Without the pro licence the screen offers the purchase and shows its ad slot.</summary>
+    public bool ShowsAds => !SharedSettings.Instance.ProFeaturesUnlocked;
+
     public bool IsTerminalOpen
     {
         get => isTerminalOpen;
@@ -128,6 +131,7 @@ public sealed class SimpleMainPageViewModel : INotifyPropertyChanged
         OnPropertyChanged(nameof(ECUsText));
         OnPropertyChanged(nameof(CanConnect));
         OnPropertyChanged(nameof(CanDisconnect));
+        OnPropertyChanged(nameof(ShowsAds));
     }
 
     private void Reader_StatusChanged(OBDDataReader sender, OBDDataReaderStatus newStatus, OBDDataReaderStatus oldStatus)
