@@ -1,11 +1,5 @@
 namespace CarScannerMaui.Common
 {
-    /// <summary>A value with the time it was taken, as the charts and the time-limited averages keep it.</summary>
-    public interface IDoubleValueItem
-    {
-        double Value { get; }
-    }
-
     public readonly partial record struct DoubleValueItem
     {
         public DoubleValueItem(double value, DateTime timestamp) : this(value, TimeSpan.FromTicks(timestamp.Ticks), 0d)
