@@ -92,6 +92,31 @@ public class SensorsTests
     }
 
     [Fact]
+    public void A_live_row_shows_its_value_in_the_chosen_units()
+    {
+        try
+        {
+            SharedSettings.Instance.SpeedUnits = SpeedUnits.MPH;
+            SharedSettings.Instance.TemperatureUnits = TemperatureUnits.Fahrenheit;
+            var speed = new CarScannerMaui.ViewModels.LiveDataBaseModel(PIDsLocator.Find("010D")!);
+            var coolant = new CarScannerMaui.ViewModels.LiveDataBaseModel(PIDsLocator.Find("0105")!);
+            speed.PropertyChanged += (_, _) => { };
+            coolant.PropertyChanged += (_, _) => { };
+            PIDsLocator.Find("010D")!.IsAvailable = PIDsLocator.Find("0105")!.IsAvailable = true;
+
+            Decode("010D", 100);   // 100 km/h
+            Decode("0105", 130);   // 90 °C
+            Assert.Equal("62.1 mph", speed.TextValueWithUnits);
+            Assert.Equal("194.0 °F", coolant.TextValueWithUnits);
+        }
+        finally
+        {
+            SharedSettings.Instance.SpeedUnits = SpeedUnits.KMH;
+            SharedSettings.Instance.TemperatureUnits = TemperatureUnits.Celsius;
+        }
+    }
+
+    [Fact]
     public void Live_values_come_from_the_car_through_the_reader_and_calculated_sensors_follow()
     {
         using var emulator = new Elm327.Emulator();
@@ -122,3 +147,4 @@ public class SensorsTests
         }
     }
 }
+

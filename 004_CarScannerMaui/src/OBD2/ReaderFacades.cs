@@ -72,7 +72,8 @@ namespace CarScannerMaui.OBD2
 
         public void ClearRequest() => OBDDataReader.Instance.ReplaceQueue(Array.Empty<OBDRequest>());
 
-        public List<OBDRequest> CreateRequestsSnapshot() => OBDDataReader.Instance.CreateRequestsSnapshot();
+        /// <summary>The live-data requests polled now, with their last replies.</summary>
+        public List<RequestSnapshot> CreateRequestsSnapshot() => PIDS.LiveDataPoller.Snapshot();
     }
 
     /// <summary>

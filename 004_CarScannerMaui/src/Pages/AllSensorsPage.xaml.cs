@@ -4,11 +4,7 @@ using CarScannerMaui.ViewModels;
 using System.Collections.Concurrent;
 using System.Timers;
 using System.Xml.Linq;
-using static CarScannerMaui.OBD2.Protocol.Protocol6;
-using static CarScannerMaui.OBD2.Protocol.Protocol4;
-using static CarScannerMaui.OBD2.Protocol.Protocol8;
 using static CarScannerMaui.Common.MessagingService;
-using CarScannerMaui.Comparers;
 using CarScannerMaui.Common;
 using System.Diagnostics;
 using CarScannerMaui.Controls;
@@ -66,6 +62,7 @@ public partial class AllSensorsPage : AutoAdjustableContentPage
 
     private void AllSensorsPage_Disappearing(object? sender, EventArgs e)
     {
+        LiveDataPoller.Stop();
     }
 
     private readonly System.Timers.Timer _filterTimer = new(100);
@@ -157,7 +154,7 @@ public partial class AllSensorsPage : AutoAdjustableContentPage
             var _vm = new BaseViewModel();
             ModelsCollection = new SmartCollection<LiveDataBaseModel>(_vm);
             lv.ItemsSource = New();
-            var handler = new CollectionViewHandler(_vm, lv);
+            handler = new CollectionViewHandler(_vm, lv);
             _vm.SendRequestsDelegate += HandleRequests;
             _vm.SendRequestsDelegate += AddRequestsDelegate;
 
@@ -199,12 +196,12 @@ public partial class AllSensorsPage : AutoAdjustableContentPage
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                AddRequests(lv.FramesByDataIndex().Select(i => ModelsCollection[i].Pid).ToList());
+                AddRequests(lv.FramesByDataIndex().Select(i => Shown[i].Pid).ToList());
             });
         }
         else
         {
-            AddRequests(lv.FramesByDataIndex().Select(i => ModelsCollection[i].Pid).ToList());
+            AddRequests(lv.FramesByDataIndex().Select(i => Shown[i].Pid).ToList());
         }
     }
 

@@ -316,7 +316,7 @@ namespace CarScannerMaui.ViewModels
                 default: break;
             }
 
-            TextValue = !fpid.IsSupported ? "NO\nDATA" : fpid.FloatValue.Value.ToString(DoubleFormat);
+            TextValue = !fpid.IsSupported ? "NO\nDATA" : ToUserUnits(fpid.FloatValue.Value).ToString(DoubleFormat);
         }
         #endregion
 

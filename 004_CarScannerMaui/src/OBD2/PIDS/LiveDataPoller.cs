@@ -11,6 +11,7 @@ namespace CarScannerMaui.OBD2.PIDS
         private static List<PID> polled = [];
         private static CancellationTokenSource? loop;
         private static bool supportLoaded;
+        private static readonly Dictionary<PID, (OBDRequest Request, int Count, DateTime Time)> stats = [];
 
         static LiveDataPoller()
         {
@@ -18,6 +19,8 @@ namespace CarScannerMaui.OBD2.PIDS
             {
                 if (status is OBDDataReaderStatus.Disconnected or OBDDataReaderStatus.Connecting)
                     supportLoaded = false;
+                else if (status == OBDDataReaderStatus.Connected && !supportLoaded)
+                    LoadSupportInBackground();
             };
         }
 
@@ -75,14 +78,24 @@ namespace CarScannerMaui.OBD2.PIDS
                 list.Add(pid);
         }
 
+        private static readonly object supportSync = new();
+
+        public static bool SupportLoaded => supportLoaded;
+
         /// <summary>Reads the support maps once per connection.</summary>
         public static bool EnsureSupportLoaded()
         {
-            if (supportLoaded || !IsConnected())
+            lock (supportSync)
+            {
+                if (supportLoaded || !IsConnected())
+                    return supportLoaded;
+                supportLoaded = VehicleManager.LoadSupportedPIDs(Send);
                 return supportLoaded;
-            supportLoaded = VehicleManager.LoadSupportedPIDs(Send);
-            return supportLoaded;
+            }
         }
+
+        /// <summary>Reads the support maps off the caller's thread (the sensors' pages then list what the car has).</summary>
+        public static void LoadSupportInBackground() => Task.Run(EnsureSupportLoaded);
 
         private static async Task Run(CancellationToken token)
         {
@@ -98,6 +111,43 @@ namespace CarScannerMaui.OBD2.PIDS
             }
         }
 
+        /// <summary>The polled sensors' last requests and replies.</summary>
+        public static List<RequestSnapshot> Snapshot()
+        {
+            var protocol = OBDDataReader.Instance.CurrentProtocolNumber;
+            lock (sync)
+            {
+                return polled.Where(stats.ContainsKey).Select(pid =>
+                {
+                    var (request, count, time) = stats[pid];
+                    return new RequestSnapshot
+                    {
+                        Original = new RequestSnapshotInfo
+                        {
+                            Protocol = protocol,
+                            Priority = request.Priority.ToString(),
+                            HEADER = request.Header,
+                            TxID = request.Header,
+                            RxID = request.ResponseHeader,
+                            PID = pid,
+                            parsed = pid.FloatValue,
+                        },
+                        Value = new RequestSnapshotValue
+                        {
+                            RequestHex = Convert.FromHexString(request.RequestCMD.Replace(" ", "")),
+                            LastResponseHex = request.cmdResponseRaw,
+                            TimeLastResponse = time,
+                            IterationCounter = count,
+                            Responses = pid.RawValue,
+                            ExpectedBytes = OBDRequest.PositiveResponseOf(request.RequestCMD) + request.Pid,
+                            LastResponseHeader = request.ResponseHeader,
+                            LastResponseFlags = request.ElmError != null ? [request.ElmError] : [],
+                        },
+                    };
+                }).ToList();
+            }
+        }
+
         /// <summary>One round: each polled sensor the car supports is requested once.</summary>
         internal static void PollOnce(CancellationToken token = default)
         {
@@ -108,8 +158,14 @@ namespace CarScannerMaui.OBD2.PIDS
                 if (!pid.IsAvailable && pid.PidType == PIDType.OBD)
                     continue;
                 var request = pid.getOBDRequest();
-                if (request != null)
-                    Send(request);
+                if (request == null)
+                    continue;
+                Send(request);
+                lock (sync)
+                {
+                    stats.TryGetValue(pid, out var last);
+                    stats[pid] = (request, (last.Request == null ? 0 : last.Count) + 1, DateTime.Now);
+                }
             }
         }
     }

@@ -219,6 +219,7 @@ namespace CarScannerMaui.OBD2.PIDS
                     sensor.IsAvailable = true;
             PIDsLocator.InitializeCalculated();
             SupportedPIDsChanged?.Invoke(null, EventArgs.Empty);
+            CarScannerMaui.Common.MessagingService.Send(CarScannerMaui.Common.MessagingService.MessageReason.SensorsChanged);
             return any;
         }
 

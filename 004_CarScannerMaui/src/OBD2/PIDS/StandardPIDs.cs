@@ -107,7 +107,7 @@ namespace CarScannerMaui.OBD2.PIDS
                 return created;
             foreach (var row in Table)
                 if (row.Pid == pid)
-                    return new PIDFloatValue("01" + pid.ToString("X2"), row.ShortName, row.Name, row.Units, row.Formula, row.Bytes);
+                    return new MasterPID("01" + pid.ToString("X2"), row.ShortName, row.Name, row.Units, row.Formula, row.Bytes);
             return null;
         }
 
@@ -125,8 +125,24 @@ namespace CarScannerMaui.OBD2.PIDS
         }
     }
 
+    /// <summary>A sensor read from the car by a formula over its reply (a mode-01 sensor).</summary>
+    public class MasterPID : PIDFloatValue
+    {
+        public MasterPID(string request, string shortName, string name, string units, Func<byte[], double> formula, int minBytes)
+            : base(request, shortName, name, units, formula, minBytes)
+        {
+        }
+
+        protected MasterPID()
+        {
+        }
+
+        /// <summary>The last value with its units, as the export writes it.</summary>
+        public string Value_ToString() => FloatValue is double v ? v.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + " " + Units : "";
+    }
+
     /// <summary>A mode-01 sensor with its own class: names and formula from the table.</summary>
-    public abstract class StandardPIDFloatValue : PIDFloatValue
+    public abstract class StandardPIDFloatValue : MasterPID
     {
         private readonly Func<byte[], double> formula;
 

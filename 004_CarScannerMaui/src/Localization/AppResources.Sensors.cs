@@ -1,0 +1,7 @@
+namespace CarScannerMaui
+{
+    public static partial class AppResources
+    {
+        public static string AllSensors => T(nameof(AllSensors));
+    }
+}
