@@ -5,7 +5,7 @@ namespace CarScannerMaui.Pages;
 // The pages the main screen opens that the app does not have yet in this build. Each shows what
 // it is; the settings/purchase areas replace them with the real pages.
 
-/// <summary>The app's menu: for now, the terminal.</summary>
+/// <summary>The app's menu: the terminal, trips, the data recorder and the all-sensors list.</summary>
 public class MainMenuPage : ContentPagePlus
 {
     public MainMenuPage()
@@ -17,7 +17,9 @@ public class MainMenuPage : ContentPagePlus
         trips.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(DriveCyclesV2.TripsPage));
         var records = new Button { Text = Localization.GetTranslation("DataRecorder"), StyleId = "btnRecords" };
         records.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(RecordingsPage));
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, trips, records } };
+        var allSensors = new Button { Text = AppResources.AllSensors, StyleId = "btnAllSensors" };
+        allSensors.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(AllSensorsPage));
+        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, trips, records, allSensors } };
     }
 }
 
