@@ -7,7 +7,7 @@ public class OBDReaderConnectedToECUStatusToTrue : IValueConverter
 {
     public object? Convert(object? value, Type? targetType, object? parameter, CultureInfo? culture)
     {
-        if ((value is null) || (value is not OBD2.ECU_STATUSES status))
+        if ((value is null) || (value is not ECU_STATUSES status))
             return null;
         // These four statuses count as connected to the ECU, NoECU included. Every other status
         // gives false, and input that is not a status gives null.

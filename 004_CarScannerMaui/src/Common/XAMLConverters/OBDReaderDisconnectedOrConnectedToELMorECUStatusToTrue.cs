@@ -8,7 +8,7 @@ public class OBDReaderDisconnectedOrConnectedToELMorECUStatusToTrue : IValueConv
 {
     public object? Convert(object? value, Type? targetType, object? parameter, CultureInfo? culture)
     {
-        if ((value is null) || (value is not OBD2.ECU_STATUSES status))
+        if ((value is null) || (value is not ECU_STATUSES status))
             return null;
         // True with no adapter, with the adapter connected, or when idents or coding are
         // available. Connecting, command line mode and NoECU give false.
