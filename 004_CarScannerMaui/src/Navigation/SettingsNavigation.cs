@@ -50,6 +50,8 @@ namespace CarScannerMaui.Navigation
             (nameof(SettingsFuelCalibration), typeof(SettingsFuelCalibration)),
             ("SettingsInfoPage", typeof(SettingsInfo)),
             (nameof(MainView.MainPageButtons.AppInformation), typeof(SettingsInfo)),
+            ("ConnectionSettingsPage", typeof(SettingsConnection)),
+            (nameof(Pages.FirstTimeConnectionPage), typeof(Pages.FirstTimeConnectionPage)),
             ("SettingsBackupPage", typeof(SettingsBackupPage)),
             ("SettingsAbrpPage", typeof(SettingsAbrp)),
             (nameof(SettingsAbrpPidsPage), typeof(SettingsAbrpPidsPage)),

@@ -15,7 +15,7 @@ public partial class FirstTimeConnectionPage : AutoAdjustableContentPage
 
     private void btnSelectBTMFI_Tapped(object? sender, EventArgs e) => UnlockELement(btnSelectBTMFI!);
 
-    private void btnWiFiTroubleshooting_Tapped(object? sender, EventArgs e) => Shell.Current.GoToAsync("//ProductTroubleshootingPage");
+    private void btnWiFiTroubleshooting_Tapped(object? sender, EventArgs e) => CarScannerMaui.Navigation.SettingsRoutes.GoToAsync("ProductTroubleshootingPage");
 
     /// <summary>
     /// 0.7 marks a button as not chosen, because btnNext_Tapped treats anything other than 1.0 as
@@ -35,7 +35,7 @@ public partial class FirstTimeConnectionPage : AutoAdjustableContentPage
     /// the order BTLE, BT, MFI, profile, so the first fully opaque button wins. The profile choice
     /// goes to connection settings, and every other path goes to OperationSize.
     /// </summary>
-    private async void btnNext_Tapped(object sender, EventArgs e) { SharedSettings sharedSettings = SharedSettings.Instance; if (btnSelectBTLE.Opacity == 1.0) SetBtleConnectionType(sharedSettings, ConnectionTypes.BTLE); else if (btnSelectBT.Opacity == 1.0) SetBtConnectionType(sharedSettings, ConnectionTypes.BT); else if (btnSelectBTMFI.Opacity == 1.0) SetMfiConnectionType(sharedSettings, ConnectionTypes.MFI); else if (btnConnectionProfile.Opacity == 1.0) SetProfileConnectionType(sharedSettings, ConnectionTypes.OB2); if (btnConnectionProfile.Opacity == 1.0) { await Shell.Current.GoToAsync("//ConnectionSettingsPage"); SetWifiIP(sharedSettings, sharedSettings.WifiIP); SetWifiPort(sharedSettings, sharedSettings.WifiPort); } else await Shell.Current.GoToAsync("//OperationSize"); }
+    private async void btnNext_Tapped(object sender, EventArgs e) { SharedSettings sharedSettings = SharedSettings.Instance; if (btnSelectBTLE.Opacity == 1.0) SetBtleConnectionType(sharedSettings, ConnectionTypes.BTLE); else if (btnSelectBT.Opacity == 1.0) SetBtConnectionType(sharedSettings, ConnectionTypes.BT); else if (btnSelectBTMFI.Opacity == 1.0) SetMfiConnectionType(sharedSettings, ConnectionTypes.MFI); else if (btnConnectionProfile.Opacity == 1.0) SetProfileConnectionType(sharedSettings, ConnectionTypes.OB2); sharedSettings.Save(); if (btnConnectionProfile.Opacity == 1.0) { await CarScannerMaui.Navigation.SettingsRoutes.GoToAsync("ConnectionSettingsPage"); SetWifiIP(sharedSettings, sharedSettings.WifiIP); SetWifiPort(sharedSettings, sharedSettings.WifiPort); } else await CarScannerMaui.Navigation.SettingsRoutes.GoToAsync("OperationSize"); }
     private static void SetBtleConnectionType(SharedSettings settings, ConnectionTypes connectionType) { settings.ConnectionType = connectionType; }
 
     private static void SetBtConnectionType(SharedSettings settings, ConnectionTypes connectionType) { settings.ConnectionType = connectionType; }
