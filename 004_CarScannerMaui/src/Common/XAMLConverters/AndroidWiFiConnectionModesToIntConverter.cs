@@ -3,7 +3,7 @@ using Microsoft.Maui.Controls;
 using System.Globalization;
 using Microsoft.Maui.Graphics;
 using CarScannerMaui.ViewModel;
-using static CarScannerMaui.MainViewModel;
+using static CarScannerMaui.ViewModel.MainViewModel;
 
 namespace CarScannerMaui.Common.XAMLConverters
 {

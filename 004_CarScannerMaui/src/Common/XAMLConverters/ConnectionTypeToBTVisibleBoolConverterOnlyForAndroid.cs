@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using CarScannerMaui.ViewModel;
-using static CarScannerMaui.MainViewModel;
+using static CarScannerMaui.ViewModel.MainViewModel;
 
 namespace CarScannerMaui.Common.XAMLConverters
 {
