@@ -44,8 +44,10 @@ public sealed class Car
         [
             engine,
             transmission,
+            // Adaptation channels: 2A10 service interval (km / 100), 2A11 daytime running lights;
+            // writes need the login 20103.
             Ecu.Brand(this, "Instrument cluster", 0x714, 0x77E, 0x36, "CL", [new Dtc(0xC155, 0x00, 0x08)],
-                new() { [0x0600] = Bytes("00 0B 13 20 01 04 00 00") }),
+                new() { [0x0600] = Bytes("00 0B 13 20 01 04 00 00"), [0x2A10] = Bytes("00 96"), [0x2A11] = Bytes("01") }, 20103),
             Ecu.Brand(this, "Body controller front (Changan 723/7A3)", 0x723, 0x7A3, null, "BCM",
                 [new Dtc(0x9318, 0x16, 0x09), new Dtc(0xD001, 0x00, 0x08)],
                 new() { [0x0600] = Bytes("1A 04 00 7F 02 00"), [0xF1A0] = Bytes("03 01 01 00") }),

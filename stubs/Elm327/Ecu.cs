@@ -19,6 +19,7 @@ public sealed class Ecu
     private int freezeFrameDtc;
     private double clearedAt = -3600;
     private byte[]? seed;
+    private bool unlocked;
 
     private Ecu(Car car, string name, int? requestId, int? responseId, byte? address29, byte? kLineAddress, bool obd,
         IEnumerable<Dtc> dtcs, Dictionary<int, byte[]> dids)
@@ -51,6 +52,12 @@ public sealed class Ecu
 
     /// <summary>True for emission-related units: they answer OBD2 modes and functional requests (7DF, 18DB33F1, 33).</summary>
     public bool Obd { get; }
+
+    /// <summary>
+    /// The login code of a unit whose adaptations are protected: 27 04 unlocks with the key
+    /// seed + code (4 bytes, big-endian), and writes (2E) are refused (7F 2E 33) until then.
+    /// </summary>
+    public int? LoginCode { get; init; }
 
     /// <summary>Current diagnostic session (01 default, 03 extended, KWP sessions such as 81/C0).</summary>
     public byte CurrentSession { get; private set; } = 0x01;
@@ -185,7 +192,7 @@ public sealed class Ecu
     }
 
     internal static Ecu Brand(Car car, string name, int requestId, int responseId, byte? address29, string tag,
-        IEnumerable<Dtc> dtcs, Dictionary<int, byte[]> coding)
+        IEnumerable<Dtc> dtcs, Dictionary<int, byte[]> coding, int? loginCode = null)
     {
         coding[0xF18C] = Car.Ascii(tag + "0000" + requestId.ToString("X3"), tag.Length + 7);
         coding[0xF187] = Car.Ascii("CA" + requestId.ToString("X3") + "-0100", 10);
@@ -193,7 +200,7 @@ public sealed class Ecu
         coding[0xF191] = Car.Ascii("H" + requestId.ToString("X3") + "01", 6);
         coding[0xF189] = Car.Ascii("0102", 4);
         coding[0xF197] = Car.Ascii(tag, tag.Length);
-        return new Ecu(car, name, requestId, responseId, address29, null, false, dtcs, coding);
+        return new Ecu(car, name, requestId, responseId, address29, null, false, dtcs, coding) { LoginCode = loginCode };
     }
 
     /// <summary>
@@ -530,6 +537,7 @@ public sealed class Ecu
         {
             CurrentSession = session;
             seed = null;
+            unlocked = false;
             return [[0x50, session, 0x00, 0x32, 0x01, 0xF4]];
         }
         if (session >= 0x81)
@@ -679,11 +687,18 @@ public sealed class Ecu
         {
             return Negative(0x2E, 0x13);
         }
+        if (LoginCode != null && !unlocked)
+        {
+            return Negative(0x2E, 0x33);
+        }
         dids[did] = value;
         return Pending(0x2E, [0x6E, request[1], request[2]]);
     }
 
-    /// <summary>27 odd: 67 sf seed; 27 even (any key): 7F 27 35, or 24 without a seed first.</summary>
+    /// <summary>
+    /// 27 odd: 67 sf seed; 27 even: 67 sf when the unit has a login code and the key is seed +
+    /// code, else 7F 27 35 (24 without a seed first).
+    /// </summary>
     private List<byte[]> SecurityAccess(byte[] request, bool functional)
     {
         if (request.Length < 2)
@@ -698,6 +713,14 @@ public sealed class Ecu
             return [[0x67, sub, .. seed]];
         }
         bool hadSeed = seed != null;
+        if (hadSeed && LoginCode != null && request.Length == 6)
+        {
+            uint expected = (uint)(seed![0] << 24 | seed[1] << 16 | seed[2] << 8 | seed[3]) + (uint)LoginCode.Value;
+            uint key = (uint)(request[2] << 24 | request[3] << 16 | request[4] << 8 | request[5]);
+            seed = null;
+            unlocked = key == expected;
+            return unlocked ? [[0x67, sub]] : Negative(0x27, 0x35, functional);
+        }
         seed = null;
         return Negative(0x27, hadSeed ? (byte)0x35 : (byte)0x24, functional);
     }

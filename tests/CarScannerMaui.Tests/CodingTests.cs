@@ -1,6 +1,7 @@
 using System.Reflection;
 using CarScannerMaui.Coding;
 using CarScannerMaui.Coding.Models;
+using CarScannerMaui.Coding.MQB.Adaptations;
 using CarScannerMaui.Coding.PagesV2;
 using CarScannerMaui.Coding.PagesV2.ViewModels;
 using CarScannerMaui.Coding.UI;
@@ -229,5 +230,34 @@ public class CodingTests : IDisposable
 
         Named<CollectionView>(page, "cvItems").SelectedItem = values[26];
         Assert.Same(values[26], chosen);
+    }
+
+    [Fact]
+    public void An_adaptation_value_is_read_changed_with_the_login_written_and_read_back()
+    {
+        var model = MQBAdaptationService.GetListModel(MQBAdaptationService.DashboardHeader, "20103");
+        var lights = (AdaptationChannel)model.Containers.Single(c => c.Name == "DaytimeRunningLights");
+        Assert.Equal("01", lights.ValueText);
+        model.SelectedContainers.Clear();
+        model.SelectedContainers.Add(lights);
+        model.AdaptationOptions.Single(o => o.Service == lights.Name && o.Caption == "Off").CloneInto(lights);
+
+        MQBAdaptationService.Financial = "";
+        var page = new CodingServiceProcedurePage();
+        page.ApplyQueryAttributes(new Dictionary<string, object> { ["model"] = model });
+        Call(page, "page_Loaded");
+        // The page re-reads the channel once the adaptation answered OK.
+        ReaderEnvironment.WaitFor(() => MQBAdaptationService.Financial == "None" && lights.ValueText == "00", 15000);
+        Assert.Equal("00", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A11)!));
+    }
+
+    [Fact]
+    public void An_adaptation_with_a_wrong_login_code_is_refused_and_writes_nothing()
+    {
+        var interval = MQBAdaptationService.Channels.Single(c => c.Name == "ServiceIntervalDistance");
+        interval.PendingValue = [0x01, 0x2C];
+        Assert.StartsWith("Login refused", MQBAdaptationService.DoAdaptation(interval.Name!, "12345", ""));
+        Assert.Equal("0096", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A10)!));
+        interval.PendingValue = null;
     }
 }

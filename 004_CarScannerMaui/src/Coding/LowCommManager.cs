@@ -87,7 +87,7 @@ namespace CarScannerMaui.OBD2.Services
             using (token.Register(() => reply.TrySetCanceled(token)))
             {
                 manager.Send(request);
-                var text = await reply.Task;
+                var text = await reply.Task.ConfigureAwait(false);
                 handler(request, text);
             }
         }
