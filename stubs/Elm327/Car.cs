@@ -60,6 +60,11 @@ public sealed class Car
                 [new Dtc(0x9A21, 0x11, 0x08)],
                 new() { [0x0600] = Bytes("00 12 00 01 00") }),
             Ecu.TyrePressure(this),
+            // The gateway's installation list (0F01): pairs of unit address and whether it is
+            // expected to be fitted (01 engine, 02 transmission, 17 cluster, 65 tyre pressure,
+            // 44 steering assist, which this car does not answer for, and 09, not expected).
+            Ecu.Brand(this, "Gateway", 0x710, 0x77A, null, "GW", [],
+                new() { [0x0F01] = Bytes("01 01 02 01 17 01 65 01 44 01 09 00") }),
         ];
     }
 

@@ -186,6 +186,10 @@ public sealed class Ecu
                 [0x2A02] = Car.Bytes("0A 1B 2C 02"),
                 [0x2A03] = Car.Bytes("0A 1B 2C 03"),
                 [0x2A04] = Car.Bytes("0A 1B 2C 04"),
+                [0xF187] = Car.Ascii("5Q0907273", 9),
+                [0xF189] = Car.Ascii("0110", 4),
+                [0xF18C] = Car.Ascii("TPMS0000750", 11),
+                [0xF197] = Car.Ascii("RDK", 3),
             });
         ecu.localIds[0x2A] = Car.Bytes("1A 2B 3C 01 1A 2B 3C 02 1A 2B 3C 03 1A 2B 3C 04");
         return ecu;

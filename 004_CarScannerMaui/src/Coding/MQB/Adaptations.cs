@@ -268,3 +268,21 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
         }
     }
 }
+
+namespace CarScannerMaui.Coding.MQB.Adaptations
+{
+    /// <summary>A row of the coding list: the channel's name and its value.</summary>
+    public sealed class CodingListItem
+    {
+        public CodingListItem(ICodingContainer container)
+        {
+            Container = container;
+        }
+
+        public string Key => Container.Name ?? Container.InternalId;
+
+        public string NewValue => Container is AdaptationChannel channel ? channel.ValueText : "";
+
+        public ICodingContainer Container { get; }
+    }
+}

@@ -1,5 +1,6 @@
 using CarScannerMaui.Coding.MQB.Adaptations;
 using CarScannerMaui.Common;
+using CarScannerMaui.Controls;
 using CarScannerMaui.Controls.Data;
 using Newtonsoft.Json;
 using System.Diagnostics;
@@ -76,10 +77,6 @@ public partial class CodingModeSelectionV2 : ContentPagePlus
         {
             log.WriteLine($"Fail load CodingList: {ex}");
             await DisplayAlertAsync(res.Error, string.Format(res.ErrorLoadCodingItems, ex.Message), res.Ок);
-        }
-        finally
-        {
-            (sender as BindableObject)!.BindingContext = null;
         }
     }
 
