@@ -5,7 +5,7 @@ namespace CarScannerMaui.Pages;
 // The pages the main screen opens that the app does not have yet in this build. Each shows what
 // it is; the settings/purchase areas replace them with the real pages.
 
-/// <summary>The app's menu: the terminal, trips, the data recorder and the all-sensors list.</summary>
+/// <summary>The app's menu: the terminal, trips, the data recorder, the all-sensors list and coding.</summary>
 public class MainMenuPage : ContentPagePlus
 {
     public MainMenuPage()
@@ -19,7 +19,14 @@ public class MainMenuPage : ContentPagePlus
         records.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(RecordingsPage));
         var allSensors = new Button { Text = AppResources.AllSensors, StyleId = "btnAllSensors" };
         allSensors.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(AllSensorsPage));
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, trips, records, allSensors } };
+        var coding = new Button { Text = Localization.GetTranslation("CarCoding"), StyleId = "btnCoding" };
+        coding.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(Coding.PagesV2.CodingModeSelectionV2));
+        Content = new VerticalStackLayout
+        {
+            Padding = 20,
+            Spacing = 12,
+            Children = { terminal, trips, records, allSensors, coding },
+        };
     }
 }
 
