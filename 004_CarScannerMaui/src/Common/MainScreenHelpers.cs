@@ -17,17 +17,39 @@ namespace CarScannerMaui.Common
         }
     }
 
-    /// <summary>The main screen's ads: this build shows none.</summary>
+    /// <summary>
+    /// The main screen's interstitial ad (Plugin.AdMob's interstitial service): the next one is
+    /// prepared after each visit and shown at the next once it has loaded. None with the pro licence.
+    /// </summary>
     public sealed class AdLoadingHelper
     {
         public static AdLoadingHelper Instance { get; } = new();
 
+        private Plugin.AdMob.Services.IInterstitialAdService? interstitial;
+
+        private Plugin.AdMob.Services.IInterstitialAdService? Interstitial
+        {
+            get
+            {
+                if (interstitial == null && App.ServiceProvider?.GetService(typeof(Plugin.AdMob.Services.IInterstitialAdService)) is Plugin.AdMob.Services.IInterstitialAdService service)
+                {
+                    service.OnAdFailedToLoad += (_, error) => Services.AdService.Banner.LogVisibilityManager.Log("EventName_InterstitialAdFailedToLoad: " + error.Message);
+                    interstitial = service;
+                }
+                return interstitial;
+            }
+        }
+
         public void ShowAd()
         {
+            if (!Settings.SharedSettings.Instance.ProFeaturesUnlocked && Interstitial?.IsAdLoaded == true)
+                Interstitial.ShowAd();
         }
 
         public void PrepareAd()
         {
+            if (!Settings.SharedSettings.Instance.ProFeaturesUnlocked)
+                Interstitial?.PrepareAd();
         }
     }
 

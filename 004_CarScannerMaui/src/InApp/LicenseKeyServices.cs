@@ -184,7 +184,11 @@ namespace CarScannerMaui.Pages
     }
 }
 
-// The garage's namespace, which the licence helpers import; its types join with the garage's files.
+// Namespaces the licence helpers import whose types join with their own areas' files.
 namespace CarScannerMaui.Garage
+{
+}
+
+namespace CarScannerMaui.Views.Custom
 {
 }

@@ -133,9 +133,13 @@ namespace CarScannerMaui.Common.Services.AdService.Banner
         public static object? GetRandomImpressionsAwaitable() => null;
     }
 
-    /// <summary>The ad slots' log: what they loaded, failed to load or showed.</summary>
+    /// <summary>The ad slots' log (debug output and the app's traffic log): what they loaded, failed to load or showed.</summary>
     public static class LogVisibilityManager
     {
-        public static void Log(string text) => Debug.WriteLine("[ad] " + text);
+        public static void Log(string text)
+        {
+            Debug.WriteLine("[ad] " + text);
+            _ = CarScannerMaui.OBD2.PCLDebugStream.CurrentInstance?.WriteLineAsync("[ad] " + text);
+        }
     }
 }
