@@ -21,6 +21,8 @@ namespace CarScannerMaui.DataRecorder
     {
         public string Name { get; set; } = "";
         public string Units { get; set; } = "";
+        /// <summary>The time (s) of a single point read from a flat recording file.</summary>
+        public double Time { get; set; }
         public List<DataRecordElement> RecordedElements { get; set; } = new();
     }
 }

@@ -141,6 +141,7 @@ public partial class DataRecorderSeparateChartsPage : AutoAdjustableContentPage,
         set
         {
             container = value;
+            BuildCharts();
         }
     }
 
@@ -186,7 +187,7 @@ public partial class DataRecorderSeparateChartsPage : AutoAdjustableContentPage,
 
     private void UpdateZoomToolbarVisibility()
     {
-        var first = chartControl_[1];
+        var first = chartControl_[0];
 
         if (first.XRange < first.userSensibleMinimalValue)
         {
@@ -259,12 +260,12 @@ public partial class DataRecorderSeparateChartsPage : AutoAdjustableContentPage,
             }
         }
 
-        var first = chartControl_[1];
+        var first = chartControl_[0];
 
         ZoomMode = first.zoomPan.ZoomMode;
     }
 
-    private void btnZoomIn_Clicked()
+    private void btnZoomIn_Clicked(object? sender, EventArgs e)
     {
         for (int index = 0; index < chartControl_.Length; ++index)
         {
@@ -274,7 +275,7 @@ public partial class DataRecorderSeparateChartsPage : AutoAdjustableContentPage,
             chartControl.xaxis.ZoomPosition = chartControl.xaxis.ZoomPosition + chartControl.xaxis.ZoomFactor * zoomPanBehave_ZoomPositionStep;
         }
     }
-    private void btnZoomOut_Clicked()
+    private void btnZoomOut_Clicked(object? sender, EventArgs e)
     {
         for (int index = 0; index < chartControl_.Length; ++index)
         {

@@ -51,6 +51,7 @@ public class RecordingsPage : ContentPagePlus
     readonly ViewModels.RecorderedTracksViewModel model = new();
     readonly Label results = new() { StyleId = "lblSpeedTests" };
     readonly Label session = new() { StyleId = "lblSession" };
+    DataRecorder.DataRecordContainer? selected;
 
     public RecordingsPage()
     {
@@ -99,13 +100,22 @@ public class RecordingsPage : ContentPagePlus
         {
             if (e.CurrentSelection.FirstOrDefault() is not DataRecorder.FileToRecordProxy file)
                 return;
-            var container = DataRecorder.DataRecordContainer.Load(file.FullPath);
+            var container = selected = DataRecorder.DataRecordContainer.Load(file.FullPath);
             session.Text = string.Join("\n", container.Records.Select(r => $"{r.Name}: {r.RecordedElements.Count} values, " +
                 $"{r.RecordedElements.Select(x => x.Value).DefaultIfEmpty().Min():0.#}-{r.RecordedElements.Select(x => x.Value).DefaultIfEmpty().Max():0.#} {r.Units}")
                 .Concat(container.SpeedTests.Select(t => t.ResultText)));
         };
+        var charts = new Button { Text = Localization.GetTranslation("DataRecorder_Charts"), StyleId = "btnCharts" };
+        charts.Clicked += async (_, _) =>
+        {
+            if (selected == null)
+                return;
+            var page = new DataRecorder.DataRecorderSeparateChartsPage();
+            page.ApplyQueryAttributes(new Dictionary<string, object> { [nameof(DataRecorder.IDataRecordContainer)] = selected });
+            await Navigation.PushAsync(page);
+        };
         ShowResults();
-        Content = new ScrollView { Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { record, addTest, results, list, session } } };
+        Content = new ScrollView { Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { record, addTest, results, list, session, charts } } };
         Loaded += (_, _) => model.LoadListV2();
     }
 
