@@ -8,5 +8,9 @@ internal partial class MauiColorJsonConverter : JsonConverter<Color>
     /// <summary>
     /// Newtonsoft.Json converter that writes MAUI Color values.
     /// </summary>
-    public override void WriteJson(JsonWriter writer, Color value, JsonSerializer serializer) { }
+    public override void WriteJson(JsonWriter writer, Color? value, JsonSerializer serializer)
+    {
+        if (value == null) writer.WriteNull();
+        else writer.WriteValue(value.ToArgbHex(true));
+    }
 }

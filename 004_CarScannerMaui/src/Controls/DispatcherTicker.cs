@@ -1,5 +1,3 @@
-using CarScannerMaui.Dashboard.ViewModels;
-
 namespace CarScannerMaui.Controls;
 
 internal sealed class DispatcherTicker : IFrameTicker, IDisposable

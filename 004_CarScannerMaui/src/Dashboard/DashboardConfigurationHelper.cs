@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http.Json;
 using System.Runtime.CompilerServices;
 using CarScannerMaui.Common.Services.Configuration;
-using CarScannerMaui.Dashboard.DashboardPageTemplates;
 using CarScannerMaui.Dashboard.Models;
-using CarScannerMaui.Dashboard.ViewModels;
 using CarScannerMaui.OBD2.PIDS.CalculatedPIDs;
 using CarScannerMaui.OBD2.PIDS;
-using CarScannerMaui.Settings.ViewModels;
 
 namespace CarScannerMaui.Dashboard
 {
@@ -24,18 +20,6 @@ namespace CarScannerMaui.Dashboard
             // Each page model is converted with GetModel, and the whole set is collected into one
             // array, so the sequence is enumerated once.
             App.Configuration.Dashboard.Save(pageModels.Select(x => x.GetModel()).ToArray());
-        }
-
-        /// <summary>
-        /// Saves dashboard pages to storage
-        /// </summary>
-        /// <param name="basePages"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void Save(IEnumerable<BaseDashboardPage> basePages)
-        {
-            // Layout dimensions are saved first, then the content of each page.
-            SaveLayoutDimensionInformation();
-            App.Configuration.Dashboard.Save(basePages.Select(x => x.DashboardContent.ToModel()).ToArray());
         }
     }
 
@@ -73,29 +57,29 @@ namespace CarScannerMaui.Dashboard
                 case DashboardItemTypes.GaugeSpeedometer:
                 case DashboardItemTypes.GaugeCircled:
                 case DashboardItemTypes.GaugeMinMax:
-                    item.ForeColor = "#F78216";
-                    item.BackgroundColor = "#1E1F28";
+                    item.ForeColor = Color.FromArgb("#F78216");
+                    item.BackgroundColor = Color.FromArgb("#1E1F28");
                     break;
                 case DashboardItemTypes.WidgetDouble:
-                    item.ForeColor = "#F0A04B";
-                    item.BackgroundColor = "#3A506B";
+                    item.ForeColor = Color.FromArgb("#F0A04B");
+                    item.BackgroundColor = Color.FromArgb("#3A506B");
                     break;
                 case DashboardItemTypes.Chart:
-                    item.ForeColor = "#1E1F28";
-                    item.BackgroundColor = "#F5F5F5";
+                    item.ForeColor = Color.FromArgb("#1E1F28");
+                    item.BackgroundColor = Color.FromArgb("#F5F5F5");
                     break;
                 case DashboardItemTypes.Label:
-                    item.ForeColor = "#F5F5F5";
-                    item.BackgroundColor = "#36383B";
+                    item.ForeColor = Color.FromArgb("#F5F5F5");
+                    item.BackgroundColor = Color.FromArgb("#36383B");
                     break;
                 case DashboardItemTypes.HorizontalBar:
-                    item.ForeColor = "#E7C1C9";
-                    item.BackgroundColor = "#3A506B";
+                    item.ForeColor = Color.FromArgb("#E7C1C9");
+                    item.BackgroundColor = Color.FromArgb("#3A506B");
                     break;
                 case DashboardItemTypes.WidgetBasic:
                 default:
-                    item.ForeColor = "#1E1F28";
-                    item.BackgroundColor = "#F5F5F5";
+                    item.ForeColor = Color.FromArgb("#1E1F28");
+                    item.BackgroundColor = Color.FromArgb("#F5F5F5");
                     break;
             }
         }
@@ -108,22 +92,22 @@ namespace CarScannerMaui.Dashboard
             switch (item.DashboardItemType)
             {
                 case DashboardItemTypes.Chart:
-                    item.ForeColor = "#202020";
+                    item.ForeColor = Color.FromArgb("#202020");
                     break;
                 case DashboardItemTypes.Label:
-                    item.ForeColor = "#404040";
+                    item.ForeColor = Color.FromArgb("#404040");
                     break;
                 case DashboardItemTypes.HorizontalBar:
-                    item.ForeColor = "#404040";
+                    item.ForeColor = Color.FromArgb("#404040");
                     break;
                 case DashboardItemTypes.GaugeSpeedometer:
-                    item.ForeColor = "#202020";
+                    item.ForeColor = Color.FromArgb("#202020");
                     break;
                 case DashboardItemTypes.GaugeCircled:
-                    item.ForeColor = "#909090";
+                    item.ForeColor = Color.FromArgb("#909090");
                     break;
                 case DashboardItemTypes.GaugeMinMax:
-                    item.ForeColor = "#909090";
+                    item.ForeColor = Color.FromArgb("#909090");
                     break;
             }
 
@@ -140,22 +124,22 @@ namespace CarScannerMaui.Dashboard
             switch (item.DashboardItemType)
             {
                 case DashboardItemTypes.Chart:
-                    item.ForeColor = "#C0C0C0";
+                    item.ForeColor = Color.FromArgb("#C0C0C0");
                     break;
                 case DashboardItemTypes.Label:
-                    item.ForeColor = "#EAEAEA";
+                    item.ForeColor = Color.FromArgb("#EAEAEA");
                     break;
                 case DashboardItemTypes.HorizontalBar:
-                    item.ForeColor = "#EAEAEA";
+                    item.ForeColor = Color.FromArgb("#EAEAEA");
                     break;
                 case DashboardItemTypes.GaugeSpeedometer:
-                    item.ForeColor = "#909090";
+                    item.ForeColor = Color.FromArgb("#909090");
                     break;
                 case DashboardItemTypes.GaugeCircled:
-                    item.ForeColor = "#404040";
+                    item.ForeColor = Color.FromArgb("#404040");
                     break;
                 case DashboardItemTypes.GaugeMinMax:
-                    item.ForeColor = "#404040";
+                    item.ForeColor = Color.FromArgb("#404040");
                     break;
             }
 

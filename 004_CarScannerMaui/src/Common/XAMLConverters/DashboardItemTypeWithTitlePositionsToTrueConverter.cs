@@ -1,4 +1,5 @@
-using CarScannerMaui.DashboardModule;
+using CarScannerMaui.Dashboard;
+using CarScannerMaui.Dashboard.Models;
 using System;
 using System.Globalization;
 
@@ -14,7 +15,7 @@ namespace CarScannerMaui.Common.XAMLConverters
 
             // Starts from AnalogGauge, so a non-null value that is neither an item nor a type
             // gives true.
-            CarScannerMaui.DashboardModule.DashboardItemTypes val = CarScannerMaui.DashboardModule.DashboardItemTypes.AnalogGauge;
+            CarScannerMaui.Dashboard.DashboardItemTypes val = CarScannerMaui.Dashboard.DashboardItemTypes.AnalogGauge;
             
             // Accepts either a dashboard item, using its type, or a bare item type.
             if(value is DashboardItem dbi && dbi != null)
@@ -26,14 +27,14 @@ namespace CarScannerMaui.Common.XAMLConverters
                 val = vv;
             }
             // DataBox, DataBox_Icons, LEDIndicator and MiniChart are left out, so they give false.
-            return val == CarScannerMaui.DashboardModule.DashboardItemTypes.AnalogGauge
-                || val == CarScannerMaui.DashboardModule.DashboardItemTypes.AugmentedAnalogGauge
-                || val == CarScannerMaui.DashboardModule.DashboardItemTypes.AugmentedAnalogGauge_Background
-                || val == CarScannerMaui.DashboardModule.DashboardItemTypes.LinearGauge
-                || val == CarScannerMaui.DashboardModule.DashboardItemTypes.DigitalGauge
-                || val == CarScannerMaui.DashboardModule.DashboardItemTypes.DigitalDisplay
-                || val == CarScannerMaui.DashboardModule.DashboardItemTypes.DataBox_TwoPhases
-                || val == CarScannerMaui.DashboardModule.DashboardItemTypes.DataBox_Icons_TwoPhases;
+            return val == CarScannerMaui.Dashboard.DashboardItemTypes.AnalogGauge
+                || val == CarScannerMaui.Dashboard.DashboardItemTypes.AugmentedAnalogGauge
+                || val == CarScannerMaui.Dashboard.DashboardItemTypes.AugmentedAnalogGauge_Background
+                || val == CarScannerMaui.Dashboard.DashboardItemTypes.LinearGauge
+                || val == CarScannerMaui.Dashboard.DashboardItemTypes.DigitalGauge
+                || val == CarScannerMaui.Dashboard.DashboardItemTypes.DigitalDisplay
+                || val == CarScannerMaui.Dashboard.DashboardItemTypes.DataBox_TwoPhases
+                || val == CarScannerMaui.Dashboard.DashboardItemTypes.DataBox_Icons_TwoPhases;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -1,4 +1,4 @@
-using CarScannerMaui.DashboardModule;
+using CarScannerMaui.Dashboard;
 using System;
 using System.Globalization;
 
@@ -9,7 +9,7 @@ namespace CarScannerMaui.Common.XAMLConverters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Top or Inside title positions give true.
-            var val = value is DashboardTitlePositions v && (v == DashboardTitlePositions.Top || v == DashboardTitlePositions.Inside);
+            var val = value is DashboardItemTitlePositions v && (v == DashboardItemTitlePositions.Top || v == DashboardItemTitlePositions.Inside);
 
             // DataBox and DataBox_Icons, bound as item types, also give true. Any other input
             // gives false.

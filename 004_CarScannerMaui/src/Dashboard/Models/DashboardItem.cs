@@ -10,7 +10,7 @@ namespace CarScannerMaui.Dashboard.Models;
 /// before any constructor body, so every new instance starts from the same values. Colour, text and
 /// shader fields are never null at construction.
 /// </summary>
-public class DashboardItem
+public partial class DashboardItem : System.ComponentModel.INotifyPropertyChanged
 {
     /// <summary>
     /// The type starts as Undefined and must be set before the item means a particular kind of
@@ -118,6 +118,7 @@ public class DashboardItem
     double gaugeBlueRangeStartValue = 0.0d;
     double gaugeBlueRangeEndValue = 0.0d;
     bool showMinMaxPointers = false;
+    Color chartAxisLinesColor = Color.FromArgb("#888888");
     Color minMaxPointersColor = Color.FromArgb("#FF0000");
     ChartItemTypes chartItemType = ChartItemTypes.Default;
     int liveDataShowTime = 10;
@@ -245,382 +246,382 @@ public class DashboardItem
 
     /// <summary>Тип элемента</summary>
     [VisualStyle]
-    public DashboardItemTypes ItemType { set { } }
+    public DashboardItemTypes ItemType { get => itemType; set => Set(ref itemType, value); }
     /// <summary>Источники данных</summary>
-    public List<DashboardItemDataSource> DataSources { set { } }
+    public List<DashboardItemDataSource> DataSources { get => dataSources; set => Set(ref dataSources, value); }
     /// <summary>Название</summary>
-    public string CustomName { set { } }
+    public string CustomName { get => customName; set => Set(ref customName, value); }
     /// <summary>Переопределить имя</summary>
-    public bool OverrideName { set { } }
+    public bool OverrideName { get => overrideName; set => Set(ref overrideName, value); }
     /// <summary>Позиция X</summary>
-    public double PositionX { set { } }
+    public double PositionX { get => positionX; set => Set(ref positionX, value); }
     /// <summary>Позиция Y</summary>
-    public double PositionY { set { } }
+    public double PositionY { get => positionY; set => Set(ref positionY, value); }
     /// <summary>Желаемая ширина</summary>
     [VisualStyle]
-    public double DesiredWidth { set { } }
+    public double DesiredWidth { get => desiredWidth; set => Set(ref desiredWidth, value); }
     /// <summary>Желаемая высота</summary>
     [VisualStyle]
-    public double DesiredHeight { set { } }
+    public double DesiredHeight { get => desiredHeight; set => Set(ref desiredHeight, value); }
     /// <summary>Максимум</summary>
     [VisualStyle]
-    public double Maximum { set { } }
+    public double Maximum { get => maximum; set => Set(ref maximum, value); }
     /// <summary>Минимум</summary>
     [VisualStyle]
-    public double Minimum { set { } }
+    public double Minimum { get => minimum; set => Set(ref minimum, value); }
     /// <summary>Употреблять пользовательские граничные значения</summary>
     [VisualStyle]
-    public bool UseCustomMinMax { set { } }
+    public bool UseCustomMinMax { get => useCustomMinMax; set => Set(ref useCustomMinMax, value); }
     /// <summary>Показать значение</summary>
     [VisualStyle]
-    public bool ShowValue { set { } }
+    public bool ShowValue { get => showValue; set => Set(ref showValue, value); }
     /// <summary>Звук шкалы</summary>
     [VisualStyle]
-    public bool PlaySoundHigh { set { } }
+    public bool PlaySoundHigh { get => playSoundHigh; set => Set(ref playSoundHigh, value); }
     /// <summary>Имя файла звуковой шкалы</summary>
     [VisualStyle]
-    public string SoundNameHigh { set { } }
+    public string SoundNameHigh { get => soundNameHigh; set => Set(ref soundNameHigh, value); }
     /// <summary>Начало звуковой шкалы</summary>
     [VisualStyle]
-    public double SoundStart { set { } }
+    public double SoundStart { get => soundStart; set => Set(ref soundStart, value); }
     /// <summary>Звук шкалы</summary>
     [VisualStyle]
-    public bool PlaySoundLow { set { } }
+    public bool PlaySoundLow { get => playSoundLow; set => Set(ref playSoundLow, value); }
     /// <summary>Имя файла звуковой шкалы</summary>
     [VisualStyle]
-    public string SoundNameLow { set { } }
+    public string SoundNameLow { get => soundNameLow; set => Set(ref soundNameLow, value); }
     /// <summary>Начало звуковой шкалы</summary>
     [VisualStyle]
-    public double SoundStartLow { set { } }
+    public double SoundStartLow { get => soundStartLow; set => Set(ref soundStartLow, value); }
     /// <summary>Показать градиентный фон</summary>
     [VisualStyle]
-    public bool ShowGradientBackground { set { } }
+    public bool ShowGradientBackground { get => showGradientBackground; set => Set(ref showGradientBackground, value); }
     /// <summary>Размер рамки</summary>
     [VisualStyle]
-    public double FrameSize { set { } }
+    public double FrameSize { get => frameSize; set => Set(ref frameSize, value); }
     /// <summary>Цвет фона</summary>
     [ColorStyle]
-    public Color BackgroundColor { set { } }
+    public Color BackgroundColor { get => backgroundColor; set => Set(ref backgroundColor, value); }
     /// <summary>Цвет рамки</summary>
     [ColorStyle]
-    public Color FrameColor { set { } }
+    public Color FrameColor { get => frameColor; set => Set(ref frameColor, value); }
     /// <summary>Цвет текста заголовка</summary>
     [ColorStyle]
-    public Color TitleTextColor { set { } }
+    public Color TitleTextColor { get => titleTextColor; set => Set(ref titleTextColor, value); }
     /// <summary>Размер шрифта заголовка</summary>
     [VisualStyle]
-    public double TitleFontSize { set { } }
+    public double TitleFontSize { get => titleFontSize; set => Set(ref titleFontSize, value); }
     /// <summary>Цвет текста значения</summary>
     [ColorStyle]
-    public Color ValueNormalTextColor { set { } }
+    public Color ValueNormalTextColor { get => valueNormalTextColor; set => Set(ref valueNormalTextColor, value); }
     /// <summary>Размер шрифта значения</summary>
     [VisualStyle]
-    public double ValueFontSize { set { } }
+    public double ValueFontSize { get => valueFontSize; set => Set(ref valueFontSize, value); }
     /// <summary>Цвет текста единиц</summary>
     [VisualStyle]
     [ColorStyle]
-    public Color UnitsTextColor { set { } }
+    public Color UnitsTextColor { get => unitsTextColor; set => Set(ref unitsTextColor, value); }
     /// <summary>Размер шрифта единиц</summary>
     [VisualStyle]
-    public double UnitsFontSize { set { } }
+    public double UnitsFontSize { get => unitsFontSize; set => Set(ref unitsFontSize, value); }
     /// <summary>Цвет подписей шкалы</summary>
     [ColorStyle]
     [VisualStyle]
-    public Color GaugeLabelColor { set { } }
+    public Color GaugeLabelColor { get => gaugeLabelColor; set => Set(ref gaugeLabelColor, value); }
     /// <summary>Размер шрифта подписей</summary>
     [VisualStyle]
-    public double GaugeLabelFontSize { set { } }
+    public double GaugeLabelFontSize { get => gaugeLabelFontSize; set => Set(ref gaugeLabelFontSize, value); }
     /// <summary>Цвет обода</summary>
     [ColorStyle]
-    public Color GaugeRimColor { set { } }
+    public Color GaugeRimColor { get => gaugeRimColor; set => Set(ref gaugeRimColor, value); }
     /// <summary>Цвет засечек</summary>
     [ColorStyle]
-    public Color GaugeTickColor { set { } }
+    public Color GaugeTickColor { get => gaugeTickColor; set => Set(ref gaugeTickColor, value); }
     /// <summary>Шрифт LCD</summary>
     [Obsolete("Используйте ValueFontName вместо ValueUseLCDFont")]
     [VisualStyle]
-    public bool ValueUseLCDFont { set { } }
+    public bool ValueUseLCDFont { get => valueUseLCDFont; set => Set(ref valueUseLCDFont, value); }
     /// <summary>Размер линейной шкалы</summary>
     [VisualStyle]
-    public double LinearScaleSize { set { } }
+    public double LinearScaleSize { get => linearScaleSize; set => Set(ref linearScaleSize, value); }
     /// <summary>Стиль индикатора линейной шкалы</summary>
     [VisualStyle]
-    public LinearGaugeIndicatorStyle LinearGaugeIndicatorStyle { set { } }
+    public LinearGaugeIndicatorStyle LinearGaugeIndicatorStyle { get => linearGaugeIndicatorStyle; set => Set(ref linearGaugeIndicatorStyle, value); }
     /// <summary>Толщина линии индикатора линейной шкалы</summary>
     [VisualStyle]
-    public double LinearLineIndicatorThickness { set { } }
+    public double LinearLineIndicatorThickness { get => linearLineIndicatorThickness; set => Set(ref linearLineIndicatorThickness, value); }
     /// <summary>Формат числа в значениях</summary>
     [VisualStyle]
-    public int ValueFormat { set { } }
+    public int ValueFormat { get => valueFormat; set => Set(ref valueFormat, value); }
     /// <summary>Цвет шарика указателя</summary>
     [ColorStyle]
-    public Color GaugeKnobColor { set { } }
+    public Color GaugeKnobColor { get => gaugeKnobColor; set => Set(ref gaugeKnobColor, value); }
     /// <summary>Горизонтальная ориентация линейной шкалы</summary>
     [VisualStyle]
-    public bool LinearOrientationHorizontal { set { } }
+    public bool LinearOrientationHorizontal { get => linearOrientationHorizontal; set => Set(ref linearOrientationHorizontal, value); }
     /// <summary>Количество сегментов линейной шкалы</summary>
     [VisualStyle]
-    public int SegmentCount { set { } }
+    public int SegmentCount { get => segmentCount; set => Set(ref segmentCount, value); }
     /// <summary>Пользовательский интервал</summary>
     [VisualStyle]
-    public double CustomInterval { set { } }
+    public double CustomInterval { get => customInterval; set => Set(ref customInterval, value); }
     /// <summary>Употреблять пользовательские интервалы</summary>
     [VisualStyle]
-    public bool UseCustomInterval { set { } }
+    public bool UseCustomInterval { get => useCustomInterval; set => Set(ref useCustomInterval, value); }
     /// <summary>Закругление рамки</summary>
     [VisualStyle]
-    public double CornerRadius { set { } }
+    public double CornerRadius { get => cornerRadius; set => Set(ref cornerRadius, value); }
     /// <summary>Размер шрифта минимумов, максимумов, среднего</summary>
     [VisualStyle]
-    public double MinMaxAvgFontSize { set { } }
+    public double MinMaxAvgFontSize { get => minMaxAvgFontSize; set => Set(ref minMaxAvgFontSize, value); }
     /// <summary>Показывать минимумы/максимумы</summary>
     [VisualStyle]
-    public bool ShowMinMax { set { } }
+    public bool ShowMinMax { get => showMinMax; set => Set(ref showMinMax, value); }
     /// <summary>Показывать средние</summary>
     [VisualStyle]
-    public bool ShowAvg { set { } }
+    public bool ShowAvg { get => showAvg; set => Set(ref showAvg, value); }
     /// <summary>Цвет минимумов, максимумов, средних</summary>
     [ColorStyle]
-    public Color MinMaxAvgColor { set { } }
+    public Color MinMaxAvgColor { get => minMaxAvgColor; set => Set(ref minMaxAvgColor, value); }
     /// <summary>Расчёт минимумов/максимумов/средних только для области видимости</summary>
     [VisualStyle]
-    public bool SetMinMaxAvgOnlyVisibleArea { set { } }
+    public bool SetMinMaxAvgOnlyVisibleArea { get => setMinMaxAvgOnlyVisibleArea; set => Set(ref setMinMaxAvgOnlyVisibleArea, value); }
     /// <summary>Цвет заливки градиента 1</summary>
     [ColorStyle]
-    public Color GradientColor1 { set { } }
+    public Color GradientColor1 { get => gradientColor1; set => Set(ref gradientColor1, value); }
     /// <summary>Цвет заливки градиента 2</summary>
     [ColorStyle]
-    public Color GradientColor2 { set { } }
+    public Color GradientColor2 { get => gradientColor2; set => Set(ref gradientColor2, value); }
     /// <summary>Смещение градиента 1</summary>
     [ColorStyle]
-    public double GradientOffsetPoint1 { set { } }
+    public double GradientOffsetPoint1 { get => gradientOffsetPoint1; set => Set(ref gradientOffsetPoint1, value); }
     /// <summary>Смещение градиента 2</summary>
     [ColorStyle]
-    public double GradientOffsetPoint2 { set { } }
+    public double GradientOffsetPoint2 { get => gradientOffsetPoint2; set => Set(ref gradientOffsetPoint2, value); }
     /// <summary>Показывать маркеры минимумов и максимумов</summary>
     [VisualStyle]
-    public bool GaugeShowMinMaxMarkers { set { } }
+    public bool GaugeShowMinMaxMarkers { get => gaugeShowMinMaxMarkers; set => Set(ref gaugeShowMinMaxMarkers, value); }
     /// <summary>Начальная точка градиента</summary>
     [ColorStyle]
-    public Point GradientStartPoint { set { } }
+    public Point GradientStartPoint { get => gradientStartPoint; set => Set(ref gradientStartPoint, value); }
     /// <summary>Конечная точка градиента</summary>
     [ColorStyle]
-    public Point GradientEndPoint { set { } }
+    public Point GradientEndPoint { get => gradientEndPoint; set => Set(ref gradientEndPoint, value); }
     /// <summary>Ширина указателя круглой шкалы</summary>
     [VisualStyle]
-    public double CiruclarGaugePointerWidth { set { } }
+    public double CiruclarGaugePointerWidth { get => ciruclarGaugePointerWidth; set => Set(ref ciruclarGaugePointerWidth, value); }
     /// <summary>Ширина обода круглой шкалы</summary>
     [VisualStyle]
-    public double CiruclarGaugeRimWidth { set { } }
+    public double CiruclarGaugeRimWidth { get => ciruclarGaugeRimWidth; set => Set(ref ciruclarGaugeRimWidth, value); }
     /// <summary>Показывать синий диапазон</summary>
     [VisualStyle]
-    public bool GaugeBlueRangeVisible { set { } }
+    public bool GaugeBlueRangeVisible { get => gaugeBlueRangeVisible; set => Set(ref gaugeBlueRangeVisible, value); }
     /// <summary>Цвет синего диапазона</summary>
     [ColorStyle]
-    public Color GaugeBlueLineColor { set { } }
+    public Color GaugeBlueLineColor { get => gaugeBlueLineColor; set => Set(ref gaugeBlueLineColor, value); }
     /// <summary>Начальное значение синего диапазона</summary>
     [VisualStyle]
-    public double GaugeBlueRangeStartValue { set { } }
+    public double GaugeBlueRangeStartValue { get => gaugeBlueRangeStartValue; set => Set(ref gaugeBlueRangeStartValue, value); }
     /// <summary>Конечное значение синего диапазона</summary>
     [VisualStyle]
-    public double GaugeBlueRangeEndValue { set { } }
+    public double GaugeBlueRangeEndValue { get => gaugeBlueRangeEndValue; set => Set(ref gaugeBlueRangeEndValue, value); }
     /// <summary>Показывать поинтеры минимумов и максимумов</summary>
     [VisualStyle]
-    public bool ShowMinMaxPointers { set { } }
+    public bool ShowMinMaxPointers { get => showMinMaxPointers; set => Set(ref showMinMaxPointers, value); }
     /// <summary>Цвет указателей минимумов и максимумов</summary>
     [ColorStyle]
-    public Color MinMaxPointersColor { set { } }
+    public Color MinMaxPointersColor { get => minMaxPointersColor; set => Set(ref minMaxPointersColor, value); }
     /// <summary>Тип элемента графика</summary>
     [VisualStyle]
-    public ChartItemTypes ChartItemType { set { } }
+    public ChartItemTypes ChartItemType { get => chartItemType; set => Set(ref chartItemType, value); }
     /// <summary>Время отображения живых данных графика</summary>
     [VisualStyle]
-    public int LiveDataShowTime { set { } }
+    public int LiveDataShowTime { get => liveDataShowTime; set => Set(ref liveDataShowTime, value); }
     /// <summary>Значение в центре графика</summary>
     [VisualStyle]
-    public bool ChartValuePositionCenter { set { } }
+    public bool ChartValuePositionCenter { get => chartValuePositionCenter; set => Set(ref chartValuePositionCenter, value); }
     /// <summary>Толщина линии графика</summary>
     [VisualStyle]
-    public int ChartLineWidth { set { } }
+    public int ChartLineWidth { get => chartLineWidth; set => Set(ref chartLineWidth, value); }
     /// <summary>Цвет значения- Низкий</summary>
     [ColorStyle]
-    public Color LowWarningValueColor { set { } }
+    public Color LowWarningValueColor { get => lowWarningValueColor; set => Set(ref lowWarningValueColor, value); }
     /// <summary>Цвет значения- Высокий</summary>
     [ColorStyle]
-    public Color HighWarningValueColor { set { } }
+    public Color HighWarningValueColor { get => highWarningValueColor; set => Set(ref highWarningValueColor, value); }
     /// <summary>Изменить цвет значения- Низкий</summary>
     [VisualStyle]
-    public bool LowWarningValueChangeColor { set { } }
+    public bool LowWarningValueChangeColor { get => lowWarningValueChangeColor; set => Set(ref lowWarningValueChangeColor, value); }
     /// <summary>Изменить цвет значения- Высокий</summary>
     [VisualStyle]
-    public bool HighWarningValueChangeColor { set { } }
+    public bool HighWarningValueChangeColor { get => highWarningValueChangeColor; set => Set(ref highWarningValueChangeColor, value); }
     /// <summary>Значение начала- Цвет значения- Низкий</summary>
     [VisualStyle]
-    public double LowWarningValueStart { set { } }
+    public double LowWarningValueStart { get => lowWarningValueStart; set => Set(ref lowWarningValueStart, value); }
     /// <summary>Значение начала- Цвет значения- Высокий</summary>
     [VisualStyle]
-    public double HighWarningValueStart { set { } }
+    public double HighWarningValueStart { get => highWarningValueStart; set => Set(ref highWarningValueStart, value); }
     /// <summary>Цвет фона-Низкий</summary>
     [ColorStyle]
-    public Color LowWarningBackgroundColor { set { } }
+    public Color LowWarningBackgroundColor { get => lowWarningBackgroundColor; set => Set(ref lowWarningBackgroundColor, value); }
     /// <summary>Цвет фона-Высокий</summary>
     [ColorStyle]
-    public Color HighWarningBackgroundColor { set { } }
+    public Color HighWarningBackgroundColor { get => highWarningBackgroundColor; set => Set(ref highWarningBackgroundColor, value); }
     /// <summary>Изменить цвет фона- Низкий</summary>
     [VisualStyle]
-    public bool LowWarningBackgroundChangeColor { set { } }
+    public bool LowWarningBackgroundChangeColor { get => lowWarningBackgroundChangeColor; set => Set(ref lowWarningBackgroundChangeColor, value); }
     /// <summary>Изменить цвет фона- Высокий</summary>
     [VisualStyle]
-    public bool HighWarningBackgroundChangeColor { set { } }
+    public bool HighWarningBackgroundChangeColor { get => highWarningBackgroundChangeColor; set => Set(ref highWarningBackgroundChangeColor, value); }
     /// <summary>Значение начала- Цвет фона- Низкий</summary>
     [VisualStyle]
-    public double LowWarningBackgroundStart { set { } }
+    public double LowWarningBackgroundStart { get => lowWarningBackgroundStart; set => Set(ref lowWarningBackgroundStart, value); }
     /// <summary>Значение начала- Цвет фона- Высокий</summary>
     [VisualStyle]
-    public double HighWarningBackgroundStart { set { } }
+    public double HighWarningBackgroundStart { get => highWarningBackgroundStart; set => Set(ref highWarningBackgroundStart, value); }
     /// <summary>Цвет линий сетки на графике</summary>
     [ColorStyle]
-    public Color ChartGridLinesColor { set { } }
+    public Color ChartGridLinesColor { get => chartGridLinesColor; set => Set(ref chartGridLinesColor, value); }
     /// <summary>Толщина линий сетки на графике</summary>
     [VisualStyle]
-    public double ChartGridLinesThickness { set { } }
+    public double ChartGridLinesThickness { get => chartGridLinesThickness; set => Set(ref chartGridLinesThickness, value); }
     /// <summary>Толщина линий осей графика</summary>
     [VisualStyle]
-    public double ChartAxisLineThickness { set { } }
+    public double ChartAxisLineThickness { get => chartAxisLineThickness; set => Set(ref chartAxisLineThickness, value); }
     /// <summary>Цвет линий осей на графике</summary>
     [ColorStyle]
-    public Color ChartAxisLinesColor { set { } }
+    public Color ChartAxisLinesColor { get => chartAxisLinesColor; set => Set(ref chartAxisLinesColor, value); }
     /// <summary>Фигура шкалы</summary>
     [VisualStyle]
-    public GaugeShapeType GaugeShapeType { set { } }
+    public GaugeShapeType GaugeShapeType { get => gaugeShapeType; set => Set(ref gaugeShapeType, value); }
     /// <summary>Зелёный диапазон</summary>
     [ColorStyle]
-    public bool GaugeGreenRangeVisible { set { } }
+    public bool GaugeGreenRangeVisible { get => gaugeGreenRangeVisible; set => Set(ref gaugeGreenRangeVisible, value); }
     /// <summary>Цвет зеленого диапазона</summary>
     [ColorStyle]
-    public Color GaugeGreenRangeColor { set { } }
+    public Color GaugeGreenRangeColor { get => gaugeGreenRangeColor; set => Set(ref gaugeGreenRangeColor, value); }
     /// <summary>Начальное значение зеленого диапазона</summary>
     [VisualStyle]
-    public double GaugeGreenRangeStartValue { set { } }
+    public double GaugeGreenRangeStartValue { get => gaugeGreenRangeStartValue; set => Set(ref gaugeGreenRangeStartValue, value); }
     /// <summary>Конечное значение зеленого диапазона</summary>
     [VisualStyle]
-    public double GaugeGreenRangeEndValue { set { } }
+    public double GaugeGreenRangeEndValue { get => gaugeGreenRangeEndValue; set => Set(ref gaugeGreenRangeEndValue, value); }
     /// <summary>Красный диапазон</summary>
     [VisualStyle]
-    public bool GaugeRedRangeVisible { set { } }
+    public bool GaugeRedRangeVisible { get => gaugeRedRangeVisible; set => Set(ref gaugeRedRangeVisible, value); }
     /// <summary>Цвет красного диапазона</summary>
     [ColorStyle]
-    public Color GaugeRedRangeColor { set { } }
+    public Color GaugeRedRangeColor { get => gaugeRedRangeColor; set => Set(ref gaugeRedRangeColor, value); }
     /// <summary>Начальное значение красного диапазона</summary>
     [VisualStyle]
-    public double GaugeRedRangeStartValue { set { } }
+    public double GaugeRedRangeStartValue { get => gaugeRedRangeStartValue; set => Set(ref gaugeRedRangeStartValue, value); }
     /// <summary>Конечное значение красного диапазона</summary>
     [VisualStyle]
-    public double GaugeRedRangeEndValue { set { } }
+    public double GaugeRedRangeEndValue { get => gaugeRedRangeEndValue; set => Set(ref gaugeRedRangeEndValue, value); }
     /// <summary>Стиль стрелки</summary>
     [VisualStyle]
-    public GaugeNeedleStyle GaugeNeedleStyle { set { } }
+    public GaugeNeedleStyle GaugeNeedleStyle { get => gaugeNeedleStyle; set => Set(ref gaugeNeedleStyle, value); }
     /// <summary>Коэффициент ширины колпачка стрелки</summary>
     [VisualStyle]
-    public double GaugeNeedleKnobWidthRatio { set { } }
+    public double GaugeNeedleKnobWidthRatio { get => gaugeNeedleKnobWidthRatio; set => Set(ref gaugeNeedleKnobWidthRatio, value); }
     /// <summary>Анимировать стрелку</summary>
     [VisualStyle]
-    public bool AnimateNeedle { set { } }
+    public bool AnimateNeedle { get => animateNeedle; set => Set(ref animateNeedle, value); }
     /// <summary>Скорость анимации стрелки</summary>
     [VisualStyle]
-    public double AnimationSpeedMs { set { } }
+    public double AnimationSpeedMs { get => animationSpeedMs; set => Set(ref animationSpeedMs, value); }
     /// <summary>Цвет кривой графика общий</summary>
     [ColorStyle]
-    public Color MultichartSharedColor { set { } }
+    public Color MultichartSharedColor { get => multichartSharedColor; set => Set(ref multichartSharedColor, value); }
     /// <summary>Использовать для кривых графика один и тот же цвет</summary>
     [ColorStyle]
-    public bool MultichartUseSharedColor { set { } }
+    public bool MultichartUseSharedColor { get => multichartUseSharedColor; set => Set(ref multichartUseSharedColor, value); }
     /// <summary>Градиент- Радиальный</summary>
     [ColorStyle]
-    public bool GradientRadial { set { } }
+    public bool GradientRadial { get => gradientRadial; set => Set(ref gradientRadial, value); }
     /// <summary>Радиальный градиент- Радиус</summary>
     [ColorStyle]
-    public double GradientRadialRadius { set { } }
+    public double GradientRadialRadius { get => gradientRadialRadius; set => Set(ref gradientRadialRadius, value); }
     /// <summary>Шейдер обода</summary>
     [ColorStyle]
-    public ShadersCollection GaugeRimShader { set { } }
+    public ShadersCollection GaugeRimShader { get => gaugeRimShader; set => Set(ref gaugeRimShader, value); }
     /// <summary>Шейдер стрелки</summary>
     [ColorStyle]
-    public ShadersCollection GaugeNeedleShader { set { } }
+    public ShadersCollection GaugeNeedleShader { get => gaugeNeedleShader; set => Set(ref gaugeNeedleShader, value); }
     /// <summary>Цвет внутреннего фона шкалы</summary>
     [ColorStyle]
-    public Color GaugeInnerBackgroundColor { set { } }
+    public Color GaugeInnerBackgroundColor { get => gaugeInnerBackgroundColor; set => Set(ref gaugeInnerBackgroundColor, value); }
     /// <summary>Шейдер внутреннего фона шкалы</summary>
     [ColorStyle]
-    public ShadersCollection GaugeInnerBackgroundShader { set { } }
+    public ShadersCollection GaugeInnerBackgroundShader { get => gaugeInnerBackgroundShader; set => Set(ref gaugeInnerBackgroundShader, value); }
     /// <summary>Шейдер шарика указателя</summary>
     [ColorStyle]
-    public ShadersCollection GaugeKnobShader { set { } }
+    public ShadersCollection GaugeKnobShader { get => gaugeKnobShader; set => Set(ref gaugeKnobShader, value); }
     /// <summary>Позиция заголовка</summary>
-    public DashboardItemTitlePositions DashboardItemTitlePosition { set { } }
+    public DashboardItemTitlePositions DashboardItemTitlePosition { get => dashboardItemTitlePosition; set => Set(ref dashboardItemTitlePosition, value); }
     /// <summary>Длина заполнения стрелки</summary>
-    public double ProgressFillWithPointerLength { set { } }
+    public double ProgressFillWithPointerLength { get => progressFillWithPointerLength; set => Set(ref progressFillWithPointerLength, value); }
     /// <summary>Значение- Стили шрифта</summary>
     [VisualStyle]
-    public FontAttributes ValueFontAttributes { set { } }
+    public FontAttributes ValueFontAttributes { get => valueFontAttributes; set => Set(ref valueFontAttributes, value); }
     /// <summary>Заголовок- Стили шрифта</summary>
     [VisualStyle]
-    public FontAttributes TitleFontAttributes { set { } }
+    public FontAttributes TitleFontAttributes { get => titleFontAttributes; set => Set(ref titleFontAttributes, value); }
     /// <summary>Единицы- Стили шрифта</summary>
     [VisualStyle]
-    public FontAttributes UnitsFontAttributes { set { } }
+    public FontAttributes UnitsFontAttributes { get => unitsFontAttributes; set => Set(ref unitsFontAttributes, value); }
     /// <summary>Смещение текста по X</summary>
     [VisualStyle]
-    public double GaugeTextXOffset { set { } }
+    public double GaugeTextXOffset { get => gaugeTextXOffset; set => Set(ref gaugeTextXOffset, value); }
     /// <summary>Смещение текста по Y</summary>
     [VisualStyle]
-    public double GaugeTextYOffset { set { } }
+    public double GaugeTextYOffset { get => gaugeTextYOffset; set => Set(ref gaugeTextYOffset, value); }
     /// <summary>Длина отметки относительно радиуса</summary>
     [VisualStyle]
-    public double GaugeTickLength { set { } }
+    public double GaugeTickLength { get => gaugeTickLength; set => Set(ref gaugeTickLength, value); }
     /// <summary>Толщина отметки относительно радиуса</summary>
     [VisualStyle]
-    public double GaugeTickThickness { set { } }
+    public double GaugeTickThickness { get => gaugeTickThickness; set => Set(ref gaugeTickThickness, value); }
     /// <summary>Толщина дуги диапазонов</summary>
     [VisualStyle]
-    public double GaugeRangesThickness { set { } }
+    public double GaugeRangesThickness { get => gaugeRangesThickness; set => Set(ref gaugeRangesThickness, value); }
     /// <summary>Расстояние между дугой и подписями</summary>
     [VisualStyle]
-    public double GaugeLabelGapFactor { set { } }
+    public double GaugeLabelGapFactor { get => gaugeLabelGapFactor; set => Set(ref gaugeLabelGapFactor, value); }
     /// <summary>Шрифт значения</summary>
     [VisualStyle]
-    public FontNames ValueFontName { set { } }
+    public FontNames ValueFontName { get => valueFontName; set => Set(ref valueFontName, value); }
     /// <summary>Шрифт заголовка</summary>
     [VisualStyle]
-    public FontNames TitleFontName { set { } }
+    public FontNames TitleFontName { get => titleFontName; set => Set(ref titleFontName, value); }
     /// <summary>Шрифт единиц</summary>
     [VisualStyle]
-    public FontNames UnitsFontName { set { } }
+    public FontNames UnitsFontName { get => unitsFontName; set => Set(ref unitsFontName, value); }
     /// <summary>Количество делений между отметками</summary>
     [VisualStyle]
-    public int GaugeMinorTicksCount { set { } }
+    public int GaugeMinorTicksCount { get => gaugeMinorTicksCount; set => Set(ref gaugeMinorTicksCount, value); }
     /// <summary>Отображать разделители пунктов</summary>
     [VisualStyle]
-    public bool ListDisplaySeparators { set { } }
+    public bool ListDisplaySeparators { get => listDisplaySeparators; set => Set(ref listDisplaySeparators, value); }
     /// <summary>Цвет разделителей пунктов</summary>
     [VisualStyle]
-    public Color ListSeparatorColor { set { } }
+    public Color ListSeparatorColor { get => listSeparatorColor; set => Set(ref listSeparatorColor, value); }
     /// <summary>Размер шрифта пунктов</summary>
     [VisualStyle]
-    public double ListItemFontSize { set { } }
+    public double ListItemFontSize { get => listItemFontSize; set => Set(ref listItemFontSize, value); }
     /// <summary>Отображать заголовок списка</summary>
     [VisualStyle]
-    public bool ListDisplayTitle { set { } }
+    public bool ListDisplayTitle { get => listDisplayTitle; set => Set(ref listDisplayTitle, value); }
     /// <summary>Стили шрифта пунктов</summary>
     [VisualStyle]
-    public FontAttributes ListItemFontAttributes { set { } }
+    public FontAttributes ListItemFontAttributes { get => listItemFontAttributes; set => Set(ref listItemFontAttributes, value); }
     /// <summary>Шрифт пунктов списка</summary>
     [VisualStyle]
-    public FontNames ListItemFontName { set { } }
+    public FontNames ListItemFontName { get => listItemFontName; set => Set(ref listItemFontName, value); }
     /// <summary>Отступы содержимого</summary>
     [VisualStyle]
-    public int ContentPadding { set { } }
+    public int ContentPadding { get => contentPadding; set => Set(ref contentPadding, value); }
     /// <summary>Максимальное количество строк заголовка</summary>
     [VisualStyle]
-    public int TitleMaxLines { set { } }
+    public int TitleMaxLines { get => titleMaxLines; set => Set(ref titleMaxLines, value); }
 }

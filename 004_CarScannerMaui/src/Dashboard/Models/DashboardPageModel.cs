@@ -6,21 +6,29 @@ namespace CarScannerMaui.Dashboard.Models
     /// <summary>
     /// pidId is the field behind PID_Id.
     /// </summary>
-    public class DashboardItemDataSource
+    public partial class DashboardItemDataSource : System.ComponentModel.INotifyPropertyChanged
     {
         private int pidId;
 
         public int PID_Id
         {
+            get => pidId;
             set
             {
+                pidId = value;
+                Raise();
             }
         }
 
+        private Color itemColor = Colors.Yellow;
+
         public Color ItemColor
         {
+            get => itemColor;
             set
             {
+                itemColor = value;
+                Raise();
             }
         }
 
@@ -36,7 +44,7 @@ namespace CarScannerMaui.Dashboard.Models
     public class DashboardPageModel
     {
         private DashboardTypes dashboardType;
-        private List<DashboardItem> items;
+        private List<DashboardItem> items = [];
         private int itemsCount;
         private bool updateInBackground;
         private string title;
@@ -47,9 +55,8 @@ namespace CarScannerMaui.Dashboard.Models
         /// </summary>
         public virtual DashboardTypes DashboardType
         {
-            set
-            {
-            }
+            get => dashboardType;
+            set => dashboardType = value;
         }
 
         /// <summary>
@@ -57,41 +64,39 @@ namespace CarScannerMaui.Dashboard.Models
         /// </summary>
         public List<DashboardItem> Items
         {
-            set
-            {
-            }
+            get => items;
+            set => items = value;
         }
 
         public int ItemsCount
         {
-            set
-            {
-            }
+            get => itemsCount;
+            set => itemsCount = value;
         }
 
         public bool UpdateInBackground
         {
-            set
-            {
-            }
+            get => updateInBackground;
+            set => updateInBackground = value;
         }
 
         public string Title
         {
-            set
-            {
-            }
+            get => title;
+            set => title = value;
         }
 
         public CarPlayDashboardStyle CarPlayStyle
         {
-            set
-            {
-            }
+            get => carPlayStyle;
+            set => carPlayStyle = value;
         }
 
         public DashboardPageModel()
         {
         }
+
+        /// <summary>The model as it is saved.</summary>
+        public DashboardPageModel GetModel() => this;
     }
 }

@@ -26,12 +26,9 @@ namespace CarScannerMaui.Dashboard.ProxySettings
             this.DashboardType = DashboardType;
         }
 
-        /// <summary>
-        /// Write-only: stored values are readable only inside this class.
-        /// </summary>
-        public string PreviewFile { set => _previewFile = value; }
-        public string Title { set => _title = value; }
-        public DashboardTypes DashboardType { set => _dashboardType = value; }
+        public string PreviewFile { get => _previewFile; set => _previewFile = value; }
+        public string Title { get => _title; set => _title = value; }
+        public DashboardTypes DashboardType { get => _dashboardType; set => _dashboardType = value; }
         public int PlacesCount { get { return _PlacesCount; } }
     }
 }

@@ -1,4 +1,3 @@
-using CarScannerMaui.Dashboard.ViewModels;
 using Microsoft.Maui.Graphics;
 using Newtonsoft.Json;
 

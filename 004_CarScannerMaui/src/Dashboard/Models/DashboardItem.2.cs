@@ -1,0 +1,67 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
+
+namespace CarScannerMaui.Dashboard.Models;
+
+/// <summary>The change notification and the type questions of a tile's settings.</summary>
+public partial class DashboardItem
+{
+    public event PropertyChangedEventHandler? PropertyChanged;
+
+    private bool Set<T>(ref T field, T value, [CallerMemberName] string name = "")
+    {
+        if (EqualityComparer<T>.Default.Equals(field, value))
+            return false;
+        field = value;
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        return true;
+    }
+
+    /// <summary>The tile's type (the name the editor and the themes use for ItemType).</summary>
+    [JsonIgnore]
+    public DashboardItemTypes DashboardItemType { get => ItemType; set => ItemType = value; }
+
+    /// <summary>The main colour of the tile's drawing (the value's colour).</summary>
+    [JsonIgnore]
+    public Color ForeColor { get => ValueNormalTextColor; set => ValueNormalTextColor = value; }
+
+    bool isTextColoringEnabled;
+    public bool IsTextColoringEnabled { get => isTextColoringEnabled; set => Set(ref isTextColoringEnabled, value); }
+
+    /// <summary>The custom name when it overrides the sensor's name, else the first source's sensor name.</summary>
+    [JsonIgnore]
+    public string Title => OverrideName ? CustomName : DataSources.FirstOrDefault()?.PID?.Name ?? CustomName;
+
+    bool fontAutoScalingDashboard = true;
+    public bool FontAutoScalingDashboard { get => fontAutoScalingDashboard; set => Set(ref fontAutoScalingDashboard, value); }
+
+    bool isSelected;
+    [JsonIgnore]
+    public bool IsSelected { get => isSelected; set => Set(ref isSelected, value); }
+
+    /// <summary>The slot of the page the tile sits in.</summary>
+    public int Idx { get; set; }
+
+    public bool IsGaugeType() => ItemType is DashboardItemTypes.GaugeSpeedometer or DashboardItemTypes.GaugeCircled or DashboardItemTypes.GaugeMinMax
+        or DashboardItemTypes.AnalogGauge or DashboardItemTypes.AugmentedAnalogGauge or DashboardItemTypes.AugmentedAnalogGauge_Background or DashboardItemTypes.DigitalGauge;
+
+    public bool IsChartType() => ItemType is DashboardItemTypes.Chart or DashboardItemTypes.MiniChart;
+
+    public bool IsBarChartType() => ItemType == DashboardItemTypes.HorizontalBar;
+
+    public bool IsTextType() => ItemType is DashboardItemTypes.Label or DashboardItemTypes.WidgetBasic or DashboardItemTypes.WidgetDouble
+        or DashboardItemTypes.DataBox or DashboardItemTypes.DataBox_Icons or DashboardItemTypes.DataBox_TwoPhases or DashboardItemTypes.DataBox_Icons_TwoPhases or DashboardItemTypes.DigitalDisplay;
+
+    /// <summary>Tiles that show several sensors at once.</summary>
+    public bool IsMultiType() => ItemType is DashboardItemTypes.WidgetDouble or DashboardItemTypes.HorizontalBar or DashboardItemTypes.Chart;
+
+    public bool IsSingleType() => !IsMultiType() && ItemType is not (DashboardItemTypes.Undefined or DashboardItemTypes.INFO_MESSAGE);
+
+    /// <summary>Tiles with a numeric value (all but the message and the empty slot).</summary>
+    public bool CanNumeric() => ItemType is not (DashboardItemTypes.Undefined or DashboardItemTypes.INFO_MESSAGE);
+
+    public bool IsSoundType() => CanNumeric();
+
+    public bool IsDashboardSelected() => IsSelected;
+}

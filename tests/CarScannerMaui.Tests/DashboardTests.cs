@@ -1,0 +1,60 @@
+using CarScannerMaui.Controls;
+using CarScannerMaui.Dashboard;
+using CarScannerMaui.Dashboard.Models;
+using Microsoft.Maui.Graphics;
+
+namespace CarScannerMaui.Tests;
+
+public class DashboardTests
+{
+    public DashboardTests() => AppEnvironment.Ensure();
+
+    [Fact]
+    public void Saved_pages_load_back_with_their_layout_tiles_and_settings()
+    {
+        var gauge = new DashboardItem
+        {
+            ItemType = DashboardItemTypes.GaugeSpeedometer,
+            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C, ItemColor = Colors.Orange }],
+            Minimum = 0, Maximum = 8000, UseCustomMinMax = true,
+            GaugeShapeType = GaugeShapeType.PartialCircle2,
+            GradientStartPoint = new Point(0.1, 0.4),
+            Idx = 2,
+        };
+        gauge.ApplyCarScannerTheme();
+        var pages = new[]
+        {
+            new DashboardPageModel { DashboardType = DashboardTypes.BigTop, ItemsCount = 3, Title = "Engine", Items = [gauge] },
+            new DashboardPageModel { DashboardType = DashboardTypes.Sixtable, ItemsCount = 6, Title = "Other" },
+        };
+        DashboardConfirurationHelper.Save(pages);
+        var loaded = App.Configuration.Dashboard.Load();
+
+        Assert.Equal(["Engine", "Other"], loaded.Select(p => p.Title));
+        Assert.Equal(DashboardTypes.BigTop, loaded[0].DashboardType);
+        Assert.Equal(3, loaded[0].ItemsCount);
+        var item = Assert.Single(loaded[0].Items);
+        Assert.Equal(DashboardItemTypes.GaugeSpeedometer, item.ItemType);
+        Assert.Equal(0x0C, item.DataSources[0].PID_Id);
+        Assert.Equal(Colors.Orange.ToArgbHex(true), item.DataSources[0].ItemColor.ToArgbHex(true));
+        Assert.Equal((8000d, true, 2), (item.Maximum, item.UseCustomMinMax, item.Idx));
+        Assert.Equal(GaugeShapeType.PartialCircle2, item.GaugeShapeType);
+        Assert.Equal(new Point(0.1, 0.4), item.GradientStartPoint);
+        // The CarScanner theme's gauge colours (orange on dark) survive too.
+        Assert.Equal("#F78216", item.ForeColor.ToArgbHex());
+        Assert.Equal("#1E1F28", item.BackgroundColor.ToArgbHex());
+        Assert.Empty(loaded[1].Items);
+    }
+
+    [Fact]
+    public void A_data_source_keeps_the_minimum_maximum_and_average_of_its_values()
+    {
+        var source = new DashboardItemDataSource { PID_Id = 0x0D };
+        Assert.Equal("-", source.MinText);
+        foreach (var v in new[] { 50d, 120, double.NaN, 30 })
+            source.LastChangedFloatValue = v;
+        Assert.Equal((30d, 120d), (source.ActualMinFloatValue, source.ActualMaxFloatValue));
+        Assert.Equal(Math.Round(200d / 3, 2).ToString(System.Globalization.CultureInfo.CurrentCulture), source.AvgText);
+        Assert.Equal("km/h", source.MainYAxisUnits);
+    }
+}
