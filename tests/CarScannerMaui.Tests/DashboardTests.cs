@@ -1,5 +1,6 @@
 using CarScannerMaui.Controls;
 using CarScannerMaui.Dashboard;
+using CarScannerMaui.Dashboard.DashboardPageTemplates;
 using CarScannerMaui.Dashboard.Models;
 using Microsoft.Maui.Graphics;
 
@@ -56,5 +57,39 @@ public class DashboardTests
         Assert.Equal((30d, 120d), (source.ActualMinFloatValue, source.ActualMaxFloatValue));
         Assert.Equal(Math.Round(200d / 3, 2).ToString(System.Globalization.CultureInfo.CurrentCulture), source.AvgText);
         Assert.Equal("km/h", source.MainYAxisUnits);
+    }
+
+    [Fact]
+    public void A_layout_arranges_its_slots_per_orientation()
+    {
+        var page = BaseDashboardPage.Create(new DashboardPageModel { DashboardType = DashboardTypes.BigTop, ItemsCount = 3 });
+        Assert.IsType<Dash_1big2small>(page);
+
+        page.Rotate(vertical: true);     // the big tile on top, two below
+        Assert.Equal([(0, 0, 1, 2), (1, 0, 1, 1), (1, 1, 1, 1)], Enumerable.Range(0, 3).Select(i => page.Slots[i]));
+        page.Rotate(vertical: false);    // the big tile on the left, two on the right
+        Assert.Equal([(0, 0, 2, 1), (0, 1, 1, 1), (1, 1, 1, 1)], Enumerable.Range(0, 3).Select(i => page.Slots[i]));
+
+        // Two layouts share Vertical3x3 with 9 slots: the saved layout class picks the right one.
+        Assert.IsType<Dash_3x3>(BaseDashboardPage.Create(new Dash_3x3().ToModel()));
+
+        // Every layout gives each slot its own cells inside its grid, in both orientations.
+        foreach (var type in BaseDashboardPage.Templates)
+            foreach (var vertical in new[] { true, false })
+            {
+                var layout = (BaseDashboardPage)Activator.CreateInstance(type, true)!;
+                layout.Rotate(vertical);
+                var cells = new HashSet<(int, int)>();
+                for (int i = 0; i < layout.ItemsCount; i++)
+                {
+                    var (row, col, rows, cols) = layout.Slots[i];
+                    for (int r = row; r < row + rows; r++)
+                        for (int c = col; c < col + cols; c++)
+                        {
+                            Assert.True(r < layout.RowDefinitions.Count && c < layout.ColumnDefinitions.Count, $"{type.Name} slot {i}");
+                            Assert.True(cells.Add((r, c)), $"{type.Name} slot {i} overlaps");
+                        }
+                }
+            }
     }
 }

@@ -4,11 +4,7 @@ using System.Collections.ObjectModel;
 using CarScannerMaui;
 using CarScannerMaui.Dashboard;
 using CarScannerMaui.Dashboard.Models;
-using CarScannerMaui.Dashboard.ViewModels;
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.Views;
-using CarScannerMaui.Resources.Strings;
-using CarScannerMaui.Services;
 using MR.Gestures;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
@@ -20,55 +16,73 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
     /// Every template derives from this grid and overrides ItemsCount, DashboardType, PreviewFile
     /// and both rotate methods.
     /// </summary>
-    public abstract class BaseDashboardPage : MR.Gestures.Grid
+    public abstract partial class BaseDashboardPage : MR.Gestures.Grid
     {
         private EventHandler pageLoaded;
         private DashboardPageModel pageModel;
         private bool isVertical;
         private int itemsCount;
         private bool wasLoaded;
-        public List<DashboardItemViewModel> ItemsModels;
-        /// <summary>
-        /// Changes to ViewsItems raise CollectionChanged for anything bound to it. Changes to
-        /// ItemsModels, a plain List, raise nothing.
-        /// </summary>
-        public ObservableCollection<BaseDashboardItemView> ViewsItems;
         private bool _EditMode;
         private readonly string previewFile;
         private BaseDashboardPage.GestureModes gestureMode;
         private readonly DashboardTypes dashboardType;
-        private BaseDashboardItemView itemForSwap;
         private int _PageIndex;
 
         public string Title
         {
-            set
-            {
-            }
+            get => PageModel.Title;
+            set => PageModel.Title = value;
         }
 
         protected BaseDashboardPage() : base()
         {
+            PageModel = new DashboardPageModel { Items = [] };
+            RowSpacing = 4;
+            ColumnSpacing = 4;
+            SizeChanged += BaseDashboardPage_SizeChanged;
         }
 
         public event EventHandler PageLoaded
         {
             add
             {
+                pageLoaded += value;
             }
             remove
             {
+                pageLoaded -= value;
             }
         }
 
         protected virtual void OnPageLoaded()
         {
+            pageLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public DashboardPageModel PageModel { get; protected set; }
 
+        /// <summary>The slot each tile index sits in (row, column, spans) in the current orientation.</summary>
+        public IReadOnlyDictionary<int, (int Row, int Column, int RowSpan, int ColumnSpan)> Slots => slots;
+
+        private readonly Dictionary<int, (int Row, int Column, int RowSpan, int ColumnSpan)> slots = [];
+
+        public bool IsVertical => isVertical;
+
         private void BaseDashboardPage_SizeChanged(object sender, EventArgs e)
         {
+            if (Width <= 0 || Height <= 0)
+                return;
+            Rotate(Height > Width);
+        }
+
+        /// <summary>Arranges the slots for portrait (vertical) or landscape.</summary>
+        public void Rotate(bool vertical)
+        {
+            isVertical = vertical;
+            slots.Clear();
+            if (vertical) RotateVertical();
+            else RotateHorizontal();
         }
 
         /// <summary>
@@ -79,9 +93,8 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         public bool WasLoaded
         {
-            set
-            {
-            }
+            get => wasLoaded;
+            set => wasLoaded = value;
         }
 
         protected virtual void RotateHorizontal()
@@ -94,10 +107,27 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         public virtual void SetItemPosition(int ItemIdx, int row, int col, int rowSpan, int colSpan)
         {
+            slots[ItemIdx] = (row, col, rowSpan, colSpan);
+            if (ItemIdx < Children.Count && Children[ItemIdx] is BindableObject view)
+            {
+                Microsoft.Maui.Controls.Grid.SetRow(view, row);
+                Microsoft.Maui.Controls.Grid.SetColumn(view, col);
+                Microsoft.Maui.Controls.Grid.SetRowSpan(view, rowSpan);
+                Microsoft.Maui.Controls.Grid.SetColumnSpan(view, colSpan);
+            }
         }
 
         public virtual void SetItemPosition(int ItemIdx, int row, int col)
         {
+            SetItemPosition(ItemIdx, row, col, 1, 1);
+        }
+
+        /// <summary>A rows × columns table of equal cells, filled row by row.</summary>
+        protected void SetUniformGrid(int rows, int columns)
+        {
+            SetRowsAndColumns(rows, columns);
+            for (int i = 0; i < ItemsCount && i < rows * columns; i++)
+                SetItemPosition(i, i / columns, i % columns);
         }
 
         /// <summary>
@@ -106,20 +136,24 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         protected void SetRowsAndColumns(int rows, int columns)
         {
+            RowDefinitions.Clear();
+            ColumnDefinitions.Clear();
+            for (int i = 0; i < rows; i++)
+                RowDefinitions.Add(new RowDefinition(GridLength.Star));
+            for (int i = 0; i < columns; i++)
+                ColumnDefinitions.Add(new ColumnDefinition(GridLength.Star));
         }
 
         public bool EditMode
         {
-            set
-            {
-            }
+            get => _EditMode;
+            set => _EditMode = value;
         }
 
         public bool UpdateInBackground
         {
-            set
-            {
-            }
+            get => PageModel.UpdateInBackground;
+            set => PageModel.UpdateInBackground = value;
         }
 
         /// <summary>
@@ -130,17 +164,29 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         protected override void OnParentSet()
         {
+            base.OnParentSet();
+            if (Parent == null || WasLoaded)
+                return;
+            LoadControls();
+            WasLoaded = true;
+            OnPageLoaded();
         }
 
+        /// <summary>Creates the page's tiles (one per slot) and places them.</summary>
         public virtual void LoadControls()
         {
+            LoadViews();
+            Rotate(Height > Width && Width > 0 || isVertical);
         }
+
+        partial void LoadViews();
+
+        partial void ClearViews();
 
         public BaseDashboardPage.GestureModes GestureMode
         {
-            set
-            {
-            }
+            get => gestureMode;
+            set => gestureMode = value;
         }
 
         /// <summary>
@@ -150,20 +196,10 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         public virtual DashboardTypes DashboardType { get; }
 
-        /// <summary>
-        /// async void means callers cannot await it, and an exception it throws goes to the
-        /// synchronization context rather than back to the caller.
-        /// </summary>
-        internal async void StartItemSwap(BaseDashboardItemView dashItemView)
-        {
-        }
-
-        private void _targetDashItem_TappedForSwap(object sender, TapEventArgs e)
-        {
-        }
-
         public virtual void ReloadControls()
         {
+            ClearResources();
+            LoadControls();
         }
 
         /// <summary>
@@ -172,26 +208,64 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         public static void Swap<T>(IList<T> list, int index1, int index2)
         {
+            (list[index1], list[index2]) = (list[index2], list[index1]);
         }
 
         internal virtual void ClearResources()
         {
+            ClearViews();
+            Children.Clear();
         }
 
         public int PageIndex
         {
-            set
-            {
-            }
+            get => _PageIndex;
+            set => _PageIndex = value;
         }
 
-        public int PageIndexPlusOne { get; }
+        public int PageIndexPlusOne => PageIndex + 1;
 
         public CarPlayDashboardStyle CarPlayStyle
         {
-            set
-            {
-            }
+            get => PageModel.CarPlayStyle;
+            set => PageModel.CarPlayStyle = value;
+        }
+
+        /// <summary>The page as it is saved: its layout, title and tiles.</summary>
+        public BaseDashboardPage DashboardContent => this;
+
+        public DashboardPageModel ToModel()
+        {
+            PageModel.DashboardType = DashboardType;
+            PageModel.ItemsCount = ItemsCount;
+            PageModel.Template = GetType().Name;
+            return PageModel;
+        }
+
+        /// <summary>The layouts, by class name.</summary>
+        public static IReadOnlyList<Type> Templates { get; } = typeof(BaseDashboardPage).Assembly.GetTypes()
+            .Where(t => t.IsSubclassOf(typeof(BaseDashboardPage)) && !t.IsAbstract)
+            .OrderBy(t => t.Name)
+            .ToList();
+
+        /// <summary>
+        /// The layout a saved page model names (its template, else the first layout of its type and slot count),
+        /// holding that model.
+        /// </summary>
+        public static BaseDashboardPage Create(DashboardPageModel model)
+        {
+            var type = Templates.FirstOrDefault(t => t.Name == model.Template);
+            BaseDashboardPage page;
+            if (type != null)
+                page = (BaseDashboardPage)Activator.CreateInstance(type, true)!;
+            else
+                page = Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!)
+                    .FirstOrDefault(p => p.DashboardType == model.DashboardType && p.ItemsCount == model.ItemsCount)
+                    ?? Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!).First(p => p.DashboardType == model.DashboardType);
+            model.Items ??= [];
+            page.PageModel = model;
+            page.ToModel();
+            return page;
         }
 
         /// <summary>

@@ -1,6 +1,4 @@
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.Views;
 
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
@@ -30,10 +28,18 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         protected override void RotateVertical()
         {
+            SetRowsAndColumns(2, 2);
+            SetItemPosition(0, 0, 0, 1, 2);
+            SetItemPosition(1, 1, 0);
+            SetItemPosition(2, 1, 1);
         }
 
         protected override void RotateHorizontal()
         {
+            SetRowsAndColumns(2, 2);
+            SetItemPosition(0, 0, 0, 2, 1);
+            SetItemPosition(1, 0, 1);
+            SetItemPosition(2, 1, 1);
         }
 
         public override string PreviewFile

@@ -1,6 +1,4 @@
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.Views;
 
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
@@ -39,10 +37,22 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         protected override void RotateVertical()
         {
+            SetRowsAndColumns(3, 2);
+            SetItemPosition(0, 0, 0, 1, 2);
+            SetItemPosition(1, 1, 0);
+            SetItemPosition(2, 1, 1);
+            SetItemPosition(3, 2, 0);
+            SetItemPosition(4, 2, 1);
         }
 
         protected override void RotateHorizontal()
         {
+            SetRowsAndColumns(2, 3);
+            SetItemPosition(0, 0, 0, 2, 1);
+            SetItemPosition(1, 0, 1);
+            SetItemPosition(2, 0, 2);
+            SetItemPosition(3, 1, 1);
+            SetItemPosition(4, 1, 2);
         }
 
         public Dash_1big4small_top() : base()

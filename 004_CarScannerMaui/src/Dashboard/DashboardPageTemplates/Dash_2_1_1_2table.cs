@@ -1,6 +1,4 @@
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.Views;
 
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
@@ -39,10 +37,24 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         protected override void RotateVertical()
         {
+            SetRowsAndColumns(4, 2);
+            SetItemPosition(0, 0, 0);
+            SetItemPosition(1, 0, 1);
+            SetItemPosition(2, 1, 0, 1, 2);
+            SetItemPosition(3, 2, 0, 1, 2);
+            SetItemPosition(4, 3, 0);
+            SetItemPosition(5, 3, 1);
         }
 
         protected override void RotateHorizontal()
         {
+            SetRowsAndColumns(2, 4);
+            SetItemPosition(0, 0, 0);
+            SetItemPosition(1, 1, 0);
+            SetItemPosition(2, 0, 1, 2, 1);
+            SetItemPosition(3, 0, 2, 2, 1);
+            SetItemPosition(4, 0, 3);
+            SetItemPosition(5, 1, 3);
         }
 
         public Dash_2_1_1_2table() : base()

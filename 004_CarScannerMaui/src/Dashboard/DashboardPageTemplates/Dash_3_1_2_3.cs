@@ -1,12 +1,10 @@
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.Views;
 
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This shares Vertical3x3 and an ItemsCount of 9 with Dash_3x3, so neither member
-    /// distinguishes the two.
+    /// This shares Vertical3x3 and an ItemsCount of 9 with Dash_3x3; a saved page names its layout
+    /// class (DashboardPageModel.Template) to tell the two apart.
     /// </summary>
     internal class Dash_3_1_2_3 : BaseDashboardPage
     {
@@ -39,10 +37,30 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         protected override void RotateVertical()
         {
+            SetRowsAndColumns(4, 6);
+            SetItemPosition(0, 0, 0, 1, 2);
+            SetItemPosition(1, 0, 2, 1, 2);
+            SetItemPosition(2, 0, 4, 1, 2);
+            SetItemPosition(3, 1, 0, 1, 6);
+            SetItemPosition(4, 2, 0, 1, 3);
+            SetItemPosition(5, 2, 3, 1, 3);
+            SetItemPosition(6, 3, 0, 1, 2);
+            SetItemPosition(7, 3, 2, 1, 2);
+            SetItemPosition(8, 3, 4, 1, 2);
         }
 
         protected override void RotateHorizontal()
         {
+            SetRowsAndColumns(6, 4);
+            SetItemPosition(0, 0, 0, 2, 1);
+            SetItemPosition(1, 2, 0, 2, 1);
+            SetItemPosition(2, 4, 0, 2, 1);
+            SetItemPosition(3, 0, 1, 6, 1);
+            SetItemPosition(4, 0, 2, 3, 1);
+            SetItemPosition(5, 3, 2, 3, 1);
+            SetItemPosition(6, 0, 3, 2, 1);
+            SetItemPosition(7, 2, 3, 2, 1);
+            SetItemPosition(8, 4, 3, 2, 1);
         }
 
         public Dash_3_1_2_3() : base()

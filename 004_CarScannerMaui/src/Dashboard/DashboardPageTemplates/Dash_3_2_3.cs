@@ -1,11 +1,9 @@
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.Views;
 
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This is the only template shown that returns Horizontal3x3.
+    /// This is the only template shown that returns Horizontal3x3: three tiles, two, three.
     /// </summary>
     internal class Dash_3_2_3 : BaseDashboardPage
     {
@@ -29,7 +27,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         {
             get
             {
-                return 9;
+                return 8;
             }
         }
 
@@ -38,10 +36,28 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         protected override void RotateVertical()
         {
+            SetRowsAndColumns(3, 6);
+            SetItemPosition(0, 0, 0, 1, 2);
+            SetItemPosition(1, 0, 2, 1, 2);
+            SetItemPosition(2, 0, 4, 1, 2);
+            SetItemPosition(3, 1, 0, 1, 3);
+            SetItemPosition(4, 1, 3, 1, 3);
+            SetItemPosition(5, 2, 0, 1, 2);
+            SetItemPosition(6, 2, 2, 1, 2);
+            SetItemPosition(7, 2, 4, 1, 2);
         }
 
         protected override void RotateHorizontal()
         {
+            SetRowsAndColumns(6, 3);
+            SetItemPosition(0, 0, 0, 2, 1);
+            SetItemPosition(1, 2, 0, 2, 1);
+            SetItemPosition(2, 4, 0, 2, 1);
+            SetItemPosition(3, 0, 1, 3, 1);
+            SetItemPosition(4, 3, 1, 3, 1);
+            SetItemPosition(5, 0, 2, 2, 1);
+            SetItemPosition(6, 2, 2, 2, 1);
+            SetItemPosition(7, 4, 2, 2, 1);
         }
 
         public Dash_3_2_3() : base()

@@ -1,6 +1,4 @@
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.Views;
 
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
@@ -42,10 +40,12 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         protected override void RotateVertical()
         {
+            SetUniformGrid(3, 1);
         }
 
         protected override void RotateHorizontal()
         {
+            SetUniformGrid(1, 3);
         }
     }
 }

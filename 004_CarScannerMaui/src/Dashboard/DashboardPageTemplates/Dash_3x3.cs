@@ -1,12 +1,10 @@
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.Views;
 
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This shares Vertical3x3 and an ItemsCount of 9 with Dash_3_1_2_3, so neither member
-    /// distinguishes the two.
+    /// This shares Vertical3x3 and an ItemsCount of 9 with Dash_3_1_2_3; a saved page names its layout
+    /// class (DashboardPageModel.Template) to tell the two apart.
     /// </summary>
     internal class Dash_3x3 : BaseDashboardPage
     {
@@ -39,10 +37,12 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         /// </summary>
         protected override void RotateVertical()
         {
+            SetUniformGrid(3, 3);
         }
 
         protected override void RotateHorizontal()
         {
+            SetUniformGrid(3, 3);
         }
 
         public Dash_3x3() : base()

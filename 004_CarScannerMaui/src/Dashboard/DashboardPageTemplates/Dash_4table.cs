@@ -13,10 +13,12 @@ public class Dash_4table : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(2, 2);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(2, 2);
     }
 
     public Dash_4table() : base()

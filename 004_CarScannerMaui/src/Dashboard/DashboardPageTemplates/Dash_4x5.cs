@@ -13,10 +13,12 @@ internal class Dash_4x5 : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(5, 4);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(4, 5);
     }
 
     public Dash_4x5() : base()

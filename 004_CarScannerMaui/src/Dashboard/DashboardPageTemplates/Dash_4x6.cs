@@ -13,10 +13,12 @@ internal class Dash_4x6 : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(6, 4);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(4, 6);
     }
 
     public Dash_4x6() : base()

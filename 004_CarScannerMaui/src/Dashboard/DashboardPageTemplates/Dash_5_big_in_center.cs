@@ -19,9 +19,21 @@ public class Dash_5_big_in_center : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetRowsAndColumns(3, 2);
+        SetItemPosition(0, 0, 0);
+        SetItemPosition(1, 0, 1);
+        SetItemPosition(2, 1, 0, 1, 2);
+        SetItemPosition(3, 2, 0);
+        SetItemPosition(4, 2, 1);
     }
 
     protected override void RotateHorizontal()
     {
+        SetRowsAndColumns(2, 3);
+        SetItemPosition(0, 0, 0);
+        SetItemPosition(1, 1, 0);
+        SetItemPosition(2, 0, 1, 2, 1);
+        SetItemPosition(3, 0, 2);
+        SetItemPosition(4, 1, 2);
     }
 }

@@ -13,10 +13,12 @@ public class Dash_5vertical : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(5, 1);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(1, 5);
     }
 
     public Dash_5vertical() : base()

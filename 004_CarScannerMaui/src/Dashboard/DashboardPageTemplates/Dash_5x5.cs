@@ -13,10 +13,12 @@ internal class Dash_5x5 : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(5, 5);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(5, 5);
     }
 
     public Dash_5x5() : base()

@@ -13,10 +13,12 @@ public class Dash_6table : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(3, 2);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(2, 3);
     }
 
     public Dash_6table() : base()

@@ -13,10 +13,12 @@ internal class Dash_6x5 : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(6, 5);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(5, 6);
     }
 
     public Dash_6x5() : base()

@@ -13,10 +13,12 @@ internal class Dash_8vertical : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(8, 1);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(1, 8);
     }
 
     public Dash_8vertical() : base()

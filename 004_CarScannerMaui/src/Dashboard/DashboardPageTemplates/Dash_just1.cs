@@ -1,4 +1,3 @@
-using CarScannerMaui.Classes;
 using CarScannerMaui.Controls;
 using CarScannerMaui.Dashboard;
 
@@ -17,10 +16,12 @@ public class Dash_just1 : BaseDashboardPage
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(1, 1);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(1, 1);
     }
 
     /// <summary>

@@ -1,13 +1,11 @@
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
-using CarScannerMaui.Models;
 
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates;
 
 /// <summary>
-/// Dashboard template with 30 item slots; both rotation overrides are empty, so orientation changes
-/// leave this layout unchanged.
+/// Dashboard template with two item slots, one above the other in portrait and side by side in landscape.
 /// </summary>
 public class Dash_just2 : BaseDashboardPage
 {
@@ -16,14 +14,16 @@ public class Dash_just2 : BaseDashboardPage
     }
 
     public override string PreviewFile => "layout_preview_2.jpg";
-    public override int ItemsCount => 30;
+    public override int ItemsCount => 2;
     public override DashboardTypes DashboardType => DashboardTypes.DashType_just2;
 
     protected override void RotateVertical()
     {
+        SetUniformGrid(2, 1);
     }
 
     protected override void RotateHorizontal()
     {
+        SetUniformGrid(1, 2);
     }
 }

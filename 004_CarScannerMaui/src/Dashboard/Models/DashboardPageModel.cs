@@ -96,6 +96,9 @@ namespace CarScannerMaui.Dashboard.Models
         {
         }
 
+        /// <summary>The layout class (Dash_*) of the page: a few layouts share a DashboardType and slot count.</summary>
+        public string Template { get; set; } = "";
+
         /// <summary>The model as it is saved.</summary>
         public DashboardPageModel GetModel() => this;
     }
