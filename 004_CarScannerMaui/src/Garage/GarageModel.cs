@@ -16,6 +16,8 @@ public partial class GarageModel : INotifyPropertyChanged
 	public MyCar CurrentCar { set
 		{
 			_CurrentCar = value;
+			Profile.CurrentProfile ??= new Profile();
+			Profile.CurrentProfile.Car = value is null ? null : new ProfileCar(value);
 			foreach (MyCar car in Cars)
 			{
 				if (car == value)
@@ -419,6 +421,7 @@ public partial class GarageModel : INotifyPropertyChanged
                 (float)Math.Round(kml_city, 1, MidpointRounding.ToEven),
                 (float)Math.Round(l100_highway, 1, MidpointRounding.ToEven),
                 (float)Math.Round(kml_highway, 1, MidpointRounding.ToEven));
+            await WriteBackCircuits(cars_loaded[query_index]);
 
             query_index = query_index + 1;
 		}
@@ -440,6 +443,7 @@ public partial class GarageModel : INotifyPropertyChanged
                 0,
                 0,
                 0);
+            await WriteBackCircuits(cars_loaded[query_index]);
 
             query_index = query_index + 1;
         }
@@ -447,6 +451,15 @@ public partial class GarageModel : INotifyPropertyChanged
         this.Save();
 
         return true;
+    }
+
+    /// <summary>The edited consumption figures go to the database and to the listed car with that ID.</summary>
+    async Task WriteBackCircuits(MyCar edited)
+    {
+        await database.database.update_car(edited);
+        foreach (var c in Cars)
+            if (c.ID == edited.ID)
+                c.Circuits = edited.Circuits;
     }
 
     async Task<bool> CreateGraphicsForLoadedCar()

@@ -4,14 +4,14 @@ using System.ComponentModel;
 namespace CarScannerMaui.Garage
 {
     /// <summary>
-    /// Row of the "cars" table. Name and Year raise PropertyChanged so bound views refresh; Id and
+    /// Row of the "cars" table. Name and Year raise PropertyChanged so bound views refresh; ID and
     /// SettingsString change without notice.
     /// </summary>
     [Table("cars")]
-    public class MyCar : INotifyPropertyChanged
+    public partial class MyCar : INotifyPropertyChanged
     {
-        [PrimaryKey, Column("id")]
-        public long Id { get; set; }
+        [PrimaryKey, AutoIncrement, Column("id")]
+        public long ID { get; set; }
 
         private string _Name;
         [NotNull, Column("name")]

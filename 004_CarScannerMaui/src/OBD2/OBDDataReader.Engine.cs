@@ -343,6 +343,7 @@ public partial class OBDDataReader
         }
 
         request.RaiseResponseReceived(text);
+        ReplyHandedOn?.Invoke(request, text);
         if (!request.IsAtCommand && request.ElmError == null)
         {
             bool isCan = CurrentOBDProtocol?.IsCAN == true;
@@ -355,6 +356,7 @@ public partial class OBDDataReader
             if (sentCmd.Replace(" ", "") == "0100")
                 ParseECUHeaders("0100", text.Replace(" ", ""));
         }
+        RaiseStatusUpdate();
         PushDataToTerminalPage(text, request);
     }
 

@@ -121,7 +121,7 @@ namespace CarScannerMaui.OBD2
     }
 
     /// <summary>The reader as the profile tester drives it: status, reply and results-cleared events, raw messages.</summary>
-    public sealed class OBD2Scanner
+    public sealed partial class OBD2Scanner
     {
         public OBD2Scanner()
         {

@@ -144,7 +144,7 @@ internal static class ProfileSupportedPidsTester
 			lock (lock_object)
 			{
 				++current;
-				var new_progress = 100 * current / total;
+				var new_progress = 100 * current / Math.Max(1, total);
 				InProgress?.Report(new_progress);
 			}
 		}

@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 
 namespace CarScannerMaui.ProfilesV2;
 
-public class ProfileV2Model
+public partial class ProfileV2Model
 {
 	private readonly ProfileDatabaseV8 _db;
 	private readonly List<OBDReaderProfileV2> _legacyLoaded = [];
@@ -52,12 +52,12 @@ public class ProfileV2Model
 		_legacyLoaded.Clear();
 		string? brand_folder = null;
 		string? legacy_brand_folder = null;
-		if (File.Exists(ProfilesV2Browser.db_file_name))
+		if (Directory.Exists(ProfilesV2Browser.db_file_name))
 		{
 			brand_folder = ProfilesV2Browser.db_file_name;
 		}
 
-		if (File.Exists(ProfilesV2Browser.LegacyDatabasePath))
+		if (Directory.Exists(ProfilesV2Browser.LegacyDatabasePath))
 		{
 			legacy_brand_folder = ProfilesV2Browser.LegacyDatabasePath;
 		}
@@ -259,5 +259,10 @@ internal sealed class V8ProfileContractResolver : DefaultContractResolver
 			["wtmppid"] = nameof(OBDReaderProfileV2.Wtmppid),
 			["wmapospidb1"] = nameof(OBDReaderProfileV2.Wmapospidb1)
 		};
+
+	private static readonly Dictionary<string, string> JsonKeys = Keys.ToDictionary(k => k.Value, k => k.Key);
+
+	protected override string ResolvePropertyName(string propertyName) =>
+		JsonKeys.TryGetValue(propertyName, out var key) ? key : base.ResolvePropertyName(propertyName);
 }
 #endif

@@ -38,7 +38,7 @@ internal sealed class ProfileV8FileInfo
 	[JsonPropertyName("sha256")] public string Sha256 { get; [MethodImpl(MethodImplOptions.NoInlining)]set { field = value; } } = "";
 }
 
-internal static class ProfileV8UpdateService
+internal static partial class ProfileV8UpdateService
 {
 	private static readonly object StateLock = new();
 	private static readonly string[] EmbeddedFiles =

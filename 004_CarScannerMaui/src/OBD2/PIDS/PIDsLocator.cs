@@ -217,6 +217,7 @@ namespace CarScannerMaui.OBD2.PIDS
             foreach (var pid in supported)
                 if (PIDsLocator.Find("01" + pid.ToString("X2")) is { } sensor)
                     sensor.IsAvailable = true;
+            ProfilesV2.ProfileV2Model.RegisterSelectedProfileSensors();
             PIDsLocator.InitializeCalculated();
             SupportedPIDsChanged?.Invoke(null, EventArgs.Empty);
             return any;

@@ -1,0 +1,126 @@
+using CarScannerMaui.Garage;
+using CarScannerMaui.OBD2;
+using CarScannerMaui.OBD2.PIDS;
+using CarScannerMaui.ProfilesV2;
+using CarScannerMaui.Settings;
+
+namespace CarScannerMaui.Tests;
+
+/// <summary>
+/// Vehicle profiles (the shipped data set, the licence filter, the supported-sensors test against
+/// the ELM327 stand-in) and the garage (cars in SQLite, the consumption fix).
+/// </summary>
+[Collection("Shared settings store")]
+public class ProfilesAndGarageTests
+{
+    public ProfilesAndGarageTests()
+    {
+        AppEnvironment.Ensure();
+    }
+
+    [Fact]
+    public void Shipped_profiles_load_by_brand_and_a_profile_needing_a_licence_is_left_out()
+    {
+        var model = new ProfileV2Model();
+        Assert.Contains("Changan", model.GetBrands());
+        var paid = Path.Combine(ProfilesV2Browser.db_file_name, "Changan", "paid.json");
+        File.WriteAllText(paid, """{ "licence": "full", "profile": { "model": "UNI-K", "pids": [] } }""");
+        var custom = Path.Combine(ProfilesV2Browser.AppDataStorage, "Profiles", "mine.json");
+        File.WriteAllText(custom, """{ "brand": "Changan", "profile": { "model": "Mine", "pids": [] } }""");
+        try
+        {
+            var profiles = new ProfileV2Model().GetProfilesForBrand("Changan");
+
+            var cs75 = Assert.Single(profiles, p => p.Profile.ProfileModelName == "CS75 Plus");
+            Assert.Equal("Changan", cs75.ProfileBrandName);
+            Assert.Equal("CHANGAN.SPEED", cs75.Speed);
+            Assert.Contains("suv", cs75.Segments);
+            Assert.Equal(["22F40C", "22F40D", "22F405", "222B1F"], cs75.Profile.GetSupportedPIDs().Select(p => p.Request));
+            Assert.Contains(profiles, p => p.Profile.ProfileModelName == "Mine");
+            Assert.DoesNotContain(profiles, p => p.Profile.ProfileModelName == "UNI-K");
+        }
+        finally
+        {
+            File.Delete(paid);
+            File.Delete(custom);
+        }
+    }
+
+    [Fact]
+    public async Task The_supported_sensors_test_reads_each_profile_sensor_from_the_car()
+    {
+        using var emulator = new Elm327.Emulator();
+        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        var reader = OBDDataReader.Instance;
+        try
+        {
+            reader.StartReadingData();
+            ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+            var profile = new ProfileV2Model().GetProfilesForBrand("Changan").Single(p => p.Profile.ProfileModelName == "CS75 Plus");
+            var sensors = ProfileV2Model.SelectProfile(profile);
+            Assert.All(sensors, s => Assert.Contains(s, PIDsLocator.CustomPIDs));
+            var progress = new List<int>();
+
+            await ProfileSupportedPidsTester.InternalTest(profile.Profile, new OBD2Scanner(), this, CancellationToken.None,
+                InProgress: new Progress<int>(progress.Add));
+
+            Assert.InRange(sensors.Single(s => s.ShortName == "CHANGAN.RPM").Value, 500, 8000);
+            Assert.NotNull(sensors.Single(s => s.ShortName == "CHANGAN.COOLANT").FloatValue);
+            Assert.Null(sensors.Single(s => s.ShortName == "CHANGAN.WASTEGATE").FloatValue);
+            ReaderEnvironment.WaitFor(() => progress.Count > 0);
+        }
+        finally
+        {
+            reader.StopReadingData();
+            ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        }
+    }
+
+    private static async Task<GarageModel> EmptyGarage()
+    {
+        foreach (var car in await Garage.database.database.get_cars())
+            await Garage.database.database.delete_car(car);
+        var garage = new GarageModel();
+        await garage.Load();
+        return garage;
+    }
+
+    [Fact]
+    public async Task Cars_are_added_selected_renamed_and_deleted_and_the_database_keeps_them()
+    {
+        var garage = await EmptyGarage();
+        await garage.AddNewCar("First", 2015);
+        await garage.AddNewCar("Second", 2020);
+        garage.CurrentCar = garage.Cars[1];
+        garage.Cars[1].Name = "Renamed";
+        garage.Save();
+
+        var reloaded = new GarageModel();
+        await reloaded.Load();
+        Assert.Equal(["First", "Renamed"], reloaded.Cars.Select(c => c.Name));
+        Assert.True(reloaded.Cars[1].IsSelected);
+        Assert.Equal(reloaded.Cars[1].ID, Profile.CurrentProfile!.Car!.Id);
+
+        var message = await reloaded.DeleteCurrentCar();
+        reloaded.Save();
+        Assert.StartsWith("The car Renamed has been deleted", message);
+        var after = new GarageModel();
+        await after.Load();
+        Assert.True(Assert.Single(after.Cars).IsSelected);
+    }
+
+    [Fact]
+    public async Task The_consumption_fix_is_written_back_to_the_database()
+    {
+        var garage = await EmptyGarage();
+        await garage.AddNewCar("Car", 2018);
+
+        await garage.FixConsumptionValues(250);
+
+        var stored = Assert.Single(await Garage.database.database.get_cars());
+        Assert.Contains("\"cir_city\":{\"done\":true", stored.Circuits);
+        Assert.Equal(stored.Circuits, garage.Cars[0].Circuits);
+        await garage.CleanOldConsumptionValues();
+        Assert.Contains("\"done\":false", Assert.Single(await Garage.database.database.get_cars()).Circuits);
+    }
+}
