@@ -372,6 +372,8 @@ public partial class OBDDataReader
         }
         // The text last: whoever waits for the reply finds the decoded messages handled.
         request.RaiseResponseReceived(text);
+        ReplyHandedOn?.Invoke(request, text);
+        RaiseStatusUpdate();
         PushDataToTerminalPage(text, request);
     }
 
