@@ -599,7 +599,7 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
                 var rightShift = (TimeSpan.FromSeconds(_visibleMaxX * prec) - (timeSource.Last().timeFromStart - start));
 
                 var left = start + leftShift;
-                var right = start - rightShift;
+                var right = start + rightShift;
 
                 var filterInterpolated = _selectedInterpolation;
 

@@ -41,7 +41,8 @@ public static class TripRecorderFeed
 
     private static OBDRequest Request(string cmd)
     {
-        var request = new OBDRequest(cmd) { MAX_TRY_COUNT = 1 };
+        // The app's own (statically generated) requests: the terminal does not echo them.
+        var request = new OBDRequest(cmd) { MAX_TRY_COUNT = 1, IsStaticallyGenerated = true };
         request.ResponseDecoded += (r, data, ok, _) => { if (ok) OnReply(r.RequestCMD, data); };
         request.ResponseReceived += (r, _) => { if (r.RequestCMD == "0110") _pendingSince = 0; };
         return request;
