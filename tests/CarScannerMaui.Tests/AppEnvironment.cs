@@ -2,6 +2,9 @@ using CarScannerMaui;
 using LocalizationResourceManager.Maui;
 using Microsoft.Maui.Hosting;
 
+// The app has one reader, one settings store and one host: the tests take turns with them.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CarScannerMaui.Tests;
 
 /// <summary>

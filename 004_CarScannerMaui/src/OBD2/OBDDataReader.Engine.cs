@@ -384,7 +384,10 @@ public partial class OBDDataReader
         ELMStatus = ELMState.Stopped;
         SetELM327_LastSentHeader(null);
         if (reason == DisconnectReason.UserRequested)
+        {
             SetRunning(false, "Disconnect " + reason);
+            CommandQueue.Clear(); // what was asked of this session is not sent to the next one
+        }
         Connection?.Close();
     }
 }
