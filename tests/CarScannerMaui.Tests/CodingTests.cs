@@ -260,4 +260,36 @@ public class CodingTests : IDisposable
         Assert.Equal("0096", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A10)!));
         interval.PendingValue = null;
     }
+
+    [Fact]
+    public void The_gateway_installation_list_marks_fitted_units_that_do_not_answer()
+    {
+        var groups = MQBAdaptationService.GetGroups();
+        var modules = ((ModuleListInfo)MQBAdaptationService.GetGateway(groups)!).ModuleList!.Modules!;
+        var cluster = modules.Single(m => m.Address == 0x17);
+        Assert.Equal(("FULLY_EQUIPPED", "YES"), (cluster.ExpectedToBeFitted, cluster.FittedAndCommunicating));
+        Assert.Equal("CA714-0100", cluster.IdentificationString);
+        var steering = modules.Single(m => m.Address == 0x44);
+        Assert.Equal(("FULLY_EQUIPPED", "NO"), (steering.ExpectedToBeFitted, steering.FittedAndCommunicating));
+        Assert.True(MQBAdaptationService.IsPaired(MQBAdaptationService.GetDashboard(groups)!));
+    }
+
+    [Fact]
+    public async Task A_backup_of_the_adaptations_is_restored_from_the_backup_page()
+    {
+        var path = await MQBAdaptationService.CreateBackupAsync();
+        var interval = MQBAdaptationService.Channels.Single(c => c.Name == "ServiceIntervalDistance");
+        interval.PendingValue = [0x01, 0x2C];
+        Assert.Equal("OK", MQBAdaptationService.DoAdaptation(interval.Name!, "20103", ""));
+        Assert.Equal("012C", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A10)!));
+
+        MQBAdaptationService.LoginCode = "20103";
+        var page = new CodingBackupPage();
+        Call(page, "ContentPage_Loaded");
+        Assert.Contains(path, (IEnumerable<string>)Named<CollectionView>(page, "backupsList").ItemsSource);
+        page.GetType().GetMethod("item_Tapped", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [page, new TappedEventArgs(path)]);
+        Call(page, "btnRestore_Tapped");
+        ReaderEnvironment.WaitFor(() => Named<Label>(page, "lbLog").Text?.Contains("ServiceIntervalDistance: OK") == true, 15000);
+        Assert.Equal("0096", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A10)!));
+    }
 }

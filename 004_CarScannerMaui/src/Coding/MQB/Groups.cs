@@ -205,3 +205,44 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
         private static string Ascii(byte[]? data) => data == null ? "" : Encoding.ASCII.GetString(data).TrimEnd('\0', ' ');
     }
 }
+
+namespace CarScannerMaui.Coding.MQB.Adaptations
+{
+    public static partial class MQBAdaptationService
+    {
+        /// <summary>The backup files, newest first.</summary>
+        public static List<string> GetBackups() =>
+            Directory.Exists(BackupFolder) ? [.. Directory.GetFiles(BackupFolder, "adaptations_*.json").OrderDescending()] : [];
+
+        /// <summary>Writes every channel value of a backup back with the login code; one line per channel ("name: OK" or what failed).</summary>
+        public static List<string> RestoreBackup(string path, string password)
+        {
+            var entries = JsonConvert.DeserializeObject<List<BackupEntry>>(File.ReadAllText(path)) ?? [];
+            var results = new List<string>();
+            foreach (var entry in entries.Where(e => !string.IsNullOrEmpty(e.Value)))
+            {
+                var channel = channels.FirstOrDefault(c => c.Header == entry.Header && c.Name == entry.Name);
+                if (channel == null)
+                {
+                    results.Add($"{entry.Name}: unknown channel");
+                    continue;
+                }
+                channel.PendingValue = Convert.FromHexString(entry.Value!);
+                var result = DoAdaptation(channel.Name!, password, "");
+                channel.PendingValue = null;
+                channel.Initialize();
+                results.Add($"{channel.Name}: {result}");
+            }
+            return results;
+        }
+
+        private sealed class BackupEntry
+        {
+            public string? Header { get; set; }
+
+            public string? Name { get; set; }
+
+            public string? Value { get; set; }
+        }
+    }
+}
