@@ -137,3 +137,14 @@ namespace CarScannerMaui.Coding
         public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => throw new NotSupportedException();
     }
 }
+
+namespace CarScannerMaui
+{
+    /// <summary>The coding platforms a vehicle profile supports.</summary>
+    [Flags]
+    public enum CodingPlatform
+    {
+        None = 0,
+        VAG_UDS = 1,
+    }
+}

@@ -127,40 +127,6 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
         private void Changed([CallerMemberName] string? name = null) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
     }
 
-    /// <summary>A unit's channels and options as the coding list and the service procedure pages share them.</summary>
-    public sealed class CodingListModel
-    {
-        public ObservableCollection<ICodingContainer> Containers { get; } = [];
-
-        public ObservableCollection<ICodingContainer> SelectedContainers { get; } = [];
-
-        public List<AdaptationOption> AdaptationOptions { get; } = [];
-
-        /// <summary>The login code the adaptation uses.</summary>
-        public string Password { get; set; } = "";
-
-        /// <summary>Gets the message of a failed unlock.</summary>
-        [JsonIgnore]
-        public Action<string>? IsUnlock { get; set; }
-
-        public string? MessageError { get; set; }
-
-        public void CopyFrom(CodingListModel other)
-        {
-            Containers.Clear();
-            foreach (var c in other.Containers)
-                Containers.Add(c);
-            SelectedContainers.Clear();
-            foreach (var c in other.SelectedContainers)
-                SelectedContainers.Add(c);
-            AdaptationOptions.Clear();
-            AdaptationOptions.AddRange(other.AdaptationOptions);
-            Password = other.Password;
-            IsUnlock = other.IsUnlock;
-            MessageError = other.MessageError;
-        }
-    }
-
     /// <summary>
     /// The adaptation channels of the units the coding pages know and the requests that read,
     /// unlock and write them. The instrument cluster (714) holds the service interval (2A10, km /
@@ -284,5 +250,44 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
         public string NewValue => Container is AdaptationChannel channel ? channel.ValueText : "";
 
         public ICodingContainer Container { get; }
+    }
+}
+
+namespace CarScannerMaui.Coding
+{
+    using CarScannerMaui.Coding.MQB.Adaptations;
+
+    /// <summary>A unit's channels and options as the coding list and the service procedure pages share them.</summary>
+    public sealed class CodingListModel
+    {
+        public ObservableCollection<ICodingContainer> Containers { get; } = [];
+
+        public ObservableCollection<ICodingContainer> SelectedContainers { get; } = [];
+
+        public List<AdaptationOption> AdaptationOptions { get; } = [];
+
+        /// <summary>The login code the adaptation uses.</summary>
+        public string Password { get; set; } = "";
+
+        /// <summary>Gets the message of a failed unlock.</summary>
+        [JsonIgnore]
+        public Action<string>? IsUnlock { get; set; }
+
+        public string? MessageError { get; set; }
+
+        public void CopyFrom(CodingListModel other)
+        {
+            Containers.Clear();
+            foreach (var c in other.Containers)
+                Containers.Add(c);
+            SelectedContainers.Clear();
+            foreach (var c in other.SelectedContainers)
+                SelectedContainers.Add(c);
+            AdaptationOptions.Clear();
+            AdaptationOptions.AddRange(other.AdaptationOptions);
+            Password = other.Password;
+            IsUnlock = other.IsUnlock;
+            MessageError = other.MessageError;
+        }
     }
 }
