@@ -120,8 +120,10 @@ public class CodingTests : IDisposable
         var status = Named<Label>(page, "lbStatus");
         status.Text = "";
         Call(page, "btnSaveState_Clicked");
-        // The write lands; the adapter then falls silent during the login's one-second delay.
+        // The write lands and is answered; the adapter then falls silent during the login's
+        // one-second delay.
         ReaderEnvironment.WaitFor(() => TransmissionCoding[4] == 0x01);
+        Thread.Sleep(300);
         emulator.Stop();
         ReaderEnvironment.WaitFor(() => !string.IsNullOrEmpty(status.Text), 15000);
         Assert.StartsWith(AppResources.ResourceManager.GetString("coding_progress_DataRejected")!, status.Text);
