@@ -13,20 +13,18 @@ namespace CarScannerMaui.Common.Services.AdService.Banner
     /// </summary>
     public sealed class BannerAdService : IDisposable
     {
-        private readonly View mainContainer;
         private readonly Action<bool> showAdContainer;
-        private readonly Action needTimeManagementDownload;
-        private readonly bool showCarManagerEhance;
         private IAdmobView? banner;
         private EventHandler? loaded;
         private EventHandler<string>? failed;
 
+        /// <summary>
+        /// showAdContainer shows or hides the slot. The time-management offer (needTimeManagementDownload,
+        /// showCarManagerEhance) is not offered: this service has no content of its own for it.
+        /// </summary>
         public BannerAdService(View mainContainer, Action<bool> showAdContainer, Action needTimeManagementDownload, bool showCarManagerEhance)
         {
-            this.mainContainer = mainContainer;
             this.showAdContainer = showAdContainer;
-            this.needTimeManagementDownload = needTimeManagementDownload;
-            this.showCarManagerEhance = showCarManagerEhance;
         }
 
         /// <summary>The banner's frame: the ad itself, a load cursor and a progress bar.</summary>
