@@ -117,6 +117,30 @@ public class SensorsTests
     }
 
     [Fact]
+    public void The_line_chart_draws_a_sensor_over_time()
+    {
+        var rpm = (PID)PIDsLocator.Find("010C")!;
+        var values = new CarScannerMaui.Common.ObservableRingBuffer<CarScannerMaui.Common.DoubleValueItem>();
+        rpm.FloatValueChanged += (_, p) => values.Add(new CarScannerMaui.Common.DoubleValueItem(p.Value, DateTime.Now.AddSeconds(values.Count)));
+        foreach (var word in new[] { 0x0FA0, 0x1F40, 0x2EE0, 0x1770, 0x0BB8 })   // 1000..3000 rpm
+            rpm.Decode([(byte)(word >> 8), (byte)word], TimeSpan.Zero, "7E8");
+
+        var chart = new CarScannerMaui.Controls.FastChart.FastLineChart { WidthRequest = 320, HeightRequest = 200 };
+        chart.Lines = [new CarScannerMaui.Controls.FastChart.ChartLineSource { Items = values, LineColor = Colors.Red }];
+        chart.MainYAxis.IsVisible = true;
+        using var image = chart.Snapshot();
+        using var bitmap = SkiaSharp.SKBitmap.FromImage(image);
+        int red = 0;
+        for (int x = 0; x < bitmap.Width; x++)
+            for (int y = 0; y < bitmap.Height; y++)
+                if (bitmap.GetPixel(x, y) is { Red: > 200, Green: < 80, Blue: < 80, Alpha: > 200 })
+                    red++;
+        Assert.Equal(5, values.Count);
+        Assert.True(red > 100, $"the line has {red} red pixels");
+        File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "carscanner-rpm-chart.png"), image.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray());
+    }
+
+    [Fact]
     public void Live_values_come_from_the_car_through_the_reader_and_calculated_sensors_follow()
     {
         using var emulator = new Elm327.Emulator();

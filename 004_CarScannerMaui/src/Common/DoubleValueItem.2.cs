@@ -6,7 +6,7 @@ namespace CarScannerMaui.Common
         double Value { get; }
     }
 
-    public readonly partial record struct DoubleValueItem
+    public partial record DoubleValueItem
     {
         public DoubleValueItem(double value, DateTime timestamp) : this(value, TimeSpan.FromTicks(timestamp.Ticks), 0d)
         {
@@ -27,7 +27,7 @@ namespace CarScannerMaui.Common
         public bool IsValid { get; init; }
 
         /// <summary>Values lost before this one (a gap in the line when not 0).</summary>
-        public int? LostPackageCount { get; init; }
+        public int? LostPackageCount { get; init; } = 0;
 
         /// <summary>The chart's x: seconds of the timestamp.</summary>
         public double X => Timestamp.Ticks / (double)TimeSpan.TicksPerSecond;

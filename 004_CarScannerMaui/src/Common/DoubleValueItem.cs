@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 
 namespace CarScannerMaui.Common
 {
-    public readonly partial record struct DoubleValueItem(double Value,
+    public partial record DoubleValueItem(double Value,
                                               TimeSpan TimeAdded,
                                               double SecondsAdded)
     : IDoubleValueItem

@@ -1,4 +1,3 @@
-using CarScannerMaui.Extensions;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.ViewModels;
 

@@ -10,7 +10,6 @@ namespace CarScannerMaui.ViewModels
     using CarScannerMaui.OBD2;
     using CarScannerMaui.OBD2.PIDS;
     using CarScannerMaui.Services;
-    using CarScannerMaui.Views.myPopup;
     using Microsoft.Extensions.DependencyInjection;
     using Microsoft.Maui.Graphics;
     using SkiaSharp;

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace CarScannerMaui.Controls.FastChart;
 
 /// <summary>
-/// Describes one chart line. Its properties are write-only and fill the private fields.
+/// Describes one chart line: its values, colour and Y axis.
 /// </summary>
 public class ChartLineSource
 {
@@ -21,12 +21,18 @@ public class ChartLineSource
     /// Keeps the given list reference without copying it, so later changes to that list show
     /// through.
     /// </summary>
-    public IReadOnlyList<DoubleValueItem> Items { [MethodImpl(MethodImplOptions.NoInlining)]
+    public IReadOnlyList<DoubleValueItem> Items { get => items ?? [];
+                                                  [MethodImpl(MethodImplOptions.NoInlining)]
                                                   set { items = value; } }
-    public Color LineColor { [MethodImpl(MethodImplOptions.NoInlining)]
-                                 set { } }
+    public Color LineColor { get => Color;
+                             [MethodImpl(MethodImplOptions.NoInlining)]
+                                 set { Color = value; } }
 
-    public YAxisType YAxis { [MethodImpl(MethodImplOptions.NoInlining)]
+    /// <summary>The line's colour.</summary>
+    public Color Color { get; set; } = Colors.DodgerBlue;
+
+    public YAxisType YAxis { get => yAxis;
+                             [MethodImpl(MethodImplOptions.NoInlining)]
                                  set { yAxis = value; } }
     #endregion
 
@@ -47,7 +53,9 @@ public class ChartLineSource
     public enum YAxisType
     {
         Main,
-        Additional
+        Additional,
+        /// <summary>The additional axis, drawn on the right.</summary>
+        Right = Additional,
     }
     #endregion
 }

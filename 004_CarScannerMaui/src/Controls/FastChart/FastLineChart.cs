@@ -17,18 +17,18 @@ using SkiaSharp.Views.Maui.Controls;
 namespace CarScannerMaui.Controls.FastChart;
 
 /// <summary>
-/// Canvas view that draws line charts through _drawable. Data changes only set a dirty flag. The
+/// Canvas view that draws line charts through _drawable (made with the chart). Data changes only set a dirty flag. The
 /// real recalculation runs later, either right after a paint or on a 200 ms timer tick, with at
 /// most one UI-thread dispatch pending at a time.
 /// </summary>
-public class FastLineChart : SKCanvasView, IDisposable
+public partial class FastLineChart : SKCanvasView, IDisposable
 {
     readonly FastLineChartYAxis mainYAxis;
     readonly FastLineChartYAxis additionalYAxis;
     readonly FastLineChartXAxis xAxis;
 
     /// <summary>
-    /// While this is null, painting draws nothing and every recalculation request returns early.
+    /// Made in the constructor; painting hands it the chart's lines and settings first.
     /// </summary>
     FastLineChartDrawable? _drawable;
 
@@ -67,6 +67,7 @@ public class FastLineChart : SKCanvasView, IDisposable
         additionalYAxis = new FastLineChartYAxis();
         // The time axis receives both value axes.
         xAxis = new FastLineChartXAxis(mainYAxis, additionalYAxis);
+        _drawable = new FastLineChartDrawable { MainYAxis = mainYAxis, AdditionalYAxis = additionalYAxis, XAxis = xAxis };
 
         // Не робити Dispose канваса при видаленні зі сцени, щоб навігація «назад» повертала той самий елемент, з тими ж даними і без повторного створення
         this.RemoveWhenDetached = false;
@@ -84,7 +85,8 @@ public class FastLineChart : SKCanvasView, IDisposable
         // below still runs.
         try
         {
-            _drawable?.Draw(e.Surface.Canvas, (float)height);
+            SyncDrawable();
+            _drawable?.Draw(e, e.Info.Width, height);
         }
         catch (Exception)
         {

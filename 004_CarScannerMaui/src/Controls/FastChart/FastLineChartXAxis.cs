@@ -34,4 +34,11 @@ public class FastLineChartXAxis
 
     [MethodImpl(NO.NoInlining)]
     public FastLineChartXAxis() { }
+
+    /// <summary>A time axis shared by the two value axes: a change of either redraws it too.</summary>
+    public FastLineChartXAxis(FastLineChartYAxis mainYAxis, FastLineChartYAxis additionalYAxis) : this()
+    {
+        mainYAxis.OnChanged += () => _onChanged?.Invoke();
+        additionalYAxis.OnChanged += () => _onChanged?.Invoke();
+    }
 }
