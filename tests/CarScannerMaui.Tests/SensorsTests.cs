@@ -141,6 +141,32 @@ public class SensorsTests
     }
 
     [Fact]
+    public void The_chart_page_charts_the_chosen_sensor()
+    {
+        var rpm = PIDsLocator.Find("010C")!;
+        rpm.IsAvailable = true;
+        var page = new CarScannerMaui.Pages.LiveDataChartPage();
+        page.ApplyQueryAttributes(new Dictionary<string, object> { ["pid"] = CarScannerMaui.Pages.LiveDataChartPage.QueryFor(rpm) });
+        try
+        {
+            typeof(CarScannerMaui.Pages.LiveDataChartPage).GetMethod("ApplyLayout", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page, null);
+            var model = Assert.IsType<CarScannerMaui.ViewModels.LiveDataChartModelV2>(((View)page.FindByName("chart0")).BindingContext);
+            model.PropertyChanged += (_, _) => { };
+            Assert.Same(rpm, Assert.Single(LiveDataPoller.Polled));
+
+            Decode("010C", 0x1A, 0xF8);   // 1726 rpm
+            Decode("010C", 0x0F, 0xA0);   // 1000 rpm
+            Assert.Equal(2, model.Values.Count);
+            Assert.Equal(1000, model.MinimumTotal, 1);
+            Assert.Equal(1726, model.MaximumTotal, 1);
+        }
+        finally
+        {
+            OBDEngine.Instance.RemoveRequests(OBDEngine.Instance.SelectedPIDS);
+        }
+    }
+
+    [Fact]
     public void Live_values_come_from_the_car_through_the_reader_and_calculated_sensors_follow()
     {
         using var emulator = new Elm327.Emulator();

@@ -8,29 +8,31 @@ namespace CarScannerMaui.Common
 
     public partial record DoubleValueItem
     {
+        public DoubleValueItem() : this(0, TimeSpan.Zero, 0d)
+        {
+        }
+
         public DoubleValueItem(double value, DateTime timestamp) : this(value, TimeSpan.FromTicks(timestamp.Ticks), 0d)
         {
             Timestamp = timestamp;
+            DBEStamp = TimeSpan.FromTicks(timestamp.Ticks);
             IsValid = true;
         }
 
-        /// <summary>When the value was taken.</summary>
+        /// <summary>When the value was taken (clock time).</summary>
         public DateTime Timestamp { get; init; }
 
-        /// <summary>The same time, as the charts name it.</summary>
-        public DateTime DBEStamp
-        {
-            get => Timestamp;
-            init => Timestamp = value;
-        }
+        /// <summary>When the value was taken, as the sensors stamp it (time since the app started).</summary>
+        public TimeSpan DBEStamp { get; init; }
 
-        public bool IsValid { get; init; }
+        /// <summary>False for a value left out of the statistics.</summary>
+        public bool IsValid { get; set; }
 
         /// <summary>Values lost before this one (a gap in the line when not 0).</summary>
         public int? LostPackageCount { get; init; } = 0;
 
-        /// <summary>The chart's x: seconds of the timestamp.</summary>
-        public double X => Timestamp.Ticks / (double)TimeSpan.TicksPerSecond;
+        /// <summary>The chart's x: seconds of the stamp.</summary>
+        public double X => DBEStamp.TotalSeconds;
 
         public double Y => Value;
     }

@@ -8,6 +8,9 @@ namespace CarScannerMaui.Common
                                               double SecondsAdded)
     : IDoubleValueItem
     {
+        /// <summary>The value; unit conversions rewrite it in place.</summary>
+        public double Value { get; set; } = Value;
+
         /// <summary>
         /// This form sets SecondsAdded to 0 rather than deriving it from timeAdded.
         /// </summary>

@@ -89,3 +89,109 @@ namespace CarScannerMaui.OBD2
         }
     }
 }
+
+namespace CarScannerMaui.OBD2
+{
+    /// <summary>A sensor as the live-data tree offers it, with its enumerated values (none for numeric sensors).</summary>
+    public sealed class EcuParameter
+    {
+        public EcuParameter(PID pid) => Pid = pid;
+
+        public PID Pid { get; }
+
+        public Dictionary<string, EcuEnumParameter> EnumParameters { get; } = [];
+    }
+
+    /// <summary>One named value of an enumerated sensor.</summary>
+    public sealed class EcuEnumParameter
+    {
+        public string HexID { get; init; } = "";
+
+        public string Name { get; init; } = "";
+    }
+
+    /// <summary>A node of the live-data tree: a sensor chosen to be read.</summary>
+    public sealed class TreeNodeInfo
+    {
+        public TreeNodeInfo(EcuParameter parameter, int index)
+        {
+            Request = new TreeNodeRequest(parameter);
+            Index = index;
+        }
+
+        public TreeNodeRequest Request { get; }
+
+        public int Index { get; }
+
+        public TreeNodeInfo? Node { get; set; }
+
+        public object? Tag { get; set; }
+
+        public sealed record TreeNodeRequest(EcuParameter Parameter);
+    }
+
+    /// <summary>The live-data requests the chart pages select: their sensors are polled through the reader.</summary>
+    public sealed class OBDEngine
+    {
+        private readonly List<OBDRequest> selected = [];
+
+        public static OBDEngine Instance { get; } = new();
+
+        /// <summary>The requests chosen now.</summary>
+        public List<OBDRequest> SelectedPIDS
+        {
+            get
+            {
+                lock (selected)
+                    return selected.ToList();
+            }
+        }
+
+        public void AddRequests(System.Collections.IEnumerable requests)
+        {
+            lock (selected)
+                selected.AddRange(requests.OfType<OBDRequest>());
+            Poll();
+        }
+
+        public void RemoveRequests(System.Collections.IEnumerable requests)
+        {
+            lock (selected)
+                foreach (var request in requests.OfType<OBDRequest>())
+                    selected.Remove(request);
+            Poll();
+        }
+
+        private void Poll() => LiveDataPoller.Poll(SelectedPIDS.Select(r => r.UserTag).OfType<IPID>());
+    }
+
+    /// <summary>The app's sensor database (the sensors by key) and the live-data recording file.</summary>
+    public sealed class CarScannerService
+    {
+        public static CarScannerService Instance { get; } = new();
+
+        public EcuDatabaseView EcuDatabase { get; } = new();
+
+        public DatabaseEngine Database { get; } = new();
+
+        public sealed class EcuDatabaseView
+        {
+            public ParameterIndex EcuParameters { get; } = new();
+        }
+
+        /// <summary>The sensors by key ("010C", a calculated sensor's class name, a custom sensor's short name).</summary>
+        public sealed class ParameterIndex
+        {
+            public EcuParameter this[string key] =>
+                new(PIDsLocator.Find(key) ?? throw new KeyNotFoundException("No sensor " + key));
+        }
+    }
+
+    /// <summary>Where live data is recorded: the temporary file of the current session, or another file.</summary>
+    public sealed class DatabaseEngine
+    {
+        public string FilenameTemp { get; } = Path.Combine(FileSystem.CacheDirectory, "livedata.tmp");
+
+        public string? DataContext { get; set; }
+    }
+}

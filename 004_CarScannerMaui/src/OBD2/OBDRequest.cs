@@ -96,6 +96,16 @@ namespace CarScannerMaui.OBD2
             Priority = priority;
         }
 
+        /// <summary>The request that reads a sensor chosen in the live-data tree (its replies decode into the sensor).</summary>
+        public OBDRequest(TreeNodeInfo node) : this()
+        {
+            var request = node.Request.Parameter.Pid.getOBDRequest();
+            RequestCMD = request?.RequestCMD ?? "";
+            obdRequestName = node.Request.Parameter.Pid.ShortName;
+            headers = request?.headers;
+            UserTag = node.Request.Parameter.Pid;
+        }
+
         /// <summary>
         /// A request to one ECU: headers[0] (when given) is the header it is sent with, cmd the
         /// command, expected the positive reply it starts with.

@@ -79,6 +79,16 @@ public partial class AllSensorsPage
             Filter = _filter;
     }
 
+    /// <summary>A row opens the chart of its sensor.</summary>
+    private async void row_Tapped(object? sender, TappedEventArgs e)
+    {
+        if ((sender as BindableObject)?.BindingContext is not LiveDataBaseModel { Pid: PID pid })
+            return;
+        var page = new LiveDataChartPage();
+        page.ApplyQueryAttributes(new Dictionary<string, object> { ["pid"] = LiveDataChartPage.QueryFor(pid) });
+        await Navigation.PushAsync(page);
+    }
+
     private void btnExport_Clicked(object? sender, EventArgs e) => ExportSnapshotAsText();
 
     private void cbUpdateVisible_CheckedChanged(object? sender, CheckedChangedEventArgs e) => UpdateOnlyVisible = e.Value;

@@ -15,9 +15,19 @@ namespace CarScannerMaui.ViewModels
         private bool isSubscribed;
         private Func<double, double> toUserUnits = v => v;
 
+        protected LiveDataBaseModel()
+        {
+        }
+
         public LiveDataBaseModel(IPID pid)
         {
             SelectedPID = pid;
+            UseUnitsOf(pid);
+        }
+
+        /// <summary>The row's units and number format from its sensor's units and the units settings.</summary>
+        public void UseUnitsOf(IPID pid)
+        {
             var baseUnits = (pid as IPIDWithUnits)?.Units ?? "";
             Units = UserUnits(baseUnits, out toUserUnits);
             DoubleFormatIdx = baseUnits is "rpm" or "" or "s" or "min" or "km" ? 0 : baseUnits is "V" ? 2 : 1;
@@ -40,7 +50,7 @@ namespace CarScannerMaui.ViewModels
         /// <summary>How many requests were sent for the row.</summary>
         public int IterationCounter { get; internal set; }
 
-        protected bool SetProperty<T>(ref T field, T value, PropertyChangedEventArgs? args = null, [CallerMemberName] string propertyName = "")
+        protected bool SetProperty<T>(ref T field, T value, PropertyChangedEventArgs? args = null, object? sender = null, [CallerMemberName] string propertyName = "")
         {
             if (EqualityComparer<T>.Default.Equals(field, value))
                 return false;
@@ -112,9 +122,9 @@ namespace CarScannerMaui.ViewModels
         /// <summary>Values are shown with their units.</summary>
         public bool AppendUnits { get; set; } = true;
 
-        public bool MinMaxLine { get; set; } = true;
+        public bool MinMaxLine { get; set; }
 
-        public bool AvgLine { get; set; } = true;
+        public bool AvgLine { get; set; }
 
         /// <summary>Seconds of data a chart shows.</summary>
         public int LiveDataShowTime { get; set; } = 60;
@@ -125,7 +135,7 @@ namespace CarScannerMaui.ViewModels
     public enum OutlierSuppressionMode
     {
         None,
-        Soft,
-        Hard,
+        Chart,
+        Total,
     }
 }

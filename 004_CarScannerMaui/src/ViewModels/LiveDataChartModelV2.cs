@@ -13,6 +13,7 @@ namespace CarScannerMaui.ViewModels
     using Microsoft.Extensions.DependencyInjection;
     using Microsoft.Maui.Graphics;
     using SkiaSharp;
+    using SkiaSharp.Views.Maui;
 
     public partial class LiveDataChartModelV2 : LiveDataBaseModel
     {

@@ -31,6 +31,30 @@ public class ChartLineSource
     /// <summary>The line's colour.</summary>
     public Color Color { get; set; } = Colors.DodgerBlue;
 
+    /// <summary>The line's name (its legend).</summary>
+    public string Name { get; set; } = "";
+
+    /// <summary>The values, as the live-data models hand them (the same list as Items).</summary>
+    public IReadOnlyList<DoubleValueItem> SeriesSource { get => Items; set => Items = value; }
+
+    public IReadOnlyList<DoubleValueItem> Values => Items;
+
+    /// <summary>The line sums all values (not only the visible window).</summary>
+    public bool IsTotal { get; set; }
+
+    /// <summary>Drawing order: higher is drawn later, on top.</summary>
+    public int Order { get; set; }
+
+    public bool IsVisible { get; set; } = true;
+
+    /// <summary>The line follows the statistics of the active mode (visible window or totals).</summary>
+    public bool IsSingleLine { get; set; }
+
+    /// <summary>The range of values the line shows; values outside it are left out.</summary>
+    public double Min { get; set; } = double.MinValue;
+
+    public double Max { get; set; } = double.MaxValue;
+
     public YAxisType YAxis { get => yAxis;
                              [MethodImpl(MethodImplOptions.NoInlining)]
                                  set { yAxis = value; } }

@@ -23,6 +23,9 @@ namespace CarScannerMaui.OBD2.PIDS
 
         bool IsAvailable { get; }
 
+        /// <summary>Sets the value (a reset puts 0).</summary>
+        double Value { set; }
+
         /// <summary>A subscribed sensor is polled (or recalculated) while it has subscribers.</summary>
         void Subscribe();
 
@@ -50,8 +53,8 @@ namespace CarScannerMaui.OBD2.PIDS
 
         bool IsSupported { get; }
 
-        /// <summary>When the value was last set.</summary>
-        DateTime DBEStamp { get; }
+        /// <summary>When the value was last set (time since the app started).</summary>
+        TimeSpan DBEStamp { get; }
 
         event EventHandler<PID> FloatValueChanged;
     }
@@ -160,7 +163,7 @@ namespace CarScannerMaui.OBD2.PIDS
 
         public virtual bool IsSupported => IsAvailable && FloatValue.HasValue;
 
-        public DateTime DBEStamp { get; private set; }
+        public TimeSpan DBEStamp { get; private set; }
 
         /// <summary>The request that reads this sensor, or null when it is not read from the car.</summary>
         public virtual OBDRequest? getOBDRequest(int maxMinType = 0)
@@ -195,7 +198,7 @@ namespace CarScannerMaui.OBD2.PIDS
         {
             _value = value;
             FloatValue = value;
-            DBEStamp = DateTime.Now;
+            DBEStamp = TimeSpan.FromMilliseconds(Environment.TickCount64);
             UpdatePidChangedHandlers();
         }
 
