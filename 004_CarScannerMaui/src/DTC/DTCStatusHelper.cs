@@ -36,7 +36,7 @@ public static class DTCStatusHelper
         Confirmed,
         /// <summary>Failed in this or the last cycle, not confirmed yet.</summary>
         Pending,
-        /// <summary>Confirmed once, not failing now.</summary>
+        /// <summary>Confirmed (stored), not failing now.</summary>
         History,
         /// <summary>Permanent (mode 0A): clearing does not remove it.</summary>
         Permanent,
@@ -82,9 +82,9 @@ public static class DTCStatusHelper
     public static string GroupTitle(DTCGroup group) => group switch
     {
         DTCGroup.MIL => "Warning lamp on",
-        DTCGroup.Confirmed => "Confirmed",
+        DTCGroup.Confirmed => "Active",
         DTCGroup.Pending => "Pending",
-        DTCGroup.History => "History",
+        DTCGroup.History => "Stored",
         DTCGroup.Permanent => "Permanent",
         _ => "Other",
     };

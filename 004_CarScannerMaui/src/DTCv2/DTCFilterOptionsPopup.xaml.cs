@@ -11,13 +11,12 @@ public partial class DTCFilterOptionsPopup : ContentView
     }
 
     /// <summary>
-    /// The flag ends true, because the false assignment is overwritten at once.
+    /// Turns the filter of codes without a text on or off (the store is shared by every
+    /// SharedSettings object).
     /// </summary>
     void SettingsButton_Tapped(object sender, EventArgs e)
     {
         var x = new SharedSettings();
-        x.BadDTCFilterOn = false;
-
-        x.BadDTCFilterOn = true;
+        x.BadDTCFilterOn = !x.BadDTCFilterOn;
     }
 }

@@ -1,9 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using CarScannerMaui.Controls;
-using CarScannerMaui.DTCv2.Models;
 using CarScannerMaui.ECUModels;
-using CarScannerMaui.ObdProtocol;
-using CarScannerMaui.LanguageResources;
 using CarScannerMaui.Settings;
 using LocalizationResourceManager.Maui;
 using static CarScannerMaui.DTCv2.DTCv2Model;
