@@ -1,5 +1,4 @@
 using CarScannerMaui.Controls;
-using CarScannerMaui.DTCRequests;
 using CarScannerMaui.DTCv2;
 using CarScannerMaui.ECUModels;
 using CarScannerMaui.OBD2;
@@ -25,6 +24,7 @@ public partial class EcuInfoPage : AutoAdjustableContentPage
     protected override void OnNavigatedTo(NavigatedToEventArgs args)
     {
         base.OnNavigatedTo(args);
+        _ = LoadAsync(_cts.Token);
     }
 
     protected override void OnNavigatingFrom(NavigatingFromEventArgs args)

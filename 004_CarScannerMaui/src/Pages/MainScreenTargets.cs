@@ -19,7 +19,9 @@ public class MainMenuPage : ContentPagePlus
             global::CarScannerMaui.Navigation.DtcRoutes.Register();
             await Shell.Current.GoToAsync(nameof(DTCv2.DTCv3Setup));
         };
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, faults } };
+        var ecuInfo = new Button { Text = AppResources.ECUInformation, StyleId = "btnEcuInfo" };
+        ecuInfo.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcuInfoPage));
+        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, faults, ecuInfo } };
     }
 }
 
