@@ -3,7 +3,6 @@ using CarScannerMaui.DTC;
 using CarScannerMaui.Settings;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Primitives;
-using Syncfusion.Maui.Toolkit.NumericUpDown;
 using System.Dynamic;
 
 using LocRes = CarScannerMaui.Localizations.Langs.ResDTCWizardSetupPage;

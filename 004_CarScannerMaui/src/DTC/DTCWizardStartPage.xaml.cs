@@ -1,10 +1,7 @@
 using CarScannerMaui.Common;
 using CarScannerMaui.Controls;
 using CarScannerMaui.DTCv2;
-using CarScannerMaui.ELM327;
 using CarScannerMaui.Extensions;
-using CarScannerMaui.Localization;
-using OBD_Commands.ELM327;
 
 namespace CarScannerMaui.DTC;
 
@@ -34,9 +31,8 @@ public partial class DTCWizardStartPage : AutoAdjustableContentPage
         }
         else
         {
-            // ContentPage_Loaded sets this back to visible, so the result depends on which handler
-            // runs last.
-            btnReadDTC.IsVisible = false;
+            // The panels follow the brand chosen (also after a return from the brand page).
+            ContentPage_Loaded(this, EventArgs.Empty);
         }
     }
 
@@ -52,9 +48,8 @@ public partial class DTCWizardStartPage : AutoAdjustableContentPage
         if (App.Options.DTCSearchType == DTCSearchType.Expert)
         {
             Shell.Current.AddLog("[DTC] --- Start DTC reading expert logic ---", 1);
-            // The absolute route resets the shell stack, and the search type travels in the query
-            // string.
-            await Shell.Current.GoToAsync($"//{nameof(DTCv3Results)}?DTCSearchType={DTCSearchType.Expert}", true);
+            // The search type travels in the query string.
+            await Shell.Current.GoToAsync($"{nameof(DTCv3Results)}?DTCSearchType={DTCSearchType.Expert}", true);
         }
     }
 

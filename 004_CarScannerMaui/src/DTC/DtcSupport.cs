@@ -7,6 +7,7 @@ namespace CarScannerMaui
     {
         public static string ClearDtcErrors => T(nameof(ClearDtcErrors));
         public static string DTC_Filter => T(nameof(DTC_Filter));
+        public static string DTCWizard => T(nameof(DTCWizard));
     }
 }
 

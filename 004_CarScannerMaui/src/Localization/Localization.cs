@@ -286,7 +286,7 @@ namespace CarScannerMauiResources
 
 namespace CarScannerMaui.Localizations
 {
-    public static class Langs
+    public static partial class Langs
     {
         public static class ResDTCWizardSetupPage
         {

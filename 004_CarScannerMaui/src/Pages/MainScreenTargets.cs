@@ -19,9 +19,15 @@ public class MainMenuPage : ContentPagePlus
             global::CarScannerMaui.Navigation.DtcRoutes.Register();
             await Shell.Current.GoToAsync(nameof(DTCv2.DTCv3Setup));
         };
+        var wizard = new Button { Text = AppResources.DTCWizard, StyleId = "btnDtcWizard" };
+        wizard.Clicked += async (_, _) =>
+        {
+            global::CarScannerMaui.Navigation.DtcRoutes.Register();
+            await Shell.Current.GoToAsync(nameof(DTC.DTCWizardStartPage));
+        };
         var ecuInfo = new Button { Text = AppResources.ECUInformation, StyleId = "btnEcuInfo" };
         ecuInfo.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcuInfoPage));
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, faults, ecuInfo } };
+        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, faults, wizard, ecuInfo } };
     }
 }
 

@@ -41,3 +41,17 @@ namespace CarScannerMaui.Settings
         }
     }
 }
+
+namespace CarScannerMaui.Settings
+{
+    public partial class SharedSettings
+    {
+        public const string BaseFont = nameof(DtcWizardFontSize);
+
+        /// <summary>The wizard's text size.</summary>
+        public int DtcWizardFontSize { get => Instance.Get(16); set => Instance.Set(value); }
+
+        /// <summary>The store, as the pages write single settings by name.</summary>
+        public static SharedSettings AppSettings => Instance;
+    }
+}
