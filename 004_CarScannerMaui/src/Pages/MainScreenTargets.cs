@@ -5,7 +5,7 @@ namespace CarScannerMaui.Pages;
 // The pages the main screen opens that the app does not have yet in this build. Each shows what
 // it is; the settings/purchase areas replace them with the real pages.
 
-/// <summary>The app's menu: the terminal, trips, the data recorder, the all-sensors list and coding.</summary>
+/// <summary>The app's menu: the terminal, trips, the data recorder, the all-sensors list, coding and the diagnostic pages.</summary>
 public class MainMenuPage : ContentPagePlus
 {
     public MainMenuPage()
@@ -21,11 +21,25 @@ public class MainMenuPage : ContentPagePlus
         allSensors.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(AllSensorsPage));
         var coding = new Button { Text = Localization.GetTranslation("CarCoding"), StyleId = "btnCoding" };
         coding.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(Coding.PagesV2.CodingModeSelectionV2));
+        var faults = new Button { Text = AppResources.ReadFaults, StyleId = "btnReadFaults" };
+        faults.Clicked += async (_, _) =>
+        {
+            global::CarScannerMaui.Navigation.DtcRoutes.Register();
+            await Shell.Current.GoToAsync(nameof(DTCv2.DTCv3Setup));
+        };
+        var wizard = new Button { Text = AppResources.DTCWizard, StyleId = "btnDtcWizard" };
+        wizard.Clicked += async (_, _) =>
+        {
+            global::CarScannerMaui.Navigation.DtcRoutes.Register();
+            await Shell.Current.GoToAsync(nameof(DTC.DTCWizardStartPage));
+        };
+        var ecuInfo = new Button { Text = AppResources.ECUInformation, StyleId = "btnEcuInfo" };
+        ecuInfo.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcuInfoPage));
         Content = new VerticalStackLayout
         {
             Padding = 20,
             Spacing = 12,
-            Children = { terminal, trips, records, allSensors, coding },
+            Children = { terminal, trips, records, allSensors, coding, faults, wizard, ecuInfo },
         };
     }
 }
