@@ -51,6 +51,7 @@ public partial class IconButton : ContentView
 
     public string Text
     {
+        get => (string)GetValue(TextProperty);
         set => SetValue(TextProperty, value);
     }
 
@@ -161,6 +162,7 @@ public partial class IconButton : ContentView
 
     public double IconWidth
     {
+        get => (double)GetValue(IconWidthProperty);
         set => SetValue(IconWidthProperty, value);
     }
 
@@ -173,6 +175,7 @@ public partial class IconButton : ContentView
 
     public double IconHeight
     {
+        get => (double)GetValue(IconHeightProperty);
         set => SetValue(IconHeightProperty, value);
     }
 
@@ -290,7 +293,11 @@ public partial class IconButton : ContentView
     public ImageSource CurrentIconSource
     {
         get;
-        private set => field = value;
+        private set
+        {
+            field = value;
+            OnPropertyChanged(nameof(CurrentIconSource));
+        }
     }
 
     // -------------------------------------------------------------
@@ -304,6 +311,7 @@ public partial class IconButton : ContentView
     // -------------------------------------------------------------
     public IconButton()
     {
+        InitializeComponent();
         // Wire the TapGestureRecognizer
         var tapGesture = new TapGestureRecognizer();
         // The tap is caught on the whole control, so a disabled button still receives it and can
