@@ -26,7 +26,7 @@ public class SettingsJobsTests
     }
 
     private static object? Call(object target, string method, params object?[] args) =>
-        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)!.Invoke(target, args);
+        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)!.Invoke(target, args);
 
     [Fact]
     public void A_main_screen_button_turned_on_is_stored_and_shown_after_a_restart()
@@ -70,6 +70,27 @@ public class SettingsJobsTests
         finally
         {
             SharedSettings.Instance.DistanceUnits = DistanceUnits.KM;
+            SharedSettings.Instance.Save();
+        }
+    }
+
+    [Fact]
+    public void The_gps_service_picked_on_the_vehicle_options_page_is_saved()
+    {
+        try
+        {
+            var page = new SettingsVehicleOptions();
+            Call(page, "OnAppearing");
+            var picker = (Picker)page.FindByName("pickerGpsService")!;
+            Assert.Equal(nameof(DroidGpsServiceTypes.Auto), picker.SelectedItem);
+
+            picker.SelectedIndex = (int)DroidGpsServiceTypes.XamarinAndroidOreo;
+
+            Assert.Equal(DroidGpsServiceTypes.XamarinAndroidOreo, new SharedSettings().DroidGpsService);   // what a restart reads
+        }
+        finally
+        {
+            SharedSettings.Instance.DroidGpsService = DroidGpsServiceTypes.Auto;
             SharedSettings.Instance.Save();
         }
     }

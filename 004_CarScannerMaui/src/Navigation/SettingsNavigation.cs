@@ -52,6 +52,7 @@ namespace CarScannerMaui.Navigation
             (nameof(MainView.MainPageButtons.AppInformation), typeof(SettingsInfo)),
             ("ConnectionSettingsPage", typeof(SettingsConnection)),
             (nameof(Pages.FirstTimeConnectionPage), typeof(Pages.FirstTimeConnectionPage)),
+            ("SettingsVehicleOptionsPage", typeof(SettingsVehicleOptions)),
             ("SettingsBackupPage", typeof(SettingsBackupPage)),
             ("SettingsAbrpPage", typeof(SettingsAbrp)),
             (nameof(SettingsAbrpPidsPage), typeof(SettingsAbrpPidsPage)),

@@ -1,8 +1,4 @@
-using CarScannerMaui.Common.Services.Popup;
-using CarScannerMaui.Settings.Service;
-using CarScannerMaui.Common.Services;
-using CarScannerMaui.Settings.Views;
-using R = CarScannerMaui.Settings.Resources.Resources;
+using CarScannerMaui.Controls;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 
@@ -29,12 +25,14 @@ public partial class SettingsVehicleOptions : ContentPage
     /// </summary>
     public PermissionStatus HasGPSPermission { get; private set; }
 
-    private void page_Loaded(object sender, EventArgs e)
+    private async void page_Loaded(object sender, EventArgs e)
     {
+        SetGPSPermissionStatus(await GpsPermissionAsync(request: false));
     }
 
-    private void btnGPSPermissionStatus_Tapped(object sender, EventArgs e)
+    private async void btnGPSPermissionStatus_Tapped(object sender, EventArgs e)
     {
+        SetGPSPermissionStatus(await GpsPermissionAsync(request: true));
     }
 
     private void btnSpeedCalibrationAuto_Tapped(object sender, EventArgs e)
