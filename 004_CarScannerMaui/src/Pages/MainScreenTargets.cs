@@ -5,7 +5,7 @@ namespace CarScannerMaui.Pages;
 // The pages the main screen opens that the app does not have yet in this build. Each shows what
 // it is; the settings/purchase areas replace them with the real pages.
 
-/// <summary>The app's menu: for now, the terminal.</summary>
+/// <summary>The app's menu: for now, the terminal and the dashboard.</summary>
 public class MainMenuPage : ContentPagePlus
 {
     public MainMenuPage()
@@ -13,7 +13,9 @@ public class MainMenuPage : ContentPagePlus
         Title = AppResources.MainMenu;
         var terminal = new Button { Text = AppResources.Terminal, StyleId = "btnTerminal" };
         terminal.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(TerminalPage));
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal } };
+        var dashboard = new Button { Text = "Dashboard", StyleId = "btnDashboard" };
+        dashboard.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(Dashboard.Dash.DashboardPage));
+        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, dashboard } };
     }
 }
 

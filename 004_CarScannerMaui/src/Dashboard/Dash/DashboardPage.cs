@@ -1,34 +1,164 @@
+using System.Collections.ObjectModel;
+using CarScannerMaui.Controls;
+using CarScannerMaui.Dashboard.DashboardPageTemplates;
+using CarScannerMaui.Dashboard.Models;
+using CarScannerMaui.OBD2.PIDS;
+
 namespace CarScannerMaui.Dashboard.Dash;
 
 /// <summary>
-/// The landing page AppShell returns to (its root content after the welcome pages). The live
-/// dashboard itself (DashboardXamlPage, the tiles with live values) is not built yet; until it
-/// is, this page shows the app's name and the adapter connection state line.
+/// The landing page AppShell returns to, until the live dashboard (DashboardXamlPage with its Skia tile views)
+/// joins the build: it shows the saved dashboard pages (a default page on first use) in their Dash_* layouts,
+/// each slot a text tile with its sensor's live value, polled through the reader; prev/next switch pages
+/// (wrapping round), the "n/m" label shows the page, the layout picker changes the page's layout, and every
+/// change is saved.
 /// </summary>
 public class DashboardPage : ContentPage
 {
     /// <summary>Set by AppShell when a Pop or PopToRoot returns here; the next Appearing then skips initialisation.</summary>
     public static bool IsReturningFromPop { get; set; }
 
+    private readonly ObservableCollection<BaseDashboardPage> pages = [];
+    private readonly ContentView host = new();
+    private readonly Label lblPageIdx = new() { StyleId = "lblPageIdx", VerticalTextAlignment = TextAlignment.Center };
+    private readonly Picker layoutPicker = new() { StyleId = "layoutPicker" };
+    private readonly List<(PID Pid, EventHandler<PID> Handler)> subscriptions = [];
+    private int currentIdx;
+
     public DashboardPage()
     {
-        Title = "CarScanner";
-        Content = new VerticalStackLayout
-        {
-            Padding = 20,
-            Spacing = 12,
-            Children =
-            {
-                new Label { Text = AppResources.AppFullName, FontSize = 22, StyleId = "lblAppName" },
-                new Label { Text = AppResources.ConnectionDisconnected, StyleId = "lblConnectionState" },
-            },
-        };
+        Title = "Dashboard";
+        var prev = new Button { Text = "<", StyleId = "btnPrev" };
+        prev.Clicked += (_, _) => ShowPage(currentIdx - 1);
+        var next = new Button { Text = ">", StyleId = "btnNext" };
+        next.Clicked += (_, _) => ShowPage(currentIdx + 1);
+        layoutPicker.ItemsSource = BaseDashboardPage.Templates.Select(t => t.Name).ToList();
+        layoutPicker.SelectedIndexChanged += (_, _) => ChangeLayout();
+        var bar = new HorizontalStackLayout { Spacing = 8, Children = { prev, lblPageIdx, next, layoutPicker } };
+        var root = new Grid { RowDefinitions = [new(GridLength.Auto), new(GridLength.Star)], Padding = 4 };
+        root.Add(bar, 0, 0);
+        root.Add(host, 0, 1);
+        Content = root;
+        pages.CollectionChanged += (_, _) => Save();
     }
 
     protected override void OnAppearing()
     {
         base.OnAppearing();
-        // A return from a pushed page leaves the dashboard as it was.
         IsReturningFromPop = false;
+        if (pages.Count == 0)
+            Load();
+        ShowPage(currentIdx);
+    }
+
+    protected override void OnDisappearing()
+    {
+        Unsubscribe();
+        LiveDataPoller.Stop();
+        base.OnDisappearing();
+    }
+
+    private void Load()
+    {
+        var models = App.Configuration.Dashboard.Load();
+        if (models.Length == 0)
+            models = DefaultPages();
+        foreach (var model in models)
+            pages.Add(BaseDashboardPage.Create(model));
+    }
+
+    /// <summary>The first use's pages: engine and speed gauges with four values, then four more values.</summary>
+    private static DashboardPageModel[] DefaultPages()
+    {
+        static DashboardItem Item(int idx, int pid, DashboardItemTypes type)
+        {
+            var item = new DashboardItem { Idx = idx, ItemType = type, DataSources = [new DashboardItemDataSource { PID_Id = pid }] };
+            item.ApplyCurrentTheme();
+            return item;
+        }
+        return
+        [
+            Fill(new Dash_6table().ToModel(), "Engine", Item(0, 0x0C, DashboardItemTypes.GaugeSpeedometer), Item(1, 0x0D, DashboardItemTypes.GaugeSpeedometer),
+                Item(2, 0x05, DashboardItemTypes.WidgetBasic), Item(3, 0x11, DashboardItemTypes.WidgetBasic), Item(4, 0x04, DashboardItemTypes.WidgetBasic), Item(5, 0x0F, DashboardItemTypes.WidgetBasic)),
+            Fill(new Dash_4table().ToModel(), "Air", Item(0, 0x10, DashboardItemTypes.WidgetBasic), Item(1, 0x0B, DashboardItemTypes.WidgetBasic),
+                Item(2, 0x0E, DashboardItemTypes.WidgetBasic), Item(3, 0x42, DashboardItemTypes.WidgetBasic)),
+        ];
+
+        static DashboardPageModel Fill(DashboardPageModel model, string title, params DashboardItem[] items)
+        {
+            model.Title = title;
+            model.Items = [.. items];
+            return model;
+        }
+    }
+
+    private void Save() => DashboardConfirurationHelper.Save(pages.Select(p => p.ToModel()));
+
+    /// <summary>Shows the page at idx (wrapping round at both ends) and polls its sensors.</summary>
+    private void ShowPage(int idx)
+    {
+        if (pages.Count == 0)
+            return;
+        currentIdx = idx < 0 ? pages.Count - 1 : idx > pages.Count - 1 ? 0 : idx;
+        var page = pages[currentIdx];
+        Unsubscribe();
+        page.ClearResources();
+        for (int slot = 0; slot < page.ItemsCount; slot++)
+            page.Children.Add(CreateTile(slot, page.PageModel.Items.FirstOrDefault(i => i.Idx == slot)));
+        host.Content = null;
+        host.Content = page;
+        page.Rotate(Height > Width && Width > 0);
+        lblPageIdx.Text = $"{currentIdx + 1}/{pages.Count}";
+        layoutPicker.SelectedItem = page.GetType().Name;
+        LiveDataPoller.Poll(subscriptions.Select(s => (IPID)s.Pid).ToList());
+    }
+
+    /// <summary>A slot's text tile: the sensor's name and its live value with units.</summary>
+    private View CreateTile(int slot, DashboardItem? item)
+    {
+        var title = new Label { StyleId = $"tile{slot}Title", FontSize = 12, HorizontalTextAlignment = TextAlignment.Center };
+        var value = new Label { StyleId = $"tile{slot}Value", FontSize = 24, HorizontalTextAlignment = TextAlignment.Center, Text = "-" };
+        var tile = new Border { StyleId = $"tile{slot}", Padding = 6, Content = new VerticalStackLayout { Children = { title, value } } };
+        var source = item?.DataSources.FirstOrDefault();
+        if (item == null || source?.PID is not PID pid)
+            return tile;
+        tile.BackgroundColor = item.BackgroundColor;
+        title.TextColor = item.TitleTextColor;
+        value.TextColor = item.ForeColor;
+        title.Text = item.Title;
+        EventHandler<PID> handler = (_, p) =>
+        {
+            double v = p.Value;
+            Dispatcher.Dispatch(() =>
+            {
+                source.LastChangedFloatValue = v;
+                value.Text = $"{v:0.#} {p.Units}";
+            });
+        };
+        pid.FloatValueChanged += handler;
+        pid.Subscribe();
+        subscriptions.Add((pid, handler));
+        return tile;
+    }
+
+    private void Unsubscribe()
+    {
+        foreach (var (pid, handler) in subscriptions)
+        {
+            pid.FloatValueChanged -= handler;
+            pid.Unsubscribe();
+        }
+        subscriptions.Clear();
+    }
+
+    /// <summary>Puts the current page's tiles into the layout chosen in the picker and saves.</summary>
+    private void ChangeLayout()
+    {
+        if (pages.Count == 0 || layoutPicker.SelectedItem is not string name || name == pages[currentIdx].GetType().Name)
+            return;
+        var model = pages[currentIdx].ToModel();
+        model.Template = name;
+        pages[currentIdx] = BaseDashboardPage.Create(model);
+        ShowPage(currentIdx);
     }
 }
