@@ -92,4 +92,27 @@ public class DashboardTests
                 }
             }
     }
+
+    [Fact]
+    public void A_copied_style_applied_to_a_page_changes_the_look_of_every_tile_but_not_its_kind_or_sensor()
+    {
+        var source = new DashboardItem { ItemType = DashboardItemTypes.GaugeSpeedometer, BackgroundColor = Colors.Navy, GaugeRimColor = Colors.Gold, CornerRadius = 12, ValueFontSize = 30 };
+        var page = new DashboardPageModel
+        {
+            Items = [new DashboardItem { ItemType = DashboardItemTypes.WidgetBasic, DataSources = [new DashboardItemDataSource { PID_Id = 0x05 }], Idx = 1 },
+                     new DashboardItem { ItemType = DashboardItemTypes.Chart, Idx = 2, CustomName = "mine" }],
+        };
+
+        foreach (var item in page.Items)
+            item.copyStylesFrom(source);
+
+        Assert.All(page.Items, i => Assert.Equal((Colors.Navy, Colors.Gold, 12d, 30d), (i.BackgroundColor, i.GaugeRimColor, i.CornerRadius, i.ValueFontSize)));
+        Assert.Equal([DashboardItemTypes.WidgetBasic, DashboardItemTypes.Chart], page.Items.Select(i => i.ItemType));
+        Assert.Equal((0x05, 1, "mine"), (page.Items[0].DataSources[0].PID_Id, page.Items[0].Idx, page.Items[1].CustomName));
+
+        // Colours only: the sizes stay.
+        var other = new DashboardItem { ValueFontSize = 10 };
+        other.copyStylesFrom(source, colorsOnly: true);
+        Assert.Equal((Colors.Navy, 10d), (other.BackgroundColor, other.ValueFontSize));
+    }
 }

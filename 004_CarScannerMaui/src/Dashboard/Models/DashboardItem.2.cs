@@ -64,4 +64,24 @@ public partial class DashboardItem
     public bool IsSoundType() => CanNumeric();
 
     public bool IsDashboardSelected() => IsSelected;
+
+    private static readonly System.Reflection.PropertyInfo[] StyleProperties = typeof(DashboardItem).GetProperties()
+        .Where(p => p.CanRead && p.CanWrite && p.Name != nameof(ItemType) && p.IsDefined(typeof(VisualStyleAttribute), false))
+        .ToArray();
+
+    private static readonly System.Reflection.PropertyInfo[] ColorProperties = typeof(DashboardItem).GetProperties()
+        .Where(p => p.CanRead && p.CanWrite && p.IsDefined(typeof(ColorStyleAttribute), false))
+        .ToArray();
+
+    /// <summary>
+    /// Takes the source tile's look: its [VisualStyle] and [ColorStyle] settings, or only the [ColorStyle] colours.
+    /// The tile keeps its kind, its sensors, its name and its place.
+    /// </summary>
+    public void copyStylesFrom(DashboardItem source, bool colorsOnly = false)
+    {
+        if (ReferenceEquals(source, this))
+            return;
+        foreach (var property in colorsOnly ? ColorProperties : StyleProperties.Union(ColorProperties))
+            property.SetValue(this, property.GetValue(source));
+    }
 }
