@@ -2,6 +2,9 @@ using CarScannerMaui.Controls;
 using CarScannerMaui.Dashboard;
 using CarScannerMaui.Dashboard.DashboardPageTemplates;
 using CarScannerMaui.Dashboard.Models;
+using System.Collections.ObjectModel;
+using System.Reflection;
+using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 
 namespace CarScannerMaui.Tests;
@@ -114,5 +117,25 @@ public class DashboardTests
         var other = new DashboardItem { ValueFontSize = 10 };
         other.copyStylesFrom(source, colorsOnly: true);
         Assert.Equal((Colors.Navy, 10d), (other.BackgroundColor, other.ValueFontSize));
+    }
+
+    [Fact]
+    public void Reordering_the_page_list_reorders_the_dashboard_pages()
+    {
+        var pages = new ObservableCollection<BaseDashboardPage> { new Dash_6table { Title = "A" }, new Dash_4table { Title = "B" }, new Dash_just1 { Title = "C" } };
+        var popup = new PageListPopup(pages);
+        void Raise(string handler) => typeof(PageListPopup).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(popup, [popup, EventArgs.Empty]);
+        Raise("PageListPopup_Loaded");
+        var list = (List<PageViewDataModel>)popup.FindByName<CollectionView>("collectionView").ItemsSource;
+        Assert.Equal([PageViewDataModel.DIVIDER_PAGE_NAME, "A", "B", "C", PageViewDataModel.DIVIDER_PAGE_NAME, PageViewDataModel.ADD_PAGE_PAGE_NAME], list.Select(m => m.PageName));
+
+        // The list's drag moves C above A.
+        var c = list[3];
+        list.RemoveAt(3);
+        list.Insert(1, c);
+        Raise("CollectionView_ReorderCompleted");
+
+        Assert.Equal(["C", "A", "B"], pages.Select(p => p.Title));
+        Assert.Equal([0, 1, 2], pages.Select(p => p.PageIndex));
     }
 }

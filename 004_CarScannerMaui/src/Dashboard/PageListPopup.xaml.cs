@@ -1,15 +1,16 @@
 using System.Collections.ObjectModel;
-using System.Text.Json.Serialization;
 using CarScannerMaui.Dashboard.DashboardPageTemplates;
-using CarScannerMaui.Popups;
 
 namespace CarScannerMaui.Dashboard;
 
 public partial class PageListPopup : ContentView
 {
+	private readonly ObservableCollection<BaseDashboardPage> pages;
+
 	public PageListPopup(ObservableCollection<BaseDashboardPage> pages)
 	{
 		InitializeComponent();
+		this.pages = pages;
 
         this.Loaded += PageListPopup_Loaded;
 
@@ -29,7 +30,7 @@ public partial class PageListPopup : ContentView
             PageName = PageViewDataModel.DIVIDER_PAGE_NAME
         });
 
-        foreach (var page in AppShell.Current.CurrentDashboard.Pages)
+        foreach (var page in pages)
         {
             pageViewDataModels.Add(new PageViewDataModel()
             {
@@ -56,9 +57,27 @@ public partial class PageListPopup : ContentView
 
     }
 
+    /// <summary>The dashboard's pages take the order of the page entries in the list (dividers and the add entry skipped).</summary>
     private void CollectionView_ReorderCompleted(object? sender, EventArgs e)
     {
+        var order = ((IEnumerable<PageViewDataModel>)collectionView.ItemsSource).Where(m => m.Page != null).Select(m => m.Page!).ToList();
+        for (int i = 0; i < order.Count; i++)
+        {
+            int from = pages.IndexOf(order[i]);
+            if (from != i)
+                pages.Move(from, i);
+            order[i].PageIndex = i;
+        }
+    }
 
+    /// <summary>The add entry adds a page (four tiles) at the end of the list.</summary>
+    private void PageName_Tapped(object? sender, TappedEventArgs e)
+    {
+        if ((sender as BindableObject)?.BindingContext is not PageViewDataModel { PageName: PageViewDataModel.ADD_PAGE_PAGE_NAME })
+            return;
+        var page = new Dash_4table { PageIndex = pages.Count };
+        pages.Add(page);
+        PageListPopup_Loaded(this, EventArgs.Empty);
     }
 
     /// <summary>

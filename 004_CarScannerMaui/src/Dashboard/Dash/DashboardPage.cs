@@ -10,7 +10,7 @@ namespace CarScannerMaui.Dashboard.Dash;
 /// The landing page AppShell returns to, until the live dashboard (DashboardXamlPage with its Skia tile views)
 /// joins the build: it shows the saved dashboard pages (a default page on first use) in their Dash_* layouts,
 /// each slot a text tile with its sensor's live value, polled through the reader; prev/next switch pages
-/// (wrapping round), the "n/m" label shows the page, the layout picker changes the page's layout, and every
+/// (wrapping round), the "n/m" label shows the page and opens the page list (add, reorder), the layout picker changes the page's layout, and every
 /// change is saved.
 /// </summary>
 public class DashboardPage : ContentPage
@@ -32,6 +32,9 @@ public class DashboardPage : ContentPage
         prev.Clicked += (_, _) => ShowPage(currentIdx - 1);
         var next = new Button { Text = ">", StyleId = "btnNext" };
         next.Clicked += (_, _) => ShowPage(currentIdx + 1);
+        var pageIdxTap = new TapGestureRecognizer();
+        pageIdxTap.Tapped += (_, _) => Navigation.PushModalAsync(new ContentPage { Content = new PageListPopup(pages) });
+        lblPageIdx.GestureRecognizers.Add(pageIdxTap);
         layoutPicker.ItemsSource = BaseDashboardPage.Templates.Select(t => t.Name).ToList();
         layoutPicker.SelectedIndexChanged += (_, _) => ChangeLayout();
         var bar = new HorizontalStackLayout { Spacing = 8, Children = { prev, lblPageIdx, next, layoutPicker } };

@@ -225,6 +225,9 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         public int PageIndexPlusOne => PageIndex + 1;
 
+        /// <summary>The name the page list shows: the title, else "Page n".</summary>
+        public string PageName => string.IsNullOrEmpty(Title) ? $"Page {PageIndexPlusOne}" : Title;
+
         public CarPlayDashboardStyle CarPlayStyle
         {
             get => PageModel.CarPlayStyle;
