@@ -471,12 +471,9 @@ namespace CarScannerMaui.Dashboard.ViewModels
             ChartLines.Clear()
                  .AddRange(LiveDataModels.Select((x, idx) => new ChartLineSource
                  {
-                     SourceProperty = x.InstanceName,
-                     Color = ChartColorPallete[idx],
-                     LineWidth = ChartLineWidth,
-                     YAxis = MainYAxisMinimum,
-                     SecondaryYAxis = SecondaryYAxisMinimum,
-                     Thickness = ChartLineThickness
+                     Items = x.Values,
+                     LineColor = (ChartColorPallete[idx] as SolidColorBrush)?.Color ?? x.ItemColor,
+                     YAxis = ChartLineSource.YAxisType.Main,
                  }))
                  .NotifyReset();
         }
