@@ -5,7 +5,7 @@ namespace CarScannerMaui.Pages;
 // The pages the main screen opens that the app does not have yet in this build. Each shows what
 // it is; the settings/purchase areas replace them with the real pages.
 
-/// <summary>The app's menu: the terminal, trips, the data recorder, the all-sensors list, coding and the diagnostic pages.</summary>
+/// <summary>The app's menu: the terminal and the pages of each area.</summary>
 public class MainMenuPage : ContentPagePlus
 {
     public MainMenuPage()
@@ -35,11 +35,13 @@ public class MainMenuPage : ContentPagePlus
         };
         var ecuInfo = new Button { Text = AppResources.ECUInformation, StyleId = "btnEcuInfo" };
         ecuInfo.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcuInfoPage));
+        var dashboard = new Button { Text = "Dashboard", StyleId = "btnDashboard" };
+        dashboard.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(Dashboard.Dash.DashboardPage));
         Content = new VerticalStackLayout
         {
             Padding = 20,
             Spacing = 12,
-            Children = { terminal, trips, records, allSensors, coding, faults, wizard, ecuInfo },
+            Children = { terminal, trips, records, allSensors, coding, faults, wizard, ecuInfo, dashboard },
         };
     }
 }
