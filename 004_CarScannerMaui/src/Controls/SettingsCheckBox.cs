@@ -40,6 +40,10 @@ namespace CarScannerMaui.Controls
 
         public bool Value { set => SetValue(ValueProperty, value); }
 
+        public bool IsChecked { get => (bool)GetValue(ValueProperty); set => Value = value; }
+
+        public Color Color { get => (Color)GetValue(CheckboxColorProperty); set => CheckboxColor = value; }
+
         public event EventHandler<CheckedChangedEventArgs> CheckedChanged;
 
         public Color CheckboxColor

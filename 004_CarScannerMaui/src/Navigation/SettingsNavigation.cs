@@ -47,6 +47,9 @@ namespace CarScannerMaui.Navigation
             ("contactDeveloperChooseQuestion", typeof(ContactDeveloperChooseQuestionPage)),
             ("contactDeveloperAnswer", typeof(ContactDeveloperAnswerPage)),
             ("defaultContactDeveloperQuestion", typeof(ContactDeveloperFormPage)),
+            ("SettingsConnectionProfilesPage", typeof(BrandSelectorPage)),
+            (nameof(ProfileSelectorPage), typeof(ProfileSelectorPage)),
+            ("SettingsMyCarsPage", typeof(SettingsGarage)),
         };
 
         /// <summary>Registers the routes once (Routing.RegisterRoute is global).</summary>

@@ -105,6 +105,7 @@ internal static class ProfileSupportedPidsTester
 			}
 
 			InScanner.DataReader.ECUDataUpdatedEvent -= PID_Updated;
+			InScanner.DataReader.StatusUpdateAction = null;
 			InScanner.ResponseReceivedEvent -= OnResponseReceived;
 			responseWaiter.Dispose();
 			if (responseReceivedCounter > 0)

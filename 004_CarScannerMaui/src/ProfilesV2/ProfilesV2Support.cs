@@ -36,8 +36,10 @@ namespace CarScannerMaui.ProfilesV2
 
         public static string? GetFileNameOnly(string path) => string.IsNullOrEmpty(path) ? null : Path.GetFileName(path.TrimEnd(Path.DirectorySeparatorChar));
 
-        /// <summary>True when the folder was made by the app (it holds the owner marker).</summary>
-        public static bool HasMarker(string folder) => File.Exists(Path.Combine(folder, Marker));
+        /// <summary>True when the folder was made by the app (the owner marker "folder.owner" stands beside it, so the folder holds only its own files).</summary>
+        public static bool HasMarker(string folder) => Directory.Exists(folder) && File.Exists(MarkerOf(folder));
+
+        public static string MarkerOf(string folder) => folder.TrimEnd(Path.DirectorySeparatorChar) + Marker;
     }
 
     internal static class ProfileV2IO
@@ -46,7 +48,7 @@ namespace CarScannerMaui.ProfilesV2
         public static void EnsureOwnedDirectory(string path, string name)
         {
             Directory.CreateDirectory(path);
-            var marker = Path.Combine(path, ProfileV2Path.Marker);
+            var marker = ProfileV2Path.MarkerOf(path);
             if (!File.Exists(marker))
                 File.WriteAllText(marker, name);
         }
@@ -57,6 +59,7 @@ namespace CarScannerMaui.ProfilesV2
             if (!ProfileV2Path.HasMarker(path))
                 throw new ArgumentException($"{name}: {path} was not made by the app.");
             Directory.Delete(path, true);
+            File.Delete(ProfileV2Path.MarkerOf(path));
         }
     }
 

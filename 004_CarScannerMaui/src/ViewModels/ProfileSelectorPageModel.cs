@@ -3,10 +3,10 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 
 namespace CarScannerMaui.ViewModels {
-    class ProfileSelectorPageModel: INotifyPropertyChanged {
+    partial class ProfileSelectorPageModel: INotifyPropertyChanged {
         public event PropertyChangedEventHandler? PropertyChanged;
         public string Brand {get; private set; } = "Unknown";
-        public ObservableCollection<ProfileCatalogFitmentV8> Profiles { get; private set; } = [];
+        public ObservableCollection<OBDReaderProfileV2> Profiles { get; private set; } = [];
         ProfileV2Model model;
 
         public ProfileSelectorPageModel(ProfileV2Model model, string brand) {

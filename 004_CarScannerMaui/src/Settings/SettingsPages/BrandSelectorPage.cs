@@ -1,6 +1,7 @@
 using CarScannerMaui.Activities;
 using CarScannerMaui.Serialization.Brands;
 using CarScannerMaui.ViewModels;
+using SettingsPage = CarScannerMaui.Settings.SettingsPages.SettingsRootPage;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 
@@ -71,11 +72,14 @@ public partial class BrandSelectorPage : ContentPage, IQueryAttributable
         }
     }
 
-    public BrandsViewModel ViewModel { get; private set; }
+    public BrandsViewModel ViewModel { get; private set; } = new();
 
     private void SettingsLabel_Tapped(object sender, EventArgs e) => Shell.Current.GoToAsync(nameof(SettingsPage));
 
-    private void TapGestureRecognizer_Tapped(object sender, TappedEventArgs e)
+    private async void TapGestureRecognizer_Tapped(object sender, TappedEventArgs e)
     {
+        // A brand row opens that brand's profiles.
+        if (sender is BindableObject { BindingContext: string brand })
+            await CarScannerMaui.Navigation.SettingsRoutes.GoToAsync(nameof(ProfileSelectorPage), new Dictionary<string, object> { ["Brand"] = brand });
     }
 }

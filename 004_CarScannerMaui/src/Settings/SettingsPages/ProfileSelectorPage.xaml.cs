@@ -1,3 +1,4 @@
+using CarScannerMaui.Navigation;
 using CarScannerMaui.ProfilesV2;
 using CarScannerMaui.ViewModels;
 
