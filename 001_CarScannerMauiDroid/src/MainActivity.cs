@@ -46,6 +46,9 @@ public class MainActivity : MauiAppCompatActivity
         // Clears the pending Bluetooth-request flag in case a previous activity instance left it
         // set.
         AndroidHelper.IsRequestingForBT = false;
+
+        // The GPS sensors (speed, altitude) follow the location updates from now on.
+        _ = CarScannerMaui.GPS.GpsSensorFeed.Instance.Start(PlatformCommonServiceImplementationDroid.Instance.GPSService);
     }
 
     public override void OnRequestPermissionsResult(

@@ -8,23 +8,19 @@ namespace CarScannerMaui.Droid.USB
     /// <summary>
     /// The USB serial adapter link. ConnectAsync finds the attached USB device whose name (or
     /// "vendor:product" id in hex) is the device id, or the first one when the id is empty, and
-    /// opens its serial port. The serial driver of the device is not part of the USB layer this
-    /// build has (UsbManagerHelper lists devices only), so an attached device cannot be opened
-    /// and ConnectAsync answers false with the reason in the connection log.
+    /// opens its serial port (38400 8N1) through the device's serial driver.
     /// </summary>
     internal class USBConnectionV1 : IUSBConnection
     {
         /// <summary>ELM327 USB adapters talk at 38400 baud, 8 data bits, 1 stop bit, no parity.</summary>
         public const int BaudRate = 38400;
 
-        private Stream? port;
-        private readonly byte[] data = new byte[2048];
-
+        private UsbDriverBase? port;
         public bool KeepAlive { get; set; } = true;
 
         public bool NoDelay { get; set; } = true;
 
-        public bool Connected => port != null;
+        public bool Connected => port?.IsOpen == true;
 
         public bool NeedFlush => true;
 
@@ -40,41 +36,44 @@ namespace CarScannerMaui.Droid.USB
                 await Log(debugStream, $"[USB] no USB device {deviceId} attached ({devices.Count} devices)\r\n");
                 return false;
             }
-            await Log(debugStream, $"[USB] {device.DeviceName} ({device.VendorId:X4}:{device.ProductId:X4}): no serial driver for it\r\n");
-            return false;
+            try
+            {
+                var driver = UsbDriverFactory.CreateUsbDriver(device.DeviceId);
+                await Task.Run(() => driver.Open(BaudRate, 8, StopBits.One, Parity.None));
+                port = driver;
+            }
+            catch (Exception ex) when (ex is IOException or System.Net.Sockets.SocketException or ArgumentException)
+            {
+                await Log(debugStream, $"[USB] {device.DeviceName} ({device.VendorId:X4}:{device.ProductId:X4}): {ex.Message}\r\n");
+                return false;
+            }
+            await Log(debugStream, $"[USB] {device.DeviceName} ({device.VendorId:X4}:{device.ProductId:X4}) open at {BaudRate} baud\r\n");
+            return true;
         }
 
-        public async ValueTask<byte[]> ReadBytesAsync()
+        /// <summary>What the adapter has sent so far; empty at once when nothing has arrived.</summary>
+        public ValueTask<byte[]> ReadBytesAsync()
         {
             var p = port;
             if (p == null)
-                return EmptyArrays.EmptyByteArray;
-            int r = await p.ReadAsync(data, 0, data.Length);
-            if (r <= 0)
-                return EmptyArrays.EmptyByteArray;
-            var result = new byte[r];
-            Array.Copy(data, result, r);
-            return result;
+                return ValueTask.FromResult(EmptyArrays.EmptyByteArray);
+            var bytes = p.Read();
+            return ValueTask.FromResult(bytes.Length == 0 ? EmptyArrays.EmptyByteArray : bytes);
         }
 
-        public async Task WriteBytesAsync(byte[] bytes)
+        public Task WriteBytesAsync(byte[] bytes)
         {
-            var p = port;
-            if (p != null)
-                await p.WriteAsync(bytes, 0, bytes.Length);
+            port?.Write(bytes);
+            return Task.CompletedTask;
         }
 
-        public async Task FlushAsync()
-        {
-            var p = port;
-            if (p != null)
-                await p.FlushAsync();
-        }
+        /// <summary>A serial port sends as it is written.</summary>
+        public Task FlushAsync() => Task.CompletedTask;
 
         public void Disconect()
         {
             var p = Interlocked.Exchange(ref port, null);
-            try { p?.Dispose(); } catch { }
+            try { p?.Close(); } catch { }
         }
 
         private static async Task Log(PCLDebugStream debugStream, string text)

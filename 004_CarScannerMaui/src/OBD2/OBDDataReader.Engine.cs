@@ -120,9 +120,13 @@ public partial class OBDDataReader
 
         var settings = SharedSettings.Instance;
         LastUsedConnectionType = settings.ConnectionType;
-        LastDeviceID = LastUsedConnectionType == ConnectionTypes.BT
-            ? settings.BluetoothDeviceAddress
-            : settings.WifiIP + ":" + settings.WifiPort;
+        // A USB link takes the first attached adapter.
+        LastDeviceID = LastUsedConnectionType switch
+        {
+            ConnectionTypes.BT => settings.BluetoothDeviceAddress,
+            ConnectionTypes.UsbSerialPort => "",
+            _ => settings.WifiIP + ":" + settings.WifiPort,
+        };
         Connection = OBDConnection.Create(App.ServiceProvider, LastUsedConnectionType);
         if (Connection == null)
         {

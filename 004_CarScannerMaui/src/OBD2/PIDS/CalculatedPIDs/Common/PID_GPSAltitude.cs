@@ -42,6 +42,13 @@ class PID_GPSAltitude : CalculatedPIDV2
         }
     }
 
+    /// <summary>An altitude fix from the phone's location.</summary>
+    internal void ReportAltitude(double altitude)
+    {
+        IsAvailable = true;
+        value = altitude;
+    }
+
     internal void ReportAltitudeFromOtherSource(double lastAltitude)
     {
         if (GPSSpeedPID != null) //this is used for altitude from gps and GPX recording
