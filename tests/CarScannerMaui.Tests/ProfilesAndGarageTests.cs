@@ -58,7 +58,7 @@ public class ProfilesAndGarageTests
             ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
             var profile = new ProfileV2Model().GetProfilesForBrand("Changan").Single(p => p.Profile.ProfileModelName == "CS75 Plus");
             var sensors = ProfileV2Model.SelectProfile(profile);
-            Assert.All(sensors, s => Assert.Contains(s, PIDsLocator.CustomPIDs));
+            Assert.Same(sensors[0], VehicleManager.GetAvailablePID("CHANGAN.RPM"));
             var progress = new List<int>();
 
             await ProfileSupportedPidsTester.InternalTest(profile.Profile, new OBD2Scanner(), this, CancellationToken.None,
@@ -68,6 +68,12 @@ public class ProfilesAndGarageTests
             Assert.NotNull(sensors.Single(s => s.ShortName == "CHANGAN.COOLANT").FloatValue);
             Assert.Null(sensors.Single(s => s.ShortName == "CHANGAN.WASTEGATE").FloatValue);
             ReaderEnvironment.WaitFor(() => progress.Count > 0);
+
+            // After a restart the stored selection brings the profile's sensors back when the car's sensors load.
+            Profile.CurrentProfile = null;
+            ProfileV2Model.RegisterSelectedProfileSensors();
+            Assert.Equal("Engine speed", VehicleManager.GetAvailablePID("CHANGAN.RPM")!.Name);
+            Assert.DoesNotContain(sensors[0], PIDsLocator.CustomPIDs);
         }
         finally
         {

@@ -72,7 +72,9 @@ public partial class ProfileV2Model : INotifyPropertyChanged
 		SharedSettings.Instance.Save();
 		Profile.CurrentProfile ??= new Profile();
 		Profile.CurrentProfile.VehicleProfile = profile;
-		return RegisterSensors(profile);
+		var sensors = RegisterSensors(profile);
+		VehicleManager.RaiseSupportedPIDsChanged();
+		return sensors;
 	}
 
 	/// <summary>The selected profile's sensors join the registry (called when the car's sensors are loaded).</summary>

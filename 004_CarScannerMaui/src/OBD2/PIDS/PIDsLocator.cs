@@ -161,6 +161,9 @@ namespace CarScannerMaui.OBD2.PIDS
     {
         public static event EventHandler? SupportedPIDsChanged;
 
+        /// <summary>Tells the sensor lists that the set of available sensors changed (a vehicle profile was selected).</summary>
+        internal static void RaiseSupportedPIDsChanged() => SupportedPIDsChanged?.Invoke(null, EventArgs.Empty);
+
         /// <summary>The available sensor with this code (a mode-01 command or a short name), or null.</summary>
         public static IPID? GetAvailablePID(string code) => GetAvailablePIDs(code).FirstOrDefault();
 
