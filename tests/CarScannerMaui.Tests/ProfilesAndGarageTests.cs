@@ -21,6 +21,7 @@ public class ProfilesAndGarageTests
     [Fact]
     public void Shipped_profiles_load_by_brand_and_a_profile_needing_a_licence_is_left_out()
     {
+        SharedSettings.Instance.LicenseFinishDate = DateTime.MinValue;
         var model = new ProfileV2Model();
         Assert.Contains("Changan", model.GetBrands());
         var paid = Path.Combine(ProfilesV2Browser.db_file_name, "Changan", "paid.json");
@@ -38,9 +39,13 @@ public class ProfilesAndGarageTests
             Assert.Equal(["22F40C", "22F40D", "22F405", "222B1F"], cs75.Profile.GetSupportedPIDs().Select(p => p.Request));
             Assert.Contains(profiles, p => p.Profile.ProfileModelName == "Mine");
             Assert.DoesNotContain(profiles, p => p.Profile.ProfileModelName == "UNI-K");
+
+            SharedSettings.Instance.LicenseFinishDate = DateTime.Now.AddDays(1);
+            Assert.Contains(new ProfileV2Model().GetProfilesForBrand("Changan"), p => p.Profile.ProfileModelName == "UNI-K");
         }
         finally
         {
+            SharedSettings.Instance.LicenseFinishDate = DateTime.MinValue;
             File.Delete(paid);
             File.Delete(custom);
         }
