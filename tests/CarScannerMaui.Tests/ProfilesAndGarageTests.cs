@@ -21,6 +21,7 @@ public class ProfilesAndGarageTests
     [Fact]
     public void Shipped_profiles_load_by_brand_and_a_profile_needing_a_licence_is_left_out()
     {
+        SharedSettings.Instance.LicenseFinishDate = DateTime.MinValue;
         var model = new ProfileV2Model();
         Assert.Contains("Changan", model.GetBrands());
         var paid = Path.Combine(ProfilesV2Browser.db_file_name, "Changan", "paid.json");
@@ -38,9 +39,13 @@ public class ProfilesAndGarageTests
             Assert.Equal(["22F40C", "22F40D", "22F405", "222B1F"], cs75.Profile.GetSupportedPIDs().Select(p => p.Request));
             Assert.Contains(profiles, p => p.Profile.ProfileModelName == "Mine");
             Assert.DoesNotContain(profiles, p => p.Profile.ProfileModelName == "UNI-K");
+
+            SharedSettings.Instance.LicenseFinishDate = DateTime.Now.AddDays(1);
+            Assert.Contains(new ProfileV2Model().GetProfilesForBrand("Changan"), p => p.Profile.ProfileModelName == "UNI-K");
         }
         finally
         {
+            SharedSettings.Instance.LicenseFinishDate = DateTime.MinValue;
             File.Delete(paid);
             File.Delete(custom);
         }
@@ -58,7 +63,7 @@ public class ProfilesAndGarageTests
             ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
             var profile = new ProfileV2Model().GetProfilesForBrand("Changan").Single(p => p.Profile.ProfileModelName == "CS75 Plus");
             var sensors = ProfileV2Model.SelectProfile(profile);
-            Assert.All(sensors, s => Assert.Contains(s, PIDsLocator.CustomPIDs));
+            Assert.Same(sensors[0], VehicleManager.GetAvailablePID("CHANGAN.RPM"));
             var progress = new List<int>();
 
             await ProfileSupportedPidsTester.InternalTest(profile.Profile, new OBD2Scanner(), this, CancellationToken.None,
@@ -68,6 +73,12 @@ public class ProfilesAndGarageTests
             Assert.NotNull(sensors.Single(s => s.ShortName == "CHANGAN.COOLANT").FloatValue);
             Assert.Null(sensors.Single(s => s.ShortName == "CHANGAN.WASTEGATE").FloatValue);
             ReaderEnvironment.WaitFor(() => progress.Count > 0);
+
+            // After a restart the stored selection brings the profile's sensors back when the car's sensors load.
+            Profile.CurrentProfile = null;
+            ProfileV2Model.RegisterSelectedProfileSensors();
+            Assert.Equal("Engine speed", VehicleManager.GetAvailablePID("CHANGAN.RPM")!.Name);
+            Assert.DoesNotContain(sensors[0], PIDsLocator.CustomPIDs);
         }
         finally
         {
