@@ -43,7 +43,8 @@ public partial class SettingsAbrp : ContentPage
     {
         base.OnNavigatedTo(args);
 
-        HasGPSPermission = Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>().WaitAndGetResult(ex => Debug.WriteLine(ex));
+        // The check runs as a task so that a failure, even one thrown at the call, reaches the handler.
+        HasGPSPermission = Task.Run(() => Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>()).WaitAndGetResult(ex => Debug.WriteLine(ex));
 
         btnGPSPermissionStatus.Text = $"{AppResources.Strings.gps_perm}: {HasGPSPermission}";
     }
