@@ -25,9 +25,11 @@ public class MainMenuPage : ContentPagePlus
             global::CarScannerMaui.Navigation.DtcRoutes.Register();
             await Shell.Current.GoToAsync(nameof(DTC.DTCWizardStartPage));
         };
+        var mode06 = new Button { Text = Localization.GetTranslation("Mode06_Title"), StyleId = "btnMode06" };
+        mode06.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(Mode06Page));
         var ecuInfo = new Button { Text = AppResources.ECUInformation, StyleId = "btnEcuInfo" };
         ecuInfo.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcuInfoPage));
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, faults, wizard, ecuInfo } };
+        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, faults, wizard, mode06, ecuInfo } };
     }
 }
 

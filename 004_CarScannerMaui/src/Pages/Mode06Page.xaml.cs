@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using CarScannerMaui.Common.Enums;
 using CarScannerMaui.Controls;
 using CarScannerMaui.Models;
 using CarScannerMaui.OBD2;
@@ -14,6 +13,9 @@ public partial class Mode06Page : AutoAdjustableContentPage {
     public Mode06Page() {
 
         InitializeComponent();
+        ToolbarItems.Add(new ToolbarItem { Text = SystemDynamic.Text("Mode06_Refresh"), StyleId = "btnRefresh", Command = new Command(ToolbarRefresh_Tapped) });
+        ToolbarItems.Add(new ToolbarItem { Text = SystemDynamic.Text("DTC_Export"), StyleId = "btnExport", Command = new Command(ToolbarExport_Tapped) });
+        ToolbarItems.Add(new ToolbarItem { Text = SystemDynamic.Text("Help"), StyleId = "btnHelp", Command = new Command(ToolbarInfo_Tapped) });
 
     }
 
@@ -41,6 +43,7 @@ public partial class Mode06Page : AutoAdjustableContentPage {
     }
     protected override void OnNavigatedTo(NavigatedToEventArgs args) {
         base.OnNavigatedTo(args);
+        _ = LoadTestsAsync();
     }
 
 
@@ -56,9 +59,10 @@ public partial class Mode06Page : AutoAdjustableContentPage {
     }
 
     private void ToolbarRefresh_Tapped() {
-
+        _ = LoadTestsAsync();
     }
 
     private void refreshView_Refreshing(object sender, EventArgs e) {
+        _ = LoadTestsAsync();
     }
 }
