@@ -12,7 +12,13 @@ public partial class FreezeFramePage : AutoAdjustableContentPage
     protected override void OnNavigatedTo(NavigatedToEventArgs args)
     {
         base.OnNavigatedTo(args);
-        
+        if (BindingContext == null)
+        {
+            Model = CarScannerService.FreezeFrame;
+            btnNext.Clicked += (_, _) => Next_Clicked();
+            btnPrev.Clicked += (_, _) => Prev_Clicked();
+        }
+        LoadFF(0);
     }
 
     protected override void OnSizeAllocated(double width, double height)

@@ -27,9 +27,11 @@ public class MainMenuPage : ContentPagePlus
         };
         var mode06 = new Button { Text = Localization.GetTranslation("Mode06_Title"), StyleId = "btnMode06" };
         mode06.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(Mode06Page));
+        var freezeFrame = new Button { Text = Localization.GetTranslation("FreezeFrame_Title"), StyleId = "btnFreezeFrame" };
+        freezeFrame.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(FreezeFramePage));
         var ecuInfo = new Button { Text = AppResources.ECUInformation, StyleId = "btnEcuInfo" };
         ecuInfo.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcuInfoPage));
-        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, faults, wizard, mode06, ecuInfo } };
+        Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { terminal, faults, wizard, mode06, freezeFrame, ecuInfo } };
     }
 }
 
