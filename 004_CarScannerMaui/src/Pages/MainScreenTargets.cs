@@ -33,6 +33,10 @@ public class MainMenuPage : ContentPagePlus
             global::CarScannerMaui.Navigation.DtcRoutes.Register();
             await Shell.Current.GoToAsync(nameof(DTC.DTCWizardStartPage));
         };
+        var mode06 = new Button { Text = Localization.GetTranslation("Mode06_Title"), StyleId = "btnMode06" };
+        mode06.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(Mode06Page));
+        var freezeFrame = new Button { Text = Localization.GetTranslation("FreezeFrame_Title"), StyleId = "btnFreezeFrame" };
+        freezeFrame.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(FreezeFramePage));
         var ecuInfo = new Button { Text = AppResources.ECUInformation, StyleId = "btnEcuInfo" };
         ecuInfo.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcuInfoPage));
         var dashboard = new Button { Text = "Dashboard", StyleId = "btnDashboard" };
@@ -41,7 +45,7 @@ public class MainMenuPage : ContentPagePlus
         {
             Padding = 20,
             Spacing = 12,
-            Children = { terminal, trips, records, allSensors, coding, faults, wizard, ecuInfo, dashboard },
+            Children = { terminal, trips, records, allSensors, coding, faults, wizard, mode06, freezeFrame, ecuInfo, dashboard },
         };
     }
 }
