@@ -31,6 +31,7 @@ internal sealed class GaugeLayout
     public bool IsFullCircle;
     public float RadiusInner, RadiusOuter;
     public float InnerBgRadius;
+    public float TitleBottomY;
 
     public bool SkipMaxLabel;
 }

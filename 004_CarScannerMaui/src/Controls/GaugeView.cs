@@ -127,6 +127,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
     [MethodImpl(MethodImplOptions.NoInlining)]
     public GaugeView()
     {
+        CreatePaints();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -324,7 +325,8 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         canvas.Clear(SKColors.Transparent);
 
-        scale = _layout.mainRadius / 500f;
+        scale = _layout.ScaleRadius / 500f;
+        ApplyPaintColors();
 
         DrawGaugeRanges(canvas);
         DrawScale(canvas);
@@ -356,16 +358,16 @@ public partial class GaugeView : SKCanvasView, IDisposable
         switch (shapeType)
         {
             case GaugeShapeType.PartialCircle1:
-                startAngle = 0f;
+                startAngle = 180f;
                 sweepAngle = 360f;
                 break;
             case GaugeShapeType.PartialCircle2:
-                startAngle = -35f;
+                startAngle = 145f;
                 sweepAngle = 255f;
                 break;
             case GaugeShapeType.EnclosedCircle:
             default:
-                startAngle = -45f;
+                startAngle = 135f;
                 sweepAngle = 270f;
                 break;
         }
@@ -390,7 +392,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         double minRange300 = vm.GaugeRange300Min;
         double maxRange300 = vm.GaugeRange300Max;
 
-        float r = _layout.mainRadius;
+        float r = _layout.ScaleRadius;
         float rangeStroke = r * badFraction * 0.1f;
 
         if (rangeStroke <= 0)
@@ -411,11 +413,11 @@ public partial class GaugeView : SKCanvasView, IDisposable
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void DrawGaugeRange(SKCanvas canvas, bool visible, double start, double end, SKColor color)
     {
-        float rangeStroke = _layout.mainRadius * 0.35f * 0.1f;
+        float rangeStroke = _layout.ScaleRadius * 0.35f * 0.1f;
         if (rangeStroke <= 0)
             return;
 
-        DrawProgressRangeArc(canvas, _layout.mainRadius - rangeStroke * 0.5f, visible, start, end, color);
+        DrawProgressRangeArc(canvas, _layout.ScaleRadius - rangeStroke * 0.5f, visible, start, end, color);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -425,13 +427,13 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (vm == null)
             return;
 
-        float cx = _layout.cx;
-        float cy = _layout.cy;
+        float cx = _layout.Cx;
+        float cy = _layout.Cy;
 
         GetScaleAngles((GaugeShapeType)vm.GaugeShapeType, out float startAngle, out float sweepAngle);
         _pathGeneral.Reset();
         _pathGeneral.AddArc(
-            new SKRect(cx - _layout.mainRadius, cy - _layout.mainRadius, cx + _layout.mainRadius, cy + _layout.mainRadius),
+            new SKRect(cx - _layout.ScaleRadius, cy - _layout.ScaleRadius, cx + _layout.ScaleRadius, cy + _layout.ScaleRadius),
             startAngle,
             sweepAngle
         );
@@ -442,7 +444,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         Paint_DrawScale.StrokeWidth = strokeWidthMain;
         canvas.DrawPath(_pathGeneral, Paint_DrawScale);
 
-        if (_layout.scaleBorderWidth > 0)
+        if (_layout.RimWidth > 0)
         {
             Paint_DrawScale.StrokeWidth = GaugeLayoutEngine.GaugeBorderStrokeWidth;
             canvas.DrawPath(_pathGeneral, Paint_DrawScale);
@@ -458,7 +460,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         float cx;
         float cy;
-        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.cx, _layout.cy, _layout.mainRadius, out cx, out cy);
+        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
         GetScaleAngles((GaugeShapeType)vm.GaugeShapeType, out float startAngle, out float sweepAngle);
 
@@ -475,11 +477,11 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
             float x1;
             float y1;
-            GeometryUtils.GetPosOnCircle0(isBigMarkLine ? _layout.markerLineInRadius * 0.8f : _layout.markerLineInRadius * 0.90f, cx, cy, markCurrentAngleDegFloat, out x1, out y1);
+            GeometryUtils.GetPosOnCircle0(isBigMarkLine ? _layout.RadiusInner * 0.8f : _layout.RadiusInner * 0.90f, cx, cy, markCurrentAngleDegFloat, out x1, out y1);
 
             float x2;
             float y2;
-            GeometryUtils.GetPosOnCircle0(_layout.markerLineOutRadius, cx, cy, markCurrentAngleDegFloat, out x2, out y2);
+            GeometryUtils.GetPosOnCircle0(_layout.RadiusOuter, cx, cy, markCurrentAngleDegFloat, out x2, out y2);
 
             canvas.DrawLine(x1, y1, x2, y2, Paint_Ticks);
 
@@ -500,7 +502,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
                 float labelXpos;
                 float labelYpos;
-                GeometryUtils.GetPosOnCircle0(_layout.markerLineOutRadius - (isBigMarkLine ? 40f * scale : 20f * scale), cx, cy, labelPosOnCircleDegFloat, out labelXpos, out labelYpos);
+                GeometryUtils.GetPosOnCircle0(_layout.RadiusOuter - (isBigMarkLine ? 40f * scale : 20f * scale), cx, cy, labelPosOnCircleDegFloat, out labelXpos, out labelYpos);
 
                 Font_Labels.GetFontMetrics(out SKFontMetrics metrics);
                 float labelCapHeightPx = Math.Max(1f, -metrics.Ascent + metrics.Descent);
@@ -517,7 +519,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
     {
         float cx;
         float cy;
-        GetGaugeCenter((GaugeShapeType)ViewModel.GaugeShapeType, _layout.cx, _layout.cy, _layout.mainRadius, out cx, out cy);
+        GetGaugeCenter((GaugeShapeType)ViewModel.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
         float start = (float)(((startValue - ViewModel.GaugeMinimum) * 360.0) / (ViewModel.GaugeMaximum - ViewModel.GaugeMinimum));
         float end = (float)(((endValue - ViewModel.GaugeMinimum) * 360.0) / (ViewModel.GaugeMaximum - ViewModel.GaugeMinimum));
@@ -557,7 +559,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
             return;
 
         GetScaleAngles((GaugeShapeType)vm.GaugeShapeType, out startAngle, out sweepAngle);
-        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.cx, _layout.cy, _layout.mainRadius, out cx, out cy);
+        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
         var vm2 = vm.LiveDataModels.FirstOrDefault();
         if (vm2 == null)
@@ -565,7 +567,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         const float ValueOffset = 14f;
 
-        float bigRadius = _layout.mainRadius - ValueOffset;
+        float bigRadius = _layout.ScaleRadius - ValueOffset;
 
         foreach (LiveDataChartModelV2 model in vm.LiveDataModels)
         {
@@ -592,7 +594,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
                 rotationAngle,
                 false,
                 isInverted,
-                Microsoft.Maui.Graphics.Rect.Zero.Inflate(new Microsoft.Maui.Graphics.Rect(-10, -10, 0, 0)),
+                Microsoft.Maui.Graphics.Rect.Zero.Inflate(new Microsoft.Maui.Graphics.Size(-10, -10)),
                 startAngle,
                 out float x0k,
                 out float y0k
@@ -607,7 +609,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
     {
         float cx;
         float cy;
-        GetGaugeCenter((GaugeShapeType)ViewModel.GaugeShapeType, _layout.cx, _layout.cy, _layout.mainRadius, out cx, out cy);
+        GetGaugeCenter((GaugeShapeType)ViewModel.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
         float knobRadius = scale * 10f;
 
@@ -630,10 +632,10 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         float cx;
         float cy;
-        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.cx, _layout.cy, _layout.mainRadius, out cx, out cy);
+        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
-        var tipRadius = _layout.mainRadius - MaxValueOffset;
-        var tipRadiusMin = _layout.mainRadius - MinValueOffset;
+        var tipRadius = _layout.ScaleRadius - MaxValueOffset;
+        var tipRadiusMin = _layout.ScaleRadius - MinValueOffset;
 
         double radCentre = tipRadius;
         double radCentreMin = tipRadiusMin;
@@ -677,8 +679,8 @@ public partial class GaugeView : SKCanvasView, IDisposable
         float sweepAngle;
 
         GetScaleAngles((GaugeShapeType)vm.GaugeShapeType, out startAngle, out sweepAngle);
-        float cx = _layout.cx;
-        float cy = _layout.cy;
+        float cx = _layout.Cx;
+        float cy = _layout.Cy;
 
         GeometryUtils.GetCirclePoint(
             cx,
@@ -687,7 +689,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
             t * sweepAngle,
             false,
             inverted,
-            Microsoft.Maui.Graphics.Rect.Zero.Inflate(new Microsoft.Maui.Graphics.Rect(-10, -10, 0, 0)),
+            Microsoft.Maui.Graphics.Rect.Zero.Inflate(new Microsoft.Maui.Graphics.Size(-10, -10)),
             startAngle,
             out float x0k,
             out float y0k
@@ -754,10 +756,10 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (vm == null)
             return;
 
-        float x = _layout.cx;
+        float x = _layout.Cx;
 
-        float valueY = _layout.cy;
-        float titleY = _layout.titleBottomY;
+        float valueY = _layout.Cy;
+        float titleY = _layout.TitleBottomY;
 
         var vm2 = vm.LiveDataModels.FirstOrDefault();
         if (vm2 != null && !((DashboardGaugeType)vm.GaugeType == DashboardGaugeType.SingleValue))
@@ -787,11 +789,11 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (vm == null)
             return;
 
-        float xValue = _layout.cx;
-        float xTitle = _layout.cx;
+        float xValue = _layout.Cx;
+        float xTitle = _layout.Cx;
 
-        float valueY = _layout.valueCenterY;
-        float titleY = _layout.titleBottomY;
+        float valueY = _layout.ValueTextY;
+        float titleY = _layout.TitleBottomY;
 
         var vm2 = vm.LiveDataModels.FirstOrDefault();
         if (vm2 != null)
@@ -820,9 +822,9 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (vm == null)
             return;
 
-        float xTitle = _layout.cx;
-        float y = _layout.cy;
-        float titleY = _layout.titleBottomY;
+        float xTitle = _layout.Cx;
+        float y = _layout.Cy;
+        float titleY = _layout.TitleBottomY;
 
         var vm2 = vm.LiveDataModels.FirstOrDefault();
         if (vm2 != null && !((DashboardGaugeType)vm.GaugeType == DashboardGaugeType.SingleValue))
@@ -854,9 +856,9 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (vm == null)
             return;
 
-        float xTitle = _layout.cx;
-        float valueY = _layout.valueCenterY;
-        float titleY = _layout.titleBottomY;
+        float xTitle = _layout.Cx;
+        float valueY = _layout.ValueTextY;
+        float titleY = _layout.TitleBottomY;
 
         var vm2 = vm.LiveDataModels.FirstOrDefault();
         if (vm2 != null)
@@ -892,8 +894,8 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (string.IsNullOrWhiteSpace(titleText))
             return;
 
-        float x = _layout.cx;
-        float titleY = _layout.titleBottomY;
+        float x = _layout.Cx;
+        float titleY = _layout.TitleBottomY;
 
         DrawTextSmart(
             canvas,
@@ -922,10 +924,6 @@ public partial class GaugeView : SKCanvasView, IDisposable
         Paint_MultiValue = new SKPaint {IsAntialias = true };
         Paint_MultiUnits = new SKPaint { IsAntialias = true };
         Paint_MultiSeparator = new SKPaint { IsAntialias = true };
-
-        Paint_MultiValue.FilterQuality = SKFilterQuality.High;
-        Paint_MultiUnits.FilterQuality = SKFilterQuality.High;
-        Paint_MultiSeparator.FilterQuality = SKFilterQuality.High;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -942,8 +940,6 @@ public partial class GaugeView : SKCanvasView, IDisposable
         Paint_Units = new SKPaint { IsAntialias = true };
 
         GaugeLabelColor = vm.GaugeLabelColor.ToSKColor();
-
-        Paint_Title.FilterQuality = SKFilterQuality.High;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1043,9 +1039,9 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (vm == null)
             return;
 
-        float cx = _layout.cx;
-        float cy = _layout.cy;
-        float inner = _layout.mainRadius - _layout.progressStroke;
+        float cx = _layout.Cx;
+        float cy = _layout.Cy;
+        float inner = _layout.ScaleRadius - _layout.FillWidth;
         canvas.DrawCircle(cx, cy, inner, Paint_InnerBackground);
     }
 

@@ -12,3 +12,47 @@ namespace CarScannerMaui.ViewModels
         public string InstanceName => Name;
     }
 }
+
+namespace CarScannerMaui.ViewModels
+{
+    /// <summary>The value a gauge shows and its change event.</summary>
+    public partial class LiveDataChartModelV2
+    {
+        private double? numericValueOverride;
+        private readonly Dictionary<EventHandler<System.ComponentModel.PropertyChangedEventArgs>, System.ComponentModel.PropertyChangedEventHandler> valueChangedHandlers = [];
+
+        /// <summary>The sensor's value (a gauge showing one value for all its needles sets it).</summary>
+        public double NumericValueAsDouble
+        {
+            get => numericValueOverride ?? (SelectedPID is OBD2.PIDS.IPIDFloatValue pid ? pid.Value : 0);
+            set => numericValueOverride = value;
+        }
+
+        public double MinValueDouble => DataSourceModel.ActualMinFloatValue;
+
+        public string NumericValueWithScale => NumericValueAsDouble.ToString("0.#", System.Globalization.CultureInfo.CurrentCulture);
+
+        /// <summary>Raised when the sensor's value (its text) changes; the tile's data source takes the value first.</summary>
+        public event EventHandler<System.ComponentModel.PropertyChangedEventArgs> ValueChanged
+        {
+            add
+            {
+                System.ComponentModel.PropertyChangedEventHandler handler = (sender, e) =>
+                {
+                    if (e.PropertyName is not (nameof(TextValue) or nameof(TextValueWithUnits)))
+                        return;
+                    numericValueOverride = null;
+                    DataSourceModel.LastChangedFloatValue = NumericValueAsDouble;
+                    value(sender, e);
+                };
+                valueChangedHandlers[value] = handler;
+                PropertyChanged += handler;
+            }
+            remove
+            {
+                if (valueChangedHandlers.Remove(value, out var handler))
+                    PropertyChanged -= handler;
+            }
+        }
+    }
+}

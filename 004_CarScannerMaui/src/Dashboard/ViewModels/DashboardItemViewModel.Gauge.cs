@@ -1,0 +1,56 @@
+using CarScannerMaui.Controls;
+
+namespace CarScannerMaui.Dashboard.ViewModels
+{
+    /// <summary>What the circular gauge draws, from the tile's settings.</summary>
+    public partial class DashboardItemViewModel
+    {
+        /// <summary>The tile's colour, the base of the parts' complementary colours.</summary>
+        public Color Color => _item.BackgroundColor;
+        public Color GaugeRimColor => _item.GaugeRimColor;
+        public Color GaugeTickColor => _item.GaugeTickColor;
+        public Color GaugeLabelColor => _item.GaugeLabelColor;
+        public Color GaugeKnobColor => _item.GaugeKnobColor;
+        public Color MinMaxPointersColor => _item.MinMaxPointersColor;
+        public Color TitleTextColor => _item.TitleTextColor;
+        public Color UnitsTextColor => _item.UnitsTextColor;
+        public Color GaugeInnerBackground => _item.GaugeInnerBackgroundColor;
+        public Color GaugeBlueRangeColor => _item.GaugeBlueLineColor;
+        public Color GaugeGreenRangeColor => _item.GaugeGreenRangeColor;
+        public Color GaugeRedRangeColor => _item.GaugeRedRangeColor;
+        public ShadersCollection GaugeKnobShader => _item.GaugeKnobShader;
+        public ShadersCollection ValueShader => _item.GaugeNeedleShader;
+        public GaugeShapeType GaugeShapeType => _item.GaugeShapeType;
+        public float ScaleRadiusFactor => 1f;
+
+        /// <summary>Range 1 is the red zone, 2 the blue, 3 the green.</summary>
+        public bool EnableGaugeRange1 => _item.GaugeRedRangeVisible;
+        public bool EnableGaugeRange2 => _item.GaugeBlueRangeVisible;
+        public bool EnableGaugeRange3 => _item.GaugeGreenRangeVisible;
+        public float GaugeRange100Min => (float)_item.GaugeRedRangeStartValue;
+        public float GaugeRange100Max => (float)_item.GaugeRedRangeEndValue;
+        public double GaugeRange200Min => _item.GaugeBlueRangeStartValue;
+        public double GaugeRange200Max => _item.GaugeBlueRangeEndValue;
+        public double GaugeRange300Min => _item.GaugeGreenRangeStartValue;
+        public double GaugeRange300Max => _item.GaugeGreenRangeEndValue;
+
+        public double GaugeMinimum => _item.Minimum;
+        /// <summary>The scale's end (a scale of 100 from its start when none is set).</summary>
+        public double GaugeMaximum => _item.Maximum > _item.Minimum ? _item.Maximum : _item.Minimum + 100;
+        /// <summary>A big mark every custom interval, else every eighth of the scale.</summary>
+        public double GaugeSmallMarkEvery => _item.UseCustomInterval && _item.CustomInterval > 0 ? _item.CustomInterval : (GaugeMaximum - GaugeMinimum) / 8;
+        public bool IsGaugeInverted => false;
+
+        /// <summary>The speedometer shows its value in the middle; the others with pointer or circles.</summary>
+        public DashboardGaugeType GaugeType => _item.ItemType switch
+        {
+            DashboardItemTypes.GaugeCircled => DashboardGaugeType.CenteredProgressCircleWithPointer,
+            DashboardItemTypes.GaugeMinMax => DashboardGaugeType.CenteredProgressCircleWithCirclesAndBetterText,
+            _ => DashboardGaugeType.CenteredProgressCircle,
+        };
+
+        public float GaugeMainCircleRadiusLarge => 0f;
+        public string Label => _item.Title;
+        public float ProgressStrokePx => 0f;
+    }
+}
