@@ -66,7 +66,7 @@ internal static class GaugeLayoutEngine
             RimWidth = shapeType == GaugeShapeType.EnclosedCircle ? GaugeBorderStrokeWidth : 0,
             ValueTextY = info.Height / 2f + radius * 0.45f,
             TitleBottomY = info.Height / 2f - radius * 0.3f,
-            FillWidth = radius * 0.08f,
+            FillWidth = radius * 0.4f,
         };
     }
 

@@ -50,6 +50,27 @@ public partial class GaugeView
         Font_MultiUnits.Size = Math.Max(8f, scale * 50f);
         Font_Units.Size = Font_MultiUnits.Size;
         Font_Value.Size = Font_MultiValue.Size;
+        Font_MultiSeparator.Size = Font_MultiUnits.Size;
+    }
+
+    /// <summary>The value texts drawn in the middle: each sensor's value and units, separated.</summary>
+    private void FillMultiTextRuns()
+    {
+        _multiTextRuns.Clear();
+        var models = ViewModel?.LiveDataModels;
+        if (models == null)
+            return;
+        foreach (var model in models)
+        {
+            if (_multiTextRuns.Count > 0)
+                AddRun(MultiValueSeparatorText, MultiTextRunKind.Separator, Font_MultiSeparator, UnitsTextColor);
+            AddRun(model.NumericValueWithScale, MultiTextRunKind.Value, Font_MultiValue, ValueColor);
+            if (!string.IsNullOrEmpty(model.Units))
+                AddRun(MultiValueSpaceText + model.Units, MultiTextRunKind.Units, Font_MultiUnits, UnitsTextColor);
+        }
+
+        void AddRun(string text, MultiTextRunKind kind, SKFont font, SKColor color) =>
+            _multiTextRuns.Add(new MultiTextRun { Text = text, Kind = kind, Color = color, Advance = font.MeasureText(text) });
     }
 
     /// <summary>A needle starts at the sensor's current value.</summary>

@@ -327,9 +327,10 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         scale = _layout.ScaleRadius / 500f;
         ApplyPaintColors();
+        FillMultiTextRuns();
 
-        DrawGaugeRanges(canvas);
         DrawScale(canvas);
+        DrawGaugeRanges(canvas);
         DrawMinMaxMarkers(canvas);
         DrawTicksAndLabels(canvas);  
         DrawInnerBackground(canvas);
@@ -521,8 +522,9 @@ public partial class GaugeView : SKCanvasView, IDisposable
         float cy;
         GetGaugeCenter((GaugeShapeType)ViewModel.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
-        float start = (float)(((startValue - ViewModel.GaugeMinimum) * 360.0) / (ViewModel.GaugeMaximum - ViewModel.GaugeMinimum));
-        float end = (float)(((endValue - ViewModel.GaugeMinimum) * 360.0) / (ViewModel.GaugeMaximum - ViewModel.GaugeMinimum));
+        GetScaleAngles((GaugeShapeType)ViewModel.GaugeShapeType, out float scaleStart, out float scaleSweep);
+        float start = scaleStart + (float)(((startValue - ViewModel.GaugeMinimum) * scaleSweep) / (ViewModel.GaugeMaximum - ViewModel.GaugeMinimum));
+        float end = scaleStart + (float)(((endValue - ViewModel.GaugeMinimum) * scaleSweep) / (ViewModel.GaugeMaximum - ViewModel.GaugeMinimum));
 
         const float padDeg = 0.2f;
         float startAngleOverride = start + padDeg;
@@ -535,6 +537,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
             return;
 
         Paint_MinMax.StrokeWidth = strokeW;
+        Paint_MinMax.Style = SKPaintStyle.Stroke;
         Paint_MinMax.Color = visible ? color : SKColors.Transparent;
 
         const float overlap = 0.5f;
@@ -620,7 +623,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
     private void DrawMinMaxMarkers(SKCanvas canvas)
     {
         var vm = ViewModel;
-        if (vm == null || vm.LiveDataModels == null)
+        if (vm == null || vm.LiveDataModels == null || !vm.ShowMinMaxPointers)
             return;
         var vm2 = vm.LiveDataModels.FirstOrDefault();
         if (vm2 == null)
@@ -712,6 +715,8 @@ public partial class GaugeView : SKCanvasView, IDisposable
         _pathPointer.LineTo(xc, yc);
         _pathPointer.Close();
 
+        Paint_MinMax.Style = SKPaintStyle.Fill;
+        Paint_MinMax.Color = MinMaxPointersColor;
         canvas.DrawPath(_pathPointer, Paint_MinMax);
     }
 

@@ -49,6 +49,7 @@ namespace CarScannerMaui.Dashboard.ViewModels
             _ => DashboardGaugeType.CenteredProgressCircle,
         };
 
+        public bool ShowMinMaxPointers => _item.ShowMinMaxPointers;
         public float GaugeMainCircleRadiusLarge => 0f;
         public string Label => _item.Title;
         public float ProgressStrokePx => 0f;
