@@ -166,7 +166,7 @@ namespace CarScannerMaui.OBD2
     }
 
     /// <summary>The app's sensor database (the sensors by key) and the live-data recording file.</summary>
-    public sealed class CarScannerService
+    public sealed partial class CarScannerService
     {
         public static CarScannerService Instance { get; } = new();
 

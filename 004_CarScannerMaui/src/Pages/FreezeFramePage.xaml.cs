@@ -1,4 +1,5 @@
 using CarScannerMaui.Controls;
+using CarScannerMaui.OBD2;
 
 namespace CarScannerMaui.Pages;
 

@@ -35,9 +35,9 @@ namespace CarScannerMaui.Pages
     }
 }
 
-namespace CarScannerMaui
+namespace CarScannerMaui.OBD2
 {
-    public partial class CarScannerService
+    public sealed partial class CarScannerService
     {
         /// <summary>The freeze frame the page shows.</summary>
         public static Pages.FreezeFrameViewModel FreezeFrame { get; } = new();
