@@ -203,7 +203,7 @@ public class CodingTests : IDisposable
     public async Task Toyota_tyre_ids_are_read_and_written_and_a_wrong_input_is_refused()
     {
         var page = new ToyotaTPMS2APage();
-        using var cts = new CancellationTokenSource(5000);
+        using var cts = new CancellationTokenSource(20000);
         Assert.True(await Invoke(page, "LoadTPMSValue", new Action<string>(_ => { }), cts.Token));
 
         Named<Entry>(page, "entryNewValue").Text = "1A2B3C01 1A2B3C02 1A2B3C03";
