@@ -15,7 +15,7 @@ namespace CarScannerMaui.Controls;
 
 public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
 {
-    public LinearGaugeIndicatorStyle IndicatorStyle { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+    public LinearGaugeIndicatorStyle IndicatorStyle { [MethodImpl(MethodImplOptions.NoInlining)] get => ViewModel?.LinearGaugeIndicatorStyle ?? LinearGaugeIndicatorStyle.Line; }
 
     private readonly float _density;
 
@@ -120,6 +120,15 @@ public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
     [MethodImpl(MethodImplOptions.NoInlining)]
     public LinearGaugeView()
     {
+        _density = 1f;
+        _scalePaint = new SKPaint { IsAntialias = true, Style = SKPaintStyle.Fill };
+        _tickPaint = new SKPaint { IsAntialias = true, Style = SKPaintStyle.Stroke, StrokeWidth = 2 };
+        _labelPaint = new SKPaint { IsAntialias = true };
+        _labelFont = new SKFont { Size = 14 };
+        _indicatorPaint = new SKPaint { IsAntialias = true, Style = SKPaintStyle.Fill, StrokeWidth = 3 };
+        _minMaxPointerPaint = new SKPaint { IsAntialias = true, Style = SKPaintStyle.Fill };
+        _minMaxPointerPath = new SKPath();
+        _rangePaint = new SKPaint { IsAntialias = true, Style = SKPaintStyle.Stroke };
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -485,7 +494,7 @@ public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
                 _rangePaint.Color = col.ToSKColor();
                 if (l.IsHorizontal)
                 {
-                    var x0 = l.ScaleStartX + (float)((s - total * 0.5f) / total * (l.ScaleLength - 2 * zoneMargin) + half);
+                    var x0 = l.ScaleStartX + (float)((s - ViewModel!.LinearGaugeMininum) / total * (l.ScaleLength - 2 * zoneMargin) + zoneMargin);
                     var x1 = (float)(x0 + zoneLengthA);
                     float y = (l.ScaleStartY + l.ScaleEndY) * 0.5f;
 
@@ -495,7 +504,7 @@ public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
                 {
                     // Vertical ranges start near ScaleEndY and grow upward, the same direction in
                     // which values rise on the vertical scale.
-                    var y0 = l.ScaleEndY - (float)((s - total * 0.5f) / total * (l.ScaleLength - 2 * zoneMargin) + half);
+                    var y0 = l.ScaleEndY - (float)((s - ViewModel!.LinearGaugeMininum) / total * (l.ScaleLength - 2 * zoneMargin) + zoneMargin);
                     var y1 = (float)(y0 - zoneLengthA);
                     float x = (l.ScaleStartX + l.ScaleEndX) * 0.5f;
 
@@ -666,14 +675,14 @@ public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
 
             if (l.IsHorizontal)
             {
-                var x0 = l.ScaleStartX + (float)((s - total * 0.5f) / total * (l.ScaleLength - 2 * zoneMargin) + half);
+                var x0 = l.ScaleStartX + (float)((s - ViewModel!.LinearGaugeMininum) / total * (l.ScaleLength - 2 * zoneMargin) + zoneMargin);
                 var x1 = (float)(x0 + zoneLengthA);
                 float y = (l.ScaleStartY + l.ScaleEndY) * 0.5f;
                 c.DrawLine(x0, y, x1, y, _rangePaint);
             }
             else
             {
-                var y0 = l.ScaleEndY - (float)((s - total * 0.5f) / total * (l.ScaleLength - 2 * zoneMargin) + half);
+                var y0 = l.ScaleEndY - (float)((s - ViewModel!.LinearGaugeMininum) / total * (l.ScaleLength - 2 * zoneMargin) + zoneMargin);
                 var y1 = (float)(y0 - zoneLengthA);
                 float x = (l.ScaleStartX + l.ScaleEndX) * 0.5f;
                 c.DrawLine(x, y0, x, y1, _rangePaint);

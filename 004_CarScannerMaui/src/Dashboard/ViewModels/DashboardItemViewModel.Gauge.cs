@@ -5,8 +5,8 @@ namespace CarScannerMaui.Dashboard.ViewModels
     /// <summary>What the circular gauge draws, from the tile's settings.</summary>
     public partial class DashboardItemViewModel
     {
-        /// <summary>The tile's colour, the base of the parts' complementary colours.</summary>
-        public Color Color => _item.BackgroundColor;
+        /// <summary>The tile's main colour (its value's), the base of the parts' complementary colours.</summary>
+        public Color Color => _item.ForeColor;
         public Color GaugeRimColor => _item.GaugeRimColor;
         public Color GaugeTickColor => _item.GaugeTickColor;
         public Color GaugeLabelColor => _item.GaugeLabelColor;
@@ -52,6 +52,26 @@ namespace CarScannerMaui.Dashboard.ViewModels
         public bool ShowMinMaxPointers => _item.ShowMinMaxPointers;
         public float GaugeMainCircleRadiusLarge => 0f;
         public string Label => _item.Title;
+
+        // The linear gauge: a bar across the tile, its share of the tile's length and thickness, centred.
+        public bool IsRenderLinearGauge => LiveDataModels.Count > 0;
+        public double LinearGaugeLength => 0.9;
+        public double LinearGaugeThickness => _item.LinearScaleSize > 0 ? _item.LinearScaleSize : 0.12;
+        public double LinearGaugePosX => 0.5;
+        public double LinearGaugePosY => 0.5;
+        public bool LinearGaugeAppearance => _item.LinearOrientationHorizontal;
+        public double LinearGaugeMininum => GaugeMinimum;
+        public double LinearGaugeMaximum => GaugeMaximum;
+        public double LinearGaugeSmallMarkEvery => GaugeSmallMarkEvery;
+        /// <summary>The knob has no linear drawing: a line stands for it.</summary>
+        public LinearGaugeIndicatorStyle LinearGaugeIndicatorStyle => _item.LinearGaugeIndicatorStyle == LinearGaugeIndicatorStyle.Knob ? LinearGaugeIndicatorStyle.Line : _item.LinearGaugeIndicatorStyle;
+        public Color GaugeScaleBackground => _item.GaugeRimColor;
+        public ShadersCollection GaugeScaleBackgroundShader => _item.GaugeRimShader;
+        public SolidColorBrush GaugeRangeMin => new(GaugeRedRangeColor);
+        public SolidColorBrush GaugeRangeMax => new(GaugeBlueRangeColor);
+        public SolidColorBrush GaugeRangeInBetween => new(GaugeGreenRangeColor);
+        public Color LiveDataMaxValueColor => _item.MinMaxPointersColor;
+        public Color LiveDataMinValueColor => _item.MinMaxPointersColor;
         public float ProgressStrokePx => 0f;
     }
 }
