@@ -38,12 +38,14 @@ public partial class BarChart : SKCanvasView, IDisposable
 
     public double StrokeThickness
     {
-        set {}
+        get => _strokeThickness;
+        set { _strokeThickness = value; RequestRedraw(invalidateGrid: true); }
     }
 
     public double GapRatio
     {
-        set {}
+        get => _gapRatio;
+        set { _gapRatio = value; RequestRedraw(invalidateGrid: false); }
     }
 
     public BarChart()
@@ -213,8 +215,8 @@ public partial class BarChart : SKCanvasView, IDisposable
 
     private void ModelOnPropertyChanged(object? sender, PropertyChangedEventArgs e)
     {
-        // Filter on the raising thread, so only Value changes reach the main thread.
-        if (e.PropertyName != nameof(LiveDataChartModelV2.Value)) return;
+        // Filter on the raising thread, so only value (text) changes reach the main thread.
+        if (e.PropertyName is not (nameof(LiveDataChartModelV2.TextValue) or nameof(LiveDataChartModelV2.TextValueWithUnits))) return;
 
         RunOnMainThread(() =>
         {
@@ -298,6 +300,7 @@ public partial class BarChart : SKCanvasView, IDisposable
         _cachedMax = maxValue;
         _cachedWidth = e.Info.Width;
         _cachedHeight = e.Info.Height;
+        _cachedInterval = NiceInterval(maxValue - minValue);
 
         DrawAxesAndGrid(canvas, vm, leftMargin, topMargin, rightMargin, bottomMargin, minValue, maxValue, _cachedInterval);
 

@@ -56,3 +56,16 @@ namespace CarScannerMaui.ViewModels
         }
     }
 }
+
+namespace CarScannerMaui.ViewModels
+{
+    /// <summary>A sensor's scale as a chart reads it: its label and its upper and lower ends (0 when unknown).</summary>
+    public sealed record LiveDataScale(string LabelRu, double UpperTextValue, double LowerTextValue);
+
+    public partial class LiveDataChartModelV2
+    {
+        public LiveDataScale LiveDataModel => new(ShortName, 0, 0);
+
+        public double RoundedValue() => Math.Round(NumericValueAsDouble, 1);
+    }
+}

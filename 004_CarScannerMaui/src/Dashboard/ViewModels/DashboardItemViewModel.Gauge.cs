@@ -72,6 +72,16 @@ namespace CarScannerMaui.Dashboard.ViewModels
         public SolidColorBrush GaugeRangeInBetween => new(GaugeGreenRangeColor);
         public Color LiveDataMaxValueColor => _item.MinMaxPointersColor;
         public Color LiveDataMinValueColor => _item.MinMaxPointersColor;
+
+        // The bar chart: one bar per sensor over the tile's scale.
+        public IList<CarScannerMaui.ViewModels.LiveDataChartModelV2> LiveDataModelsV2 => LiveDataModels;
+        public CarScannerMaui.ViewModels.LiveDataScale LiveData => new(_item.Title, _item.Maximum, _item.Minimum);
+        public double Height => DesiredHeight;
+        public double AllAxisFontSize => _item.GaugeLabelFontSize > 0 ? _item.GaugeLabelFontSize : 14;
+        public double AllPaddingLeft => AllAxisFontSize * 3;
+        public double AllPaddingRight => AllAxisFontSize;
+        public double AllPaddingTop => AllAxisFontSize;
+        public double AllPaddingBottom => AllAxisFontSize * 2;
         public float ProgressStrokePx => 0f;
     }
 }
