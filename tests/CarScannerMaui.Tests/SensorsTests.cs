@@ -167,6 +167,20 @@ public class SensorsTests
     }
 
     [Fact]
+    public void A_custom_sensor_applied_in_the_editor_joins_the_cars_sensors()
+    {
+        var pid = new CustomPID { Mode = "01", Pid = "0C", Name = "My RPM", ShortName = "MY.RPM", Formula = "(A*256+B)/4", Units = "rpm" };
+        var page = new CarScannerMaui.Settings.SettingsPages.CustomPIDEditor();
+        page.ApplyQueryAttributes(new Dictionary<string, object> { ["PID"] = pid });
+        typeof(CarScannerMaui.Settings.SettingsPages.CustomPIDEditor).GetMethod("btnApplyVagGroup_Tapped", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!
+            .Invoke(page, [null, EventArgs.Empty]);
+
+        Assert.Same(pid, VehicleManager.GetAvailablePID("MY.RPM"));
+        pid.Decode([0x1A, 0xF8], TimeSpan.Zero, "7E8");
+        Assert.Equal("1726 rpm", pid.FormatValue());
+    }
+
+    [Fact]
     public void Live_values_come_from_the_car_through_the_reader_and_calculated_sensors_follow()
     {
         using var emulator = new Elm327.Emulator();

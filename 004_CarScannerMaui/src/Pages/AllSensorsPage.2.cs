@@ -89,6 +89,15 @@ public partial class AllSensorsPage
         await Navigation.PushAsync(page);
     }
 
+    /// <summary>Opens the custom sensor editor with a new sensor (mode 01); applied there, it joins the list.</summary>
+    private async void btnAddSensor_Clicked(object? sender, EventArgs e)
+    {
+        var pid = new CustomPID { Mode = "01", Name = "Custom", ShortName = "CUSTOM." + (PIDsLocator.CustomPIDs.Count + 1), Formula = "A" };
+        var page = new CarScannerMaui.Settings.SettingsPages.CustomPIDEditor();
+        page.ApplyQueryAttributes(new Dictionary<string, object> { ["PID"] = pid });
+        await Navigation.PushAsync(page);
+    }
+
     private void btnExport_Clicked(object? sender, EventArgs e) => ExportSnapshotAsText();
 
     private void cbUpdateVisible_CheckedChanged(object? sender, CheckedChangedEventArgs e) => UpdateOnlyVisible = e.Value;

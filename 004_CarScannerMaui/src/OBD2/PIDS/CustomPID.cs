@@ -40,6 +40,8 @@ namespace CarScannerMaui.OBD2.PIDS
             get => formula;
             set
             {
+                if (formula == (value ?? ""))
+                    return;
                 formula = value ?? "";
                 OnPropertyChanged(nameof(Formula));
             }
@@ -147,6 +149,8 @@ namespace CarScannerMaui.OBD2.PIDS
             get => rawString;
             set
             {
+                if (rawString == (value ?? ""))
+                    return;
                 rawString = value ?? "";
                 OnPropertyChanged(nameof(Raw));
             }
@@ -160,6 +164,8 @@ namespace CarScannerMaui.OBD2.PIDS
             get => writeRawString;
             set
             {
+                if (writeRawString == (value ?? ""))
+                    return;
                 writeRawString = value ?? "";
                 OnPropertyChanged(nameof(WriteRAW));
             }
@@ -170,6 +176,8 @@ namespace CarScannerMaui.OBD2.PIDS
             get => writeFormula;
             set
             {
+                if (writeFormula == (value ?? ""))
+                    return;
                 writeFormula = value ?? "";
                 OnPropertyChanged(nameof(WriteFormula));
             }

@@ -1,10 +1,6 @@
-using CarScannerMaui.Collections;
 using CarScannerMaui.Controls;
 using CarScannerMaui.OBD2;
-using CarScannerMaui.OBD2.Interpreters;
 using CarScannerMaui.OBD2.PIDS;
-using Localizer;
-using OBD2;
 using SkiaSharp;
 using System;
 using System.Collections.Generic;
