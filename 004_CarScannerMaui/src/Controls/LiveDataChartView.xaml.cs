@@ -38,9 +38,13 @@ public partial class LiveDataChartView : ContentView
         
     }
 
+    /// <summary>A new model: the chart shows its time window, with the value axis.</summary>
     private void LiveDataChartView_BindingContextChanged(object? sender, EventArgs e)
     {
-        
+        if (BindingContext is not LiveDataChartModelV2 model)
+            return;
+        fastChart.MainYAxis.IsVisible = true;
+        fastChart.DisplayedTimeRangeSeconds = model.XViewport;
     }
 
     /// <summary>
