@@ -58,6 +58,12 @@ public class DtcDecodingTests
             groups.Select(g => g.Key));
         Assert.Equal("P0304", Assert.Single(groups[2]).DTC);
         Assert.Equal("P0303", Assert.Single(groups[3]).DTC);
+
+        // The summary list: the lamp's codes one per row, then pending, history and no-reset joined.
+        var summary = new CarScannerMaui.DataRecorder.DTCListModel([
+            Code(0x01, 0x8F), Code(0x04, 0x24), Code(0x03, 0x08)]);
+        Assert.Equal(["(Cylinder 1 Misfire Detected)", " (Pending Cylinder 4 Misfire Detected)", " (History Cylinder 3 Misfire Detected)"],
+            summary.Select(d => d.DTC));
     }
 }
 
