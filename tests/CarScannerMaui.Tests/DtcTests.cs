@@ -43,6 +43,7 @@ public class DtcDecodingTests
     [Fact]
     public void Codes_group_by_their_status_bits()
     {
+        AppEnvironment.Ensure();
         DTCItemV2 Code(byte lo, int status, bool permanent = false)
         {
             var d = new DTCItemV2("", true);
