@@ -408,5 +408,4 @@ namespace CarScannerMaui.DataRecorder
             writer.WriteValue(Math.Round(elementValue, 3));
         }
     }
-
 }
