@@ -41,3 +41,8 @@ namespace CarScannerMaui.DataRecorder
         public string FullPath => Path.Combine(DataRecorderSession.Folder, Name + DataRecordContainer.Extension);
     }
 }
+
+// The data-logging namespace that LiveDataPIDModel imports; the recorded data types are the ones above.
+namespace CarScannerMaui.DataLogging.Models
+{
+}
