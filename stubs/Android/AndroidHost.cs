@@ -1,6 +1,6 @@
 // Stand-in for what Android itself does to start an app (the process, the Application, the launcher
-// activity and its lifecycle, the Android Auto host): a start program calls these, then the headless
-// host runs the app's window on the text screen.
+// activity and its lifecycle, the Android Auto host and the car's screen): a start program calls
+// these, then the headless host runs the app's window on the text screen.
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -80,6 +80,51 @@ namespace Android.Runtime
             session.CarContext.ScreenManager.Push(screen);
             session.Lifecycle.MoveTo(AndroidX.Lifecycle.Lifecycle.State.Resumed);
             return session;
+        }
+
+        /// <summary>
+        /// Plugs a car in once the app runs (a few seconds after the start) and drives its screen by the
+        /// script: steps split by ';', each a title to tap, "back", or "wait MS"; 1.5 s pass between steps.
+        /// Each step and each screen drawn is printed ("[car] ..."). The session stays connected afterwards.
+        /// </summary>
+        public static void RunCarScript(CarAppService service, string script)
+        {
+            new Thread(() =>
+            {
+                Thread.Sleep(3000);
+                Session session = null;
+                OnMain(() => session = StartCarSession(service));
+                foreach (var step in script.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+                {
+                    Thread.Sleep(1500);
+                    if (step.StartsWith("wait ") && int.TryParse(step[5..], out var ms))
+                    {
+                        Thread.Sleep(ms);
+                        continue;
+                    }
+                    Console.WriteLine("[car] > " + step);
+                    OnMain(() =>
+                    {
+                        var error = AndroidX.Car.App.Model.CarScreen.Tap(session, step);
+                        if (error != null)
+                            Console.WriteLine("[car] ! " + error);
+                    });
+                }
+            }) { IsBackground = true, Name = "Android Auto host" }.Start();
+        }
+
+        private static void OnMain(System.Action action)
+        {
+            Microsoft.Maui.Dispatching.IDispatcher dispatcher;
+            while ((dispatcher = Microsoft.Maui.Controls.Application.Current?.Dispatcher) == null)
+                Thread.Sleep(100);
+            using var done = new ManualResetEventSlim();
+            dispatcher.Dispatch(() =>
+            {
+                try { action(); }
+                finally { done.Set(); }
+            });
+            done.Wait();
         }
 
         /// <summary>Disconnects the car: the session is paused, stopped and destroyed.</summary>

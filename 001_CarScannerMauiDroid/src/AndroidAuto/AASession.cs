@@ -188,7 +188,7 @@ namespace CarScannerMaui.Droid.AndroidAuto
         {
             MainThreadHelper.InvokeOnMainThread(() =>
             {
-                RootScreen.ScreenManager.Push(new AAAlertScreen(CarContext, messageVariants));
+                RootScreen?.ScreenManager?.Push(new AAAlertScreen(CarContext, messageVariants));
             });
         }
 
@@ -241,6 +241,11 @@ namespace CarScannerMaui.Droid.AndroidAuto
                 if (currentScreen is AADashboardPageScreen)
                 {
                     return CarPlayPages.DashboardPage;
+                }
+
+                if (currentScreen is AAConnectionStatusScreen)
+                {
+                    return CarPlayPages.StatusPage;
                 }
                 return CarPlayPages.None;
             }
@@ -372,19 +377,13 @@ namespace CarScannerMaui.Droid.AndroidAuto
                     {
                         // Values are compared with the baseline recorded for this page. A
                         // different row count or a different key at the same index pops the top
-                        // page.
-                        if (_lastDashboardValues != null)
+                        // page once, and the popped page is not written to.
+                        if (_lastDashboardValues != null && newDashboardValues != null && newDashboardValues.Length > 0)
                         {
-                            if (newDashboardValues.Length != _lastDashboardValues.Length)
-                            {
-                                RootScreen.ScreenManager.Pop();
-                            }
+                            bool bSame = newDashboardValues.Length == _lastDashboardValues.Length;
 
-                            bool bSame = true;
-
-                            // Only keys are compared, up to the shorter length, so changing values
-                            // alone never pops the page.
-                            for (int i = 0; i < newDashboardValues.Length && i < _lastDashboardValues.Length; i++)
+                            // Only keys are compared, so changing values alone never pops the page.
+                            for (int i = 0; bSame && i < newDashboardValues.Length; i++)
                             {
                                 if (newDashboardValues[i].Key != _lastDashboardValues[i].Key)
                                 {
@@ -396,6 +395,7 @@ namespace CarScannerMaui.Droid.AndroidAuto
                             if (!bSame)
                             {
                                 RootScreen.ScreenManager.Pop();
+                                return;
                             }
                         }
                         else

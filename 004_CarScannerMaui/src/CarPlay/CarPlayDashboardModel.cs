@@ -2,7 +2,6 @@ using ZLinq;
 
 using CarScannerMaui.Common;
 using CarScannerMaui.Dashboard.Models;
-using CarScannerMaui.Logger;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.OBD2.PIDS.CalculatedPIDs;
 using CarScannerMaui.ViewModel;
@@ -85,11 +84,11 @@ namespace CarScannerMaui.CarPlay
 
         public void LoadFromSettings()
         {
-            var settings = DashboardSettings.Load();
+            // The dashboard's saved pages; each has its car screen style, so each is offered. If
+            // there are none, the default dashboard is loaded instead.
+            var settings = App.Configuration.Dashboard.Load();
 
-            // Only pages flagged for CarPlay are considered. If there are none, the default
-            // dashboard is loaded instead.
-            var carplayPages = settings.Pages.AsValueEnumerable().Where(a => a.CarPlay).ToList();
+            var carplayPages = settings.AsValueEnumerable().ToList();
 
             if (carplayPages is not null && carplayPages.Count > 0)
             {
@@ -106,7 +105,7 @@ namespace CarScannerMaui.CarPlay
                     var page = carplayPages[i];
 
                     //check if page has any items and only count those items towards capacity
-                    var visibleItems = page.Items.AsValueEnumerable().Where(a => a.IsVisible).ToList();
+                    var visibleItems = page.Items.AsValueEnumerable().Where(a => a.CanNumeric() && a.DataSources.FirstOrDefault()?.PID is PID).ToList();
 
                     // A page with no visible items is skipped but still uses one of the maxItems
                     // page slots.
@@ -116,25 +115,24 @@ namespace CarScannerMaui.CarPlay
 
                         foreach (var item in visibleItems)
                         {
-                            var pid = PID.GetOrCreate(item.Pid, item.PluginPath);
+                            var pid = (PID)item.DataSources[0].PID!;
                             // With a text budget of 2 and a page holding three text items plus a
                             // gauge, two text items and the gauge are kept.
-                            bool graphOrGauge = item.ItemView == DashboardItemView.Graph || item.ItemView == DashboardItemView.Gauge;
+                            bool graphOrGauge = item.IsChartType() || item.IsGaugeType();
 
                             //allow graphs or gauges ABOVE maxTextItems and allow filling in the remaining slots
                             //or add item if allowed by maxTextItems
                             if (graphOrGauge || maxTextItems > 0)
                             {
-                                carplayItems.Add(new CarPlayDashboardItem(pid, item.Help)
+                                carplayItems.Add(new CarPlayDashboardItem(pid, false)
                                 {
-                                    Order = item.Order,
-                                    Label = item.Label,
-                                    MaxValue = item.MaxValue,
-                                    MinValue = item.MinValue,
-                                    ItemView = item.ItemView,
-                                    TextColor = item.TextColor,
-                                    TextSize = item.TextSize,
-                                    PluginPath = item.PluginPath,
+                                    Order = item.Idx,
+                                    Label = item.Title,
+                                    MaxValue = item.Maximum,
+                                    MinValue = item.Minimum,
+                                    ItemView = item.ItemType,
+                                    TextColor = item.ValueNormalTextColor,
+                                    TextSize = item.ValueFontSize,
                                 });
 
                                 if (!graphOrGauge)
@@ -155,9 +153,11 @@ namespace CarScannerMaui.CarPlay
                             CarPlayDashboardPage? carplayPage = new(carplayItems.Count)
                             {
                                 Title = page.Title,
+                                CarPlayStyle = page.CarPlayStyle,
                             };
 
                             carplayPage.AddRange(carplayItems);
+                            carplayPage.Initialize();
                             Add(carplayPage);
                         }
                     }
@@ -167,6 +167,16 @@ namespace CarScannerMaui.CarPlay
             {
                 LoadDefaultDashboard();
             }
+
+            ListOfPages = [.. this.Select((page, idx) => new KeyValuePair<string, int>(page.Title, idx))];
+            IsLoaded = true;
+        }
+
+        /// <summary>The limits or the page changed: the pages are built again.</summary>
+        private void OnDashboardSettingsChanged()
+        {
+            ClearAndUnsubscribe();
+            LoadFromSettings();
         }
 
         public void ClearAndUnsubscribe()
@@ -189,75 +199,7 @@ namespace CarScannerMaui.CarPlay
             }
         }
 
-        private void LoadDefaultDashboard()
-        {
-            // One fixed page of standard engine readings. Each valid plugin then gets its own
-            // one-item page.
-            CarPlayDashboardPage page = [
-                new(PIDConstants.Engine_RPM, false) { Label = CommonCarPlayResources.EngineRPM, MaxValue = 5000 },
-                new(PIDConstants.Speed, false) { Label = CommonCarPlayResources.Speed },
-                new(PIDConstants.Throttle, false) { Label = CommonCarPlayResources.Throttle },
-                new(PIDConstants.Engine_Load, false) { Label = CommonCarPlayResources.EngineLoad },
-                new(PIDConstants.Intake_Air_Temperature, false) { Label = CommonCarPlayResources.IntakeAirTemp },
-                new(PIDConstants.Engine_Coolant_Temperature, false) { Label = CommonCarPlayResources.EngineCoolantTemp },
-                new(PIDConstants.O2_Sensor_Wide_Range_Voltage1, false) { Label = CommonCarPlayResources.O2Sensor_WB11V, MaxValue = 1.8 },
-                new(PIDConstants.O2_Sensor_Voltage1_v2, false) { Label = CommonCarPlayResources.O2Sensor_NB11V },
-                new(PIDConstants.Control_Module_Voltage, false) { Label = CommonCarPlayResources.ControlModuleVoltage },
-                new(PIDConstants.BarometricPressure, false) { Label = CommonCarPlayResources.BarometricPressure },
-                new(PIDConstants.Command_Equivalence_Ratio, false) { Label = CommonCarPlayResources.CommandedEquivalenceRatio, MaxValue = 2},
-                new(PIDConstants.MAF, false) { Label = CommonCarPlayResources.MAF, MaxValue = 25 },
-                new(PIDConstants.System_Vapor_Pressure, false) { Label = CommonCarPlayResources.SystemVaporPressure },
-                new(PIDConstants.Runtime_Since_Engine_Start, false) { Label = CommonCarPlayResources.RuntimeEngineStart },
-                new(PIDConstants.Engine_Fuel_Rate, false) { Label = CommonCarPlayResources.EngineFuelRate },
-                new(PIDConstants.AmbientAirTemperature, false) { Label = CommonCarPlayResources.AmbientAirTemp },
-            ];
-
-            page.Initialize();
-
-            Add(page);
-
-            CalculatedPIDAvailbleInfo.LoadPluginPIDs();
-
-            // The loop runs over a copy because successful plugins are removed from
-            // AvailablePids.PluginPids inside it, which would break enumeration of the original.
-            List<CalculatedPIDV2> plugins = [.. AvailablePids.PluginPids];
-
-            foreach (var plugin in plugins)
-            {
-                if (!plugin.IsValid()) continue;
-
-                // A plugin whose PID cannot be created is logged and skipped, and the remaining
-                // plugins still load.
-                try
-                {
-                    PID pid = PID.Create(plugin.PluginPid.PidCMD, plugin.PluginPid.Settings.PluginFilePath);
-                    pid.ShowOnCarPlay = true;
-
-                    var pageItem = new CarPlayDashboardItem(pid, false) { Label = plugin.Name };
-
-                    pageItem.Initialize();
-
-                    Add([pageItem]);
-
-                    AvailablePids.PluginPids.Remove(plugin);
-                }
-                catch (Exception ex)
-                {
-                    Logs.WriteLine(Logs.Level.E, ex.ToString());
-                }
-            }
-
-            foreach (var carPlayPage in this)
-            {
-                // The flag must be set before Initialize, which copies it to every item. The first
-                // page was already initialized above, so this call leaves it unchanged.
-                carPlayPage.UpdateInBackground = true;
-                carPlayPage.Initialize();
-            }
-
-            // Every plugin left in the list, including invalid and failed ones, is dropped once
-            // the default pages are built.
-            AvailablePids.PluginPids.Clear();
-        }
+        /// <summary>The default pages when the dashboard has none (CarPlayDashboardModel.Default.cs, left out: it needs the sensor constants and plugin sensors).</summary>
+        partial void LoadDefaultDashboard();
     }
 }

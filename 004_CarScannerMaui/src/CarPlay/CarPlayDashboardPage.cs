@@ -1,5 +1,6 @@
 using ZLinq;
 
+using CarScannerMaui.Dashboard;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.OBD2;
 
@@ -28,6 +29,7 @@ namespace CarScannerMaui.CarPlay
 
         public string Title
         {
+            get => title;
             set => title = value;
         }
 
@@ -63,7 +65,7 @@ namespace CarScannerMaui.CarPlay
         {
             foreach (var item in VisibleItems)
             {
-                requests.Add(item.PID);
+                requests.Add(item.PID.getOBDRequest());
             }
         }
 
@@ -82,6 +84,14 @@ namespace CarScannerMaui.CarPlay
 
                 isInitialized = true;
             }
+        }
+
+        /// <summary>Lets go of the items' sensors; the page can be initialized again.</summary>
+        public void ClearAndUnsubscribe()
+        {
+            foreach (var item in this)
+                item.Unsubscribe();
+            isInitialized = false;
         }
 
         public bool UpdateInBackground
