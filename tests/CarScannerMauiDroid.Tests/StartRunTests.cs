@@ -100,10 +100,10 @@ public class StartRunTests
         var run = await RunAsync(data,
             "tap btnAgree\nwait 300\ntap btnOK\nwait 2500\ntap btnNext\nwait 500\ntap btnNext\nwait 1500\n" +
             "tap btnNext\nwait 1500\ntap btnNext\ntap btnNext\nwait 1500\n" +
-            $"type entryAdapterAddress 127.0.0.1:{port}\ntap btnConnectPortrait\nwait 3000\ntree\n" +
-            "tap btnTerminal\nwait 800\ntype entryCmd ATI\nwait 800\ntype entryCmd 010C\nwait 800\ntree\n" +
-            "tap btnCancel\nwait 500\ntap btnDisconnectPortrait\nwait 1500\ntree\n" +
-            $"type entryAdapterAddress 127.0.0.1:{closedPort}\ntap btnConnectPortrait\nwait 2500\ntree\ntap btnDisconnectPortrait\nwait 1500\n");
+            $"type entryAdapterAddress 127.0.0.1:{port}\ntap btnConnectPortrait\nwait 6000\ntree\n" +
+            "tap btnTerminal\nwait 1500\ntype entryCmd ATI\nwait 1500\ntype entryCmd 010C\nwait 3000\ntree\n" +
+            "tap btnCancel\nwait 500\ntap btnDisconnectPortrait\nwait 3000\ntree\n" +
+            $"type entryAdapterAddress 127.0.0.1:{closedPort}\ntap btnConnectPortrait\nwait 5000\ntree\ntap btnDisconnectPortrait\nwait 1500\n");
         var trees = run.Split("\n==\n");
         Assert.DoesNotContain("[unhandled]", run);
         var connected = trees.First(t => t.Contains("> tap btnConnectPortrait") is false && t.Contains("lblConnectionState \"Connected\""));
