@@ -66,6 +66,9 @@ namespace CarScannerMaui.Navigation
             ("SettingsConnectionProfilesPage", typeof(BrandSelectorPage)),
             (nameof(ProfileSelectorPage), typeof(ProfileSelectorPage)),
             ("SettingsMyCarsPage", typeof(SettingsGarage)),
+            ("SettingsAdvancedELM327Configuration", typeof(SettingsConnectionELM327Advanced)),
+            ("SettingsAdvancedInitializationConfiguration", typeof(SettingsConnectionInit)),
+            ("SettingsAdvancedOptimizations", typeof(SettingsConnectionOptimizations)),
         };
 
         /// <summary>Registers the routes once (Routing.RegisterRoute is global).</summary>

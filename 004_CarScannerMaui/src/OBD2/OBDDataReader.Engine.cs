@@ -152,14 +152,14 @@ public partial class OBDDataReader
                 Connection.Close();
                 return false;
             }
-            foreach (var at in new[] { "ATE0", "ATL0", "ATS1", "ATH1", "ATAT1" })
+            foreach (var at in new[] { "ATE0", "ATL0", "ATS1", "ATH1", "ATAT" + settings.ELMAdaptiveTiming })
                 await Connection.SendCommandAsync(at, AtTimeoutMs);
 
             STCommandsStupported = IsAnswered(await Connection.SendCommandAsync("STI", AtTimeoutMs), "STI");
             VTCommandsStupported = IsAnswered(await Connection.SendCommandAsync("VTI", AtTimeoutMs), "VTI");
 
             if (ProtocolNumber <= 0)
-                ProtocolNumber = PreferredProtocolNumber;
+                ProtocolNumber = PreferredProtocolNumber > 0 ? PreferredProtocolNumber : settings.ELMProtocol;
             await Connection.SendCommandAsync(ProtocolNumber > 0 ? "ATSP" + ProtocolNumber.ToString("X") : "ATSP0", AtTimeoutMs);
             var reply0100 = string.Join("\r", ElmReply.Lines(await Connection.SendCommandAsync("0100", SearchTimeoutMs), "0100"));
             CheckReplyForBadELM("0100", reply0100);

@@ -1,7 +1,6 @@
 using CarScannerMaui.Requisites;
-using CarScannerMaui.Resources.Localization;
+using CarScannerMaui.Controls;
 using CarScannerMaui.Settings;
-using CarScannerMaui.Settings.SettingsPages.SettingsPanels;
 using CarScannerMaui.Settings.UI;
 
 namespace CarScannerMaui.Settings.SettingsPages;
