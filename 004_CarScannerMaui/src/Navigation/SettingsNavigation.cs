@@ -69,6 +69,8 @@ namespace CarScannerMaui.Navigation
             ("SettingsAdvancedELM327Configuration", typeof(SettingsConnectionELM327Advanced)),
             ("SettingsAdvancedInitializationConfiguration", typeof(SettingsConnectionInit)),
             ("SettingsAdvancedOptimizations", typeof(SettingsConnectionOptimizations)),
+            (nameof(BTDeviceSelectorPage), typeof(BTDeviceSelectorPage)),
+            ("SettingsPage", typeof(SettingsRootPage)),
         };
 
         /// <summary>Registers the routes once (Routing.RegisterRoute is global).</summary>

@@ -7,6 +7,7 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Primitives;
+using SettingsPage = CarScannerMaui.Settings.SettingsPages.SettingsRootPage;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 
@@ -15,11 +16,12 @@ public partial class BTDeviceSelectorPage : ContentPagePlus
     public BTDeviceSelectorPage()
     {
         InitializeComponent();
+        BindingContext = Model = new BTDeviceSelectorViewModel();
         NavigatedFrom += BTDeviceSelectorPage_NavigatedFrom;
 
         // Static event, so the subscription keeps this page reachable for as long as it stays
         // attached.
-        DashboardPage.AppResumed += Instance_AppResumed;
+        AppEvents.Instance.AppResumed += Instance_AppResumed;
 
         SettingsLabel.Tapped += SettingsLabel_Tapped;
     }

@@ -38,6 +38,7 @@ public partial class SettingsConnection : ContentPage
             return;
             }
         SharedSettings.RequestedConnection = ConnectionTypes.BT;
+        await SettingsRoutes.GoToAsync ( nameof ( BTDeviceSelectorPage ) );
         }
 
     private async void btnSelectBTLE_Tapped ( object? sender, EventArgs e )
