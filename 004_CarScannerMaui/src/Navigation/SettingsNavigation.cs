@@ -70,6 +70,7 @@ namespace CarScannerMaui.Navigation
             ("SettingsAdvancedInitializationConfiguration", typeof(SettingsConnectionInit)),
             ("SettingsAdvancedOptimizations", typeof(SettingsConnectionOptimizations)),
             (nameof(BTDeviceSelectorPage), typeof(BTDeviceSelectorPage)),
+            (nameof(BTLEDeviceSelectorPage), typeof(BTLEDeviceSelectorPage)),
             ("SettingsPage", typeof(SettingsRootPage)),
         };
 

@@ -58,4 +58,10 @@ internal class AppEvents
         add { if (App.Instance != null) App.Instance.AppResumed += value; }
         remove { if (App.Instance != null) App.Instance.AppResumed -= value; }
     }
+
+    /// <summary>Raised when a page asks for the adapter's state to be reported again.</summary>
+    public event EventHandler<OBD2.OBDDataReaderStatus>? OBDStateReported;
+
+    /// <summary>Reports the reader's current state to the listeners (a page that just appeared).</summary>
+    public void RequestOBDState() => OBDStateReported?.Invoke(this, OBD2.OBDDataReader.Instance.CurrentStatus);
 }

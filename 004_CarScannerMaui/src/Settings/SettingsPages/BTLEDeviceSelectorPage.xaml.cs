@@ -1,6 +1,5 @@
 using CarScannerMaui.Controls;
 using CarScannerMaui.Helpers;
-using CarScannerMaui.OBD2.Communication;
 using CarScannerMaui.ViewModels;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.ApplicationModel.Communication;
@@ -15,6 +14,7 @@ public partial class BTLEDeviceSelectorPage : ContentPagePlus
     public BTLEDeviceSelectorPage()
     {
         InitializeComponent();
+        BindingContext = Model = new BTLEDeviceSelectorViewModel();
 
         NavigatedFrom += BTLEDeviceSelectorPage_NavigatedFrom;
         Appearing += BTLEDeviceSelectorPage_Appearing;
@@ -66,7 +66,7 @@ public partial class BTLEDeviceSelectorPage : ContentPagePlus
 
     public PermissionStatus HasGPSPermission
     {
-        private set
+        set
         {
             droidGPSWarningLabel.IsVisible = (value != PermissionStatus.Granted);
             btnLocationPermissions.IsVisible = (value != PermissionStatus.Granted);

@@ -49,6 +49,7 @@ public partial class SettingsConnection : ContentPage
             return;
             }
         SharedSettings.RequestedConnection = ConnectionTypes.BLE;
+        await SettingsRoutes.GoToAsync ( nameof ( BTLEDeviceSelectorPage ) );
         }
 
     private async void btnConnectionGuide_Tapped ( object? sender, EventArgs e )
