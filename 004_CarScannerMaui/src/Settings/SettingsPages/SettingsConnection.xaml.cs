@@ -38,6 +38,7 @@ public partial class SettingsConnection : ContentPage
             return;
             }
         SharedSettings.RequestedConnection = ConnectionTypes.BT;
+        await SettingsRoutes.GoToAsync ( nameof ( BTDeviceSelectorPage ) );
         }
 
     private async void btnSelectBTLE_Tapped ( object? sender, EventArgs e )
@@ -48,6 +49,7 @@ public partial class SettingsConnection : ContentPage
             return;
             }
         SharedSettings.RequestedConnection = ConnectionTypes.BLE;
+        await SettingsRoutes.GoToAsync ( nameof ( BTLEDeviceSelectorPage ) );
         }
 
     private async void btnConnectionGuide_Tapped ( object? sender, EventArgs e )
