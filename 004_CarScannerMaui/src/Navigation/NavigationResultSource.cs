@@ -9,4 +9,7 @@ public sealed class NavigationResultSource<TResult>
         new(TaskCreationOptions.RunContinuationsAsynchronously);
 
     public Task<TResult> Task => _source.Task;
+
+    /// <summary>Completes Task with the page's result; only the first result counts.</summary>
+    public void SetResult(TResult result) => _source.TrySetResult(result);
 }

@@ -13,7 +13,7 @@ namespace CarScannerMaui.Dashboard.Dash;
 /// (wrapping round), the "n/m" label shows the page and opens the page list (add, reorder), the layout picker changes the page's layout, and every
 /// change is saved.
 /// </summary>
-public class DashboardPage : ContentPage
+public partial class DashboardPage : ContentPage
 {
     /// <summary>Set by AppShell when a Pop or PopToRoot returns here; the next Appearing then skips initialisation.</summary>
     public static bool IsReturningFromPop { get; set; }
@@ -122,6 +122,9 @@ public class DashboardPage : ContentPage
         var title = new Label { StyleId = $"tile{slot}Title", FontSize = 12, HorizontalTextAlignment = TextAlignment.Center };
         var value = new Label { StyleId = $"tile{slot}Value", FontSize = 24, HorizontalTextAlignment = TextAlignment.Center, Text = "-" };
         var tile = new Border { StyleId = $"tile{slot}", Padding = 6, Content = new VerticalStackLayout { Children = { title, value } } };
+        var tap = new TapGestureRecognizer();
+        tap.Tapped += (_, _) => OnTileTapped(slot);
+        tile.GestureRecognizers.Add(tap);
         var source = item?.DataSources.FirstOrDefault();
         if (item == null || source?.PID is not PID pid)
             return tile;
@@ -136,6 +139,7 @@ public class DashboardPage : ContentPage
             {
                 source.LastChangedFloatValue = v;
                 value.Text = $"{v:0.#} {p.Units}";
+                ShowWarning(item, v, value);
             });
         };
         pid.FloatValueChanged += handler;

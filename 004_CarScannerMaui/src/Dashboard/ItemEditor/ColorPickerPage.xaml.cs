@@ -1,3 +1,6 @@
+using System.Collections.ObjectModel;
+using CarScannerMaui.Navigation;
+using CarScannerMaui.Navigation.Arguments;
 using CarScannerMaui.Services;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;
@@ -42,17 +45,33 @@ public partial class ColorPickerPage : ContentPage, IQueryAttributable
         // Recent colors is never saved so nothing to do here.
     }
 
+    /// <summary>The colours applied in this run of the app, the latest first.</summary>
+    private static readonly ObservableCollection<Color> RecentColors = [];
+    private const int RecentColorsCount = 10;
+
+    private NavigationResultSource<Color>? resultSource;
+
     private void CreateColors()
     {
+        collectionView.ItemsSource = RecentColors;
     }
 
     private void AddToRecent(Color color)
     {
+        var same = RecentColors.FirstOrDefault(c => c.ToArgbHex() == color.ToArgbHex());
+        if (same != null)
+            RecentColors.Remove(same);
+        RecentColors.Insert(0, color);
+        while (RecentColors.Count > RecentColorsCount)
+            RecentColors.RemoveAt(RecentColors.Count - 1);
     }
 
+    /// <summary>A recent colour's tap makes it the picker's colour.</summary>
     private async void borderTapGesture_Tapped(object sender, TappedEventArgs e)
     {
-
+        if ((sender as BindableObject)?.BindingContext is Color color)
+            SelectedColor = color;
+        await Task.CompletedTask;
     }
 
     private async void btnCopy_Clicked(object sender, EventArgs e)
@@ -100,6 +119,7 @@ public partial class ColorPickerPage : ContentPage, IQueryAttributable
         };
 
         // The previous page reads "Result". Apply also sends "ColorPickerResult".
+        resultSource?.SetResult(null!);
         Shell.Current.GoToAsync("..", nav);
     }
 
@@ -111,6 +131,8 @@ public partial class ColorPickerPage : ContentPage, IQueryAttributable
 	        { "ColorPickerResult", ColorPicker.Color }, // ✅ non-null color value
 	        { "Result", Result.Ok }
         };
+        AddToRecent(ColorPicker.Color);
+        resultSource?.SetResult(ColorPicker.Color);
 
         Shell.Current.GoToAsync("..", nav);
     }
@@ -118,5 +140,17 @@ public partial class ColorPickerPage : ContentPage, IQueryAttributable
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
         LoggerService.Debug("ApplyQueryAttributes");
+        if (query.TryGetValue("args", out object value) && value is ColorPickerPageNavigationArgs args)
+        {
+            resultSource = args.ResultSource;
+            SelectedColor = args.InitialColor;
+        }
     }
+}
+
+/// <summary>How the colour picker page was left.</summary>
+public enum Result
+{
+    Ok,
+    Cancel,
 }

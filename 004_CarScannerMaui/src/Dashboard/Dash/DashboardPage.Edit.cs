@@ -1,0 +1,146 @@
+using CarScannerMaui.Dashboard.Models;
+using CarScannerMaui.OBD2.PIDS;
+
+namespace CarScannerMaui.Dashboard.Dash;
+
+/// <summary>
+/// The dashboard's edit menu: tapping a tile opens its action sheet (sensor, title, range, colours, threshold alarm,
+/// copy / paste / apply style, delete); every change is saved and the page redrawn. While the live values come in,
+/// a value past the tile's threshold shows in the warning colour and plays the tile's alarm sound once per entry.
+/// </summary>
+public partial class DashboardPage
+{
+    /// <summary>The tile whose style was copied; the source of paste and of the apply-to entries.</summary>
+    private static DashboardItem? copiedStyle;
+
+    private readonly Dictionary<DashboardItem, int> alarmZones = [];
+
+    private static string T(string key) => CarScannerMaui.Localization.GetTranslation(key);
+
+    private async void OnTileTapped(int slot)
+    {
+        var model = pages[currentIdx].PageModel;
+        var item = model.Items.FirstOrDefault(i => i.Idx == slot);
+        string data = T("DashboardItemEditor_ChangeSensorProperties"), title = T("DashboardItemEditor_OverrideName"),
+            min = T("DashboardItemEditor_Minimum"), max = T("DashboardItemEditor_Maximum"),
+            color = T("DashboardItemEditor_ChangeValueTextColor"), background = T("DashboardItemEditor_BackgroundColor"),
+            alarm = T("DashboardItemEditor_PlaySound"), copy = T("DashboardItemEditor_CopyStyle"), paste = T("DashboardItemEditor_PasteStyle"),
+            toPage = T("DashboardItemEditor_ApplyToPageAllTypes"), toAll = T("DashboardItemEditor_ApplyToAllPages"),
+            colorToPage = T("DashboardItemEditor_ApplyColorToPageAllTypes"), colorToPageType = T("DashboardItemEditor_ApplyColorToPage"),
+            colorToAllType = T("DashboardItemEditor_ApplyColorToAllPagesSameType"), colorToAll = T("DashboardItemEditor_ApplyColorToAllPages"),
+            delete = T("common_Delete");
+        var entries = item == null ? new List<string> { data }
+            : [data, title, min, max, color, background, alarm, copy, .. copiedStyle == null ? Array.Empty<string>() : [paste, toPage, toAll, colorToPage, colorToPageType, colorToAllType, colorToAll], delete];
+        string? answer = await DisplayActionSheetAsync(T("common_SelectAction"), T("Cancel"), null, [.. entries]);
+        if (answer == null || answer == T("Cancel"))
+            return;
+        if (answer == data)
+        {
+            var sensors = PIDsLocator.All().Where(p => p.Pid.Length == 4 && p.Pid.StartsWith("01") && p.Pid != "0100").OrderBy(p => p.Pid).ToList();
+            string? name = await DisplayActionSheetAsync(data, T("Cancel"), null, [.. sensors.Select(p => p.ToString())]);
+            var pid = sensors.FirstOrDefault(p => p.ToString() == name);
+            if (pid == null)
+                return;
+            if (item == null)
+            {
+                item = new DashboardItem { Idx = slot, ItemType = DashboardItemTypes.WidgetBasic };
+                item.ApplyCurrentTheme();
+                model.Items.Add(item);
+            }
+            item.DataSources = [new DashboardItemDataSource { PID_Id = Convert.ToInt32(pid.Pid[2..], 16) }];
+        }
+        else if (item == null)
+            return;
+        else if (answer == title)
+        {
+            string? text = await DisplayPromptAsync(title, null, initialValue: item.Title);
+            if (text == null)
+                return;
+            item.CustomName = text;
+            item.OverrideName = text.Length > 0;
+        }
+        else if (answer == min || answer == max)
+        {
+            double current = answer == min ? item.Minimum : item.Maximum;
+            if (!double.TryParse(await DisplayPromptAsync(answer, null, initialValue: current.ToString(), keyboard: Keyboard.Numeric), out double v))
+                return;
+            if (answer == min) item.Minimum = v; else item.Maximum = v;
+        }
+        else if (answer == color || answer == background)
+        {
+            var channels = await ColorPicker.ColorPickerDialog.OpenAsync(answer == color ? item.ForeColor : item.BackgroundColor);
+            if (channels == null)
+                return;
+            var picked = new Color(channels.R, channels.G, channels.B, channels.A);
+            if (answer == color) item.ForeColor = picked; else item.BackgroundColor = picked;
+        }
+        else if (answer == alarm)
+        {
+            if (!double.TryParse(await DisplayPromptAsync(alarm, null, initialValue: item.HighWarningValueStart.ToString(), keyboard: Keyboard.Numeric), out double v))
+                return;
+            item.HighWarningValueStart = v;
+            item.HighWarningValueChangeColor = true;
+            item.SoundStart = v;
+            item.PlaySoundHigh = true;
+            if (string.IsNullOrEmpty(item.SoundNameHigh))
+                item.SoundNameHigh = "alarm";
+        }
+        else if (answer == copy)
+            copiedStyle = item;
+        else if (answer == paste)
+            item.copyStylesFrom(copiedStyle!);
+        else if (answer == delete)
+        {
+            if (!await DisplayAlertAsync($"{delete} ({item.Idx})", T("Dashboard_Delete"), T("Yes"), T("Cancel")))
+                return;
+            model.Items.Remove(item);
+        }
+        else
+        {
+            bool colorsOnly = answer != toPage && answer != toAll;
+            bool sameType = answer == colorToPageType || answer == colorToAllType;
+            bool allPages = answer == toAll || answer == colorToAllType || answer == colorToAll;
+            ApplyStyle(copiedStyle!, allPages ? pages.Select(p => p.PageModel) : [model], colorsOnly, sameType);
+        }
+        Save();
+        ShowPage(currentIdx);
+    }
+
+    /// <summary>
+    /// The apply-to rules: the source tile's style (or its colours only) goes to every tile of the given pages,
+    /// or only to those of the source's type.
+    /// </summary>
+    internal static void ApplyStyle(DashboardItem source, IEnumerable<DashboardPageModel> pages, bool colorsOnly, bool sameTypeOnly)
+    {
+        foreach (var item in pages.SelectMany(p => p.Items))
+            if (!sameTypeOnly || item.ItemType == source.ItemType)
+                item.copyStylesFrom(source, colorsOnly);
+    }
+
+    /// <summary>The value's zone: -1 below the low warning, 1 above the high warning (high wins), else 0.</summary>
+    internal static int WarningZone(DashboardItem item, double value) =>
+        item.HighWarningValueChangeColor && value > item.HighWarningValueStart ? 1
+        : item.LowWarningValueChangeColor && value < item.LowWarningValueStart ? -1 : 0;
+
+    /// <summary>The alarm zone of the tile's sounds: -1 below SoundStartLow, 1 above SoundStart, else 0.</summary>
+    internal static int SoundZone(DashboardItem item, double value) =>
+        item.PlaySoundHigh && value > item.SoundStart ? 1 : item.PlaySoundLow && value < item.SoundStartLow ? -1 : 0;
+
+    /// <summary>Colours the value for its zone and plays the tile's sound when the value enters an alarm zone.</summary>
+    private void ShowWarning(DashboardItem item, double value, Label label)
+    {
+        label.TextColor = WarningZone(item, value) switch
+        {
+            1 => item.HighWarningValueColor,
+            -1 => item.LowWarningValueColor,
+            _ => item.ForeColor,
+        };
+        int zone = SoundZone(item, value);
+        if (alarmZones.TryGetValue(item, out int last) && last == zone)
+            return;
+        alarmZones[item] = zone;
+        string sound = zone == 1 ? item.SoundNameHigh : zone == -1 ? item.SoundNameLow : "";
+        if (!string.IsNullOrEmpty(sound))
+            (IPlatformApplication.Current?.Services.GetService(typeof(PlatformAdapters.IPlatformCommonService)) as PlatformAdapters.IPlatformCommonService)?.PlaySound(sound);
+    }
+}
