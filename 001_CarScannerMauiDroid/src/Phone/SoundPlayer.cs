@@ -5,7 +5,7 @@ namespace CarScannerMaui.Droid.Phone
     /// <summary>
     /// Plays one of the app's raw sound resources by name. The Android host this build runs on
     /// offers no media player and the app packages no sounds, so a name is looked up and, when it
-    /// is not a packaged sound, nothing plays.
+    /// is not a packaged sound, nothing plays; either way the text screen prints what it would play.
     /// </summary>
     public sealed class SoundPlayer
     {
@@ -23,10 +23,10 @@ namespace CarScannerMaui.Droid.Phone
         {
             if (FindSound(soundName) is not int id)
             {
-                LifecycleLogger.Log($"[sound] no packaged sound \"{soundName}\"");
+                Console.WriteLine($"[sound] no packaged sound \"{soundName}\"");
                 return;
             }
-            LifecycleLogger.Log($"[sound] {soundName} ({id})");
+            Console.WriteLine($"[sound] {soundName} ({id})");
         }
     }
 }
