@@ -23,6 +23,7 @@ public partial class DashboardPage
         var item = model.Items.FirstOrDefault(i => i.Idx == slot);
         string data = T("DashboardItemEditor_ChangeSensorProperties"), title = T("DashboardItemEditor_OverrideName"),
             min = T("DashboardItemEditor_Minimum"), max = T("DashboardItemEditor_Maximum"),
+            width = T("DashboardItemEditor_ItemWidth"), height = T("DashboardItemEditor_ItemHeight"),
             color = T("DashboardItemEditor_ChangeValueTextColor"), background = T("DashboardItemEditor_BackgroundColor"),
             alarm = T("DashboardItemEditor_PlaySound"), copy = T("DashboardItemEditor_CopyStyle"), paste = T("DashboardItemEditor_PasteStyle"),
             toPage = T("DashboardItemEditor_ApplyToPageAllTypes"), toAll = T("DashboardItemEditor_ApplyToAllPages"),
@@ -30,7 +31,7 @@ public partial class DashboardPage
             colorToAllType = T("DashboardItemEditor_ApplyColorToAllPagesSameType"), colorToAll = T("DashboardItemEditor_ApplyColorToAllPages"),
             delete = T("common_Delete");
         var entries = item == null ? new List<string> { data }
-            : [data, title, min, max, color, background, alarm, copy, .. copiedStyle == null ? Array.Empty<string>() : [paste, toPage, toAll, colorToPage, colorToPageType, colorToAllType, colorToAll], delete];
+            : [data, title, min, max, width, height, color, background, alarm, copy, .. copiedStyle == null ? Array.Empty<string>() : [paste, toPage, toAll, colorToPage, colorToPageType, colorToAllType, colorToAll], delete];
         string? answer = await DisplayActionSheetAsync(T("common_SelectAction"), T("Cancel"), null, [.. entries]);
         if (answer == null || answer == T("Cancel"))
             return;
@@ -65,6 +66,13 @@ public partial class DashboardPage
             if (!double.TryParse(await DisplayPromptAsync(answer, null, initialValue: current.ToString(), keyboard: Keyboard.Numeric), out double v))
                 return;
             if (answer == min) item.Minimum = v; else item.Maximum = v;
+        }
+        else if (answer == width || answer == height)
+        {
+            double current = answer == width ? item.DesiredWidth : item.DesiredHeight;
+            if (!double.TryParse(await DisplayPromptAsync(answer, null, initialValue: current.ToString(), keyboard: Keyboard.Numeric), out double v))
+                return;
+            if (answer == width) item.DesiredWidth = v; else item.DesiredHeight = v;
         }
         else if (answer == color || answer == background)
         {
@@ -104,6 +112,15 @@ public partial class DashboardPage
         }
         Save();
         ShowPage(currentIdx);
+    }
+
+    /// <summary>The tile's own size inside its slot, where one is set (0 fills the slot).</summary>
+    private static void ApplySize(DashboardItem item, View tile)
+    {
+        if (item.DesiredWidth > 0)
+            (tile.WidthRequest, tile.HorizontalOptions) = (item.DesiredWidth, LayoutOptions.Center);
+        if (item.DesiredHeight > 0)
+            (tile.HeightRequest, tile.VerticalOptions) = (item.DesiredHeight, LayoutOptions.Center);
     }
 
     /// <summary>

@@ -129,6 +129,7 @@ public partial class DashboardPage : ContentPage
         if (item == null || source?.PID is not PID pid)
             return tile;
         tile.BackgroundColor = item.BackgroundColor;
+        ApplySize(item, tile);
         title.TextColor = item.TitleTextColor;
         value.TextColor = item.ForeColor;
         title.Text = item.Title;
