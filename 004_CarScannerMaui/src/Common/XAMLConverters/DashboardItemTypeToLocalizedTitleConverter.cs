@@ -1,4 +1,5 @@
-using CarScannerMaui.DashboardModule;
+using CarScannerMaui.Dashboard;
+using Shared = CarScannerMaui;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;

@@ -6,10 +6,9 @@ internal class GaugeNeedleStyleFillToTrueConverter : IValueConverter
 {
     public object? Convert(object? value, Type? targetType, object? parameter, CultureInfo? culture)
     {
-        // True only when the value is a NeedleStyleFillWithPointer. This is the same test as
-        // GaugeNeedleStyleFillWithPointerToTrueConverter.
+        // True only when the needle style is Fill.
         return (value is not null) &&
-               (value is CarScannerMaui.Gauges._GaugeBaseView.NeedleStyleFillWithPointer);
+               (value is CarScannerMaui.Controls.GaugeNeedleStyle.Fill);
     }
 
     public object? ConvertBack(object? value, Type? targetType, object? parameter, CultureInfo? culture)

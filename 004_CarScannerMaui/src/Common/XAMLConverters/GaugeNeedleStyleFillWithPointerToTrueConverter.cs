@@ -1,5 +1,5 @@
 using System.Globalization;
-using static CarScannerMaui.Gauges._GaugeBaseView;
+using CarScannerMaui.Controls;
 
 namespace CarScannerMaui.Common.XAMLConverters;
 
@@ -8,7 +8,7 @@ internal class GaugeNeedleStyleFillWithPointerToTrueConverter : IValueConverter
     public object? Convert(object? value, Type? targetType, object? parameter, CultureInfo? culture)
     {        
         // A type test only: null and every other needle style give false.
-        return (value is NeedleStyleFillWithPointer fill);
+        return (value is GaugeNeedleStyle.FillWithPointer);
     }
 
     public object? ConvertBack(object? value, Type? targetType, object? parameter, CultureInfo? culture)
