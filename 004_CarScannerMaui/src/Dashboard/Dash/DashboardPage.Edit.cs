@@ -25,13 +25,13 @@ public partial class DashboardPage
             min = T("DashboardItemEditor_Minimum"), max = T("DashboardItemEditor_Maximum"),
             width = T("DashboardItemEditor_ItemWidth"), height = T("DashboardItemEditor_ItemHeight"),
             color = T("DashboardItemEditor_ChangeValueTextColor"), background = T("DashboardItemEditor_BackgroundColor"),
-            alarm = T("DashboardItemEditor_PlaySound"), copy = T("DashboardItemEditor_CopyStyle"), paste = T("DashboardItemEditor_PasteStyle"),
+            alarm = T("DashboardItemEditor_PlaySound"), alarmLow = T("DashboardItemEditor_PlaySoundLow"), copy = T("DashboardItemEditor_CopyStyle"), paste = T("DashboardItemEditor_PasteStyle"),
             toPage = T("DashboardItemEditor_ApplyToPageAllTypes"), toAll = T("DashboardItemEditor_ApplyToAllPages"),
             colorToPage = T("DashboardItemEditor_ApplyColorToPageAllTypes"), colorToPageType = T("DashboardItemEditor_ApplyColorToPage"),
             colorToAllType = T("DashboardItemEditor_ApplyColorToAllPagesSameType"), colorToAll = T("DashboardItemEditor_ApplyColorToAllPages"),
             delete = T("common_Delete");
         var entries = item == null ? new List<string> { data }
-            : [data, title, min, max, width, height, color, background, alarm, copy, .. copiedStyle == null ? Array.Empty<string>() : [paste, toPage, toAll, colorToPage, colorToPageType, colorToAllType, colorToAll], delete];
+            : [data, title, min, max, width, height, color, background, alarm, alarmLow, copy, .. copiedStyle == null ? Array.Empty<string>() : [paste, toPage, toAll, colorToPage, colorToPageType, colorToAllType, colorToAll], delete];
         string? answer = await DisplayActionSheetAsync(T("common_SelectAction"), T("Cancel"), null, [.. entries]);
         if (answer == null || answer == T("Cancel"))
             return;
@@ -92,6 +92,17 @@ public partial class DashboardPage
             item.PlaySoundHigh = true;
             if (string.IsNullOrEmpty(item.SoundNameHigh))
                 item.SoundNameHigh = "alarm";
+        }
+        else if (answer == alarmLow)
+        {
+            if (!double.TryParse(await DisplayPromptAsync(alarmLow, null, initialValue: item.LowWarningValueStart.ToString(), keyboard: Keyboard.Numeric), out double v))
+                return;
+            item.LowWarningValueStart = v;
+            item.LowWarningValueChangeColor = true;
+            item.SoundStartLow = v;
+            item.PlaySoundLow = true;
+            if (string.IsNullOrEmpty(item.SoundNameLow))
+                item.SoundNameLow = "alarm";
         }
         else if (answer == copy)
             copiedStyle = item;
