@@ -15,7 +15,7 @@ internal class DriveCycleV1ToV2Converter
 
         // Get all distinct VehicleModel values
         var sourceDb = new SQLiteAsyncConnection( path, SQLite.SQLiteOpenFlags.ReadOnly | SQLite.SQLiteOpenFlags.SharedCache);
-        var models = await sourceDb.QueryAsync<string>(
+        var models = await sourceDb.QueryScalarsAsync<string>(
             $"SELECT DISTINCT VehicleModel FROM {DriveCycle.TableName} WHERE VehicleModel IS NOT NULL AND VehicleModel <> ''").ConfigureAwait(false);
 
         // Create cars for models not yet in the garage
@@ -93,7 +93,7 @@ internal class DriveCycleV1ToV2Converter
         ArgumentNullException.ThrowIfNull(filename);
 
         // Get all columns of DriverCycle table
-        var v1Columns = VehicleDataSensorManager.Instance.DatabaseDriveCycles.DriveCycleDb.Connection.TableInfoAsync(DriveCycle.TableName).Result;
+        var v1Columns = VehicleDataSensorManager.Instance.DatabaseDriveCycles.DriveCycleDb.Connection.GetTableInfoAsync(DriveCycle.TableName).Result;
 
         Debug.WriteLine($"V1Columns [{v1Columns.Count}]: [{JsonConvert.SerializeObject(v1Columns.Where(col => !string.IsNullOrEmpty(col.Name)).Select(col => col.Name))}]");
 
@@ -110,7 +110,7 @@ internal class DriveCycleV1ToV2Converter
         }
 
         var vehicleModels = (await VehicleDataSensorManager.Instance.DatabaseDriveCycles.DriveCycleDb.Connection
-            .QueryAsync<string>($"SELECT DISTINCT VehicleModel FROM {DriveCycle.TableName} " +
+            .QueryScalarsAsync<string>($"SELECT DISTINCT VehicleModel FROM {DriveCycle.TableName} " +
                                 $"WHERE (VehicleModel IS NOT NULL AND VehicleModel != '' AND VehicleModel != \"\")"))
             .Where(vm=>!vm.Equals(MyCar.DefaultModel)).ToList();
 

@@ -1,11 +1,9 @@
-using CarScannerMaui.CarScanViewModels;
-using SQLite;
-
 namespace CarScannerMaui.DriveCyclesV2;
 
 /// <summary>
 /// The Trips page's file jobs: the shown trips as a CSV file handed to Share, and the trips of a
-/// first-version trip database (picked through the file picker) stored in the trip log.
+/// first-version trip database (picked through the file picker) stored in the trip log, filed
+/// under the garage cars of their models.
 /// </summary>
 public partial class TripsPage
 {
@@ -28,17 +26,7 @@ public partial class TripsPage
         var picked = await FilePicker.Default.PickAsync();
         if (picked is null)
             return;
-        var carId = Profile.CurrentProfile?.Car?.Id ?? 0;
-        var source = new SQLiteAsyncConnection(picked.FullPath, SQLiteOpenFlags.ReadOnly);
-        try
-        {
-            foreach (var v1 in await source.Table<DriveCycle>().ToListAsync())
-                await v1.ToV2(carId);
-        }
-        finally
-        {
-            await source.CloseAsync();
-        }
+        await DriveCycleV1ToV2Converter.ImportV1DatabaseAsync(picked.FullPath, await Garage.MyCarManager.Instance.GetAllAsync());
         DriveStats.Update();
         Model.UpdateFinalExperience();
     }
