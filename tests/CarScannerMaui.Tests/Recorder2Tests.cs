@@ -1,5 +1,7 @@
 using CarScannerMaui.CarScanViewModels;
 using CarScannerMaui.DriveCyclesV2;
+using CarScannerMaui.DataRecorder;
+using CarScannerMaui.DTC;
 using CarScannerMaui.Garage;
 
 namespace CarScannerMaui.Tests;
@@ -33,6 +35,34 @@ public class Recorder2Tests
         Assert.Equal((CarRegion.Europe, MyCar.DefaultCarName), (passat.CarRegion, passat.Name));
         Assert.Equal(5, (await TripOf(golfId)).DistanceTotal_km, 6);      // matched case-insensitively
         Assert.Equal(80, (await TripOf(passat.Id)).DistanceTotal_km, 6);
+    }
+
+    [Fact]
+    public async Task A_recorded_session_s_codes_are_kept_in_its_file_and_exported_as_CSV_from_the_viewer()
+    {
+        var session = new DataRecordContainer(DateTime.Now);
+        var code = new DTCItemV2("?");
+        code.SetDtcInfo([0x03, 0x01], true, 6, DTCStatusHelper.TestFailed | DTCStatusHelper.ConfirmedDTC | DTCStatusHelper.WarningIndicatorRequested);
+        session.DTCs.Add(code);
+        var path = Path.Combine(Path.GetTempPath(), $"dtc_{Guid.NewGuid():N}{DataRecordContainer.Extension}");
+        session.Save(path);
+        var before = Directory.GetFiles(FileSystem.CacheDirectory, "DTC_*.csv").ToHashSet();
+
+        var page = new DataRecorderDTCViewerPage();
+        page.ApplyQueryAttributes(new Dictionary<string, object> { [DataRecorderData.ParameterName] = new DataRecorderData(DataRecordContainer.Load(path)) });
+        page.ExportCommand.Execute(null);
+
+        string? csv = null;
+        for (int i = 0; i < 100 && csv == null; i++, await Task.Delay(50))
+            csv = Directory.GetFiles(FileSystem.CacheDirectory, "DTC_*.csv").FirstOrDefault(f => !before.Contains(f));
+        Assert.NotNull(csv);
+        await Task.Delay(100);
+        Assert.Equal(new[]
+        {
+            $"\"{Path.GetFileNameWithoutExtension(path)}: 1 DTC\"",
+            "\"Diagnostic trouble codes\"",
+            "\"P0301 Cylinder 1 Misfire Detected [TF CDTC WIR]\"",
+        }, await File.ReadAllLinesAsync(csv));
     }
 
     static async Task<DriveCycleV2> TripOf(long carId) => Assert.Single(await DriveCycleRepository.Instance.QueryTripsAsync(

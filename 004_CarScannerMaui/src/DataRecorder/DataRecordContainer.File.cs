@@ -7,7 +7,7 @@ namespace CarScannerMaui.DataRecorder
     /// <summary>
     /// The session file (.csrec, JSON): the header (version, VIN, car, connection, device, start and
     /// end), the records with their elements as DataRecordElement writes them (time in ms, value),
-    /// the GPS points and the speed tests. Recording adds values as they are read.
+    /// the GPS points, the speed tests and the trouble codes read during the session (code, status). Recording adds values as they are read.
     /// </summary>
     partial class DataRecordContainer
     {
@@ -21,6 +21,7 @@ namespace CarScannerMaui.DataRecorder
             Records = new();
             Positions = new();
             SpeedTests = new();
+            DTCs = new();
         }
 
         public DateTime StartedAt => timeStarted;
@@ -79,6 +80,8 @@ namespace CarScannerMaui.DataRecorder
             writer.WriteRawValue(JsonConvert.SerializeObject(positionList));
             writer.WritePropertyName("SpeedTests");
             writer.WriteRawValue(JsonConvert.SerializeObject(speedTestList));
+            writer.WritePropertyName("DTCs");
+            writer.WriteRawValue(JsonConvert.SerializeObject(DTCs.Select(d => new { Code = d.DTC, Status = d.MilCodeStatus, d.ECUInfo, d.PreventReset })));
             writer.WriteEndObject();
             Filename = path;
         }
@@ -110,6 +113,17 @@ namespace CarScannerMaui.DataRecorder
             container.Positions.AddRange(json["Positions"]?.ToObject<List<PointWithTime>>() ?? new());
             container.HasGeolocationData = container.Positions.Count > 0;
             container.SpeedTests.AddRange(json["SpeedTests"]?.ToObject<List<ProxySpeedTest>>() ?? new());
+            foreach (var d in json["DTCs"] ?? new JArray())
+            {
+                var dtc = new DTC.DTCItemV2((string?)d["Code"] ?? "?")
+                {
+                    MilCodeStatus = (int?)d["Status"] ?? 0,
+                    ECUInfo = (string?)d["ECUInfo"],
+                    PreventReset = (bool?)d["PreventReset"] ?? false,
+                };
+                (dtc.System, dtc.Description) = DTC.DTCDescriptions.Lookup(dtc.Code);
+                container.DTCs.Add(dtc);
+            }
             return container;
         }
     }

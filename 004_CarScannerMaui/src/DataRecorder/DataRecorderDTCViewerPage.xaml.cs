@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using CarScannerMaui.DTC;
-using CarScannerMaui.Resources.Resx;
+using CarScannerMaui.DriveCyclesV2;
 using static CarScannerMaui.DTC.DTCStatusHelper;
 
 namespace CarScannerMaui.DataRecorder;
@@ -27,6 +27,7 @@ public partial class DataRecorderDTCViewerPage : IQueryAttributable
 
         // Runs on every visit and overwrites the display fields of each cluster item.
         FilterDTCs();
+        BindingContext = _mDataRecorder;
     }
 
     void FilterDTCs()

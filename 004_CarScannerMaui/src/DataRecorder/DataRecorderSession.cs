@@ -6,7 +6,7 @@ namespace CarScannerMaui.DataRecorder
     /// <summary>
     /// Records a live session to a file: while on, every value the live readings give (speed, fuel
     /// rate, air flow) goes into a DataRecordContainer, and the armed speed tests are fed with the
-    /// speed; Stop writes the session to the recordings folder.
+    /// speed; Stop adds the trouble codes the ECUs reported and writes the session to the recordings folder.
     /// </summary>
     public static class DataRecorderSession
     {
@@ -50,6 +50,7 @@ namespace CarScannerMaui.DataRecorder
                 return null;
             DataRecordContainer.RemoveNaNs(container);
             container.SpeedTests.AddRange(SpeedTests.Where(t => t.ResultSeconds != null));
+            container.DTCs.AddRange(DTCv2.DTCv2Model.AllUnits.SelectMany(u => u.DTCCollection.ToList()));
             var path = Path.Combine(Folder, $"{container.StartedAt:yyyyMMdd-HHmmss}_{Backend.Car.RecordName}_rec{DataRecordContainer.Extension}");
             container.Save(path);
             return path;

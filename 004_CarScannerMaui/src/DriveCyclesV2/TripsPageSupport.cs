@@ -218,7 +218,7 @@ namespace CarScannerMaui.DriveCyclesV2
     }
 
     /// <summary>A short message at the top of the screen (a toast).</summary>
-    public static class ViewMessage
+    public static partial class ViewMessage
     {
         public static void ShowInTopAlert(string text) => UserControls.ToastHelper.DisplayToast(text);
     }
