@@ -16,9 +16,10 @@ public partial class DataRecorderDTCViewerPage : IQueryAttributable
 
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
-        // The indexer throws if the parameter key is absent, and `as` leaves null if the value has
-        // another type.
-        _mDataRecorder = query[DataRecorderData.ParameterName] as DataRecorderData;
+        // A query without the parameter (Shell applies an empty one on a push) keeps the session
+        // given before; `as` leaves null if the value has another type.
+        if (query.TryGetValue(DataRecorderData.ParameterName, out var data))
+            _mDataRecorder = data as DataRecorderData;
     }
 
     protected override void OnNavigatedTo(NavigatedToEventArgs args)

@@ -6,7 +6,8 @@ namespace CarScannerMaui.DataRecorder
     /// <summary>
     /// Records a live session to a file: while on, every value the live readings give (speed, fuel
     /// rate, air flow) goes into a DataRecordContainer, and the armed speed tests are fed with the
-    /// speed; Stop adds the trouble codes the ECUs reported and writes the session to the recordings folder.
+    /// speed, and the trouble codes the ECUs report join it; Stop writes the session to the recordings
+    /// folder.
     /// </summary>
     public static class DataRecorderSession
     {
@@ -50,7 +51,7 @@ namespace CarScannerMaui.DataRecorder
                 return null;
             DataRecordContainer.RemoveNaNs(container);
             container.SpeedTests.AddRange(SpeedTests.Where(t => t.ResultSeconds != null));
-            container.DTCs.AddRange(DTCv2.DTCv2Model.AllUnits.SelectMany(u => u.DTCCollection.ToList()));
+            TakeDTCs(container);
             var path = Path.Combine(Folder, $"{container.StartedAt:yyyyMMdd-HHmmss}_{Backend.Car.RecordName}_rec{DataRecordContainer.Extension}");
             container.Save(path);
             return path;
@@ -58,12 +59,33 @@ namespace CarScannerMaui.DataRecorder
 
         public static void AddSpeedTest(ProxySpeedTest test) => SpeedTests.Add(test);
 
+        /// <summary>The codes the ECUs reported (a DTC scan during the session) join the session's, each once.</summary>
+        static void TakeDTCs(DataRecordContainer container)
+        {
+            lock (container.DTCs)
+                foreach (var dtc in DTCv2.DTCv2Model.AllUnits.SelectMany(u => u.DTCCollection.ToArray()).Where(d => d != null))
+                    if (!container.DTCs.Any(d => d.MayEqual(dtc)))
+                        container.DTCs.Add(dtc);
+        }
+
+        /// <summary>A GPS fix: the recording's track gets it.</summary>
+        public static void AddPosition(double latitude, double longitude)
+        {
+            var current = _current;
+            if (current == null)
+                return;
+            lock (current.Positions)
+                current.AddPosition(latitude, longitude, DateTime.Now);
+        }
+
         static void OnValue(string name, double value)
         {
             var now = DateTime.Now;
             _current?.AddValue(name, UnitsOf.GetValueOrDefault(name, ""), value, now);
             if (name != "Speed")
                 return;
+            if (_current is { } current)
+                TakeDTCs(current);
             foreach (var test in SpeedTests.ToList())
             {
                 var speed = test.Units == "mph" ? UnitsHelper.Convert(value, UnitsHelper.Units.kmh, UnitsHelper.Units.mph) : value;

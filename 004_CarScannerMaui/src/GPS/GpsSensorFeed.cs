@@ -5,7 +5,7 @@ namespace CarScannerMaui.GPS;
 
 /// <summary>
 /// Hands the location fixes of the platform's GPS tracking service to the GPS sensors: speed
-/// (km/h) to PID_GPSSpeed, altitude (m) to PID_GPSAltitude. The sensors stop being available when
+/// (km/h) to PID_GPSSpeed, altitude (m) to PID_GPSAltitude, the position to a running recording. The sensors stop being available when
 /// tracking stops or fails.
 /// </summary>
 public sealed class GpsSensorFeed : IGpsLocationConsumer
@@ -22,6 +22,7 @@ public sealed class GpsSensorFeed : IGpsLocationConsumer
             (PIDsLocator.Find(PIDCodesReference.GPSSpeed) as PID_GPSSpeed)?.ReportSpeed(kmh);
         if (location.AltitudeMeters is double altitude)
             (PIDsLocator.Find(nameof(PID_GPSAltitude)) as PID_GPSAltitude)?.ReportAltitude(altitude);
+        DataRecorder.DataRecorderSession.AddPosition(location.Latitude, location.Longitude);
     }
 
     public void StatusChanged(GpsTrackingState state, string? message)

@@ -119,6 +119,7 @@ public class RecordingsPage : ContentPagePlus
             var container = selected = DataRecorder.DataRecordContainer.Load(file.FullPath);
             session.Text = string.Join("\n", container.Records.Select(r => $"{r.Name}: {r.RecordedElements.Count} values, " +
                 $"{r.RecordedElements.Select(x => x.Value).DefaultIfEmpty().Min():0.#}-{r.RecordedElements.Select(x => x.Value).DefaultIfEmpty().Max():0.#} {r.Units}")
+                .Append($"GPS: {container.Positions.Count}")
                 .Concat(container.SpeedTests.Select(t => t.ResultText)));
         };
         var charts = new Button { Text = Localization.GetTranslation("DataRecorder_Charts"), StyleId = "btnCharts" };
