@@ -194,6 +194,8 @@ public class SensorsTests
             var consumption = (PID)PIDsLocator.Find(nameof(PID_InstantFuelConsumption))!;
             LiveDataPoller.Poll([rpm, consumption]);
             ReaderEnvironment.WaitFor(() => rpm.FloatValue.HasValue && consumption.FloatValue.HasValue);
+            LiveDataPoller.Stop();
+            Thread.Sleep(1500); // the replies still on their way settle the values compared below
 
             Assert.True(rpm.IsAvailable);
             Assert.Contains(VehicleManager.SupportedStandardPIDs, p => p.Request == "01A6");
