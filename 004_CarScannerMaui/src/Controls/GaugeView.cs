@@ -1099,7 +1099,14 @@ public partial class GaugeView : SKCanvasView, IDisposable
     {
         var model = sender as LiveDataChartModelV2;
         if (model != null && _needleStates.TryGetValue(model, out var state))
+        {
             state.Target = model.NumericValueAsDouble;
+            // The clock runs once a value moves the needle; without one (no handler) the needle goes straight there.
+            if (_ticker != null)
+                _ticker.SetEnabled(true);
+            else
+                state.Current = state.Target;
+        }
 
         InvalidateSurface();
     }

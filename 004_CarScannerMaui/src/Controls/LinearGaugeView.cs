@@ -334,6 +334,11 @@ public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
         // StepAnimation measures elapsed time from this wall-clock stamp, not from the ticker's
         // dt.
         state.StartTime = DateTime.UtcNow;
+        // The clock runs once a value moves the pointer; without one (no handler) the pointer goes straight there.
+        if (_ticker != null)
+            _ticker.SetEnabled(true);
+        else
+            state.Current = target;
 
         InvalidateSurface();
     }

@@ -10,6 +10,12 @@ namespace CarScannerMaui.ViewModels
         public Brush ChartColor => new SolidColorBrush(ItemColor);
 
         public string InstanceName => Name;
+
+        /// <summary>The sensor's colour in a tile's value texts (its chart colour).</summary>
+        public Color Color => ItemColor;
+
+        /// <summary>Decimals a tile shows of the value (as NumericValueWithScale rounds it).</summary>
+        public int DecimalPrecision => 1;
     }
 }
 

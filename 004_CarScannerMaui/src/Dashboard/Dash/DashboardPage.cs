@@ -2,14 +2,16 @@ using System.Collections.ObjectModel;
 using CarScannerMaui.Controls;
 using CarScannerMaui.Dashboard.DashboardPageTemplates;
 using CarScannerMaui.Dashboard.Models;
+using CarScannerMaui.Dashboard.ViewModels;
+using CarScannerMaui.Dashboard.Views;
 using CarScannerMaui.OBD2.PIDS;
+using CarScannerMaui.ViewModels;
 
 namespace CarScannerMaui.Dashboard.Dash;
 
 /// <summary>
-/// The landing page AppShell returns to, until the live dashboard (DashboardXamlPage with its Skia tile views)
-/// joins the build: it shows the saved dashboard pages (a default page on first use) in their Dash_* layouts,
-/// each slot a text tile with its sensor's live value, polled through the reader; prev/next switch pages
+/// The landing page AppShell returns to, until the live dashboard (DashboardXamlPage) joins the build: it shows the saved dashboard pages (a default page on first use) in their Dash_* layouts,
+/// each slot its tile view (gauge, linear gauge, bar or line chart, text) with its sensors' live values, polled through the reader; prev/next switch pages
 /// (wrapping round), the "n/m" label shows the page and opens the page list (add, reorder), the layout picker changes the page's layout, and every
 /// change is saved.
 /// </summary>
@@ -22,7 +24,7 @@ public class DashboardPage : ContentPage
     private readonly ContentView host = new();
     private readonly Label lblPageIdx = new() { StyleId = "lblPageIdx", VerticalTextAlignment = TextAlignment.Center };
     private readonly Picker layoutPicker = new() { StyleId = "layoutPicker" };
-    private readonly List<(PID Pid, EventHandler<PID> Handler)> subscriptions = [];
+    private readonly List<(PID Pid, EventHandler<PID> Handler, LiveDataChartModelV2 Model)> subscriptions = [];
     private int currentIdx;
 
     public DashboardPage()
@@ -70,21 +72,22 @@ public class DashboardPage : ContentPage
             pages.Add(BaseDashboardPage.Create(model));
     }
 
-    /// <summary>The first use's pages: engine and speed gauges with four values, then four more values.</summary>
+    /// <summary>The first use's pages: engine and speed gauges with four values, then a linear gauge, a bar chart, a line chart and a value.</summary>
     private static DashboardPageModel[] DefaultPages()
     {
-        static DashboardItem Item(int idx, int pid, DashboardItemTypes type)
+        static DashboardItem Item(int idx, int pid, DashboardItemTypes type, double maximum = 100, params int[] more)
         {
-            var item = new DashboardItem { Idx = idx, ItemType = type, DataSources = [new DashboardItemDataSource { PID_Id = pid }] };
+            var item = new DashboardItem { Idx = idx, ItemType = type, Maximum = maximum,
+                DataSources = [new DashboardItemDataSource { PID_Id = pid }, .. more.Select(p => new DashboardItemDataSource { PID_Id = p })] };
             item.ApplyCurrentTheme();
             return item;
         }
         return
         [
-            Fill(new Dash_6table().ToModel(), "Engine", Item(0, 0x0C, DashboardItemTypes.GaugeSpeedometer), Item(1, 0x0D, DashboardItemTypes.GaugeSpeedometer),
+            Fill(new Dash_6table().ToModel(), "Engine", Item(0, 0x0C, DashboardItemTypes.GaugeSpeedometer, 8000), Item(1, 0x0D, DashboardItemTypes.GaugeSpeedometer, 240),
                 Item(2, 0x05, DashboardItemTypes.WidgetBasic), Item(3, 0x11, DashboardItemTypes.WidgetBasic), Item(4, 0x04, DashboardItemTypes.WidgetBasic), Item(5, 0x0F, DashboardItemTypes.WidgetBasic)),
-            Fill(new Dash_4table().ToModel(), "Air", Item(0, 0x10, DashboardItemTypes.WidgetBasic), Item(1, 0x0B, DashboardItemTypes.WidgetBasic),
-                Item(2, 0x0E, DashboardItemTypes.WidgetBasic), Item(3, 0x42, DashboardItemTypes.WidgetBasic)),
+            Fill(new Dash_4table().ToModel(), "Air", Item(0, 0x0B, DashboardItemTypes.LinearGauge, 255), Item(1, 0x11, DashboardItemTypes.HorizontalBar, 100, 0x04),
+                Item(2, 0x0C, DashboardItemTypes.Chart, 8000), Item(3, 0x42, DashboardItemTypes.WidgetBasic)),
         ];
 
         static DashboardPageModel Fill(DashboardPageModel model, string title, params DashboardItem[] items)
@@ -116,40 +119,38 @@ public class DashboardPage : ContentPage
         LiveDataPoller.Poll(subscriptions.Select(s => (IPID)s.Pid).ToList());
     }
 
-    /// <summary>A slot's text tile: the sensor's name and its live value with units.</summary>
+    /// <summary>A slot's tile: the tile view for its item's type (gauge, linear gauge, chart, text...) over the item's
+    /// view model, one chart model per sensor, each fed with its sensor's live values polled through the reader.</summary>
     private View CreateTile(int slot, DashboardItem? item)
     {
-        var title = new Label { StyleId = $"tile{slot}Title", FontSize = 12, HorizontalTextAlignment = TextAlignment.Center };
-        var value = new Label { StyleId = $"tile{slot}Value", FontSize = 24, HorizontalTextAlignment = TextAlignment.Center, Text = "-" };
-        var tile = new Border { StyleId = $"tile{slot}", Padding = 6, Content = new VerticalStackLayout { Children = { title, value } } };
-        var source = item?.DataSources.FirstOrDefault();
-        if (item == null || source?.PID is not PID pid)
-            return tile;
-        tile.BackgroundColor = item.BackgroundColor;
-        title.TextColor = item.TitleTextColor;
-        value.TextColor = item.ForeColor;
-        title.Text = item.Title;
-        EventHandler<PID> handler = (_, p) =>
+        var view = new BaseDashboardItemView { StyleId = $"tile{slot}" };
+        var vm = new DashboardItemViewModel(item ?? new DashboardItem { Idx = slot, ItemType = DashboardItemTypes.Undefined });
+        foreach (var source in item?.DataSources ?? [])
         {
-            double v = p.Value;
-            Dispatcher.Dispatch(() =>
+            if (source.PID is not PID pid)
+                continue;
+            var model = new LiveDataChartModelV2 { SelectedPID = pid, DataSourceModel = source };
+            model.UseUnitsOf(pid);
+            model.Subscribe();
+            vm.LiveDataModels.Add(model);
+            EventHandler<PID> handler = (_, p) =>
             {
-                source.LastChangedFloatValue = v;
-                value.Text = $"{v:0.#} {p.Units}";
-            });
-        };
-        pid.FloatValueChanged += handler;
-        pid.Subscribe();
-        subscriptions.Add((pid, handler));
-        return tile;
+                double v = p.Value;
+                Dispatcher.Dispatch(() => source.LastChangedFloatValue = v);
+            };
+            pid.FloatValueChanged += handler;
+            subscriptions.Add((pid, handler, model));
+        }
+        view.BindingContext = vm;
+        return view;
     }
 
     private void Unsubscribe()
     {
-        foreach (var (pid, handler) in subscriptions)
+        foreach (var (pid, handler, model) in subscriptions)
         {
             pid.FloatValueChanged -= handler;
-            pid.Unsubscribe();
+            model.Unsubscribe();
         }
         subscriptions.Clear();
     }

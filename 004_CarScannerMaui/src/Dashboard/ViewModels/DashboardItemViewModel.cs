@@ -157,7 +157,7 @@ namespace CarScannerMaui.Dashboard.ViewModels
                 case nameof(DashboardItemDataSource.MainYAxisUnits): OnPropertyChanged(PCEA_MainYAxisUnits); break;
                 case nameof(DashboardItemDataSource.SecondaryYAxisUnits): OnPropertyChanged(PCEA_SecondaryUnits); break;
                 // Float values
-                case nameof(DashboardItemDataSource.LastChangedFloatValue): OnPropertyChanged(PCEA_LastChangedFloatValue); UpdateValueColor(false); PlaySound(LastChangedFloatValue); break;
+                case nameof(DashboardItemDataSource.LastChangedFloatValue): OnPropertyChanged(PCEA_LastChangedFloatValue); OnPropertyChanged(nameof(Value)); UpdateValueColor(false); PlaySound(LastChangedFloatValue); break;
                 case nameof(DashboardItemDataSource.ActualMaxFloatValue): OnPropertyChanged(PCEA_ActualMaxFloatValue); break;
                 case nameof(DashboardItemDataSource.ActualMinFloatValue): OnPropertyChanged(PCEA_ActualMinFloatValue); break;
                 case nameof(DashboardItemDataSource.AgregateMaximum): OnPropertyChanged(PCEA_AgregateMaximum); break;

@@ -2,6 +2,7 @@ using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
 using Microsoft.Maui.Controls.Shapes;
 using MR.Gestures;
+using SkiaSharp.Views.Maui;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;

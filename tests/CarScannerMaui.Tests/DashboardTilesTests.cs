@@ -1,0 +1,79 @@
+using CarScannerMaui.Controls;
+using CarScannerMaui.Dashboard;
+using CarScannerMaui.Dashboard.Models;
+using CarScannerMaui.Dashboard.ViewModels;
+using CarScannerMaui.OBD2.PIDS;
+using CarScannerMaui.ViewModels;
+using Microsoft.Maui.Graphics;
+using SkiaSharp;
+
+namespace CarScannerMaui.Tests;
+
+public class DashboardTilesTests
+{
+    public DashboardTilesTests() => AppEnvironment.Ensure();
+
+    private static void DecodeRpm(PID rpm, double value)
+    {
+        int word = (int)(value * 4);
+        rpm.Decode([(byte)(word >> 8), (byte)word], TimeSpan.Zero, "7E8");
+    }
+
+    /// <summary>Centre of the pixels of one colour far from the gauge's middle (the needle, not the value text).</summary>
+    private static (double X, double Y, int Count) NeedlePixels(GaugeView gauge, Func<SKColor, bool> match)
+    {
+        using var image = gauge.Snapshot();
+        using var bitmap = SKBitmap.FromImage(image);
+        double cx = bitmap.Width / 2.0, cy = bitmap.Height / 2.0, sx = 0, sy = 0;
+        int n = 0;
+        for (int x = 0; x < bitmap.Width; x++)
+            for (int y = 0; y < bitmap.Height; y++)
+                if (Math.Sqrt((x - cx) * (x - cx) + (y - cy) * (y - cy)) > bitmap.Height * 0.3 && match(bitmap.GetPixel(x, y)))
+                {
+                    sx += x; sy += y; n++;
+                }
+        return n == 0 ? (0, 0, 0) : (sx / n - cx, sy / n - cy, n);
+    }
+
+    [Fact]
+    public void The_gauge_needle_turns_with_the_value_and_takes_the_warning_colour_past_its_threshold()
+    {
+        var rpm = (PID)PIDsLocator.Find("010C")!;
+        rpm.IsAvailable = true;
+        DecodeRpm(rpm, 4000);
+        var item = new DashboardItem { ItemType = DashboardItemTypes.GaugeSpeedometer, Minimum = 0, Maximum = 8000,
+            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };
+        item.ApplyCurrentTheme();
+        item.GaugeRedRangeVisible = item.GaugeBlueRangeVisible = item.GaugeGreenRangeVisible = false;
+        item.ValueNormalTextColor = Colors.Lime;
+        item.HighWarningValueColor = Colors.Magenta;
+        item.HighWarningValueChangeColor = true;
+        item.HighWarningValueStart = 6000;
+        var vm = new DashboardItemViewModel(item);
+        var model = new LiveDataChartModelV2 { SelectedPID = rpm, DataSourceModel = item.DataSources[0] };
+        model.Subscribe();
+        vm.LiveDataModels.Add(model);
+        var gauge = new GaugeView { ViewModel = vm, WidthRequest = 300, HeightRequest = 300 };
+        try
+        {
+            // Half the scale: the needle stands straight up (the scale's gap is at the bottom), in the normal colour.
+            var half = NeedlePixels(gauge, c => c.Green > 200 && c.Red < 80 && c.Blue < 80);
+            Assert.True(half.Count > 20, $"{half.Count} needle pixels");
+            Assert.True(Math.Abs(half.X) < 6 && half.Y < -30, $"needle centre at ({half.X:0}, {half.Y:0})");
+
+            // 7000 of 8000, past the high warning: the needle turns clockwise to the right and is drawn in the warning colour.
+            DecodeRpm(rpm, 7000);
+            Assert.Equal(Colors.Magenta, vm.ValueColor);
+            var high = NeedlePixels(gauge, c => c.Red > 200 && c.Blue > 200 && c.Green < 80);
+            Assert.True(high.Count > 20, $"{high.Count} warning needle pixels");
+            Assert.True(high.X > 30 && Math.Abs(high.Y) < 30, $"needle centre at ({high.X:0}, {high.Y:0})");
+
+            DecodeRpm(rpm, 3000);
+            Assert.Equal(Colors.Lime, vm.ValueColor);
+        }
+        finally
+        {
+            model.Unsubscribe();
+        }
+    }
+}
