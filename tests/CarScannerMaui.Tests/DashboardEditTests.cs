@@ -27,23 +27,4 @@ public class DashboardEditTests
         DashboardPage.ApplyStyle(source, [current, other], colorsOnly: false, sameTypeOnly: false);
         Assert.All(current.Items.Concat(other.Items), i => Assert.Equal((Colors.Navy.ToArgbHex(), 30d), (i.BackgroundColor.ToArgbHex(), i.ValueFontSize)));
     }
-
-    [Fact]
-    public void A_value_past_a_threshold_is_in_its_warning_and_alarm_zone()
-    {
-        var item = new DashboardItem
-        {
-            HighWarningValueChangeColor = true, HighWarningValueStart = 100,
-            LowWarningValueChangeColor = true, LowWarningValueStart = 50,
-            PlaySoundHigh = true, SoundStart = 100,
-        };
-        // The limits themselves are normal; no low sound is set.
-        Assert.Equal([0, 0, 1, -1], new[] { 100d, 50, 110, 40 }.Select(v => DashboardPage.WarningZone(item, v)));
-        Assert.Equal([0, 1, 0], new[] { 100d, 110, 5 }.Select(v => DashboardPage.SoundZone(item, v)));
-        // High wins where the zones overlap.
-        item.LowWarningValueStart = 120;
-        Assert.Equal(1, DashboardPage.WarningZone(item, 110));
-        item.HighWarningValueChangeColor = false;
-        Assert.Equal(-1, DashboardPage.WarningZone(item, 110));
-    }
 }

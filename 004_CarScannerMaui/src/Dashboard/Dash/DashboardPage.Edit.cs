@@ -13,8 +13,6 @@ public partial class DashboardPage
     /// <summary>The tile whose style was copied; the source of paste and of the apply-to entries.</summary>
     private static DashboardItem? copiedStyle;
 
-    private readonly Dictionary<DashboardItem, int> alarmZones = [];
-
     private static string T(string key) => CarScannerMaui.Localization.GetTranslation(key);
 
     private async void OnTileTapped(int slot)
@@ -143,32 +141,5 @@ public partial class DashboardPage
         foreach (var item in pages.SelectMany(p => p.Items))
             if (!sameTypeOnly || item.ItemType == source.ItemType)
                 item.copyStylesFrom(source, colorsOnly);
-    }
-
-    /// <summary>The value's zone: -1 below the low warning, 1 above the high warning (high wins), else 0.</summary>
-    internal static int WarningZone(DashboardItem item, double value) =>
-        item.HighWarningValueChangeColor && value > item.HighWarningValueStart ? 1
-        : item.LowWarningValueChangeColor && value < item.LowWarningValueStart ? -1 : 0;
-
-    /// <summary>The alarm zone of the tile's sounds: -1 below SoundStartLow, 1 above SoundStart, else 0.</summary>
-    internal static int SoundZone(DashboardItem item, double value) =>
-        item.PlaySoundHigh && value > item.SoundStart ? 1 : item.PlaySoundLow && value < item.SoundStartLow ? -1 : 0;
-
-    /// <summary>Colours the value for its zone and plays the tile's sound when the value enters an alarm zone.</summary>
-    private void ShowWarning(DashboardItem item, double value, Label label)
-    {
-        label.TextColor = WarningZone(item, value) switch
-        {
-            1 => item.HighWarningValueColor,
-            -1 => item.LowWarningValueColor,
-            _ => item.ForeColor,
-        };
-        int zone = SoundZone(item, value);
-        if (alarmZones.TryGetValue(item, out int last) && last == zone)
-            return;
-        alarmZones[item] = zone;
-        string sound = zone == 1 ? item.SoundNameHigh : zone == -1 ? item.SoundNameLow : "";
-        if (!string.IsNullOrEmpty(sound))
-            (IPlatformApplication.Current?.Services.GetService(typeof(PlatformAdapters.IPlatformCommonService)) as PlatformAdapters.IPlatformCommonService)?.PlaySound(sound);
     }
 }
