@@ -66,6 +66,8 @@ namespace CarScannerMaui.Navigation
             ("SettingsConnectionProfilesPage", typeof(BrandSelectorPage)),
             (nameof(ProfileSelectorPage), typeof(ProfileSelectorPage)),
             ("SettingsMyCarsPage", typeof(SettingsGarage)),
+            ("SettingsECUInfoPage", typeof(Pages.EcuInfoPage)),
+            ("SettingsCodingFunctionsPage", typeof(Coding.PagesV2.CodingModeSelectionV2)),
             ("SettingsAdvancedELM327Configuration", typeof(SettingsConnectionELM327Advanced)),
             ("SettingsAdvancedInitializationConfiguration", typeof(SettingsConnectionInit)),
             ("SettingsAdvancedOptimizations", typeof(SettingsConnectionOptimizations)),
