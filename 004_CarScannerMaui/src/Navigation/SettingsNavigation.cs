@@ -74,6 +74,7 @@ namespace CarScannerMaui.Navigation
             (nameof(BTDeviceSelectorPage), typeof(BTDeviceSelectorPage)),
             (nameof(BTLEDeviceSelectorPage), typeof(BTLEDeviceSelectorPage)),
             ("SettingsPage", typeof(SettingsRootPage)),
+            ("SettingsDashboardPage", typeof(SettingsDashboard)),
         };
 
         /// <summary>Registers the routes once (Routing.RegisterRoute is global).</summary>

@@ -1,11 +1,11 @@
-using CarScannerMaui.Globalization;
+using CarScannerMaui.Dashboard;
 using CommunityToolkit.Maui.Converters;
 using CarScannerMaui.Classes;
 using CommunityToolkit.Maui.Storage;
 using Newtonsoft.Json;
 using CommunityToolkit.Maui.Views;
 using System.Text.Json;
-using AppLogger = CarScannerMaui.Classes.AppLogger;
+using AppLogger = CarScannerMaui.Common.Services.Logging.AppLogger;
 
 namespace CarScannerMaui.Settings.SettingsPages
 {
@@ -14,13 +14,16 @@ namespace CarScannerMaui.Settings.SettingsPages
     public SettingsDashboard()
     {
         InitializeComponent();
+        pickerDashboardThemes.ItemsSource = Enum.GetValues<DashboardThemes>();
+        pickerDashboardThemes.SelectedItem = SharedSettings.CurrentDashboardTheme;
+        UpdateResetImageVisibility();
     }
 
     protected override void OnNavigatedTo(NavigatedToEventArgs args)
     {
         // Subscribing here and unsubscribing in OnNavigatedFrom keeps a single handler per visit;
         // without the removal, every return to this page would add another handler.
-        SharedSettings.PropertyChanged += SharedSettings_PropertyChanged;
+        SharedSettings.Instance.PropertyChanged += SharedSettings_PropertyChanged;
         BuildPreview();
     }
 
@@ -47,7 +50,7 @@ namespace CarScannerMaui.Settings.SettingsPages
 
     protected override void OnNavigatedFrom(NavigatedFromEventArgs args)
     {
-        SharedSettings.PropertyChanged -= SharedSettings_PropertyChanged;
+        SharedSettings.Instance.PropertyChanged -= SharedSettings_PropertyChanged;
     }
     /// ------------------------------------------------
     /// <summary>
@@ -176,6 +179,7 @@ namespace CarScannerMaui.Settings.SettingsPages
 
                 // Copy to Assets
                 var filePath = CarScannerMaui.Classes.FilePickerHelper.CopyFileToAssets(result);
+                SharedSettings.BackgroundImagePath = filePath;
 
                 // Update preview
                 previewImageBackgroudPic.Source =

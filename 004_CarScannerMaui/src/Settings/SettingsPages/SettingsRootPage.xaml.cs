@@ -214,7 +214,8 @@ public partial class SettingsRootPage : Controls.ContentPagePlus
 
     void btnRate_Tapped(object? sender, EventArgs e)
     {
-        page.SwitchTo("SettingsRatePage", 3);
+        // No rating page exists: the platform service's rating flow (store review or the store page) is the entry's job.
+        (App.ServiceProvider?.GetService(typeof(PlatformAdapters.IPlatformCommonService)) as PlatformAdapters.IPlatformCommonService)?.RequestRating(false);
     }
 
     void btnCustomCodings_Tapped(object? sender, EventArgs e)
