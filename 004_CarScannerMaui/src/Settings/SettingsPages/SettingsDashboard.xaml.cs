@@ -187,7 +187,7 @@ namespace CarScannerMaui.Settings.SettingsPages
 
                 UpdateResetImageVisibility();
             },
-            type: FilePickerFileType.Images
+            type: CarScannerMaui.Classes.FilePickerHelper.Images
         );
     }
     /// ------------------------------------------------

@@ -73,8 +73,8 @@ namespace CarScannerMaui.Settings
                 _ => Color.FromArgb("#1E1F28"),
             };
 
-            /// <summary>The app interface's own colours, whose background is not replaced by a picture.</summary>
-            public bool isInterfaceTheme => theme == DashboardThemes.CarScannerColors;
+            /// <summary>The light and dark themes follow the app interface's own themes, whose background is not replaced by a picture.</summary>
+            public bool isInterfaceTheme => theme is DashboardThemes.Light or DashboardThemes.Dark;
         }
     }
 }
@@ -84,6 +84,16 @@ namespace CarScannerMaui.Classes
     /// <summary>Picks a file through the platform's picker and keeps a copy in the app's data folder.</summary>
     public static class FilePickerHelper
     {
+        /// <summary>The platform's image file types; null (any file) where the platform names none.</summary>
+        public static FilePickerFileType? Images
+        {
+            get
+            {
+                try { return FilePickerFileType.Images; }
+                catch (TypeInitializationException) { return null; }
+            }
+        }
+
         public static async void GetFile(Func<FileResult?, Task> picked, FilePickerFileType? type = null)
         {
             var result = await FilePicker.Default.PickAsync(new PickOptions { FileTypes = type });
