@@ -1,4 +1,7 @@
+using CarScannerMaui.Dashboard.ItemEditor;
 using CarScannerMaui.Dashboard.Models;
+using CarScannerMaui.Dashboard.Views;
+using CarScannerMaui.Navigation.Arguments;
 using CarScannerMaui.OBD2.PIDS;
 
 namespace CarScannerMaui.Dashboard.Dash;
@@ -12,6 +15,9 @@ public partial class DashboardPage
 {
     /// <summary>The tile whose style was copied; the source of paste and of the apply-to entries.</summary>
     private static DashboardItem? copiedStyle;
+
+    /// <summary>Set while the item editor is open; the page saves its items when it shows again.</summary>
+    private bool returningFromEditor;
 
     private static string T(string key) => CarScannerMaui.Localization.GetTranslation(key);
 
@@ -27,9 +33,9 @@ public partial class DashboardPage
             toPage = T("DashboardItemEditor_ApplyToPageAllTypes"), toAll = T("DashboardItemEditor_ApplyToAllPages"),
             colorToPage = T("DashboardItemEditor_ApplyColorToPageAllTypes"), colorToPageType = T("DashboardItemEditor_ApplyColorToPage"),
             colorToAllType = T("DashboardItemEditor_ApplyColorToAllPagesSameType"), colorToAll = T("DashboardItemEditor_ApplyColorToAllPages"),
-            delete = T("common_Delete");
+            delete = T("common_Delete"), edit = T("DashboardItemEditor");
         var entries = item == null ? new List<string> { data }
-            : [data, title, min, max, width, height, color, background, alarm, alarmLow, copy, .. copiedStyle == null ? Array.Empty<string>() : [paste, toPage, toAll, colorToPage, colorToPageType, colorToAllType, colorToAll], delete];
+            : [edit, data, title, min, max, width, height, color, background, alarm, alarmLow, copy, .. copiedStyle == null ? Array.Empty<string>() : [paste, toPage, toAll, colorToPage, colorToPageType, colorToAllType, colorToAll], delete];
         string? answer = await DisplayActionSheetAsync(T("common_SelectAction"), T("Cancel"), null, [.. entries]);
         if (answer == null || answer == T("Cancel"))
             return;
@@ -50,6 +56,16 @@ public partial class DashboardPage
         }
         else if (item == null)
             return;
+        else if (answer == edit)
+        {
+            // The item editor page edits the tile's item in place; the page is saved when it shows again.
+            var view = pages[currentIdx].Children.OfType<BaseDashboardItemView>().First(v => v.StyleId == $"tile{slot}");
+            var editor = new DashboardItemEditorPage();
+            editor.ApplyQueryAttributes(new Dictionary<string, object> { ["args"] = new DashboardItemEditorPageNavigationArgs(view, [.. pages], currentIdx) });
+            returningFromEditor = true;
+            await Navigation.PushAsync(editor);
+            return;
+        }
         else if (answer == title)
         {
             string? text = await DisplayPromptAsync(title, null, initialValue: item.Title);

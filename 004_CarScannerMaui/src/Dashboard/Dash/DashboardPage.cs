@@ -53,6 +53,11 @@ public partial class DashboardPage : ContentPage
         IsReturningFromPop = false;
         if (pages.Count == 0)
             Load();
+        if (returningFromEditor)
+        {
+            returningFromEditor = false;
+            Save();
+        }
         ShowPage(currentIdx);
     }
 

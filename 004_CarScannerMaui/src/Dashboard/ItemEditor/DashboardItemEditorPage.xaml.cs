@@ -1,10 +1,6 @@
 using CarScannerMaui.Controls;
-using CarScannerMaui.Controls.ColorPickerPopup;
 using CarScannerMaui.Dashboard;
-using CarScannerMaui.Dashboard.DataSources;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Functions;
-using CarScannerMaui.Localization.Resources;
 using CarScannerMaui.Navigation.Arguments;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
@@ -34,6 +30,7 @@ public partial class DashboardItemEditorPage : AutoAdjustableContentPage, IQuery
     private void ApplyArguments(DashboardItemEditorPageNavigationArgs args)
     {
         Model = args.Model;
+        BindingContext = Model;
 
         btnTitle.Title = Model.DashboardItem.Title;
         btnValueAndUnits.DashboardItem = Model.DashboardItem;
@@ -57,7 +54,13 @@ public partial class DashboardItemEditorPage : AutoAdjustableContentPage, IQuery
     {
         // Sections are shown for the current item every time the page is navigated to.
         Appearing(scrollView);
+        if (Model is not null)
+        {
+            Model.DashboardItem.PropertyChanged += ElementVisible_PropertyChanged;
+            Model.PropertyChanged += Model_PropertyChanged;
+        }
         SetVisibleSections();
+        SetSourceSectionFromItemType();
     }
 
     protected override void OnNavigatingFrom(NavigatingFromEventArgs args)
@@ -186,7 +189,7 @@ public partial class DashboardItemEditorPage : AutoAdjustableContentPage, IQuery
         }
         else if (sender is VisualElement ve)
         {
-            foreach (var child in ve.GetVisualChildren())
+            foreach (var child in ((IVisualTreeElement)ve).GetVisualChildren())
             {
                 LockControl(child);
             }
@@ -206,6 +209,9 @@ public partial class DashboardItemEditorPage : AutoAdjustableContentPage, IQuery
     private void btnBarChart_Tapped(object sender, EventArgs e) => CopyStyle();
 
     public DashboardItemViewModel Model { get; private set; } = null!;
+
+    /// <summary>Raised by the sections when they are shown again, so bindings to the item re-read it.</summary>
+    public new void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string? propertyName = null) => base.OnPropertyChanged(propertyName);
 
     private void btnCopyStyle_Tapped(object sender, EventArgs e) => CopyStyle();
 

@@ -1,15 +1,8 @@
-using CarScannerMaui.Common.Services.Sensors;
-using CarScannerMaui.Controls.Gauges.Common;
-using CarScannerMaui.Dashboard.Items;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.ViewModels.Base;
 using System.ComponentModel;
-using CarScannerMaui.Common.Resources.Languages;
-using CarScannerMaui.Common.Services.App;
 using CarScannerMaui.Common.Services.Popups;
 using CarScannerMaui.Controls;
-using CarScannerMaui.Dashboard.Resources.Composition;
 using CommunityToolkit.Maui.Extensions;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;

@@ -1,8 +1,5 @@
-using CarScannerMaui.Common.Resources.Fonts;
-using CarScannerMaui.Dashboard.Items;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.ViewModels.Base;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;
 

@@ -1,8 +1,5 @@
-using CarScannerMaui.Common.Services.Sensors;
-using CarScannerMaui.Dashboard.Items;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.ViewModels.Base;
 using System.ComponentModel;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;

@@ -1,8 +1,4 @@
-using CarScannerMaui.Common.Resources.Languages;
-using CarScannerMaui.Common.Services.App;
-using CarScannerMaui.Controls.MultiLineChart;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.ViewModels.Base;
 using CarScannerMaui.ViewModels;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;

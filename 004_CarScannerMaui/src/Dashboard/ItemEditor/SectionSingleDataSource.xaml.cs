@@ -1,10 +1,5 @@
-using CarScannerMaui.Common.Resources.Languages;
-using CarScannerMaui.Common.Services.App;
-using CarScannerMaui.Common.Services.Sensors;
-using CarScannerMaui.Dashboard.Items;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Dashboard.ViewModels.Base;
 using CarScannerMaui.ViewModels;
 using CarScannerMaui.Views;
 

@@ -1,3 +1,5 @@
+using CarScannerMaui.Controls;
+using CarScannerMaui.Dashboard.Models;
 namespace CarScannerMaui.Dashboard.ItemEditor;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
@@ -23,7 +25,7 @@ public partial class SectionValueAndUnits : ContentView
                     // If section was made visible when it wasn't previously, refresh the contents of the menu,
                     // if this would be done automatically, the whole menu would remain unresponsive for a couple second
 
-                    DashboardItemEditor? parentItemEditor = this.GetParentOfType<DashboardItemEditor>();
+                    DashboardItemEditorPage? parentItemEditor = this.GetParentOfType<DashboardItemEditorPage>();
                     // Raises a change named "DashboardItem" on the editor.
                     parentItemEditor?.OnPropertyChanged(nameof(DashboardItem));
                 }

@@ -1,4 +1,5 @@
 using CarScannerMaui.Dashboard.DashboardPageTemplates;
+using CarScannerMaui.Dashboard.ViewModels;
 using CarScannerMaui.Dashboard.Views;
 
 namespace CarScannerMaui.Navigation.Arguments;
@@ -12,4 +13,9 @@ public sealed record DashboardItemEditorPageNavigationArgs(
   int CurrentPageIdx
 )
 {
+    /// <summary>The edited tile's view model (the tile view's binding context).</summary>
+    public DashboardItemViewModel Model { get; init; } = (DashboardItemViewModel)OrigView?.BindingContext!;
+
+    /// <summary>Arguments for an item alone, without its tile or pages.</summary>
+    public DashboardItemEditorPageNavigationArgs(DashboardItemViewModel model) : this(null!, [], 0) => Model = model;
 }

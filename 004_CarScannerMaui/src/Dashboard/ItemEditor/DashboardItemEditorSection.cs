@@ -1,0 +1,83 @@
+using CarScannerMaui.Controls;
+using CarScannerMaui.Dashboard.Models;
+
+namespace CarScannerMaui.Dashboard.ItemEditor;
+
+/// <summary>
+/// One section of the item editor page: a header (its title; tapping it raises Tapped) over the section's view,
+/// which is bound to the edited item.
+/// </summary>
+[ContentProperty(nameof(Section))]
+public class DashboardItemEditorSection : AutoAdjustableContentView
+{
+    private readonly Label header = new() { FontAttributes = FontAttributes.Bold, Padding = new Thickness(0, 6) };
+    private readonly AutoAdjustableContentLayout layout = new();
+
+    public DashboardItemEditorSection()
+    {
+        var tap = new TapGestureRecognizer();
+        tap.Tapped += (_, e) => Tapped?.Invoke(this, e);
+        header.GestureRecognizers.Add(tap);
+        layout.Add(header);
+        Content = layout;
+    }
+
+    public event EventHandler? Tapped;
+
+    public string Title { get => header.Text; set => header.Text = value; }
+
+    /// <summary>The item type the section's style entries act on.</summary>
+    public DashboardItemTypes ItemType { get; set; }
+
+    public View? Section
+    {
+        get;
+        set
+        {
+            if (field != null)
+                layout.Remove(field);
+            field = value;
+            if (value != null)
+            {
+                value.BindingContext = DashboardItem;
+                layout.Add(value);
+            }
+        }
+    }
+
+    /// <summary>The edited item; the section's view binds to it.</summary>
+    public DashboardItem? DashboardItem
+    {
+        get;
+        set
+        {
+            field = value;
+            if (Section != null)
+                Section.BindingContext = value;
+        }
+    }
+}
+
+/// <summary>The item type picker of the editor page: the item's type, two-way.</summary>
+public class DashboardItemTypePicker : Picker
+{
+    public static readonly BindableProperty DashboardItemTypeProperty = BindableProperty.Create(nameof(DashboardItemType), typeof(DashboardItemTypes),
+        typeof(DashboardItemTypePicker), DashboardItemTypes.Undefined, BindingMode.TwoWay,
+        propertyChanged: (b, _, n) => ((Picker)b).SelectedItem = n.ToString());
+
+    public DashboardItemTypePicker()
+    {
+        ItemsSource = Enum.GetNames<DashboardItemTypes>();
+        SelectedIndexChanged += (_, _) =>
+        {
+            if (SelectedItem is string name)
+                DashboardItemType = Enum.Parse<DashboardItemTypes>(name);
+        };
+    }
+
+    public DashboardItemTypes DashboardItemType
+    {
+        get => (DashboardItemTypes)GetValue(DashboardItemTypeProperty);
+        set => SetValue(DashboardItemTypeProperty, value);
+    }
+}
