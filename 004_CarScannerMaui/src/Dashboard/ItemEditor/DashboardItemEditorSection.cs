@@ -24,7 +24,10 @@ public class DashboardItemEditorSection : AutoAdjustableContentView
 
     public event EventHandler? Tapped;
 
-    public string Title { get => header.Text; set => header.Text = value; }
+    public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(DashboardItemEditorSection),
+        propertyChanged: (b, _, n) => ((DashboardItemEditorSection)b).header.Text = (string)n);
+
+    public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
 
     /// <summary>The item type the section's style entries act on.</summary>
     public DashboardItemTypes ItemType { get; set; }
@@ -39,13 +42,14 @@ public class DashboardItemEditorSection : AutoAdjustableContentView
             field = value;
             if (value != null)
             {
-                value.BindingContext = DashboardItem;
+                if (DashboardItem != null)
+                    value.BindingContext = DashboardItem;
                 layout.Add(value);
             }
         }
     }
 
-    /// <summary>The edited item; the section's view binds to it.</summary>
+    /// <summary>The edited item; the section's view binds to it (without one, to the page's view model).</summary>
     public DashboardItem? DashboardItem
     {
         get;
