@@ -13,7 +13,7 @@ public partial class SectionSizeAndPosition : ContentView
 
     /// <summary>
     /// Acts only when the section becomes visible; hiding it refreshes nothing. Without a
-    /// DashboardItemEditor ancestor the refresh is skipped.
+    /// DashboardItemEditorPage ancestor the refresh is skipped.
     /// </summary>
     private void ElementVisible_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {

@@ -12,7 +12,7 @@ public partial class SectionTitle : ContentView
 
     /// <summary>
     /// Refreshes the editor only on becoming visible, by raising a change named "DashboardItem".
-    /// Nothing happens when hidden or with no DashboardItemEditor ancestor.
+    /// Nothing happens when hidden or with no DashboardItemEditorPage ancestor.
     /// </summary>
     private void ElementVisible_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {

@@ -12,7 +12,7 @@ public partial class SectionValueAndUnits : ContentView
 
     /// <summary>
     /// Acts only when the section becomes visible; hiding it refreshes nothing, and so does a
-    /// missing DashboardItemEditor ancestor.
+    /// missing DashboardItemEditorPage ancestor.
     /// </summary>
     private void ElementVisible_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
