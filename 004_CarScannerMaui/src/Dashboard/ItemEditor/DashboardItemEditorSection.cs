@@ -4,7 +4,7 @@ using CarScannerMaui.Dashboard.Models;
 namespace CarScannerMaui.Dashboard.ItemEditor;
 
 /// <summary>
-/// One section of the item editor page: a header (its title; tapping it raises Tapped) over the section's view,
+/// One section of the item editor page: a header (its title) over the section's view (tapping the section raises Tapped),
 /// which is bound to the edited item.
 /// </summary>
 [ContentProperty(nameof(Section))]
@@ -17,7 +17,7 @@ public class DashboardItemEditorSection : AutoAdjustableContentView
     {
         var tap = new TapGestureRecognizer();
         tap.Tapped += (_, e) => Tapped?.Invoke(this, e);
-        header.GestureRecognizers.Add(tap);
+        GestureRecognizers.Add(tap);
         layout.Add(header);
         Content = layout;
     }
