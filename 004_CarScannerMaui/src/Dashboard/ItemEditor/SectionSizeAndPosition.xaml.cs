@@ -1,3 +1,5 @@
+using CarScannerMaui.Controls;
+using CarScannerMaui.Dashboard.Models;
 namespace CarScannerMaui.Dashboard.ItemEditor;
 
 
@@ -11,7 +13,7 @@ public partial class SectionSizeAndPosition : ContentView
 
     /// <summary>
     /// Acts only when the section becomes visible; hiding it refreshes nothing. Without a
-    /// DashboardItemEditor ancestor the refresh is skipped.
+    /// DashboardItemEditorPage ancestor the refresh is skipped.
     /// </summary>
     private void ElementVisible_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
@@ -24,7 +26,7 @@ public partial class SectionSizeAndPosition : ContentView
                     // If section was made visible when it wasn't previously, refresh the contents of the menu,
                     // if this would be done automatically, the whole menu would remain unresponsive for a couple second
 
-                    DashboardItemEditor? parentItemEditor = this.GetParentOfType<DashboardItemEditor>();
+                    DashboardItemEditorPage? parentItemEditor = this.GetParentOfType<DashboardItemEditorPage>();
                     // Raises a change named "DashboardItem" on the editor.
                     parentItemEditor?.OnPropertyChanged(nameof(DashboardItem));
                 }

@@ -1,3 +1,5 @@
+using CarScannerMaui.Controls;
+using CarScannerMaui.Dashboard.Models;
 namespace CarScannerMaui.Dashboard.ItemEditor;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
@@ -10,7 +12,7 @@ public partial class SectionTitle : ContentView
 
     /// <summary>
     /// Refreshes the editor only on becoming visible, by raising a change named "DashboardItem".
-    /// Nothing happens when hidden or with no DashboardItemEditor ancestor.
+    /// Nothing happens when hidden or with no DashboardItemEditorPage ancestor.
     /// </summary>
     private void ElementVisible_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
@@ -23,7 +25,7 @@ public partial class SectionTitle : ContentView
                     // If section was made visible when it wasn't previously, refresh the contents of the menu,
                     // if this would be done automatically, the whole menu would remain unresponsive for a couple second
 
-                    DashboardItemEditor? parentItemEditor = this.GetParentOfType<DashboardItemEditor>();
+                    DashboardItemEditorPage? parentItemEditor = this.GetParentOfType<DashboardItemEditorPage>();
                     parentItemEditor?.OnPropertyChanged(nameof(DashboardItem));
                 }
             }
