@@ -99,13 +99,13 @@ public class StartRunTests
 
         var run = await RunAsync(data,
             "tap btnAgree\nwait 1000\ntap btnOK\nwait 2500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n" +
-            "tap btnNext\nwait 1500\ntap btnNext\ntap btnNext\nwait 1500\n" +
+            "tap btnNext\nwait 1500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n" +
             $"type entryAdapterAddress 127.0.0.1:{port}\ntap btnConnectPortrait\nwait 6000\ntree\n" +
             "tap btnTerminal\nwait 1500\ntype entryCmd ATI\nwait 1500\ntype entryCmd 010C\nwait 3000\ntree\n" +
             "tap btnCancel\nwait 500\ntap btnDisconnectPortrait\nwait 3000\ntree\n" +
             $"type entryAdapterAddress 127.0.0.1:{closedPort}\ntap btnConnectPortrait\nwait 5000\ntree\ntap btnDisconnectPortrait\nwait 1500\n");
         var trees = run.Split("\n==\n");
-        Assert.DoesNotContain("[unhandled]", run);
+        Assert.False(run.Contains("[unhandled]"), run);
         var connected = trees.FirstOrDefault(t => t.Contains("> tap btnConnectPortrait") is false && t.Contains("lblConnectionState \"Connected\""));
         Assert.True(connected != null, run);
         Assert.Contains("Label #lblECUs \"7E8, 7E9\"", connected);
