@@ -161,11 +161,13 @@ public class DTCv2Model : INotifyPropertyChanged
     /// </summary>
     public async Task ScanAsync(bool scanAll)
     {
-        var units = SelectedUnits.ToList();
+        var units = SelectedUnits.Where(FitsConnection).ToList();
         if (!scanAll)
         {
             var found = OBDDataReader.Instance.ECUHeaders.ToList().Select(h => h.ECU_Header).ToHashSet(StringComparer.OrdinalIgnoreCase);
-            units = units.Where(u => found.Contains(u.ResponseHeader ?? "") || u.UnitType == ECUUnitType.Good).ToList();
+            ISupportedUnitsDetector detector = new BaseSupportedUnitsDetector();
+            var answered = await detector.GetSupportedUnitsAsync(units, CancellationToken.None);
+            units = units.Where(u => found.Contains(u.ResponseHeader ?? "") || answered.Contains(u)).ToList();
         }
         await RunAsync(units, async (ecu, token) =>
         {
@@ -174,10 +176,25 @@ public class DTCv2Model : INotifyPropertyChanged
         });
     }
 
+    /// <summary>A unit the connected bus can reach: K-line units on the K-line, 11-bit and 29-bit CAN units on their CAN.</summary>
+    private static bool FitsConnection(IECU unit)
+    {
+        var protocol = OBDDataReader.Instance.CurrentOBDProtocol;
+        if (protocol == null)
+            return true;
+        return unit.ELMFormat switch
+        {
+            ELMFormat.ELM => !protocol.IsCAN,
+            ELMFormat.CAN_29_500 => protocol.Is29bit,
+            ELMFormat.CAN_11_500 => protocol.IsCAN && !protocol.Is29bit,
+            _ => true,
+        };
+    }
+
     /// <summary>Clears the codes of the selected units, then reads them again.</summary>
     public async Task ClearSelectedAsync()
     {
-        await RunAsync(SelectedUnits.ToList(), async (ecu, token) =>
+        await RunAsync(SelectedUnits.Where(FitsConnection).ToList(), async (ecu, token) =>
         {
             await ecu.ClearDTCAsync(token);
             await ecu.ReadDTCAsync(AllUnits, () => BadELMDetected = true, token);
