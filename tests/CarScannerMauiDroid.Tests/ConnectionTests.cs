@@ -7,6 +7,7 @@ using CarScannerMaui.Settings;
 namespace CarScannerMauiDroid.Tests;
 
 /// <summary>The adapter links of the Android head, each against a loopback peer that answers as an ELM327.</summary>
+[Collection("ELM327 address")]
 public class ConnectionTests
 {
     private static async Task<string> ExchangeAsync(IAdapterConnection connection, string command)

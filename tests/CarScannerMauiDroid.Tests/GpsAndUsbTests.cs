@@ -7,6 +7,7 @@ using CarScannerMaui.OBD2.PIDS;
 namespace CarScannerMauiDroid.Tests;
 
 /// <summary>The GPS sensors fed by the Android location stand-in's route, and the USB serial link to an ELM327.</summary>
+[Collection("ELM327 address")]
 public class GpsAndUsbTests
 {
     [Fact]
