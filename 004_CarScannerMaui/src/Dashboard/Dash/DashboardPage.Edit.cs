@@ -1,6 +1,7 @@
 using CarScannerMaui.Dashboard.ItemEditor;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.Views;
+using CarScannerMaui.Dashboard.ViewModels;
 using CarScannerMaui.Navigation.Arguments;
 using CarScannerMaui.OBD2.PIDS;
 
@@ -13,8 +14,12 @@ namespace CarScannerMaui.Dashboard.Dash;
 /// </summary>
 public partial class DashboardPage
 {
-    /// <summary>The tile whose style was copied; the source of paste and of the apply-to entries.</summary>
-    private static DashboardItem? copiedStyle;
+    /// <summary>The tile whose style was copied (here or in the item editor); the source of paste and of the apply-to entries.</summary>
+    private static DashboardItem? copiedStyle
+    {
+        get => DashboardItemViewModel.copiedStyleItem;
+        set => DashboardItemViewModel.copiedStyleItem = value;
+    }
 
     /// <summary>Set while the item editor is open; the page saves its items when it shows again.</summary>
     private bool returningFromEditor;

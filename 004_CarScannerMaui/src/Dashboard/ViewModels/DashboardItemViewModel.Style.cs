@@ -2,11 +2,11 @@ using CarScannerMaui.Dashboard.Models;
 
 namespace CarScannerMaui.Dashboard.ViewModels
 {
-    /// <summary>Copy and paste of a tile's style between items (the item editor's copy / paste entries).</summary>
+    /// <summary>Copy and paste of a tile's style between items (the item editor's and the tile menu's copy / paste entries).</summary>
     public partial class DashboardItemViewModel
     {
-        /// <summary>The item whose style was copied last.</summary>
-        private static DashboardItem? copiedStyleItem;
+        /// <summary>The item whose style was copied last (by the item editor or the dashboard's tile menu).</summary>
+        internal static DashboardItem? copiedStyleItem;
 
         public static void CopyStyle(DashboardItemViewModel vm) => copiedStyleItem = vm.DashboardItem;
 
