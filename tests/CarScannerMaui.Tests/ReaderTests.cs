@@ -178,10 +178,6 @@ internal static class ReaderEnvironment
 {
     public static void PointAt(int port)
     {
-        // A stopped read loop ends after its current pass (then it reports Disconnected): the next test's loop starts after it.
-        var reader = OBDDataReader.Instance;
-        for (int i = 0; i < 500 && (reader.IsRunning || reader.CurrentStatus != OBDDataReaderStatus.Disconnected); i++)
-            Thread.Sleep(20);
         SharedSettings.Instance.ConnectionType = ConnectionTypes.TCPIP;
         SharedSettings.Instance.WifiIP = "127.0.0.1";
         SharedSettings.Instance.WifiPort = port.ToString();

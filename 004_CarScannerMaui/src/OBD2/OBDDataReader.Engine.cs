@@ -41,6 +41,9 @@ public partial class OBDDataReader
     /// <summary>The protocol a first connect sets (ATSP); 0 searches automatically.</summary>
     public int PreferredProtocolNumber { get; set; }
 
+    /// <summary>Set from StartReadingData until StartLoopV3 has ended (after Running turned false).</summary>
+    private volatile bool loopActive;
+
     /// <summary>True while the loop runs (from StartReadingData until it ends).</summary>
     public bool IsRunning => Running;
 
@@ -49,6 +52,19 @@ public partial class OBDDataReader
     {
         if (Running)
             return;
+        if (loopActive)
+        {
+            // A stopped loop ends after its current pass; the new one starts once it has (two loops
+            // would share the link and the status).
+            _ = Task.Run(async () =>
+            {
+                while (loopActive)
+                    await Task.Delay(20);
+                StartReadingData();
+            });
+            return;
+        }
+        loopActive = true;
         if (IsDemoMode)
             Demo(false);
         CarInfoModel ??= new CarInfoViewModel();

@@ -558,6 +558,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
         {
             CurrentStatus = OBDDataReaderStatus.Disconnected;
             DebugWriteSync("StartLoopV3 ended for " + predstavsa_mraz + "\n");
+            loopActive = false;
         }
     }
 
