@@ -73,7 +73,7 @@ public class DashboardTests
         page.Rotate(vertical: false);    // the big tile on the left, two on the right
         Assert.Equal([(0, 0, 2, 1), (0, 1, 1, 1), (1, 1, 1, 1)], Enumerable.Range(0, 3).Select(i => page.Slots[i]));
 
-        // Two layouts share Vertical3x3 with 9 slots: the saved layout class picks the right one.
+        // The saved layout class picks the layout.
         Assert.IsType<Dash_3x3>(BaseDashboardPage.Create(new Dash_3x3().ToModel()));
 
         // Every layout gives each slot its own cells inside its grid, in both orientations.

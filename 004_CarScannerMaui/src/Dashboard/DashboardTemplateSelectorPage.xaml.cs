@@ -1,5 +1,7 @@
 using CarScannerMaui.Controls;
-using CarScannerMaui.Resources.Localization;
+using CarScannerMaui.Dashboard.DashboardPageTemplates;
+using CarScannerMaui.Navigation;
+using CarScannerMaui.Navigation.Arguments;
 using System.Runtime.CompilerServices;
 
 namespace CarScannerMaui.Dashboard;
@@ -11,7 +13,11 @@ public partial class DashboardTemplateSelectorPage : AutoAdjustableContentPage, 
 	{
 		InitializeComponent();
 
-		ContentPagePlus.SizeChanged += ContentPagePlus_SizeChanged;
+		// The layouts (one tile per Dash_* template) and the dashboard settings.
+		collectionView.ItemsSource = BaseDashboardPage.Templates.Select(t => ((BaseDashboardPage)Activator.CreateInstance(t, true)!).DashboardType)
+			.Append(DashboardTypes.AppSettings).ToList();
+
+		SizeChanged += ContentPagePlus_SizeChanged;
 	}
 
 	protected override void OnNavigatedTo(NavigatedToEventArgs args)
@@ -20,7 +26,7 @@ public partial class DashboardTemplateSelectorPage : AutoAdjustableContentPage, 
 
 		NavigationPage.SetHasNavigationBar(this, true);
 		// The back button is shown only when a page sits below this one.
-		NavigationPage.SetHasBackButton(this, (App.Navigation.NavigationStackCount > 1));
+		NavigationPage.SetHasBackButton(this, (Navigation.NavigationStack.Count > 1));
 
 		collectionView.ScrollTo(0);
 		collectionView.SelectedItem = null;
@@ -34,12 +40,22 @@ public partial class DashboardTemplateSelectorPage : AutoAdjustableContentPage, 
 	protected override void OnNavigatedFrom(NavigatedFromEventArgs args)
 	{
 		base.OnNavigatedFrom(args);
+
+		// Left without a choice: the caller gets no layout.
+		if (args.NavigationType == NavigationType.Pop)
+			resultSource?.SetResult(null);
 	}
+
+	/// <summary>Where the chosen layout goes back to the page that opened the selector.</summary>
+	private NavigationResultSource<DashboardTypes?>? resultSource;
+
+	/// <summary>The tiles of the page the layout is chosen for.</summary>
+	private int pageItemsCount;
 
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
 	private void ContentPagePlus_SizeChanged(object? sender, EventArgs e)
 	{
-		var screenWidth = ContentPagePlus.Width;
+		var screenWidth = Width;
 
 		var pageMargin = gridLayout.Padding.HorizontalThickness;
 
@@ -74,7 +90,7 @@ public partial class DashboardTemplateSelectorPage : AutoAdjustableContentPage, 
 	public DashboardTypes? SelectionResult { get; private set; }
 
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
-	private void collectionView_SelectionChanged(object? sender, SelectionChangedEventArgs e)
+	private async void collectionView_SelectionChanged(object? sender, SelectionChangedEventArgs e)
 	{
 		// In fault-code mode only the result is set, with no navigation.
 		if (App.IsFaultCodeView)
@@ -103,15 +119,22 @@ public partial class DashboardTemplateSelectorPage : AutoAdjustableContentPage, 
 		switch (dashboardType)
 		{
 			case DashboardTypes.AppSettings:
-				GoToAsync(nameof(DashboardSettingsPage), false, BindingContext).ContinueWith(x => restoreItem());
+				SettingsRoutes.GoToAsync("SettingsDashboardPage").ContinueWith(x => restoreItem());
 				break;
 
-			case DashboardTypes.StandardGauges:
-				GoToAsync(nameof(SelectionPage), true, typeof(VehicleGaugesView),
-					 BindingContext, Navigation.NavigationStack[0].BindingContext).ContinueWith(x => restoreItem());
-				break;
 			default:
-				GoToAsync(nameof(SelectionPage), true, BindingContext).ContinueWith(x => restoreItem());
+				// A layout with fewer places than the page has tiles hides the tiles past its places.
+				var places = BaseDashboardPage.Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!).First(p => p.DashboardType == dashboardType).ItemsCount;
+				if (places < pageItemsCount && !await DisplayAlertAsync(Localization.GetTranslation("DashboardTemplateSelectorPage_TemplateSmaller_Title"),
+						Localization.GetTranslation("DashboardTemplateSelectorPage_TemplateSmaller_Text"), Localization.GetTranslation("Yes"), Localization.GetTranslation("Cancel")))
+				{
+					restoreItem();
+					break;
+				}
+				// The chosen layout goes back to the page that opened the selector.
+				resultSource?.SetResult(dashboardType);
+				await Navigation.PopAsync();
+				restoreItem();
 				break;
 		}
 	}
@@ -119,6 +142,14 @@ public partial class DashboardTemplateSelectorPage : AutoAdjustableContentPage, 
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
 	public void ApplyQueryAttributes(IDictionary<string, object> query)
 	{
+		if (query.TryGetValue("args", out object? value) && value is DashboardTemplateSelectorPageNavigationArgs args)
+		{
+			resultSource = args.ResultSource;
+			pageItemsCount = args.ItemsCount;
+			if (args.PreselectedTemplate is { } preselected)
+				query = new Dictionary<string, object>(query) { ["PresetDashType"] = preselected };
+		}
+
 		if (query.TryGetValue("PresetDashType", out object? parameter))
 		{
 			if (parameter is DashboardTypes dashboardTypes)

@@ -1,11 +1,11 @@
 namespace CarScannerMaui.Dashboard
 {
-    /// <summary>The page layouts (one per Dash_* template; a few templates share a kind, told apart by ItemsCount).</summary>
+    /// <summary>The page layouts (one per Dash_* template) and the selector's other screens (AppSettings...).</summary>
     public enum DashboardTypes
     {
         BigTop, Table, Vertical3x3, Horizontal3x3, ThreeVertical, Fourtable, FourX5, FourX6, Five_big_in_center,
         Fivevertical, FiveX5, Sixtable, SixX5, Eightvertical, just1, DashType_just2, DigitalInstruments, AppSettings,
-        StandardGauges, SingleGaugeView,
+        StandardGauges, SingleGaugeView, BigTopFive, Eighttable, ThreeX3,
     }
 
     /// <summary>The kinds of tile: those of the dashboard pages and those the tile type converters name.</summary>

@@ -701,58 +701,6 @@ namespace CarScannerMaui.Dashboard
             popupItemsEdit.IsVisible = true;
         }
 
-        private void btnHud_Clicked(object? sender, EventArgs e)
-        {
-            SetHUD();
-        }
-
-        private void SetHUD()
-        {
-            DashboardXamlPage.Testfunc();
-
-            // The HUD button toggles. A second press clears the HUD and returns without calling
-            // ToggleFullScreen.
-            if (HUDsManager.I.IsActive == true)
-            {
-                HUDsManager.I.Clear();
-                return;
-            }
-
-            AppearanceSettings.I.ToggleFullScreen(true);
-
-            HUDSettings settings = new HUDSettings(traction: MainContextViewModel.I.Traction,
-                                                   style: AppearanceSettings.I.View.HUDStyle,
-                                                   scale: AppearanceSettings.I.View.HUDScale,
-                                                   reversedHorizontal: AppearanceSettings.I.View.HUDReversedHorizontal,
-                                                   reversedVertical: AppearanceSettings.I.View.HUDReversedVertical);
-
-            HUDsManager.I.OpenForDashboard(dashboardHudHost: hudLayer,
-                                           dashboardPage: this,
-                                           hudSettings: settings,
-                                           onFinished: () =>
-            {
-                // Cycles RWD → FWD → AWD → RWD from the traction captured when the HUD opened. Any
-                // other value leaves Traction unchanged. The result is saved without notifying or
-                // refreshing the UI.
-                switch (settings.Traction)
-                {
-                    case DrivingTraction.RWD:
-                        MainContextViewModel.I.Traction = DrivingTraction.FWD;
-                        break;
-
-                    case DrivingTraction.FWD:
-                        MainContextViewModel.I.Traction = DrivingTraction.AWD;
-                        break;
-
-                    case DrivingTraction.AWD:
-                        MainContextViewModel.I.Traction = DrivingTraction.RWD;
-                        break;
-                }
-
-                AppearanceSettings.I.Save(notify: false, resetDynamicThemes: false, refreshUI: false);
-            });
-        }
-
         /// <summary>
         /// Lays items out on a 3×3 grid with a 10-unit gap. Null or empty input does nothing. For
         /// example, an area of 1000×640 gives cells of (1000 - 40) / 3 = 320 by (640 - 40) / 3 =

@@ -70,13 +70,30 @@ public partial class PageListPopup : ContentView
         }
     }
 
-    /// <summary>The add entry adds a page (four tiles) at the end of the list.</summary>
-    private void PageName_Tapped(object? sender, TappedEventArgs e)
+    /// <summary>The add entry adds a page (four tiles) at the end of the list; a page's entry asks whether to delete that page (the last page stays).</summary>
+    private async void PageName_Tapped(object? sender, TappedEventArgs e)
     {
+        if ((sender as BindableObject)?.BindingContext is PageViewDataModel { Page: { } tapped })
+        {
+            if (pages.Count > 1 && Parent is Page host
+                && await host.DisplayAlertAsync(tapped.PageName, Localization.GetTranslation("Dashboard_DeletePageQuestion"), Localization.GetTranslation("Yes"), Localization.GetTranslation("Cancel")))
+                DeletePage(tapped);
+            return;
+        }
         if ((sender as BindableObject)?.BindingContext is not PageViewDataModel { PageName: PageViewDataModel.ADD_PAGE_PAGE_NAME })
             return;
         var page = new Dash_4table { PageIndex = pages.Count };
         pages.Add(page);
+        PageListPopup_Loaded(this, EventArgs.Empty);
+    }
+
+    /// <summary>Removes the page (the last page stays) and renumbers the others.</summary>
+    private void DeletePage(BaseDashboardPage page)
+    {
+        if (pages.Count < 2 || !pages.Remove(page))
+            return;
+        for (int i = 0; i < pages.Count; i++)
+            pages[i].PageIndex = i;
         PageListPopup_Loaded(this, EventArgs.Empty);
     }
 

@@ -4,6 +4,8 @@ using CarScannerMaui.Dashboard.DashboardPageTemplates;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
 using CarScannerMaui.Dashboard.Views;
+using CarScannerMaui.Navigation;
+using CarScannerMaui.Navigation.Arguments;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.ViewModels;
 
@@ -12,8 +14,8 @@ namespace CarScannerMaui.Dashboard.Dash;
 /// <summary>
 /// The landing page AppShell returns to, until the live dashboard (DashboardXamlPage) joins the build: it shows the saved dashboard pages (a default page on first use) in their Dash_* layouts,
 /// each slot its tile view (gauge, linear gauge, bar or line chart, text) with its sensors' live values, polled through the reader; prev/next switch pages
-/// (wrapping round), the "n/m" label shows the page and opens the page list (add, reorder), the layout picker changes the page's layout, and every
-/// change is saved.
+/// (wrapping round), the "n/m" label shows the page and opens the page list (add, reorder, delete), the layout button opens the layout selector
+/// (DashboardTemplateSelectorPage) whose choice becomes the page's layout, the HUD button shows the dashboard mirrored, and every change is saved.
 /// </summary>
 public partial class DashboardPage : ContentPage
 {
@@ -23,7 +25,7 @@ public partial class DashboardPage : ContentPage
     private readonly ObservableCollection<BaseDashboardPage> pages = [];
     private readonly ContentView host = new();
     private readonly Label lblPageIdx = new() { StyleId = "lblPageIdx", VerticalTextAlignment = TextAlignment.Center };
-    private readonly Picker layoutPicker = new() { StyleId = "layoutPicker" };
+    private readonly Button btnLayout = new() { StyleId = "btnLayout", Text = T("Dashboard_ChangeTemplate") };
     private readonly List<(PID Pid, EventHandler<PID> Handler, LiveDataChartModelV2 Model)> subscriptions = [];
     private int currentIdx;
 
@@ -37,12 +39,14 @@ public partial class DashboardPage : ContentPage
         var pageIdxTap = new TapGestureRecognizer();
         pageIdxTap.Tapped += (_, _) => Navigation.PushModalAsync(new ContentPage { Content = new PageListPopup(pages) });
         lblPageIdx.GestureRecognizers.Add(pageIdxTap);
-        layoutPicker.ItemsSource = BaseDashboardPage.Templates.Select(t => t.Name).ToList();
-        layoutPicker.SelectedIndexChanged += (_, _) => ChangeLayout();
-        var bar = new HorizontalStackLayout { Spacing = 8, Children = { prev, lblPageIdx, next, layoutPicker } };
+        btnLayout.Clicked += (_, _) => ChangeLayout();
+        var hud = new Button { Text = T("settingsDashboard_HudMode"), StyleId = "btnHud" };
+        hud.Clicked += btnHud_Clicked;
+        var bar = new HorizontalStackLayout { Spacing = 8, Children = { prev, lblPageIdx, next, btnLayout, hud } };
         var root = new Grid { RowDefinitions = [new(GridLength.Auto), new(GridLength.Star)], Padding = 4 };
         root.Add(bar, 0, 0);
-        root.Add(host, 0, 1);
+        hudLayer.Content = host;
+        root.Add(hudLayer, 0, 1);
         Content = root;
         pages.CollectionChanged += (_, _) => Save();
     }
@@ -51,6 +55,7 @@ public partial class DashboardPage : ContentPage
     {
         base.OnAppearing();
         IsReturningFromPop = false;
+        HUDsManager.I.OnPageDisplayed(this);
         if (pages.Count == 0)
             Load();
         if (returningFromEditor)
@@ -120,7 +125,6 @@ public partial class DashboardPage : ContentPage
         host.Content = page;
         page.Rotate(Height > Width && Width > 0);
         lblPageIdx.Text = $"{currentIdx + 1}/{pages.Count}";
-        layoutPicker.SelectedItem = page.GetType().Name;
         LiveDataPoller.Poll(subscriptions.Select(s => (IPID)s.Pid).ToList());
     }
 
@@ -165,14 +169,22 @@ public partial class DashboardPage : ContentPage
         subscriptions.Clear();
     }
 
-    /// <summary>Puts the current page's tiles into the layout chosen in the picker and saves.</summary>
-    private void ChangeLayout()
+    /// <summary>Opens the layout selector for the current page; its tiles go into the chosen layout, which is saved.</summary>
+    private async void ChangeLayout()
     {
-        if (pages.Count == 0 || layoutPicker.SelectedItem is not string name || name == pages[currentIdx].GetType().Name)
+        if (pages.Count == 0)
             return;
-        var model = pages[currentIdx].ToModel();
-        model.Template = name;
-        pages[currentIdx] = BaseDashboardPage.Create(model);
-        ShowPage(currentIdx);
+        int idx = currentIdx;
+        var current = pages[idx];
+        var result = new NavigationResultSource<DashboardTypes?>();
+        var selector = new DashboardTemplateSelectorPage();
+        selector.ApplyQueryAttributes(new Dictionary<string, object> { ["args"] = new DashboardTemplateSelectorPageNavigationArgs(current.DashboardType, current.PageModel.Items.Select(i => i.Idx + 1).DefaultIfEmpty(0).Max(), result) });
+        await Navigation.PushAsync(selector);
+        if (await result.Task is not { } type || type == current.DashboardType || pages.ElementAtOrDefault(idx) != current)
+            return;
+        var model = current.ToModel();
+        model.Template = BaseDashboardPage.Templates.First(t => ((BaseDashboardPage)Activator.CreateInstance(t, true)!).DashboardType == type).Name;
+        pages[idx] = BaseDashboardPage.Create(model);
+        ShowPage(idx);
     }
 }

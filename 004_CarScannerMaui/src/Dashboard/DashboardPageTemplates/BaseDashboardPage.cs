@@ -190,9 +190,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         }
 
         /// <summary>
-        /// Several templates return the same value, so this alone does not identify the
-        /// arrangement. BigTop is shared by 3-tile and 5-tile templates, and Vertical3x3 by two
-        /// 9-tile templates.
+        /// Each template returns its own value, the kind the layout selector offers and returns.
         /// </summary>
         public virtual DashboardTypes DashboardType { get; }
 

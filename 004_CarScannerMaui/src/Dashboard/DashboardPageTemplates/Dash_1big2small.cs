@@ -3,8 +3,7 @@ using CarScannerMaui.Dashboard;
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This shares DashboardTypes.BigTop with Dash_1big4small_top. ItemsCount (3 versus 5) tells
-    /// the two apart.
+    /// One big tile and two small ones (Dash_1big4small_top, with four small ones, is BigTopFive).
     /// </summary>
     public class Dash_1big2small : BaseDashboardPage
     {

@@ -3,8 +3,7 @@ using CarScannerMaui.Dashboard;
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This shares DashboardTypes.BigTop with Dash_1big2small. ItemsCount (5 versus 3) tells the
-    /// two apart.
+    /// One big tile on top and four small ones (Dash_1big2small, with two small ones, is BigTop).
     /// </summary>
     public class Dash_1big4small_top : BaseDashboardPage
     {
@@ -12,7 +11,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         {
             get
             {
-                return DashboardTypes.BigTop;
+                return DashboardTypes.BigTopFive;
             }
         }
 

@@ -3,8 +3,7 @@ using CarScannerMaui.Dashboard;
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This shares DashboardTypes.Table with Dash_3_1_1_3table. ItemsCount (6 versus 8) tells the
-    /// two apart.
+    /// A 2-1-1-2 table of six tiles (Dash_3_1_1_3table, with eight, is Eighttable).
     /// </summary>
     public class Dash_2_1_1_2table : BaseDashboardPage
     {

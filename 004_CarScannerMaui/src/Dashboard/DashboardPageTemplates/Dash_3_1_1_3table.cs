@@ -3,8 +3,7 @@ using CarScannerMaui.Dashboard;
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This shares DashboardTypes.Table with Dash_2_1_1_2table. ItemsCount (8 versus 6) tells the
-    /// two apart.
+    /// A 3-1-1-3 table of eight tiles (Dash_2_1_1_2table, with six, is Table).
     /// </summary>
     public class Dash_3_1_1_3table : BaseDashboardPage
     {
@@ -12,7 +11,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         {
             get
             {
-                return DashboardTypes.Table;
+                return DashboardTypes.Eighttable;
             }
         }
 

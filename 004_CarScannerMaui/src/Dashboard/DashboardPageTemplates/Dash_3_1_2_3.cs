@@ -3,8 +3,7 @@ using CarScannerMaui.Dashboard;
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This shares Vertical3x3 and an ItemsCount of 9 with Dash_3x3; a saved page names its layout
-    /// class (DashboardPageModel.Template) to tell the two apart.
+    /// A 3-1-2-3 arrangement of nine tiles (Dash_3x3, the other nine-tile layout, is ThreeX3).
     /// </summary>
     internal class Dash_3_1_2_3 : BaseDashboardPage
     {

@@ -3,8 +3,7 @@ using CarScannerMaui.Dashboard;
 namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 {
     /// <summary>
-    /// This shares Vertical3x3 and an ItemsCount of 9 with Dash_3_1_2_3; a saved page names its layout
-    /// class (DashboardPageModel.Template) to tell the two apart.
+    /// A plain 3×3 table of nine tiles (Dash_3_1_2_3, the other nine-tile layout, is Vertical3x3).
     /// </summary>
     internal class Dash_3x3 : BaseDashboardPage
     {
@@ -12,7 +11,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         {
             get
             {
-                return DashboardTypes.Vertical3x3;
+                return DashboardTypes.ThreeX3;
             }
         }
 

@@ -1,0 +1,81 @@
+using System.Collections.ObjectModel;
+using System.Reflection;
+using CarScannerMaui.Dashboard;
+using CarScannerMaui.Dashboard.Dash;
+using CarScannerMaui.Dashboard.DashboardPageTemplates;
+using CarScannerMaui.Dashboard.Models;
+using CarScannerMaui.Settings;
+using CarScannerMaui.ViewModels;
+using Microsoft.Maui.Controls;
+
+namespace CarScannerMaui.Tests;
+
+[Collection("Shared settings store")]
+public class DashboardLayoutTests
+{
+    public DashboardLayoutTests() => AppEnvironment.Ensure();
+
+    private static object? Call(object target, string method, params object?[] args) =>
+        target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!.Invoke(target, args);
+
+    private static T Field<T>(object target, string name) =>
+        (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(target)!;
+
+    [Fact]
+    public async Task The_layout_chosen_in_the_selector_becomes_the_current_pages_layout_and_is_saved()
+    {
+        DashboardConfirurationHelper.Save([new Dash_6table { Title = "Engine" }.ToModel()]);
+        var dashboard = new DashboardPage();
+        var navigation = new NavigationPage(dashboard);
+        Call(dashboard, "OnAppearing");
+
+        Call(dashboard, "ChangeLayout");
+        var selector = Assert.IsType<DashboardTemplateSelectorPage>(navigation.CurrentPage);
+        var collection = selector.FindByName<CollectionView>("collectionView");
+        Assert.Contains(DashboardTypes.ThreeX3, (IEnumerable<DashboardTypes>)collection.ItemsSource);
+        collection.SelectedItem = DashboardTypes.ThreeX3;
+
+        await WaitUntil(() => Field<ObservableCollection<BaseDashboardPage>>(dashboard, "pages")[0] is Dash_3x3);
+        Assert.Same(dashboard, navigation.CurrentPage);
+        var saved = Assert.Single(App.Configuration.Dashboard.Load());
+        Assert.Equal((nameof(Dash_3x3), "Engine"), (saved.Template, saved.Title));
+    }
+
+    [Fact]
+    public void The_HUD_button_mirrors_the_dashboard_and_a_second_press_ends_it_moving_the_traction_on()
+    {
+        var dashboard = new DashboardPage();
+        var hudLayer = Field<ContentView>(dashboard, "hudLayer");
+        MainContextViewModel.I.Traction = DrivingTraction.RWD;
+
+        Call(dashboard, "btnHud_Clicked", null, EventArgs.Empty);
+        Assert.Equal((-1d, 1d, true), (hudLayer.ScaleX, hudLayer.ScaleY, hudLayer.InputTransparent));
+
+        Call(dashboard, "btnHud_Clicked", null, EventArgs.Empty);
+        Assert.Equal((1d, 1d, false), (hudLayer.ScaleX, hudLayer.ScaleY, hudLayer.InputTransparent));
+        Assert.False(HUDsManager.I.IsActive);
+        Assert.Equal("FWD", Preferences.Default.Get<string?>("SharedSettings.Traction", null));
+    }
+
+    [Fact]
+    public void Deleting_a_page_in_the_page_list_removes_it_and_renumbers_the_rest_but_keeps_the_last_page()
+    {
+        var pages = new ObservableCollection<BaseDashboardPage> { new Dash_6table { Title = "A" }, new Dash_4table { Title = "B" }, new Dash_just1 { Title = "C" } };
+        var popup = new PageListPopup(pages);
+
+        Call(popup, "DeletePage", pages[1]);
+        Assert.Equal(["A", "C"], pages.Select(p => p.Title));
+        Assert.Equal([0, 1], pages.Select(p => p.PageIndex));
+
+        Call(popup, "DeletePage", pages[0]);
+        Call(popup, "DeletePage", pages[0]);
+        Assert.Equal(["C"], pages.Select(p => p.Title));
+    }
+
+    private static async Task WaitUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++)
+            await Task.Delay(20);
+        Assert.True(done());
+    }
+}
