@@ -31,9 +31,15 @@ namespace CarScannerMaui.Requisites
     }
 
     /// <summary>Adapter commands a page asks the shell to run outside the polling loop.</summary>
-    public enum SpecialCommands
+    public sealed partial class SpecialCommands
     {
-        DTC_ForceMode22Learning,
+        private SpecialCommands(string name) => Name = name;
+
+        public string Name { get; }
+
+        public override string ToString() => Name;
+
+        public static readonly SpecialCommands DTC_ForceMode22Learning = new(nameof(DTC_ForceMode22Learning));
     }
 
     /// <summary>Which replies count as a success for a special command.</summary>
@@ -68,14 +74,14 @@ namespace CarScannerMaui.Settings.UI
     }
 
     /// <summary>The dialog texts of the settings pages.</summary>
-    public static class XAML
+    public static partial class XAML
     {
         public static string Confirm => Localization.GetTranslation(nameof(Confirm));
         public static string Yes => AppResources.Yes;
         public static string No => AppResources.No;
     }
 
-    public static class Strings
+    public static partial class Strings
     {
         public static string AskForAction1 => Localization.GetTranslation(nameof(AskForAction1));
         public const string CharNewLine = "\n";

@@ -3,7 +3,6 @@ using CarScannerMaui.Coding;
 using CarScannerMaui.Input;
 using CarScannerMaui.Outputs;
 using CarScannerMaui.Requisites;
-using CarScannerMaui.Resources.Localization;
 using CarScannerMaui.Settings;
 using CarScannerMaui.Settings.UI;
 
@@ -30,6 +29,14 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 		// Model is set here on each navigation. Anything that reads Model, including
 		// DeleteAllCustomCoding, assumes this has already run.
 		Model = me.Get<CustomCodingsListViewModel>(SettingsList.ItemSourceProperty)!;
+
+		// The add, clear, import and export actions are built once, so the import and export
+		// buttons find them.
+		if (importF == null)
+		{
+			DeleteAllCustomCoding();
+			Model.Source.Insert(0, customNewCoding!);
+		}
 
 		Title = SharedSettingsUtilsMaui.GetTabName(me.GetBindingProperty(PageTab.TabNameProperty));
 	}
@@ -65,8 +72,8 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 
 				if (confirm)
 				{
-					// Every stored template is removed, then Source is refilled from a fresh load,
-					// so the list shows only what the store still holds.
+					// Every stored template is removed, then the codings in Source are refilled from a
+					// fresh load, so the list shows only what the store still holds.
 					var codings = await CustomizableCodingTemplate.Load(true).ToObservableCollection().ConfigureAwait(true);
 
 					foreach (var coding in codings)
@@ -74,7 +81,8 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 						CustomizableCodingTemplate.Remove(coding as CustomizableCodingTemplate);
 					}
 
-					Model.Source.Clear();
+					// Only the codings leave the list; its actions stay.
+					foreach (var shown in Model.Source.OfType<CustomizableCodingTemplate>().ToList()) Model.Source.Remove(shown);
 					Model.Source.AddRange(await CustomizableCodingTemplate.Load(true).ConfigureAwait(true));
 
 					Toast.SendToastRequest(Strings.SuccessDeleteAll);
@@ -283,10 +291,10 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 
 				if (act.Equals(customNewCoding))
 				{
-					// Without CustomCodingsPermission, adding is refused once Source holds the add
-					// action three or more times. With the permission, it is always allowed.
+					// Without CustomCodingsPermission, adding is refused once Source holds three or
+					// more custom codings. With the permission, it is always allowed.
 					pass = !(!SettingsHub.HubInternal.CustomCodingsPermission.PermissionGranted()
-						&& Model.Source.Count(x => x is SettingsAction act && act.Equals(customNewCoding)) >= 3);
+						&& Model.Source.Count(x => x is CustomizableCodingTemplate) >= 3);
 				}
 
 				if (pass)
@@ -458,7 +466,6 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 
 		if (confirm)
 		{
-			// importF is null until DeleteAllCustomCoding has run.
 			await importF!.Execute(importF.CommandParameter).ConfigureAwait(false);
 		}
 
@@ -478,7 +485,6 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 
 		if (confirm)
 		{
-			// exportF is null until DeleteAllCustomCoding has run.
 			await exportF!.Execute(exportF.CommandParameter).ConfigureAwait(false);
 		}
 
