@@ -286,7 +286,7 @@ namespace CarScannerMaui.Outputs
         /// <summary>The file the platform picker returns (null when none was picked).</summary>
         public static async Task<FileInfo?> FilePick(string extension)
         {
-            var picked = await MainThread.InvokeOnMainThreadAsync(() => FilePicker.Default.PickAsync(new PickOptions { PickerTitle = "*." + extension }));
+            var picked = await FilePicker.Default.PickAsync(new PickOptions { PickerTitle = "*." + extension }).ConfigureAwait(false);
             return picked == null ? null : new FileInfo(picked.FullPath);
         }
     }
@@ -301,7 +301,7 @@ namespace CarScannerMaui.Outputs
             var path = Path.Combine(FileSystem.CacheDirectory, TemporalFileName);
             Directory.CreateDirectory(FileSystem.CacheDirectory);
             await File.WriteAllTextAsync(path, text).ConfigureAwait(false);
-            await MainThread.InvokeOnMainThreadAsync(() => Share.Default.RequestAsync(new ShareFileRequest(TemporalFileName, new ShareFile(path))));
+            await Share.Default.RequestAsync(new ShareFileRequest(TemporalFileName, new ShareFile(path))).ConfigureAwait(false);
         }
 
         /// <summary>Shows the page modally; a text editor's answer (true when accepted) is awaited.</summary>
@@ -321,7 +321,8 @@ namespace CarScannerMaui.Outputs
         public static async Task<System.Collections.ObjectModel.ObservableCollection<T>> ToObservableCollection<T>(this Task<List<T>> task) =>
             new(await task.ConfigureAwait(false));
 
-        public static async Task<T> OnUiThread<T>(this Task<T> task) => await MainThread.InvokeOnMainThreadAsync(() => task);
+        /// <summary>The dialog's answer; the caller goes on where it awaited (the page's UI thread).</summary>
+        public static async Task<T> OnUiThread<T>(this Task<T> task) => await task;
 
         public static bool EqualsTo(this object? a, object? b) =>
             a is string s && b is string t ? string.Equals(s, t, StringComparison.OrdinalIgnoreCase) : Equals(a, b);
