@@ -45,9 +45,15 @@ public sealed class Car
             engine,
             transmission,
             // Adaptation channels: 2A10 service interval (km / 100), 2A11 daytime running lights;
-            // writes need the login 20103.
+            // 2A20 the tyre-pressure (RKDS) dataset, its last byte the 8-bit sum of the others
+            // (byte 0: bit 0 individual mode, bit 1 comfort mode); writes need the login 20103.
             Ecu.Brand(this, "Instrument cluster", 0x714, 0x77E, 0x36, "CL", [new Dtc(0xC155, 0x00, 0x08)],
-                new() { [0x0600] = Bytes("00 0B 13 20 01 04 00 00"), [0x2A10] = Bytes("00 96"), [0x2A11] = Bytes("01") }, 20103),
+                new() { [0x0600] = Bytes("00 0B 13 20 01 04 00 00"), [0x2A10] = Bytes("00 96"), [0x2A11] = Bytes("01"),
+                    [0x2A20] = Bytes("01 24 26 2A 2C 30 32 03") }, 20103),
+            // Front camera (VAG unit A5): 2A30 high beam assist, 2A31 lane assist in traffic jams;
+            // writes need the login 20103.
+            Ecu.Brand(this, "Front camera", 0x74F, 0x7B9, null, "A5", [],
+                new() { [0x0600] = Bytes("00 00 02"), [0x2A30] = Bytes("01"), [0x2A31] = Bytes("00") }, 20103),
             Ecu.Brand(this, "Body controller front (Changan 723/7A3)", 0x723, 0x7A3, null, "BCM",
                 [new Dtc(0x9318, 0x16, 0x09), new Dtc(0xD001, 0x00, 0x08)],
                 new() { [0x0600] = Bytes("1A 04 00 7F 02 00"), [0xF1A0] = Bytes("03 01 01 00") }),

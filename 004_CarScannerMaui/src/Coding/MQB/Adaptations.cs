@@ -130,16 +130,21 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
     /// <summary>
     /// The adaptation channels of the units the coding pages know and the requests that read,
     /// unlock and write them. The instrument cluster (714) holds the service interval (2A10, km /
-    /// 100) and the daytime running lights (2A11).
+    /// 100) and the daytime running lights (2A11); the front camera (unit A5, 74F) its high beam
+    /// assist (2A30) and lane assist in traffic jams (2A31).
     /// </summary>
     public static partial class MQBAdaptationService
     {
         public const string DashboardHeader = "714";
 
+        public const string FrontCameraHeader = "74F";
+
         private static readonly List<AdaptationChannel> channels =
         [
             new(DashboardHeader, "ServiceIntervalDistance", 0x2A10, 2),
             new(DashboardHeader, "DaytimeRunningLights", 0x2A11, 1),
+            new(FrontCameraHeader, "HighBeamAssist", 0x2A30, 1),
+            new(FrontCameraHeader, "LaneAssistTrafficJam", 0x2A31, 1),
         ];
 
         private static readonly List<AdaptationOption> options =
@@ -148,6 +153,10 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
             new() { Service = "ServiceIntervalDistance", Caption = "30000 km", Value = "012C" },
             new() { Service = "DaytimeRunningLights", Caption = "Off", Value = "00" },
             new() { Service = "DaytimeRunningLights", Caption = "On", Value = "01" },
+            new() { Service = "HighBeamAssist", Caption = "Off", Value = "00" },
+            new() { Service = "HighBeamAssist", Caption = "On", Value = "01" },
+            new() { Service = "LaneAssistTrafficJam", Caption = "Off", Value = "00" },
+            new() { Service = "LaneAssistTrafficJam", Caption = "On", Value = "01" },
         ];
 
         /// <summary>The outcome of the last adaptation: "None" after success, else the failure text.</summary>
@@ -180,16 +189,8 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
         public static string DoAdaptation(string name, string password, string message)
         {
             var channel = channels.FirstOrDefault(c => c.Name == name) ?? throw new ArgumentException("unknown channel " + name);
-            if (!int.TryParse(password, out var code))
-                return "Wrong login code: " + password;
-            if (Send(channel.Header, "1003") is not [0x50, ..])
-                return "No answer from " + channel.Header;
-            var seed = Send(channel.Header, "2703");
-            if (seed is not [0x67, 0x03, _, _, _, _])
-                return "Security access refused";
-            uint key = (uint)(seed[2] << 24 | seed[3] << 16 | seed[4] << 8 | seed[5]) + (uint)code;
-            if (Send(channel.Header, "2704" + key.ToString("X8")) is not [0x67, 0x04, ..])
-                return "Login refused: " + password;
+            if (Login(channel.Header, password) is { } failed)
+                return failed;
             if (channel.PendingValue == null)
                 return "OK";
             var did = channel.Did.ToString("X4");
@@ -198,6 +199,22 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
                 return "Write refused" + (reply is [0x7F, _, var nrc] ? $": NRC {nrc:X2}" : "");
             channel.PendingValue = null;
             return "OK";
+        }
+
+        /// <summary>Logs in to the unit with the login code (extended session, 27 03 seed, 27 04 seed + code); null when it took it, else what failed.</summary>
+        internal static string? Login(string header, string password)
+        {
+            if (!int.TryParse(password, out var code))
+                return "Wrong login code: " + password;
+            if (Send(header, "1003") is not [0x50, ..])
+                return "No answer from " + header;
+            var seed = Send(header, "2703");
+            if (seed is not [0x67, 0x03, _, _, _, _])
+                return "Security access refused";
+            uint key = (uint)(seed[2] << 24 | seed[3] << 16 | seed[4] << 8 | seed[5]) + (uint)code;
+            if (Send(header, "2704" + key.ToString("X8")) is not [0x67, 0x04, ..])
+                return "Login refused: " + password;
+            return null;
         }
 
         /// <summary>The channel's current value, read again ("ServiceIntervalDistance = 0096").</summary>

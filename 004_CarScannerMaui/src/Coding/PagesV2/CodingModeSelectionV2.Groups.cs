@@ -10,9 +10,22 @@ public partial class CodingModeSelectionV2
 {
     private readonly CodingModeSelectionModel model = new();
 
-    /// <summary>The list model of the dashboard's channels, with the stored login code.</summary>
-    private static CodingListModel GetSelectedModel(string value) =>
-        MQBAdaptationService.GetListModel(MQBAdaptationService.DashboardHeader, MQBAdaptationService.LoginCode);
+    /// <summary>The customization pages, listed as a group of their own (row value: the page's route).</summary>
+    private static readonly string[] customizationPages =
+        [nameof(UniversalCodingPageV2), nameof(VAG_MQB.CodingA5CustomizationPage), nameof(VAG_MQB.VagRKDSPage)];
+
+    /// <summary>A customization row's page route; else the list model of the dashboard's channels, with the stored login code.</summary>
+    private static object GetSelectedModel(string value) =>
+        customizationPages.Contains(value) ? value
+        : MQBAdaptationService.GetListModel(MQBAdaptationService.DashboardHeader, MQBAdaptationService.LoginCode);
+
+    private static GroupedMQBAdaptationOptionModel CreateCustomizationGroup()
+    {
+        var group = new GroupedMQBAdaptationOptionModel("Customization");
+        foreach (var route in customizationPages)
+            group.Add(new Common.ValueItemWithTranslation { Key = route, Value = route });
+        return group;
+    }
 
     private CodingModeSelectionModel CreateUnsuportedGroupModel(GroupWithAdaptVers group) => model;
 
@@ -25,12 +38,18 @@ public partial class CodingModeSelectionV2
     {
         var found = group.Header == MQBAdaptationService.DashboardHeader ? groups.SV : groups.SA;
         state(found != null && MQBAdaptationService.IsPaired(found), false);
+        model.Groups.Add(CreateCustomizationGroup());
         return model;
     }
 
-    /// <summary>Opens a coding page by its route name with the query.</summary>
+    /// <summary>Opens a coding page by its route name with the query; a customization page when the model names one.</summary>
     private async Task GoToAsync(string route, IDictionary<string, object> query)
     {
+        if (query.TryGetValue("model", out var model) && model is string customization)
+        {
+            await OpenCustomizationAsync(customization);
+            return;
+        }
         Page page = route switch
         {
             "CodingList" => new CodingListPageV2(),
@@ -39,6 +58,37 @@ public partial class CodingModeSelectionV2
         };
         (page as IQueryAttributable)?.ApplyQueryAttributes(query);
         await Navigation.PushAsync(page);
+    }
+
+    /// <summary>The RKDS page asks first for the vehicle generation and the transmission (its query); a cancelled choice opens nothing.</summary>
+    private async Task OpenCustomizationAsync(string route)
+    {
+        Page page = route switch
+        {
+            nameof(UniversalCodingPageV2) => new UniversalCodingPageV2(),
+            nameof(VAG_MQB.CodingA5CustomizationPage) => new VAG_MQB.CodingA5CustomizationPage(),
+            _ => new VAG_MQB.VagRKDSPage(),
+        };
+        if (page is VAG_MQB.VagRKDSPage)
+        {
+            var generation = await ChooseAsync<DB.MQB.VagCodingTypes>(nameof(DB.MQB.VagCodingTypes.VehicleGen));
+            var transmission = generation == null ? null : await ChooseAsync<DB.MQB.TransmissionTypes>(nameof(DB.MQB.TransmissionTypes));
+            if (transmission == null)
+                return;
+            ((IQueryAttributable)page).ApplyQueryAttributes(new Dictionary<string, object>
+            {
+                [nameof(DB.MQB.TransmissionTypes)] = transmission,
+                [nameof(DB.MQB.VagCodingTypes.VehicleGen)] = generation!,
+            });
+        }
+        await Navigation.PushAsync(page);
+    }
+
+    private async Task<object?> ChooseAsync<T>(string title) where T : struct, Enum
+    {
+        var names = Enum.GetNames<T>().Where(n => n != nameof(DB.MQB.VagCodingTypes.VehicleGen)).ToArray();
+        var chosen = await DisplayActionSheetAsync(title, Localization.GetTranslation("Cancel"), null, names);
+        return Enum.TryParse<T>(chosen, out var value) && names.Contains(chosen) ? value : null;
     }
 }
 

@@ -10,7 +10,6 @@ using static CarScannerMaui.Coding.VAG_MQB.MQBCoding;
 
 namespace CarScannerMaui.Coding.PagesV2;
 
-[global::Microsoft.Maui.Controls.Xaml.XamlFilePathAttribute("Coding\\PagesV2\\UniversalCodingPageV2.xaml")]
 public partial class UniversalCodingPageV2 : ContentPage, IQueryAttributable
 {
     public UniversalCodingPageV2()

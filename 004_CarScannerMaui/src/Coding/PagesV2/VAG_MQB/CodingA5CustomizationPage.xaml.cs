@@ -8,7 +8,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace CarScannerMaui.Coding.PagesV2.VAG_MQB;
 
-[XamlFilePath("Coding\\PagesV2\\VAG_MQB\\CodingA5CustomizationPage.xaml")]
 public partial class CodingA5CustomizationPage : ContentPage, IQueryAttributable
 {
     public CodingA5CustomizationPage()

@@ -1,7 +1,7 @@
 using CarScannerMaui.Coding.DB.MQB;
 using CarScannerMaui.Common;
 using CarScannerMaui.Controls.Custom.Popups;
-using CarScannerMaui.Resources.Languages;
+using static CarScannerMaui.Resources.Languages;
 
 namespace CarScannerMaui.Coding.PagesV2.VAG_MQB;
 
@@ -61,6 +61,15 @@ public partial class VagRKDSPage : ContentPage, IQueryAttributable
 		{
 			btnSaveNewValue.IsEnabled =
 			btnPickODIS.IsEnabled = false;
+
+			// Once a dataset is there, the switches' modes go into it and it is written first; the
+			// read below then shows what the unit holds.
+			if (!Coding.FullBytes.IsEmpty && !await WriteDataset())
+			{
+				btnSaveNewValue.IsEnabled =
+				btnPickODIS.IsEnabled = true;
+				return;
+			}
 
 			// Save and file pick are re-enabled only when the read returns true.
 			var got = await Script.FindAndLoadBytesWithChecksumData(
