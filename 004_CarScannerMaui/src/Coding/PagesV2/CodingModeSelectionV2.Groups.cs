@@ -14,6 +14,8 @@ public partial class CodingModeSelectionV2
     private static readonly string[] customizationPages =
         [nameof(UniversalCodingPageV2), nameof(VAG_MQB.CodingA5CustomizationPage), nameof(VAG_MQB.VagRKDSPage)];
 
+    private static readonly string[] customizationTitles = ["Universal coding", "Front camera (A5)", "RKDS dataset"];
+
     /// <summary>A customization row's page route; else the list model of the dashboard's channels, with the stored login code.</summary>
     private static object GetSelectedModel(string value) =>
         customizationPages.Contains(value) ? value
@@ -22,8 +24,8 @@ public partial class CodingModeSelectionV2
     private static GroupedMQBAdaptationOptionModel CreateCustomizationGroup()
     {
         var group = new GroupedMQBAdaptationOptionModel("Customization");
-        foreach (var route in customizationPages)
-            group.Add(new Common.ValueItemWithTranslation { Key = route, Value = route });
+        foreach (var (route, title) in customizationPages.Zip(customizationTitles))
+            group.Add(new Common.ValueItemWithTranslation { Key = title, Value = route });
         return group;
     }
 
@@ -60,28 +62,33 @@ public partial class CodingModeSelectionV2
         await Navigation.PushAsync(page);
     }
 
-    /// <summary>The RKDS page asks first for the vehicle generation and the transmission (its query); a cancelled choice opens nothing.</summary>
+    private static bool rkdsRouteRegistered;
+
+    /// <summary>
+    /// The RKDS page asks first for the vehicle generation and the transmission, its query, and
+    /// opens through its route so Shell hands it that query; a cancelled choice opens nothing.
+    /// </summary>
     private async Task OpenCustomizationAsync(string route)
     {
-        Page page = route switch
+        if (route != nameof(VAG_MQB.VagRKDSPage))
         {
-            nameof(UniversalCodingPageV2) => new UniversalCodingPageV2(),
-            nameof(VAG_MQB.CodingA5CustomizationPage) => new VAG_MQB.CodingA5CustomizationPage(),
-            _ => new VAG_MQB.VagRKDSPage(),
-        };
-        if (page is VAG_MQB.VagRKDSPage)
-        {
-            var generation = await ChooseAsync<DB.MQB.VagCodingTypes>(nameof(DB.MQB.VagCodingTypes.VehicleGen));
-            var transmission = generation == null ? null : await ChooseAsync<DB.MQB.TransmissionTypes>(nameof(DB.MQB.TransmissionTypes));
-            if (transmission == null)
-                return;
-            ((IQueryAttributable)page).ApplyQueryAttributes(new Dictionary<string, object>
-            {
-                [nameof(DB.MQB.TransmissionTypes)] = transmission,
-                [nameof(DB.MQB.VagCodingTypes.VehicleGen)] = generation!,
-            });
+            await Navigation.PushAsync(route == nameof(UniversalCodingPageV2) ? new UniversalCodingPageV2() : new VAG_MQB.CodingA5CustomizationPage());
+            return;
         }
-        await Navigation.PushAsync(page);
+        var generation = await ChooseAsync<DB.MQB.VagCodingTypes>(nameof(DB.MQB.VagCodingTypes.VehicleGen));
+        var transmission = generation == null ? null : await ChooseAsync<DB.MQB.TransmissionTypes>(nameof(DB.MQB.TransmissionTypes));
+        if (transmission == null)
+            return;
+        if (!rkdsRouteRegistered)
+        {
+            Routing.RegisterRoute(route, typeof(VAG_MQB.VagRKDSPage));
+            rkdsRouteRegistered = true;
+        }
+        await Shell.Current.GoToAsync(route, new Dictionary<string, object>
+        {
+            [nameof(DB.MQB.TransmissionTypes)] = transmission,
+            [nameof(DB.MQB.VagCodingTypes.VehicleGen)] = generation!,
+        });
     }
 
     private async Task<object?> ChooseAsync<T>(string title) where T : struct, Enum

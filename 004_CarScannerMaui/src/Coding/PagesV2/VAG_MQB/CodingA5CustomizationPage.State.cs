@@ -20,7 +20,7 @@ public partial class CodingA5CustomizationPage
         {
             foreach (var option in options)
             {
-                var sw = new Switch();
+                var sw = new Switch { StyleId = "sw" + option.channel };
                 sw.Toggled += (_, e) => option.value = e.Value;
                 switches.Add(sw);
                 optionsPanel.Add(new HorizontalStackLayout { Spacing = 6, Children = { sw, new Label { Text = option.caption, VerticalOptions = LayoutOptions.Center } } });
