@@ -109,7 +109,12 @@ internal sealed class WindowServices : IKeyedServiceProvider
         _dialogs = dialogs;
     }
 
-    public object? GetService(Type serviceType) => _inner.GetService(serviceType);
+    // Animations tick on the UI thread, as on a device (MAUI's plain ticker fires on a timer thread,
+    // which raced the UI thread over the animated element).
+    private readonly Microsoft.Maui.Animations.AnimationManager _animations = new(new LoopTicker());
+
+    public object? GetService(Type serviceType) =>
+        serviceType == typeof(Microsoft.Maui.Animations.IAnimationManager) ? _animations : _inner.GetService(serviceType);
 
     public object? GetKeyedService(Type serviceType, object? serviceKey)
     {
@@ -130,4 +135,21 @@ internal sealed class WindowServices : IKeyedServiceProvider
         Dialogs.PromptKey when serviceType == typeof(Func<Page, PromptArguments, Task<string>>) => _dialogs.Prompt,
         _ => null,
     };
+}
+
+internal sealed class LoopTicker : Microsoft.Maui.Animations.Ticker
+{
+    private readonly IDispatcherTimer _timer = Host.Loop.Dispatcher.CreateTimer();
+
+    public LoopTicker()
+    {
+        _timer.Interval = TimeSpan.FromMilliseconds(1000.0 / MaxFps);
+        _timer.Tick += (_, _) => Fire?.Invoke();
+    }
+
+    public override bool IsRunning => _timer.IsRunning;
+
+    public override void Start() => _timer.Start();
+
+    public override void Stop() => _timer.Stop();
 }
