@@ -34,7 +34,7 @@ public partial class DataRecorderSeparateChartsPage
     }
 
     /// <summary>The recorder pages' way to each other (by route, with the session or its file) and to the crash log.</summary>
-    sealed class RecorderRoutes
+    internal sealed class RecorderRoutes
     {
         public void RouteTo(string route, bool isFile, IDataRecordContainer? container, string? filename = null)
         {

@@ -2,7 +2,7 @@ using Microsoft.Maui.Graphics;
 
 namespace CarScannerMaui.DataRecorder
 {
-    public struct PointWithTime
+    public partial struct PointWithTime
     {
         public double X { get; set; }
         public double Y { get; set; }

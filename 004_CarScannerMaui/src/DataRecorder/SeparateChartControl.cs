@@ -114,6 +114,9 @@ namespace CarScannerMaui.DataRecorder
         public sealed class StorageState
         {
             public List<DataRecordElementCollectionInterpolated>? OpenedRecorderListWithCollection { get; set; }
+            /// <summary>The session opened last, and whether it was opened from a labelled file.</summary>
+            public IDataRecordContainer? OpenedRecorderStart { get; set; }
+            public bool? OpenedRecorderIsLabelViewingFile { get; set; }
         }
     }
 }

@@ -10,7 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Timers;
-using static CarScannerMaui.Controls.SettingsNavigateButton;
 using Timer = System.Timers.Timer;
 
 namespace CarScannerMaui.DataRecorder;
@@ -129,6 +128,8 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
                 _loadCts.Cancel();
             });
         }
+        if (!_isLoaded)
+            LoadReplay();
     }
 
     protected override void OnDisappearing()
@@ -266,6 +267,7 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
         set
         {
             container = value;
+            _isLoaded = false;
         }
     }
 
@@ -319,7 +321,7 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
 
         UpdateMapMarker();
 
-        map.CameraPosition = _currentGeo.Camera;
+        map.MoveToRegion(_currentGeo.Camera);
     }
 
     DataRecordColor currentSelectedDrecColor = DataRecordColor.Red;
@@ -348,7 +350,7 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
             {
                 GlobalSettings.Storage.OpenedRecorderListWithCollection = drcollection;
             }
-            RouteMap.RouteTo(nameof(DataRecorderTabbedPage), new RouteMap.Parameters(false, container, viewingFilename, true), SetRoutingFlagsBase.SetRouting_Orientation_Main_Portrait);
+            RouteMap.RouteTo(nameof(DataRecorderSeparateChartsPage), new RouteMap.Parameters(false, container, viewingFilename, true), SetRoutingFlagsBase.SetRouting_Orientation_Main_Portrait);
         }
         else if (viewingFilename != default)
         {
@@ -356,7 +358,7 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
             {
                 GlobalSettings.Storage.OpenedRecorderListWithCollection = drcollection;
             }
-            RouteMap.RouteTo(nameof(DataRecorderTabbedPage), new RouteMap.Parameters(true, null, viewingFilename, true), SetRoutingFlagsBase.SetRouting_Orientation_Main_Portrait);
+            RouteMap.RouteTo(nameof(DataRecorderSeparateChartsPage), new RouteMap.Parameters(true, null, viewingFilename, true), SetRoutingFlagsBase.SetRouting_Orientation_Main_Portrait);
         }
     }
 
@@ -365,17 +367,17 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
         if (container != null)
         {
             GlobalSettings.Storage.OpenedRecorderListWithCollection = drcollection;
-            ShellRouting.RouteTo(nameof(DataRecorderMultiChartPage), SetRoutingFlagsBase.SetRouting_Orientation_Main_Landscape);
+            ShellRouting.RouteTo(nameof(DataRecorderSeparateChartsPage), SetRoutingFlagsBase.SetRouting_Orientation_Main_Landscape);
         }
         else if (viewingFilename != default)
         {
             GlobalSettings.Storage.OpenedRecorderListWithCollection = drcollection;
-            ShellRouting.RouteTo(nameof(DataRecorderMultiChartPage), SetRoutingFlagsBase.SetRouting_Orientation_Main_Landscape);
+            ShellRouting.RouteTo(nameof(DataRecorderSeparateChartsPage), SetRoutingFlagsBase.SetRouting_Orientation_Main_Landscape);
         }
         else
         {
             GlobalSettings.Storage.OpenedRecorderListWithCollection = drcollection;
-            ShellRouting.RouteTo(nameof(DataRecorderMultiChartPage), SetRoutingFlagsBase.SetRouting_Orientation_Main_Landscape);
+            ShellRouting.RouteTo(nameof(DataRecorderSeparateChartsPage), SetRoutingFlagsBase.SetRouting_Orientation_Main_Landscape);
         }
     }
 
@@ -490,7 +492,7 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
             }
             var toOrientation = new SetRouting_DataRecorderMapWithChartPage_ExpandButton_Clicked();
             toOrientation.isHorizontal = false;
-            RouteMap.RouteTo(nameof(DataRecorderTabbedPage), new RouteMap.Parameters(false, container, viewingFilename, true), toOrientation);
+            RouteMap.RouteTo(nameof(DataRecorderSeparateChartsPage), new RouteMap.Parameters(false, container, viewingFilename, true), toOrientation);
         }
         else if (viewingFilename != default)
         {
@@ -500,7 +502,7 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
             }
             var toOrientation = new SetRouting_DataRecorderMapWithChartPage_ExpandButton_Clicked();
             toOrientation.isHorizontal = false;
-            RouteMap.RouteTo(nameof(DataRecorderTabbedPage), new RouteMap.Parameters(true, null, viewingFilename, true), toOrientation);
+            RouteMap.RouteTo(nameof(DataRecorderSeparateChartsPage), new RouteMap.Parameters(true, null, viewingFilename, true), toOrientation);
         }
     }
 
@@ -624,7 +626,7 @@ public partial class DataRecorderMapWithChartPage : AutoAdjustableContentPage, I
                 var recorderToShow = container ?? GlobalSettings.Storage.OpenedRecorderStart;
                 var isLabeledViewing = container == default && container == null && GlobalSettings.Storage.OpenedRecorderIsLabelViewingFile == true;
                 var fnameToShow = container != default || isLabeledViewing ? viewingFilename :
-                    (GlobalSettings.Storage.OpenedRecorderStart != null ? GlobalSettings.Storage.OpenedRecorderStart.FileName : default);
+                    (GlobalSettings.Storage.OpenedRecorderStart != null ? GlobalSettings.Storage.OpenedRecorderStart.Filename : default);
 
                 if (recorderToShow == default && fnameToShow == default)
                     return;

@@ -63,8 +63,8 @@ public class DebugGpsViewerPage : ContentPagePlus
 /// <summary>
 /// The data recorder's list (the recorder area's list page is not in this build): start and stop
 /// a recording, add a speed test (measured against the live speed), the speed-test results, the
-/// recorded sessions; a tapped session is read back and summed up, its charts and its trouble
-/// codes open from it.
+/// recorded sessions; a tapped session is read back and summed up, its replay, its charts and its
+/// trouble codes open from it.
 /// </summary>
 public class RecordingsPage : ContentPagePlus
 {
@@ -135,6 +135,15 @@ public class RecordingsPage : ContentPagePlus
             page.ApplyQueryAttributes(new Dictionary<string, object> { [nameof(DataRecorder.IDataRecordContainer)] = selected });
             await Navigation.PushAsync(page);
         };
+        var replay = new Button { Text = Localization.GetTranslation("DataRecorder_Replay"), StyleId = "btnReplay" };
+        replay.Clicked += async (_, _) =>
+        {
+            if (selected == null)
+                return;
+            var page = new DataRecorder.DataRecorderMapWithChartPage();
+            page.ApplyQueryAttributes(new Dictionary<string, object> { [nameof(DataRecorder.IDataRecordContainer)] = selected });
+            await Navigation.PushAsync(page);
+        };
         var dtcs = new Button { Text = Localization.GetTranslation("DataRecorder_ShowDTCs"), StyleId = "btnDtcs" };
         dtcs.Clicked += async (_, _) =>
         {
@@ -145,7 +154,7 @@ public class RecordingsPage : ContentPagePlus
             await Navigation.PushAsync(page);
         };
         ShowResults();
-        Content = new ScrollView { Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { record, addTest, results, list, session, charts, dtcs } } };
+        Content = new ScrollView { Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { record, addTest, results, list, session, replay, charts, dtcs } } };
         Loaded += (_, _) => model.LoadListV2();
     }
 
