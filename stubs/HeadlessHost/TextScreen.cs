@@ -666,8 +666,11 @@ internal sealed class TextScreen
                 cell.Text = text;
                 cell.SendCompleted();
                 return null;
+            case Slider slider when double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var value):
+                slider.Value = value;
+                return null;
             default:
-                return $"{node.Line} takes no typing (Entry, Editor, SearchBar do)";
+                return $"{node.Line} takes no typing (Entry, Editor, SearchBar do; a Slider takes a number)";
         }
     }
 
