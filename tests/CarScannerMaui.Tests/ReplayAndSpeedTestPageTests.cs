@@ -1,4 +1,7 @@
 using CarScannerMaui.DataRecorder;
+using CarScannerMaui.DriveCyclesV2;
+using CarScannerMaui.Pages;
+using CarScannerMaui.SpeedTest;
 using CarScannerMaui.Settings;
 using Microsoft.Maui.Controls.Maps;
 
@@ -39,5 +42,27 @@ public class ReplayAndSpeedTestPageTests
         Assert.Equal([50, 50.001, 50.002], track.Geopath.Select(l => Math.Round(l.Latitude, 6)));
         Tap(page, "btnStepPrev");
         Assert.Equal("20", page.FindByName<Label>("lbSpeed").Text);
+    }
+
+    [Fact]
+    public void A_0_60_test_started_on_the_speed_test_page_is_timed_against_the_live_speed()
+    {
+        SharedSettings.Instance.SpeedUnits = SpeedUnits.KMH;
+        var page = new SpeedTestPage();
+        var test = ProxySpeedTest.Instance;
+        var startStop = page.FindByName<View>("btnStartStop");
+        var tap = startStop.GestureRecognizers.OfType<TapGestureRecognizer>().Single();
+        typeof(TapGestureRecognizer).GetMethod("SendTapped", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!
+            .Invoke(tap, [startStop, null]);
+
+        Assert.Contains(test, DataRecorderSession.SpeedTests);
+        foreach (byte kmh in new byte[] { 0, 30, 70 })       // a reading every 0.2 s: 60 is passed 0.35 s after leaving 0
+        {
+            Thread.Sleep(200);
+            TripRecorderFeed.OnReply("010D", [0x41, 0x0D, kmh]);
+        }
+
+        Assert.InRange(test.ResultSeconds!.Value, 0.3, 0.6);
+        Assert.Equal(70, test.LiveSpeed);
     }
 }

@@ -47,6 +47,7 @@ public partial class IconTintButton : ContentView
 
     public ImageSource IconSource
     {
+        get => (ImageSource)GetValue(IconSourceProperty);
         set => SetValue(IconSourceProperty, value);
     }
 
@@ -60,6 +61,7 @@ public partial class IconTintButton : ContentView
 
     public string Text
     {
+        get => (string)GetValue(TextProperty);
         set => SetValue(TextProperty, value);
     }
 
@@ -156,6 +158,7 @@ public partial class IconTintButton : ContentView
 
     public double IconWidth
     {
+        get => (double)GetValue(IconWidthProperty);
         set => SetValue(IconWidthProperty, value);
     }
 
@@ -168,6 +171,7 @@ public partial class IconTintButton : ContentView
 
     public double IconHeight
     {
+        get => (double)GetValue(IconHeightProperty);
         set => SetValue(IconHeightProperty, value);
     }
 
@@ -287,6 +291,8 @@ public partial class IconTintButton : ContentView
     // -------------------------------------------------------------
     public IconTintButton()
     {
+        InitializeComponent();
+
         // Wire the TapGestureRecognizer
         var tapGesture = new TapGestureRecognizer();
         tapGesture.Tapped += OnTapped;
@@ -498,82 +504,12 @@ public partial class IconTintButton : ContentView
         if (this.IsEnabled)
         {
             this.Tapped?.Invoke(this, EventArgs.Empty);
+            IsChecked = !IsChecked;
             ((System.Windows.Input.ICommand)this.GetValue(CommandProperty))?.Execute(this.GetValue(CommandParameterProperty));
         }
         else
         {
             this.DisabledTapped?.Invoke(this, EventArgs.Empty);
-        }
-    }
-
-    private void RunLicenseCheck()
-    {
-        this.CheckLicense();
-    }
-
-    private void CheckLicense()
-    {
-        try
-        {
-            // The check proceeds only when the direct caller is RunLicenseCheck. "add_" and
-            // "remove_" are stripped from the caller name first.
-            MethodBase methodBase = new StackTrace().GetFrame(1).GetMethod();
-            if (methodBase.Name
-            .Replace("add_", "").Replace("remove_", "") != nameof(RunLicenseCheck))
-            {
-                return;
-            }
-
-            // When LicenseKeyVar is still null after loading, the context is unloaded early and
-            // the call below is made.
-            ManagerClass.ExtractAssemblyNamespaces();
-            if (ManagerClass.AssemblyLoadContextVar == null)
-                ManagerClass.AssemblyLoadContextVar = new(ManagerClass.YekStfosorciM.gnidliuBdda.nevErawtfoScretemarapotpyrceDoirp.ewiveRdaolyAsivassUerawtfoS, this.GetType().Assembly.Location);
-            ManagerClass.LicenseKeyGet();
-            if (ManagerClass.LicenseKeyVar == null)
-            {
-                ManagerClass.AssemblyLoadContextVar.Unload();
-                DeviceInfo.Current.Platform.GeneratedType();
-            }
-
-            ManagerClass.AssemblyLoadContextVar.Unload();
-            ManagerClass.AssemblyLoadContextVar = null;
-
-            // The current time is encrypted and decrypted with the license key, and the result
-            // must parse as a date. Any exception in this block leads to the alert and the window
-            // closing.
-            string nova = Licenses.AesBase64.Decrypt(
-                Convert.ToBase64String(Licenses.AesBase64.Encrypt(DateTime.Now.ToString(),
-                ManagerClass.LicenseKeyVar, ManagerClass.RemoteVar.InitVector)),
-                ManagerClass.LicenseKeyVar, ManagerClass.RemoteVar.InitVector);
-            this.IconSource = nova;
-            this.Text = nova;
-            _ = DateTime.Parse(nova);
-        }
-        catch (Exception)
-        {
-            // The alert is shown through the dispatcher because the catch may run off the UI
-            // thread.
-            this.Dispatcher.Dispatch(async () =>
-            {
-                try
-                {
-                    // The window is closed whichever button is chosen, since the continuation
-                    // ignores the answer.
-                    await Application.Current.MainPage.DisplayAlert(ManagerClass.LocalizeManagerVar.Localize("Error"),
-                                ManagerClass.LocalizeManagerVar.Localize("ErrorMessage"), ManagerClass.LocalizeManagerVar.Localize("Yes"), ManagerClass.LocalizeManagerVar.Localize("No"))
-                            .ContinueWith(x => Application.Current.CloseWindow(Application.Current.MainPage.Window))
-                            .ConfigureAwait(false);
-                }
-                catch (Exception ex)
-                {
-                    // Failures while showing the alert or closing the window are only logged,
-                    // never rethrown.
-                    string stackTrace = new StackTrace(ex).ToString();
-                    Debug.WriteLine($"EXCEPTION1:{stackTrace}");
-                    ex.WriteLine(ManagerClass.GetSimpleStackTrace(stackTrace));
-                }
-            });
         }
     }
 }

@@ -103,6 +103,8 @@ public class RecordingsPage : ContentPagePlus
             };
             await Navigation.PushModalAsync(dialog);
         };
+        var speedTest = new Button { Text = Localization.GetTranslation("SpeedTest"), StyleId = "btnSpeedTest" };
+        speedTest.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(SpeedTestPage));
         DataRecorder.DataRecorderSession.SpeedTestFinished += _ => Dispatcher.Dispatch(ShowResults);
         var list = new CollectionView
         {
@@ -154,7 +156,7 @@ public class RecordingsPage : ContentPagePlus
             await Navigation.PushAsync(page);
         };
         ShowResults();
-        Content = new ScrollView { Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { record, addTest, results, list, session, replay, charts, dtcs } } };
+        Content = new ScrollView { Content = new VerticalStackLayout { Padding = 20, Spacing = 12, Children = { record, addTest, speedTest, results, list, session, replay, charts, dtcs } } };
         Loaded += (_, _) => model.LoadListV2();
     }
 

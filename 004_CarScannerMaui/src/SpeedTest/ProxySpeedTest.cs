@@ -10,7 +10,7 @@ namespace CarScannerMaui.SpeedTest
     /// both moments are interpolated between readings. Falling back to the start speed before the
     /// end re-arms it.
     /// </summary>
-    public class ProxySpeedTest : INotifyPropertyChanged
+    public partial class ProxySpeedTest : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler? PropertyChanged;
 
@@ -35,6 +35,11 @@ namespace CarScannerMaui.SpeedTest
         {
             if (ResultSeconds != null)
                 return false;
+            if (LongHiccupDetected_RequestRestart)
+            {
+                LongHiccupDetected_RequestRestart = false;
+                (_armed, _started, _last) = (false, null, null);
+            }
             var last = _last;
             _last = (time, speed);
             if (speed <= FromSpeed)
