@@ -53,7 +53,6 @@ namespace CarScannerMaui.SpeedTest
                 }
                 else if (Instance.ResultSeconds == null)
                     session.Remove(Instance);
-                Instance.IsRunning = value;
                 Visibility?.Invoke();
             }
         }
@@ -67,13 +66,6 @@ namespace CarScannerMaui.SpeedTest
         }
 
         public static void InitControlsValues() => Visibility?.Invoke();
-
-        bool _isRunning;
-        public bool IsRunning
-        {
-            get => _isRunning && ResultSeconds == null;
-            set => _isRunning = value;
-        }
 
         double _liveSpeed;
         public double LiveSpeed
