@@ -75,6 +75,7 @@ namespace CarScannerMaui.Navigation
             (nameof(BTLEDeviceSelectorPage), typeof(BTLEDeviceSelectorPage)),
             ("SettingsPage", typeof(SettingsRootPage)),
             ("SettingsDashboardPage", typeof(SettingsDashboard)),
+            ("SettingsSensorsPage", typeof(SettingsSensors)),
         };
 
         /// <summary>Registers the routes once (Routing.RegisterRoute is global).</summary>

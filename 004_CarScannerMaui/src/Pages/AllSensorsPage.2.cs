@@ -28,12 +28,13 @@ public partial class AllSensorsPage
     /// <summary>The rows in the list now (filtered).</summary>
     private List<LiveDataBaseModel> Shown => shown;
 
-    /// <summary>The sensors to list: supported mode-01 ones, computable calculated ones, the GPS ones while it reports, custom ones.</summary>
+    /// <summary>The sensors to list: supported mode-01 ones, computable calculated ones, the GPS ones while it reports, custom ones; not those the sensor profile disables (settings, Sensors).</summary>
     private static IEnumerable<PID> ListedSensors() =>
         VehicleManager.SupportedStandardPIDs
             .Concat(PIDsLocator.All().OfType<CalculatedPIDV2>().Where(p => p.IsAvailable && p.Inputs.Any()).OrderBy(p => p.Name))
             .Concat(PIDsLocator.All().Where(p => p.IsAvailable && p is PID_GPSSpeed or OBD2.PIDS.CalculatedPIDs.Common.PID_GPSAltitude)) // from the phone's GPS
-            .Concat(PIDsLocator.CustomPIDs.Where(p => p.IsAvailable));
+            .Concat(PIDsLocator.CustomPIDs.Where(p => p.IsAvailable))
+            .Where(global::CarScannerMaui.MainPage.Current.PidManager.IsEnabled);
 
     /// <summary>Brings the rows in step with the car's sensors and returns those whose name matches filter.</summary>
     private List<LiveDataBaseModel> New(string? filter = null)

@@ -8,5 +8,13 @@ namespace CarScannerMaui.Settings
 
         /// <summary>The vehicle's mass in kg (power from acceleration).</summary>
         public double VehicleMass { get => Instance.Get(1500d); set => Instance.Set(value); }
+
+        /// <summary>The sensor profile in use: the sensors it disables are neither listed nor polled.</summary>
+        public string SensorProfile { get => Instance.Get("default"); set => Instance.Set(value); }
+
+        /// <summary>The keys of the sensors a profile disables, ';'-separated.</summary>
+        public string GetDisabledSensors(string profile) => Instance.Get("", "DisabledSensors." + profile);
+
+        public void SetDisabledSensors(string profile, string keys) => Instance.Set(keys, "DisabledSensors." + profile);
     }
 }

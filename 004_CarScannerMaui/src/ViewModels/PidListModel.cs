@@ -9,7 +9,7 @@ namespace CarScannerMaui.ViewModels
     /// Observable list of PIDs for one list view. Title, ModelType and the button flags are fixed
     /// at construction because their setters are private.
     /// </summary>
-    public class PidListModel : SmartCollection<PID>, INotifyPropertyChanged
+    public partial class PidListModel : SmartCollection<PID>, INotifyPropertyChanged
     {
         public enum PidListModelTypes { Custom, OBDII, ProfileActive, ProfileDisabled, ProfileAll, Supported, WithPriority, WithRole, Abrp }
 

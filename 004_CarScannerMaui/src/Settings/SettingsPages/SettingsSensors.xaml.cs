@@ -4,11 +4,11 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
-using CarScannerMaui.Utility;
+using CarScannerMaui.ViewModels;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 
-public partial class SettingsSensors : ContentPage
+public partial class SettingsSensors : ContentPage, IQueryAttributable
 {
 	public SettingsSensors()
 	{
@@ -31,8 +31,8 @@ public partial class SettingsSensors : ContentPage
             return;
 
         // A missing key leaves the value null, and the null checks below treat that as false.
-        args.NavigationParameters!.TryGetValue("ActiveOnly", out var ao);
-        args.NavigationParameters!.TryGetValue("OBDIIOnly", out var oo);
+        NavigationParameters!.TryGetValue("ActiveOnly", out var ao);
+        NavigationParameters!.TryGetValue("OBDIIOnly", out var oo);
 
         // Either flag set applies the "default" profile. A present value that is not a bool throws
         // on the cast.
@@ -40,9 +40,29 @@ public partial class SettingsSensors : ContentPage
             MainPage.Current.PidManager.ApplyProfile("default");
     }
 
+    /// <summary>The values the page was opened with (none from the settings hub).</summary>
+    IDictionary<string, object> NavigationParameters { get; set; } = new Dictionary<string, object>();
+
+    public void ApplyQueryAttributes(IDictionary<string, object> query) => NavigationParameters = query;
+
     #endregion
 
     #region Private Methods
+
+    /// <summary>Opens the sensors list of one group; the buttons stay locked until this page shows again.</summary>
+    async void OpenList(object sender, bool activeOnly = false, bool obdIIOnly = false, bool customOnly = false,
+        PidListModel.PidListModelTypes group = PidListModel.PidListModelTypes.ProfileAll)
+    {
+        LockElement(sender);
+        await Navigation.PushAsync(new SettingsSensorsList(), new Dictionary<string, object>
+        {
+            ["ActiveOnly"] = activeOnly,
+            ["OBDIIOnly"] = obdIIOnly,
+            ["CustomOnly"] = customOnly,
+            ["ForDataLogger"] = false,
+            ["Group"] = group,
+        });
+    }
 
     /// <summary>
     /// Disables every group button. The sender is made input transparent only when it is a View
@@ -90,19 +110,24 @@ public partial class SettingsSensors : ContentPage
 
     private void btnOBDII_Tapped(object sender, EventArgs e)
     {
+        OpenList(sender, obdIIOnly: true, group: PidListModel.PidListModelTypes.OBDII);
     }
     private void btnProfileAll_Tapped(object sender, EventArgs e)
     {
+        OpenList(sender);
     }
     private void btnProfileActive_Tapped(object sender, EventArgs e)
     {
+        OpenList(sender, activeOnly: true, group: PidListModel.PidListModelTypes.ProfileActive);
     }
     private void btnPorilfeDisabled_Tapped(object sender, EventArgs e)
     {
+        OpenList(sender, group: PidListModel.PidListModelTypes.ProfileDisabled);
     }
 
     private void bthSupported_Tapped(object sender, EventArgs e)
     {
+        OpenList(sender, group: PidListModel.PidListModelTypes.Supported);
     }
 
     private void btnPriority_Tapped(object sender, EventArgs e)
@@ -115,6 +140,7 @@ public partial class SettingsSensors : ContentPage
 
     private void btnCustom_Tapped(object sender, EventArgs e)
     {
+        OpenList(sender, customOnly: true, group: PidListModel.PidListModelTypes.Custom);
     }
 
     #endregion

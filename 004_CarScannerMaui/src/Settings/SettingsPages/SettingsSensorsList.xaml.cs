@@ -1,5 +1,4 @@
 using CarScannerMaui.Models;
-using CarScannerMaui.Models.OBD2;
 using CarScannerMaui.Models.View;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.ViewModels;
@@ -11,6 +10,9 @@ using Microsoft.Maui.Controls.Xaml;
 using LongPressEventArgs = MR.Gestures.LongPressEventArgs;
 using TapEventArgs = MR.Gestures.TapEventArgs;
 using DownUpEventArgs = MR.Gestures.DownUpEventArgs;
+using StringPID = CarScannerMaui.OBD2.PIDS.PIDWithStringValue;
+using NumericPID = CarScannerMaui.OBD2.PIDS.PIDFloatValue;
+using BitArrayPID = CarScannerMaui.OBD2.PIDS.PID_SupportedPids;
 
 namespace CarScannerMaui.Settings.SettingsPages;
 
@@ -46,10 +48,11 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
                     // cast throws when a value is not a bool.
                     Model = new PidListModel
                     {
-                        ActiveOnly = (bool)e.NavigationParameters!["ActiveOnly"],
-                        OBDIIOnly = (bool)e.NavigationParameters!["OBDIIOnly"],
-                        CustomOnly = (bool)e.NavigationParameters!["CustomOnly"],
-                        ForDataLogger = (bool)e.NavigationParameters!["ForDataLogger"],
+                        ActiveOnly = (bool)NavigationParameters!["ActiveOnly"],
+                        OBDIIOnly = (bool)NavigationParameters!["OBDIIOnly"],
+                        CustomOnly = (bool)NavigationParameters!["CustomOnly"],
+                        ForDataLogger = (bool)NavigationParameters!["ForDataLogger"],
+                        Group = NavigationParameters.TryGetValue("Group", out var group) ? (PidListModel.PidListModelTypes)group : PidListModel.PidListModelTypes.ProfileAll,
                     };
                 }
                 finally
@@ -64,7 +67,11 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
 
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
+        NavigationParameters = query;
     }
+
+    /// <summary>The values the page was opened with: the list's flags.</summary>
+    IDictionary<string, object> NavigationParameters { get; set; } = new Dictionary<string, object>();
 
     #endregion
 
@@ -136,7 +143,7 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
             if (((VisualElement)((VisualElement)e.Sender).GetVisualTreeDescendants().OfType<Label>().Where(p => p.WidthRequest != -1 && p.InputTransparent).First())
             .GetVisualTreeAncestors().OfType<Grid>().First().InputTransparent == false)
                 ((BoxView)((VisualElement)e.Sender).GetVisualTreeDescendants()
-                    .OfType<BoxView>().First()).Color = Shared.PrimaryColor.WithLuminosity((((DateTime.Now - Shared.LaunchTime).TotalSeconds % 1) / 2) + 0.5d);
+                    .OfType<BoxView>().First()).Color = Shared.PrimaryColor.WithLuminosity((float)((((DateTime.Now - Shared.LaunchTime).TotalSeconds % 1) / 2) + 0.5d));
 
         ((BoxView)((VisualElement)e.Sender).GetVisualTreeDescendants()
             .OfType<BoxView>().First()).Color = Shared.PrimaryColor;
@@ -155,10 +162,14 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
     #region Private Event Handlers
     private void btnEnable_Clicked(object sender, EventArgs e)
     {
+        MainPage.Current.PidManager.SetEnabled(Model.Sensors.Select(s => s.Sensor), true);
+        Model.Reload();
     }
 
     private void btnDisable_Clicked(object sender, EventArgs e)
     {
+        MainPage.Current.PidManager.SetEnabled(Model.Sensors.Select(s => s.Sensor), false);
+        Model.Reload();
     }
 
     private void btnExport_Tapped(object sender, EventArgs e)
@@ -179,6 +190,8 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
 
     private void btnEnableAllSensors_Tapped(object sender, EventArgs e)
     {
+        MainPage.Current.PidManager.SetEnabled(MainPage.Current.PidManager.PidList, true);
+        Model.Reload();
     }
     #endregion
 
@@ -205,7 +218,8 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
     /// Starts as an empty model, so handlers that read its flags before loading finishes see
     /// default values instead of null.
     /// </summary>
-    internal PidListModel Model { get; private set; } = new();
+    internal PidListModel Model { get => model; private set => BindingContext = model = value; }
+    PidListModel model = new();
 
     #endregion
 }
