@@ -522,7 +522,7 @@ internal sealed class TextScreen
 
     private bool TapOnce(object target)
     {
-        bool done = CallBehaviors(target, "HandleHostTap");
+        bool done = CallBehaviors(target, "HandleHostTap") | RaiseGesture(target, "Tapped", "RaiseDown", "RaiseUp", "RaiseTapped");
         switch (target)
         {
             case Button button:
@@ -619,10 +619,24 @@ internal sealed class TextScreen
             return refusal;
         for (object? target = node.Target; target != null; target = (target as Element)?.Parent is { } parent and not Page ? parent : null)
         {
-            if (CallBehaviors(target, "HandleHostLongPress"))
+            if (CallBehaviors(target, "HandleHostLongPress") | RaiseGesture(target, "LongPressed", "RaiseDown", "RaiseLongPressing", "RaiseLongPressed", "RaiseUp"))
                 return null;
         }
         return $"nothing answers a long press on {node.Line}";
+    }
+
+    // A gesture-aware view (the MR.Gestures stand-in's controls: public Raise* methods) answers when
+    // a handler is attached to its gesture event; the touch is raised as its events in order.
+    private static bool RaiseGesture(object target, string gestureEvent, params string[] raises)
+    {
+        var handlers = target.GetType().GetEvent(gestureEvent) is { } info
+            ? info.DeclaringType!.GetField(gestureEvent, BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(target)
+            : null;
+        if (handlers == null || target.GetType().GetMethod("RaiseTapped", Type.EmptyTypes) == null)
+            return false;
+        foreach (var raise in raises)
+            target.GetType().GetMethod(raise, Type.EmptyTypes)?.Invoke(target, null);
+        return true;
     }
 
     private static bool CallBehaviors(object target, string method)

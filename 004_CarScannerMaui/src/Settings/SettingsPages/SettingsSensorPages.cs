@@ -61,6 +61,8 @@ public class SettingsSensorArray : SettingsSensorInfo
 
     public override void ApplyQueryAttributes(IDictionary<string, object> query)
     {
+        if (!query.ContainsKey("SharedPID"))
+            return;
         base.ApplyQueryAttributes(query);
         ForDataLogger = query.TryGetValue("ForDataLogger", out var forLogger) && forLogger is true;
         if (Pid?.Units is { Length: > 0 } units)
@@ -73,6 +75,8 @@ public class SettingsSensorCustom : SettingsSensorInfo
 {
     public override void ApplyQueryAttributes(IDictionary<string, object> query)
     {
+        if (!query.ContainsKey("SharedPID"))
+            return;
         base.ApplyQueryAttributes(query);
         if (Pid is not CustomPID custom)
             return;

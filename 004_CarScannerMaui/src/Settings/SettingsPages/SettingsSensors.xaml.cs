@@ -43,7 +43,12 @@ public partial class SettingsSensors : ContentPage, IQueryAttributable
     /// <summary>The values the page was opened with (none from the settings hub).</summary>
     IDictionary<string, object> NavigationParameters { get; set; } = new Dictionary<string, object>();
 
-    public void ApplyQueryAttributes(IDictionary<string, object> query) => NavigationParameters = query;
+    public void ApplyQueryAttributes(IDictionary<string, object> query)
+    {
+        // The shell hands a pushed page an empty query once more: the values it was opened with stay.
+        if (query.Count > 0)
+            NavigationParameters = query;
+    }
 
     #endregion
 

@@ -67,7 +67,9 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
 
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
-        NavigationParameters = query;
+        // The shell hands a pushed page an empty query once more: the values it was opened with stay.
+        if (query.Count > 0)
+            NavigationParameters = query;
     }
 
     /// <summary>The values the page was opened with: the list's flags.</summary>
