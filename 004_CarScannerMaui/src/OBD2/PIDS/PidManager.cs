@@ -26,9 +26,14 @@ namespace CarScannerMaui.OBD2.PIDS
         /// <summary>A sensor's key in the profile: its short name, else its command key.</summary>
         public static string Key(IPID pid) => string.IsNullOrEmpty(pid.ShortName) ? pid.Pid : pid.ShortName;
 
-        /// <summary>Fills PidList: every mode-01 sensor (supported by the car or not), the calculated and the custom ones.</summary>
+        /// <summary>
+        /// Fills PidList: every mode-01 sensor (supported by the car or not), the calculated and the
+        /// custom ones. While connected, the car's support maps are read first (once per
+        /// connection), which also brings the selected vehicle profile's sensors.
+        /// </summary>
         public void LoadPIDs()
         {
+            LiveDataPoller.EnsureSupportLoaded();
             foreach (var entry in StandardPIDs.Table)
                 PIDsLocator.Find("01" + entry.Pid.ToString("X2"));
             foreach (var type in PIDsLocator.CalculatedTypes)

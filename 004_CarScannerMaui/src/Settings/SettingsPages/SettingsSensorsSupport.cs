@@ -35,7 +35,11 @@ internal static class SettingsSensorsNavigation
 
 internal partial class PIDItemDataTemplateSelector
 {
-    /// <summary>Custom sensors get the editable row, the others the fixed one.</summary>
+    /// <summary>
+    /// Custom sensors get the editable row in the custom sensors' list; elsewhere every sensor gets
+    /// the fixed row (a tap opens the sensor's page).
+    /// </summary>
     protected override DataTemplate OnSelectTemplate(object item, BindableObject container) =>
-        (item is PidListSensorModel { IsCustom: true } ? EditableCustomPID : NonEditablePID)!;
+        (item is PidListSensorModel { IsCustom: true } && container?.BindingContext is ViewModels.PidListModel { CustomOnly: true }
+            ? EditableCustomPID : NonEditablePID)!;
 }
