@@ -76,6 +76,7 @@ namespace CarScannerMaui.Navigation
             ("SettingsPage", typeof(SettingsRootPage)),
             ("SettingsDashboardPage", typeof(SettingsDashboard)),
             ("SettingsCustomCodingsPage", typeof(SettingsCustomCodingsListPage)),
+            ("SettingsSensorsPage", typeof(SettingsSensors)),
         };
 
         /// <summary>Registers the routes once (Routing.RegisterRoute is global).</summary>
