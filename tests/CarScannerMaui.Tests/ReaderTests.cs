@@ -135,7 +135,7 @@ public class ReaderTests : IDisposable
         reader.StartReadingData();
         ReaderEnvironment.WaitFor(() => { lock (statuses) return statuses.Contains(OBDDataReaderStatus.Disconnected); });
         Assert.True(reader.IsRunning);
-        Assert.DoesNotContain(OBDDataReaderStatus.Connected, statuses);
+        lock (statuses) Assert.DoesNotContain(OBDDataReaderStatus.Connected, statuses);
     }
 }
 
