@@ -1,5 +1,5 @@
 // Stand-in for the Essentials that Android / iOS provide (Preferences, FileSystem, AppInfo,
-// DeviceInfo, Clipboard, Launcher, Share, FilePicker, Connectivity): plain implementations on this
+// DeviceInfo, Clipboard, Launcher, Share, FilePicker, Connectivity, HapticFeedback): plain implementations on this
 // machine, installed through MAUI's own internal static hooks.
 using System.Globalization;
 using System.Text.Json;
@@ -269,4 +269,12 @@ internal sealed class AlwaysOnlineConnectivity : IConnectivity
     public NetworkAccess NetworkAccess => NetworkAccess.Internet;
 
     public event EventHandler<ConnectivityChangedEventArgs>? ConnectivityChanged;
+}
+
+/// <summary>Haptic feedback printed as a line (no vibration motor here).</summary>
+internal sealed class PrintingHapticFeedback : IHapticFeedback
+{
+    public bool IsSupported => true;
+
+    public void Perform(HapticFeedbackType type) => Console.WriteLine($"[haptics] {type}");
 }

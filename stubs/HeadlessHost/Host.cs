@@ -60,6 +60,7 @@ public static class Host
         Hook(essentials, "Microsoft.Maui.ApplicationModel.DataTransfer.Share", "SetDefault", new PrintingShare());
         Hook(essentials, "Microsoft.Maui.Storage.FilePicker", "SetDefault", new EnvironmentFilePicker());
         Hook(essentials, "Microsoft.Maui.Networking.Connectivity", "SetCurrent", new AlwaysOnlineConnectivity());
+        Hook(essentials, "Microsoft.Maui.Devices.HapticFeedback", "SetDefault", new PrintingHapticFeedback());
         // MAUI's own version tracking, kept in the preferences above.
         var versionTracking = Activator.CreateInstance(
             essentials.GetType("Microsoft.Maui.ApplicationModel.VersionTrackingImplementation", throwOnError: true)!,

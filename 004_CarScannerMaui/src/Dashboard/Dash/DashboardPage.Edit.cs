@@ -65,6 +65,8 @@ public partial class DashboardPage
         {
             // The item editor page edits the tile's item in place; the page is saved when it shows again.
             var view = pages[currentIdx].Children.OfType<BaseDashboardItemView>().First(v => v.StyleId == $"tile{slot}");
+            // The edited tile is its page's selected item (the source of the editor's copy).
+            model.Items.ForEach(i => i.IsSelected = i == item);
             var editor = new DashboardItemEditorPage();
             editor.ApplyQueryAttributes(new Dictionary<string, object> { ["args"] = new DashboardItemEditorPageNavigationArgs(view, [.. pages], currentIdx) });
             returningFromEditor = true;

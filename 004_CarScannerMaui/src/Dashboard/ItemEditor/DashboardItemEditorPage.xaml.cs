@@ -48,6 +48,9 @@ public partial class DashboardItemEditorPage : AutoAdjustableContentPage, IQuery
         btnPasteStyle.ItemType = itemTypePicker.DashboardItemType;
 
         btnFrameAndBackground.DashboardItem = Model.DashboardItem;
+        // The apply-to entries act on the dashboard's pages, which only the tile's own arguments carry.
+        if (args.Pages.Count > 0)
+            btnApplyTo.Section = new SectionApplyTo(args.Pages, args.CurrentPageIdx);
     }
 
     protected override void OnNavigatedTo(NavigatedToEventArgs args)
@@ -125,6 +128,8 @@ public partial class DashboardItemEditorPage : AutoAdjustableContentPage, IQuery
         btnGauge.IsVisible = Model.DashboardItem.IsGaugeType();
         btnSounds.IsVisible = Model.DashboardItem.IsSoundType();
         btnMinMaxAvg.IsVisible = numeric;
+        // The sections' rows follow the edited item.
+        DashboardItemViewModel.elementVisible.EditedItem = Model.DashboardItem;
     }
 
     private void SetSourceSectionFromItemType()

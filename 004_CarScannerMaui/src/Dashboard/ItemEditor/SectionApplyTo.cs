@@ -10,6 +10,8 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using SkiaSharp;
 using SkiaSharp.Views.Maui;
+using BaseDashboardItem = CarScannerMaui.Dashboard.Views.BaseDashboardItemView;
+using BaseViewModelItemWithColor = CarScannerMaui.Dashboard.Models.DashboardItem;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;
 
@@ -84,17 +86,14 @@ public partial class SectionApplyTo : ContentView
 
     private void btnApplyColorToPageAllTypes_Tapped(object? sender, EventArgs e)
     {
-        // The source and every destination must be BaseViewModelItemWithColor, or the casts throw.
         BaseViewModelItemWithColor sourceItem = (BaseViewModelItemWithColor)(pasteItem ?? copyItem!);
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(currentPageIdx, pages))
         {
             destinationItem = (BaseViewModelItemWithColor)item.Model;
 
-            // Only these three colours are copied; all other style settings stay as they were.
-            destinationItem.EmptyValueColor = sourceItem.EmptyValueColor;
-            destinationItem.TextColor = sourceItem.TextColor;
-            destinationItem.UnitColor = sourceItem.UnitColor;
+            // Only the colours are copied (the tile menu's rule); all other style settings stay as they were.
+            destinationItem.copyStylesFrom(sourceItem, colorsOnly: true);
         }
 
         foreach (var item in pages[currentPageIdx])
@@ -102,18 +101,15 @@ public partial class SectionApplyTo : ContentView
     }
     private void btnApplyColorToPage_Tapped(object? sender, EventArgs e)
     {
-        // The source's runtime type limits the enumeration; the source and destination casts below
-        // still apply.
-        var itemType = (pasteItem ?? copyItem!).GetType();
+        // The source's item type limits the enumeration.
+        var itemType = (pasteItem ?? copyItem!).ItemType;
         BaseViewModelItemWithColor sourceItem = (BaseViewModelItemWithColor)(pasteItem ?? copyItem!);
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(currentPageIdx, itemType, pages))
         {
             destinationItem = (BaseViewModelItemWithColor)item.Model;
 
-            destinationItem.EmptyValueColor = sourceItem.EmptyValueColor;
-            destinationItem.TextColor = sourceItem.TextColor;
-            destinationItem.UnitColor = sourceItem.UnitColor;
+            destinationItem.copyStylesFrom(sourceItem, colorsOnly: true);
         }
 
         // The whole current page is refreshed, not only the items whose colours changed.
@@ -122,16 +118,14 @@ public partial class SectionApplyTo : ContentView
     }
     private void btnApplyColorToAllPagesSameType_Tapped(object? sender, EventArgs e)
     {
-        var itemType = (pasteItem ?? copyItem!).GetType();
+        var itemType = (pasteItem ?? copyItem!).ItemType;
         BaseViewModelItemWithColor sourceItem = (BaseViewModelItemWithColor)(pasteItem ?? copyItem!);
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(itemType, pages))
         {
             destinationItem = (BaseViewModelItemWithColor)item.Model;
 
-            destinationItem.EmptyValueColor = sourceItem.EmptyValueColor;
-            destinationItem.TextColor = sourceItem.TextColor;
-            destinationItem.UnitColor = sourceItem.UnitColor;
+            destinationItem.copyStylesFrom(sourceItem, colorsOnly: true);
         }
 
         foreach (var page in pages)
@@ -147,9 +141,7 @@ public partial class SectionApplyTo : ContentView
         {
             destinationItem = (BaseViewModelItemWithColor)item.Model;
 
-            destinationItem.EmptyValueColor = sourceItem.EmptyValueColor;
-            destinationItem.TextColor = sourceItem.TextColor;
-            destinationItem.UnitColor = sourceItem.UnitColor;
+            destinationItem.copyStylesFrom(sourceItem, colorsOnly: true);
         }
 
         foreach (var page in pages)

@@ -6,7 +6,6 @@ using SkiaSharp;
 using SkiaSharp.Views.Maui;
 using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel;
-using CarScannerMaui.Common.Services.Localization;
 using CarScannerMaui.Common.Services.Platforming;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;
@@ -35,6 +34,7 @@ public partial class SectionBackground : ContentView
 
     private void btnRotateGradient_Tapped(object? sender, EventArgs e)
     {
-        eBackgroundGradientRotate.Text += 45;
+        // 45 degrees further, round the circle.
+        eBackgroundGradientRotate.Text = ((double.TryParse(eBackgroundGradientRotate.Text, out double angle) ? angle : 0) + 45) % 360 + "";
     }
 }

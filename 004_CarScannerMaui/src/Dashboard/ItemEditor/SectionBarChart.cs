@@ -1,6 +1,5 @@
 using CarScannerMaui.Dashboard.ItemEditor.items;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Resources.Localizations;
 using Microsoft.Maui.Controls;
 using SkiaSharp.Views.Maui;
 using System.ComponentModel;

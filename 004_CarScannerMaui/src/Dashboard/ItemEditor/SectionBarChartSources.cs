@@ -1,12 +1,9 @@
 using CarScannerMaui.Dashboard.ItemEditor.items;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Resources.Localizations;
 using Microsoft.Maui.Controls;
 using SkiaSharp.Views.Maui;
 using System.Diagnostics.CodeAnalysis;
-using CarScannerMaui.Common.Services.Localization;
 using CarScannerMaui.Common.Services.Platforming;
-using CarScannerMaui.Dashboard.Data;
 using CarScannerMaui.Dashboard.Models;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;

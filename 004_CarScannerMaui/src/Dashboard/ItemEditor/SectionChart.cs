@@ -1,12 +1,9 @@
 using CarScannerMaui.Dashboard.ItemEditor.items;
 using CarScannerMaui.Dashboard.ViewModels;
-using CarScannerMaui.Resources.Localizations;
 using Microsoft.Maui.Controls;
 using SkiaSharp.Views.Maui;
 using System.ComponentModel;
-using CarScannerMaui.Common.Services.Localization;
 using CarScannerMaui.Dashboard.Models;
-using CarScannerMaui.Settings.ViewModels;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;
 

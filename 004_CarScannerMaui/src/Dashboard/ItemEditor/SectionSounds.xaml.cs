@@ -1,3 +1,5 @@
+using CarScannerMaui.Controls;
+using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
 
 namespace CarScannerMaui.Dashboard.ItemEditor;
@@ -11,43 +13,43 @@ public partial class SectionSounds : ContentView
 	}
 
     /// <summary>
-    /// Builds the high-alarm speech while Value sits just under SoundAlarmHigh, e.g. 100 gives
-    /// 99.99. The argument is evaluated before Value is reset to 0, so the order of these steps
+    /// Builds the high-alarm speech while the value sits just under the high threshold, e.g. 100 gives
+    /// 99.99. The argument is evaluated before the value is reset to 0, so the order of these steps
     /// matters.
     /// </summary>
     private void btnPlayHigh_Tapped(object sender, EventArgs e)
     {
-        DashboardItemEditor? parentEditor = this.GetParentOfType<DashboardItemEditor>();
+        DashboardItemEditorPage? parentEditor = this.GetParentOfType<DashboardItemEditorPage>();
         if (parentEditor?.BindingContext is DashboardItemViewModel item)
         {
             // Temporarily set gauge value next to the alarm threshold
-            item.Value = item.SoundAlarmHigh - 0.01;
+            item.LastChangedFloatValue = item.SoundStartHigh - 0.01;
 
             // Play the sound
-            TTS.Speak(item.GetSpeechForHigherAlarm());
+            TextToSpeechSupport.PlaySound(item.GetSpeechForHigherAlarm());
 
             // Put the gauge value back
-            item.Value = 0;
+            item.LastChangedFloatValue = 0;
         }
     }
 
     /// <summary>
-    /// Same for the low alarm: a threshold of 10 gives 9.99, and Value then goes back to ValueMin.
+    /// Same for the low alarm: a threshold of 10 gives 9.99, and the value then goes back to the scale's minimum.
     /// Nothing happens unless the parent editor is bound to a DashboardItemViewModel.
     /// </summary>
     private void btnPlayLow_Tapped(object sender, EventArgs e)
     {
-        DashboardItemEditor? parentEditor = this.GetParentOfType<DashboardItemEditor>();
+        DashboardItemEditorPage? parentEditor = this.GetParentOfType<DashboardItemEditorPage>();
         if (parentEditor?.BindingContext is DashboardItemViewModel item)
         {
             // Temporarily set gauge value below the alarm threshold
-            item.Value = item.SoundAlarmLow - 0.01;
+            item.LastChangedFloatValue = item.SoundStartLow - 0.01;
 
             // Play the sound
-            TTS.Speak(item.GetSpeechForLowerAlarm());
+            TextToSpeechSupport.PlaySound(item.GetSpeechForLowerAlarm());
 
             // Put the gauge value back
-            item.Value = item.ValueMin;
+            item.LastChangedFloatValue = item.GaugeMinimum;
         }
     }
 
@@ -62,7 +64,7 @@ public partial class SectionSounds : ContentView
                     // If section was made visible when it wasn't previously, refresh the contents of the menu,
                     // if this would be done automatically, the whole menu would remain unresponsive for a couple second
 
-                    DashboardItemEditor? parentItemEditor = this.GetParentOfType<DashboardItemEditor>();
+                    DashboardItemEditorPage? parentItemEditor = this.GetParentOfType<DashboardItemEditorPage>();
                     parentItemEditor?.OnPropertyChanged(nameof(DashboardItem));
                 }
             }

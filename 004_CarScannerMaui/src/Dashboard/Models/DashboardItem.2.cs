@@ -65,6 +65,20 @@ public partial class DashboardItem
 
     public bool IsDashboardSelected() => IsSelected;
 
+    /// <summary>The gradient's direction in degrees (0: left to right), kept as its start and end points.</summary>
+    [JsonIgnore]
+    public double GradientRotation
+    {
+        get => Math.Round(Math.Atan2(GradientEndPoint.Y - GradientStartPoint.Y, GradientEndPoint.X - GradientStartPoint.X) * 180 / Math.PI);
+        set
+        {
+            double radians = value * Math.PI / 180;
+            (double dx, double dy) = (Math.Cos(radians) / 2, Math.Sin(radians) / 2);
+            GradientStartPoint = new Point(0.5 - dx, 0.5 - dy);
+            GradientEndPoint = new Point(0.5 + dx, 0.5 + dy);
+        }
+    }
+
     private static readonly System.Reflection.PropertyInfo[] StyleProperties = typeof(DashboardItem).GetProperties()
         .Where(p => p.CanRead && p.CanWrite && p.Name != nameof(ItemType) && p.IsDefined(typeof(VisualStyleAttribute), false))
         .ToArray();
