@@ -49,6 +49,7 @@ public class DashboardEditorSectionsTests
         gauge.FindByName<CheckBox>("checkRedLine").IsChecked = true;
         gauge.FindByName<Entry>("entryRedLineStart").Text = "6000";
         Assert.True(gauge.ComponentIsVisibleExt);
+        Assert.True(gauge.FindByName<SettingsColorPicker>("pickRedLineColor").IsVisible);
 
         var saved = page.ToModel().Items.Single();
         Assert.Equal((Colors.Navy.ToArgbHex(), true, 6500d), (saved.BackgroundColor.ToArgbHex(), saved.HighWarningValueChangeColor, saved.HighWarningValueStart));

@@ -46,9 +46,7 @@ public partial class DashboardPage
             return;
         if (answer == data)
         {
-            var sensors = PIDsLocator.All().Where(p => p.Pid.Length == 4 && p.Pid.StartsWith("01") && p.Pid != "0100").OrderBy(p => p.Pid).ToList();
-            string? name = await DisplayActionSheetAsync(data, T("Cancel"), null, [.. sensors.Select(p => p.ToString())]);
-            var pid = sensors.FirstOrDefault(p => p.ToString() == name);
+            var pid = await PickSensorAsync(this, data);
             if (pid == null)
                 return;
             if (item == null)
@@ -57,7 +55,7 @@ public partial class DashboardPage
                 item.ApplyCurrentTheme();
                 model.Items.Add(item);
             }
-            item.DataSources = [new DashboardItemDataSource { PID_Id = Convert.ToInt32(pid.Pid[2..], 16) }];
+            item.DataSources = [SourceOf(pid)];
         }
         else if (item == null)
             return;
@@ -145,6 +143,17 @@ public partial class DashboardPage
         Save();
         ShowPage(currentIdx);
     }
+
+    /// <summary>Lets the user choose one of the car's mode 01 sensors (null when cancelled).</summary>
+    internal static async Task<PID?> PickSensorAsync(Page page, string title)
+    {
+        var sensors = PIDsLocator.All().Where(p => p.Pid.Length == 4 && p.Pid.StartsWith("01") && p.Pid != "0100").OrderBy(p => p.Pid).ToList();
+        string? name = await page.DisplayActionSheetAsync(title, T("Cancel"), null, [.. sensors.Select(p => p.ToString())]);
+        return sensors.FirstOrDefault(p => p.ToString() == name);
+    }
+
+    /// <summary>A tile's data source reading the sensor.</summary>
+    internal static DashboardItemDataSource SourceOf(PID pid) => new() { PID_Id = Convert.ToInt32(pid.Pid[2..], 16) };
 
     /// <summary>The tile's own size inside its slot, where one is set (0 fills the slot).</summary>
     private static void ApplySize(DashboardItem item, View tile)

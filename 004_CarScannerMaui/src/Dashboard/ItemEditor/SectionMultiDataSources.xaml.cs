@@ -1,3 +1,4 @@
+using CarScannerMaui.Controls;
 using CarScannerMaui.Dashboard.ViewModels;
 using CarScannerMaui.ViewModels;
 
@@ -14,7 +15,12 @@ public partial class SectionMultiDataSources : ContentView
     //--------------------------------------------------------------------------------------------
     private async void addGrid_Tapped(object sender, TappedEventArgs e)
     {
-
+        // The chosen sensor is added to the item's data sources.
+        if (this.GetParentOfType<DashboardItemEditorPage>() is not { Model: not null } editor)
+            return;
+        var pid = await Dash.DashboardPage.PickSensorAsync(editor, CarScannerMaui.Localization.GetTranslation("DashboardItemEditor_ChangeSensorProperties"));
+        if (pid != null)
+            editor.Model.DashboardItem.DataSources = [.. editor.Model.DashboardItem.DataSources, Dash.DashboardPage.SourceOf(pid)];
     }
 
     //--------------------------------------------------------------------------------------------

@@ -1,3 +1,4 @@
+using CarScannerMaui.Controls;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
 using CarScannerMaui.ViewModels;
@@ -17,9 +18,14 @@ public partial class SectionSingleDataSource : ContentView
 
 
     //--------------------------------------------------------------------------------------------
-    private void btnSelectSensor_Tapped(object sender, EventArgs e)
+    private async void btnSelectSensor_Tapped(object sender, EventArgs e)
     {
-
+        // The chosen sensor becomes the item's one data source.
+        if (this.GetParentOfType<DashboardItemEditorPage>() is not { Model: not null } editor)
+            return;
+        var pid = await Dash.DashboardPage.PickSensorAsync(editor, CarScannerMaui.Localization.GetTranslation("DashboardItemEditor_ChangeSensorProperties"));
+        if (pid != null)
+            editor.Model.DashboardItem.DataSources = [Dash.DashboardPage.SourceOf(pid)];
     }
 
 
