@@ -42,7 +42,9 @@ namespace CarScannerMaui.Dashboard.ViewModels
                     DashboardItemTypes.LEDIndicator => new DashboardIndicatorItemContentView(),
                     DashboardItemTypes.DigitalDisplay => new HorizontalTextDashboardItemContentView(),
                     DashboardItemTypes.WidgetDouble => new ListDashboardItem(),
-                    _ when _item.IsChartType() => new ContentView { Content = new Controls.FastChart.FastLineChart { StyleId = "lineChart", Lines = FirstLiveDataModel?.ChartLines } },
+                    _ when _item.IsChartType() => new ContentView { Content = new Controls.FastChart.FastLineChart { StyleId = "lineChart", Lines = FirstLiveDataModel?.ChartLines,
+                        XAxis = { GridLineColor = _item.ChartGridLinesColor }, MainYAxis = { GridLineColor = _item.ChartGridLinesColor },
+                        DisplayedTimeRangeSeconds = _item.LiveDataShowTime > 0 ? _item.LiveDataShowTime : null } },
                     _ when _item.IsGaugeType() => new GaugeDashboardItemContent(),
                     _ => new VerticalTextDashboardItemContentView(),
                 };
