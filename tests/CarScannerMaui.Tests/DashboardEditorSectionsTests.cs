@@ -73,6 +73,19 @@ public class DashboardEditorSectionsTests
         Assert.All(page.ToModel().Items, i => Assert.Equal((Colors.Navy.ToArgbHex(), 30d), (i.BackgroundColor.ToArgbHex(), i.ValueFontSize)));
     }
 
+    [Fact]
+    public void Section_rows_show_for_the_edited_item_type_only()
+    {
+        var (_, editor) = Edit(0, new DashboardItem { Idx = 0, ItemType = DashboardItemTypes.Chart });
+        var chartRows = Section<SectionChart>(editor, "btnChart").FindByName<VerticalStackLayout>("layout").OfType<LabeledElement>().ToList();
+        var barRows = Section<SectionBarChart>(editor, "btnBarChart").FindByName<VerticalStackLayout>("layout").OfType<LabeledElement>().ToList();
+        // The page names the edited item when it is shown.
+        DashboardItemViewModel.elementVisible.EditedItem = editor.Model.DashboardItem;
+
+        Assert.All(chartRows, r => Assert.True(r.IsVisible));
+        Assert.All(barRows, r => Assert.False(r.IsVisible));
+    }
+
     private static void Tap(View view) =>
         typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic)!
             .Invoke(view.GestureRecognizers.OfType<TapGestureRecognizer>().Single(), [view, null]);
