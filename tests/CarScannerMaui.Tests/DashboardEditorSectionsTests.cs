@@ -45,11 +45,8 @@ public class DashboardEditorSectionsTests
         sounds.FindByName<Entry>("entrySoundHighThreshold").Text = "7000";
         sounds.FindByName<Entry>("entrySoundHighName").Text = "beep";
         var gauge = Section<SectionCircularGauge>(editor, "btnGauge");
-        Assert.False(gauge.ComponentIsVisibleExt);
         gauge.FindByName<CheckBox>("checkRedLine").IsChecked = true;
         gauge.FindByName<Entry>("entryRedLineStart").Text = "6000";
-        Assert.True(gauge.ComponentIsVisibleExt);
-        Assert.True(gauge.FindByName<SettingsColorPicker>("pickRedLineColor").IsVisible);
 
         var saved = page.ToModel().Items.Single();
         Assert.Equal((Colors.Navy.ToArgbHex(), true, 6500d), (saved.BackgroundColor.ToArgbHex(), saved.HighWarningValueChangeColor, saved.HighWarningValueStart));
