@@ -18,6 +18,9 @@ namespace CarScannerMaui.Dashboard
 
     public enum DashboardItemTitlePositions { Inside, Top, Bottom }
 
+    /// <summary>What a chart tile shows with its chart: no value labels (a gauge's), one sensor's value, several sensors' values.</summary>
+    public enum DashboardItemType { Gauge, ChartSingleValueBottomLabel, ChartMultiValueBottomLabel }
+
     public enum DashboardItemViewModelMode { UiForMobileUI, UiForCarPlay }
 
     /// <summary>How the Android Auto / CarPlay screen shows a page's items.</summary>

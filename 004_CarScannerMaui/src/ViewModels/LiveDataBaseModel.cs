@@ -395,7 +395,7 @@ namespace CarScannerMaui.ViewModels
             get => _HideValueFlag ? hideValueString : _TextValue;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            private set
+            internal set
             {
                 SetRealTextValue(value);
                 NotifyPropertyChanged(LiveDataSetting.Current.AppendUnits ? PCEA_TextValueWithUnits : PCEA_TextValue);

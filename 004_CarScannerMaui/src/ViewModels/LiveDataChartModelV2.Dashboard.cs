@@ -16,6 +16,17 @@ namespace CarScannerMaui.ViewModels
 
         /// <summary>Decimals a tile shows of the value (as NumericValueWithScale rounds it).</summary>
         public int DecimalPrecision => 1;
+
+        /// <summary>The tile showing this sensor (its chart tile's view sets it).</summary>
+        public Dashboard.ViewModels.DashboardItemViewModel? DashboardItemVM { get; set; }
+
+        /// <summary>The sensor's latest value in the row's units.</summary>
+        public double Value0 => ToUserUnits(NumericValueAsDouble);
+
+        private string? valueText;
+
+        /// <summary>The latest value as a chart tile's labels show it (its view writes it from Value0); raised on each new value.</summary>
+        public string? Value { get => valueText; set => SetProperty(ref valueText, value); }
     }
 }
 

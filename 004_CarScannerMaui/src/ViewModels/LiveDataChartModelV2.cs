@@ -224,6 +224,7 @@ namespace CarScannerMaui.ViewModels
             // The base sets TextValue first; the sample is then charted with the PID's own
             // timestamp.
             AddValueItem(fpid.FloatValue.Value, fpid.DBEStamp);
+            NotifyPropertyChanged(nameof(Value), forceMainThread: true);
         }
 
 

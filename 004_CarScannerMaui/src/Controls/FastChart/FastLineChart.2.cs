@@ -18,11 +18,30 @@ public partial class FastLineChart
         _drawable.DisplayedTimeRangeSeconds = (double?)GetValue(DisplayedTimeRangeSecondsProperty);
         _drawable.TopPadding = (double)GetValue(TopPaddingProperty);
         _drawable.BottomPadding = (double)GetValue(BottomPaddingProperty);
-        _drawable.ChartLineWidth = 4;
+        _drawable.ChartLineWidth = (float)(double)GetValue(ChartLineWidthProperty);
         if (_needsRecalculation && Handler?.MauiContext == null)
         {
             _needsRecalculation = false;
             _drawable.RequestRecalculation(false);
+        }
+    }
+
+    private ChartGridLines? gridLines;
+
+    /// <summary>The chart's grid lines (those of the time axis and of the main value axis).</summary>
+    public ChartGridLines GridLines => gridLines ??= new(this);
+
+    /// <summary>The grid lines' look: setting their colour redraws the chart with it.</summary>
+    public sealed class ChartGridLines(FastLineChart chart)
+    {
+        public Color Color
+        {
+            get => chart.xAxis.GridLineColor;
+            set
+            {
+                chart.xAxis.GridLineColor = chart.mainYAxis.GridLineColor = value;
+                chart.RequestRecalculation();
+            }
         }
     }
 

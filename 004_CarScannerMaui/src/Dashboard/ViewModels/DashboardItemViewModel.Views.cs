@@ -42,9 +42,7 @@ namespace CarScannerMaui.Dashboard.ViewModels
                     DashboardItemTypes.LEDIndicator => new DashboardIndicatorItemContentView(),
                     DashboardItemTypes.DigitalDisplay => new HorizontalTextDashboardItemContentView(),
                     DashboardItemTypes.WidgetDouble => new ListDashboardItem(),
-                    _ when _item.IsChartType() => new ContentView { Content = new Controls.FastChart.FastLineChart { StyleId = "lineChart", Lines = FirstLiveDataModel?.ChartLines,
-                        XAxis = { GridLineColor = _item.ChartGridLinesColor }, MainYAxis = { GridLineColor = _item.ChartGridLinesColor },
-                        DisplayedTimeRangeSeconds = _item.LiveDataShowTime > 0 ? _item.LiveDataShowTime : null } },
+                    _ when _item.IsChartType() => new ChartDashboardItemContentView(),
                     _ when _item.IsGaugeType() => new GaugeDashboardItemContent(),
                     _ => new VerticalTextDashboardItemContentView(),
                 };
@@ -71,6 +69,30 @@ namespace CarScannerMaui.Dashboard.ViewModels
         [JsonIgnore] public string Units => FirstLiveDataModel?.Units ?? "";
         [JsonIgnore] public double RowHeightRequest => -1;
         [JsonIgnore] public int ChildrenCount => Math.Max(1, LiveDataModels.Count);
+
+        // The chart tile: its chart's settings, and its value texts' fonts (the value's size and colour, the units').
+        [JsonIgnore] public double? LiveDataShowTime => _item.LiveDataShowTime > 0 ? _item.LiveDataShowTime : null;
+        /// <summary>The chart's grid lines' colour (the chart settings' grid lines colour).</summary>
+        [JsonIgnore] public Color AxisLabelFontColor => _item.ChartGridLinesColor;
+        [JsonIgnore] public bool HasLiveDataModels => LiveDataModels.Count > 0;
+        /// <summary>How many sensors' values the tile labels.</summary>
+        [JsonIgnore] public int LabelCount => LiveDataModels.Count;
+        /// <summary>What the chart tile's view last found it shows (a gauge's nothing, one or several values).</summary>
+        [JsonIgnore] public DashboardItemType ItemType { get; set; }
+        /// <summary>Whether the tile's view is off screen (no platform view).</summary>
+        [JsonIgnore] public bool IsBackgroundMode { get; set; }
+        /// <summary>Set while the tile's fonts changed and its value texts are to be restyled.</summary>
+        [JsonIgnore] public bool FontsNeedRebinding { get; set; }
+        [JsonIgnore] public double BottomValueFontSize => ValueTextSize;
+        [JsonIgnore] public Color BottomValueFontColor => ValueColor;
+        [JsonIgnore] public double BottomUnitsFontSize => _item.UnitsFontSize > 0 ? _item.UnitsFontSize : ValueTextSize / 2;
+        [JsonIgnore] public Color BottomUnitsFontColor => _item.UnitsTextColor;
+        [JsonIgnore] public double BottomLabelFontSize => ValueTextSize;
+        [JsonIgnore] public Color BottomLabelFontColor => _item.UnitsTextColor;
+        [JsonIgnore] public double CenterLabelFontSize => ValueTextSize;
+        [JsonIgnore] public Color CenterLabelFontColor => ValueColor;
+        [JsonIgnore] public Color CenterValueFontColor => ValueColor;
+        [JsonIgnore] public double CenterUnitsFontSize => BottomUnitsFontSize;
 
         // Sizes: the tile takes what its slot gives it.
         public double GetOptimalContentWidth(Size available) => -1;
