@@ -125,7 +125,7 @@ public class SensorsTests
         foreach (var word in new[] { 0x0FA0, 0x1F40, 0x2EE0, 0x1770, 0x0BB8 })   // 1000..3000 rpm
             rpm.Decode([(byte)(word >> 8), (byte)word], TimeSpan.Zero, "7E8");
 
-        var chart = new CarScannerMaui.Controls.FastChart.FastLineChart { WidthRequest = 320, HeightRequest = 200 };
+        var chart = new CarScannerMaui.Controls.FastChart.FastLineChart { WidthRequest = 320, HeightRequest = 200, ChartLineWidth = 4 };
         chart.Lines = [new CarScannerMaui.Controls.FastChart.ChartLineSource { Items = values, LineColor = Colors.Red }];
         chart.MainYAxis.IsVisible = true;
         using var image = chart.Snapshot();
