@@ -10,14 +10,14 @@ namespace CarScannerMauiDroid.Tests;
 [Collection("ELM327 address")]
 public class ConnectionTests
 {
-    private static async Task<string> ExchangeAsync(IAdapterConnection connection, string command)
+    private static async Task<string> ExchangeAsync(IAdapterConnection connection, string command, int prompts = 1)
     {
         await connection.WriteBytesAsync(Encoding.ASCII.GetBytes(command));
         if (connection.NeedFlush)
             await connection.FlushAsync();
         var answer = new StringBuilder();
         var deadline = DateTime.UtcNow.AddSeconds(5);
-        while (!answer.ToString().EndsWith('>') && DateTime.UtcNow < deadline)
+        while (answer.ToString().Count(c => c == '>') < prompts && DateTime.UtcNow < deadline)
         {
             var bytes = await connection.ReadBytesAsync();
             if (bytes.Length == 0)
@@ -73,7 +73,7 @@ public class ConnectionTests
         Assert.True(connection.Connected);
 
         var command = "ATSH7E0\rATCRA7E8\rATST64\r";
-        var answer = await ExchangeAsync(connection, command);
+        var answer = await ExchangeAsync(connection, command, prompts: 3);
         // Three commands, three prompts; the 24 bytes went out whole, in order.
         Assert.Equal(3, answer.Count(c => c == '>'));
         var deadline = DateTime.UtcNow.AddSeconds(5);
