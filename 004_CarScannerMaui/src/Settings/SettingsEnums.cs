@@ -35,4 +35,7 @@ namespace CarScannerMaui.Settings
 
     /// <summary>The pressure unit the first-start units page set for the boost warning; NotSet until then.</summary>
     public enum DeviceKPAtrigger { NotSet, KPa, PSI }
+
+    /// <summary>How the fuel flow is calculated; OBD2Standard: the engine's fuel rate (01 5E), else from the air mass (PID_InstantFuelRate).</summary>
+    public enum FuelFlowCalculationSchemes { OBD2Standard }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using Shared = CarScannerMaui;
 
 namespace CarScannerMaui.Common.XAMLConverters
 {

@@ -11,7 +11,7 @@ namespace CarScannerMaui.Common.XAMLConverters
         {
             // True when every bit set in the value is also set in Custom. Non-PIDTypes input gives
             // false.
-            return value is CarScannerMaui.OBD2.PIDS.PIDTypes types && PIDTypes.Custom.HasFlag(types);
+            return value is CarScannerMaui.OBD2.PIDS.PIDType types && PIDType.Custom.HasFlag(types);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

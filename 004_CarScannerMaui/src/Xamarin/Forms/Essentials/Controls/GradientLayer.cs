@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using GradientColor = Microsoft.Maui.Controls.GradientStop;
 
 namespace Xamarin.Forms.Essentials.Controls;
 
