@@ -11,6 +11,9 @@ namespace CarScannerMaui.Controls
         public SettingsEntryItemBase()
         {
             InitializeComponent();
+            ConfigureGesture(
+                tapAction: () => { TapReportSource.OnTapped(); OnTapped(); return Task.CompletedTask; },
+                longPressAction: () => { LongPressReportSource.OnTapped(); OnLongPressed(); return Task.CompletedTask; });
             // Set in the constructor, before the attributes on a usage are applied, so a RowSpan
             // given there overrides this span of 2.
             Grid.SetRowSpan(this, 2);

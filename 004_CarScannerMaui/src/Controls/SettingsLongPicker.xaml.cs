@@ -36,6 +36,7 @@ public partial class SettingsLongPicker : SettingsVerticalItemBase
     /// </summary>
     public SettingsLongPicker()
     {
+        InitializeComponent();
         HandlerChanged += (_, _) => RefreshValueText();
     }
 

@@ -11,6 +11,7 @@ public partial class SettingsLongTextEditor : SettingsVerticalItemBase
     /// </summary>
     public SettingsLongTextEditor()
     {
+        InitializeComponent();
     }
 
     public string Value

@@ -7,7 +7,7 @@ namespace CarScannerMaui.Controls;
 /// converted back to that type. The editor is shown only while editing; otherwise the row shows the
 /// preview label.
 /// </summary>
-public class SettingsNumericEntry : SettingsEntryItemBase
+public partial class SettingsNumericEntry : SettingsEntryItemBase
 {
     /// <summary>
     /// Last Value seen through the property-changed callback. It supplies the text restored after

@@ -13,6 +13,10 @@ public partial class SettingsVerticalItemBase : SettingsGestureGrid
     public SettingsVerticalItemBase()
     {
         InitializeComponent();
+        // The row's taps pass only while the default gesture layer is shown (ContentTouch false).
+        ConfigureGesture(
+            tapAction: () => { if (DefaultGestures.IsVisible) OnTapped(); return Task.CompletedTask; },
+            longPressAction: () => { if (DefaultGestures.IsVisible) OnLongPressed(); return Task.CompletedTask; });
     }
 
     /// <summary>

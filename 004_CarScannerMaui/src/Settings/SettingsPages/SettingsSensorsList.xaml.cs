@@ -15,6 +15,8 @@ using NumericPID = CarScannerMaui.OBD2.PIDS.PIDFloatValue;
 using BitArrayPID = CarScannerMaui.OBD2.PIDS.PID_SupportedPids;
 
 namespace CarScannerMaui.Settings.SettingsPages;
+// Shared here is the lists' look and start time (Models.View.Shared), not the CarScannerMaui.Shared namespace.
+using Shared = CarScannerMaui.Models.View.Shared;
 
 public partial class SettingsSensorsList : ContentPage, IQueryAttributable
 {
