@@ -14,6 +14,7 @@ namespace Android.Content
         public const string InputMethodService = "input_method";
         public const string WifiService = "wifi";
         public const string LocationService = "location";
+        public const string PowerService = "power";
 
         private static readonly Dictionary<string, Java.Lang.Object> Services = new();
         private static readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> Receivers = new();
@@ -48,6 +49,7 @@ namespace Android.Content
                         InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
                         WifiService => new Android.Net.Wifi.WifiManager(),
                         LocationService => new Android.Locations.LocationManager(),
+                        PowerService => new Android.OS.PowerManager(),
                         _ => null,
                     };
                     if (service != null)

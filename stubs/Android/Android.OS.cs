@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android's Android.OS: Bundle, IBinder, Build (the device the app runs on), and
-// Looper, whose main looper is the headless host's UI thread.
+// Stand-in for Mono.Android's Android.OS: Bundle, IBinder, Build (the device the app runs on),
+// Looper, whose main looper is the headless host's UI thread, and PowerManager (battery optimisation).
 using Java.Util.Concurrent;
 using Microsoft.Maui.Dispatching;
 
@@ -7,6 +7,16 @@ namespace Android.OS
 {
     public class Bundle : Java.Lang.Object
     {
+    }
+
+    /// <summary>The power service: no app is exempt from battery optimisation here (Android's default for an installed app).</summary>
+    public class PowerManager : Java.Lang.Object
+    {
+        internal PowerManager()
+        {
+        }
+
+        public bool IsIgnoringBatteryOptimizations(string packageName) => false;
     }
 
     public interface IBinder : Android.Runtime.IJavaObject

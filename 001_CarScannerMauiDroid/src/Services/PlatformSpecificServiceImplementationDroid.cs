@@ -36,6 +36,15 @@ namespace CarScannerMaui.Droid.Services
 
         public void OpenLocationSettings() => OpenSettings(Android.Provider.Settings.ActionLocationSourceSettings);
 
+        public bool IsIgnoredOptimization
+        {
+            get
+            {
+                var context = AndroidHelper.GetContext();
+                return (context.GetSystemService(Context.PowerService) as Android.OS.PowerManager)?.IsIgnoringBatteryOptimizations(context.PackageName) == true;
+            }
+        }
+
         public void OpenBatteryOptimizationSettings() => OpenSettings(Android.Provider.Settings.ActionIgnoreBatteryOptimizationSettings);
 
         private static void OpenSettings(string action)

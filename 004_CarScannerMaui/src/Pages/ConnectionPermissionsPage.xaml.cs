@@ -1,12 +1,6 @@
-using Android.Bluetooth;
-using Android.Content;
-using Android.Icu.Text;
-using Android.Locations;
-using Android.OS;
 using CarScannerMaui.Common;
 using CarScannerMaui.Helpers;
 using Microsoft.Maui.Platform;
-using CarScannerMaui.Platforms.Android;
 
 namespace CarScannerMaui.Pages;
 
@@ -28,14 +22,12 @@ public partial class ConnectionPermissionsPage : CarScannerMaui.Controls.AutoAdj
     private void cellBluetooth_Tapped(object? sender, EventArgs e)
     {
         // Shows the system prompt to turn Bluetooth on.
-        var intent = new Intent(BluetoothAdapter.ActionRequestEnable);
-        base.OnNavigation(intent, MessagingService.MessageReason.RequestEnableBT);
+        Droid?.RequestEnableBluetooth();
     }
 
     private void cellGPS_Tapped(object? sender, EventArgs e)
     {
-        var intent = new Intent(Android.Provider.Settings.ActionLocationSourceSettings);
-        base.OnNavigation(intent, MessagingService.MessageReason.EnableGPS);
+        Droid?.OpenLocationSettings();
     }
 
     private void btnAppPermissions_Tapped(object? sender, EventArgs e)
@@ -60,17 +52,13 @@ public partial class ConnectionPermissionsPage : CarScannerMaui.Controls.AutoAdj
 
     private void cellBatteryOptimization_Tapped(object? sender, EventArgs e)
     {
-        var context = Android.App.Application.Context;
-        var intent = new Intent(Android.Provider.Settings.ActionIgnoreBatteryOptimizationSettings);
-        // Starting an activity from the application context rather than an Activity requires the
-        // NewTask flag on Android.
-        intent.SetFlags(ActivityFlags.NewTask);
-        context.StartActivity(intent);
+        // The platform starts the settings activity (from the application context, with the NewTask flag on Android).
+        Droid?.OpenBatteryOptimizationSettings();
     }
 
     private void UpdateBatteryStatus()
     {
-        var b = MainActivity.IsIgnoredOptimization;
+        var b = Droid?.IsIgnoredOptimization == true;
         // Red means battery optimisation still applies to the app.
         cellBatteryOptimization.Color = b ? Colors.Transparent : Colors.Red;
         cellBatteryOptimization.HelpText = b ? Localization.Resources.ResourceDesigner.CORRECT_BATTERY_OPTIM : Localization.Resources.ResourceDesigner.BATTERY_OPTIMIZATION_MUST_BE_DISABLED;
@@ -84,7 +72,7 @@ public partial class ConnectionPermissionsPage : CarScannerMaui.Controls.AutoAdj
     {
         MainThread.BeginInvokeOnMainThread(() =>
         {
-            MainActivity.AppResumed += Instance_AppResumed;
+            App.Current.AppResumed += Instance_AppResumed;
             Instance_AppResumed(sender, e);
         });
     }
@@ -93,7 +81,7 @@ public partial class ConnectionPermissionsPage : CarScannerMaui.Controls.AutoAdj
     {
         MainThread.BeginInvokeOnMainThread(() =>
         {
-            MainActivity.AppResumed -= Instance_AppResumed;
+            App.Current.AppResumed -= Instance_AppResumed;
         });
     }
 

@@ -55,6 +55,9 @@ namespace CarScannerMaui.PlatformAdapters
         /// <summary>Opens the system page where the user exempts the app from battery optimisation.</summary>
         void OpenBatteryOptimizationSettings();
 
+        /// <summary>True when the app is exempt from battery optimisation (it may keep the connection in the background).</summary>
+        bool IsIgnoredOptimization { get; }
+
         /// <summary>Asks the user to switch Bluetooth on (activity request code 6).</summary>
         void RequestEnableBluetooth();
 

@@ -1,7 +1,4 @@
 using CarScannerMaui.Controls;
-using CarScannerMaui.Localize;
-
-using Localizer;
 
 
 namespace CarScannerMaui.Settings.SettingsPages;
@@ -27,7 +24,7 @@ public partial class DroidPermissionRequestPage : ContentPage
         else
         {
             App.Localizer.SetPreferedUICulture();
-            await GlobalVars.Instance.OpenMainPage();
+            App.Current.ShowFirstPage();
         }
     }
 

@@ -1,5 +1,3 @@
-using CarScannerMaui.OBD2.SerialCommunication.BlueTooth;
-
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 
@@ -58,7 +56,7 @@ namespace CarScannerMaui.Settings.SettingsPages
             {
                 // Uses the first window's page. Any exception from pushing the modal page is
                 // swallowed, so a failed tap leaves this control as it is.
-                await Application.Current!.Windows[0].Page!.Navigation.PushModalAsync(new PermisionRequestPage());
+                await Application.Current!.Windows[0].Page!.Navigation.PushModalAsync(new DroidPermissionRequestPage());
             }
             catch (Exception) { }
         }
