@@ -39,13 +39,15 @@ public class MainMenuPage : ContentPagePlus
         freezeFrame.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(FreezeFramePage));
         var ecuInfo = new Button { Text = AppResources.ECUInformation, StyleId = "btnEcuInfo" };
         ecuInfo.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcuInfoPage));
+        var ecoTest = new Button { Text = "Eco tests", StyleId = "btnEcoTest" };
+        ecoTest.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(EcoTestPage));
         var dashboard = new Button { Text = "Dashboard", StyleId = "btnDashboard" };
         dashboard.Clicked += (_, _) => App.Instance?.NavigateToPage(typeof(Dashboard.Dash.DashboardPage));
         Content = new VerticalStackLayout
         {
             Padding = 20,
             Spacing = 12,
-            Children = { terminal, trips, records, allSensors, coding, faults, wizard, mode06, freezeFrame, ecuInfo, dashboard },
+            Children = { terminal, trips, records, allSensors, coding, faults, wizard, mode06, freezeFrame, ecuInfo, ecoTest, dashboard },
         };
     }
 }

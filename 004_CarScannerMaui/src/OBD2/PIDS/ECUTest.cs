@@ -3,7 +3,7 @@ using System.Net.Http.Headers;
 
 namespace CarScannerMaui.OBD2.PIDS
 {
-    public class ECUTest : INotifyPropertyChanged
+    public partial class ECUTest : INotifyPropertyChanged
     {
 
         bool _available = false;
@@ -14,6 +14,7 @@ namespace CarScannerMaui.OBD2.PIDS
         public bool Available
         {
             // Style depends on both flags, so each flag setter also raises a change for Style.
+            get => _available;
             set
             {
                 _available = value;
@@ -23,6 +24,7 @@ namespace CarScannerMaui.OBD2.PIDS
         }
         public bool Complete
         {
+            get => _complete;
             set
             {
                 _complete = value;
@@ -41,6 +43,7 @@ namespace CarScannerMaui.OBD2.PIDS
 
         public string Name
         {
+            get => name;
             set
             {
                 name = value;
@@ -50,6 +53,7 @@ namespace CarScannerMaui.OBD2.PIDS
 
         public TestPidCycle Cycle
         {
+            get => cycle;
             set
             {
                 cycle = value;

@@ -1,0 +1,45 @@
+using System.Reflection;
+using CarScannerMaui.OBD2;
+using CarScannerMaui.OBD2.PIDS;
+using CarScannerMaui.Pages;
+
+namespace CarScannerMaui.Tests;
+
+/// <summary>The eco tests page (main menu → Eco tests): the car's readiness tests since the codes were cleared and in this drive cycle.</summary>
+[Collection("Shared settings store")]
+public class EcoTestAndChartsTests
+{
+    [Fact]
+    public void The_eco_tests_page_lists_the_readiness_tests_of_both_cycles_read_from_the_car()
+    {
+        AppEnvironment.Ensure();
+        using var emulator = new Elm327.Emulator();
+        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        var reader = OBDDataReader.Instance;
+        try
+        {
+            reader.StartReadingData();
+            ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+            var page = new EcoTestPage();
+            var navigatedTo = typeof(EcoTestPage).GetMethod("OnNavigatedTo", BindingFlags.NonPublic | BindingFlags.Instance)!;
+            navigatedTo.Invoke(page, [null]);
+            dynamic adapter = typeof(EcoTestPage).GetField("extendedAdapter", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(page)!;
+            PID sinceDtc = adapter.PIDs_SinceDTC, currentCycle = adapter.PIDs_CurrentCycle;
+            ReaderEnvironment.WaitFor(() => sinceDtc.FloatValue.HasValue && currentCycle.FloatValue.HasValue);
+            // No UI loop runs here to take the value events' updates: a second visit fills the groups from the adapter.
+            navigatedTo.Invoke(page, [null]);
+
+            // The emulator's codes were cleared an hour ago (tests done); its drive cycle began just now.
+            Assert.Equal("Complete", page.Groups[0].Single(t => t.Name == "Catalyst").Style);
+            Assert.Equal("Not complete", page.Groups[1].Single(t => t.Name == "Catalyst").Style);
+            Assert.Equal(TestPidCycle.CurrentCycle, page.Groups[1][0].Cycle);
+            Assert.DoesNotContain(page.Groups[0], t => t.Name == "EGR system");
+        }
+        finally
+        {
+            LiveDataPoller.Stop();
+            reader.StopReadingData();
+            ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        }
+    }
+}
