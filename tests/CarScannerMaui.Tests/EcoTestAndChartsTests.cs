@@ -39,7 +39,8 @@ public class EcoTestAndChartsTests
         {
             LiveDataPoller.Stop();
             reader.StopReadingData();
-            ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+            // The reader reports Disconnected a little after its loop ends; the next test waits for its own Connected.
+            ReaderEnvironment.WaitFor(() => !reader.IsRunning && reader.CurrentStatus == OBDDataReaderStatus.Disconnected);
         }
     }
 }
