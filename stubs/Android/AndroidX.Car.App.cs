@@ -279,7 +279,7 @@ namespace AndroidX.Car.App.Model
             Console.WriteLine(string.Join(Environment.NewLine, lines));
         }
 
-        /// <summary>Taps the row or button showing title on the top screen, or the back arrow for "back". Null when done, else why not.</summary>
+        /// <summary>Taps the row or button showing title on the top screen ("#N": the N-th row), or the back arrow for "back". Null when done, else why not.</summary>
         public static string Tap(Session session, string title)
         {
             var manager = session.CarContext.ScreenManager;
@@ -290,7 +290,9 @@ namespace AndroidX.Car.App.Model
             }
             if (manager.Top?.Template is not Template t)
                 return "the car screen shows nothing";
-            var listener = t.Rows.FirstOrDefault(r => r.Title == title)?.OnClickListener
+            // "#N" taps the N-th row (a row without a title can only be tapped by its place).
+            var byPlace = title.StartsWith('#') && int.TryParse(title[1..], out var n) ? t.Rows.ElementAtOrDefault(n - 1) : null;
+            var listener = (byPlace ?? t.Rows.FirstOrDefault(r => r.Title == title))?.OnClickListener
                 ?? t.Actions.FirstOrDefault(a => a.Title == title)?.OnClickListener;
             if (listener == null)
                 return $"the car screen shows no \"{title}\"";

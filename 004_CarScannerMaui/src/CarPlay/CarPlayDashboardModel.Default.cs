@@ -2,7 +2,6 @@ using ZLinq;
 
 using CarScannerMaui.Common;
 using CarScannerMaui.Dashboard.Models;
-using CarScannerMaui.Logger;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.OBD2.PIDS.CalculatedPIDs;
 using CarScannerMaui.ViewModel;
@@ -38,36 +37,7 @@ namespace CarScannerMaui.CarPlay
 
             Add(page);
 
-            CalculatedPIDAvailbleInfo.LoadPluginPIDs();
-
-            // The loop runs over a copy because successful plugins are removed from
-            // AvailablePids.PluginPids inside it, which would break enumeration of the original.
-            List<CalculatedPIDV2> plugins = [.. AvailablePids.PluginPids];
-
-            foreach (var plugin in plugins)
-            {
-                if (!plugin.IsValid()) continue;
-
-                // A plugin whose PID cannot be created is logged and skipped, and the remaining
-                // plugins still load.
-                try
-                {
-                    PID pid = PID.Create(plugin.PluginPid.PidCMD, plugin.PluginPid.Settings.PluginFilePath);
-                    pid.ShowOnCarPlay = true;
-
-                    var pageItem = new CarPlayDashboardItem(pid, false) { Label = plugin.Name };
-
-                    pageItem.Initialize();
-
-                    Add([pageItem]);
-
-                    AvailablePids.PluginPids.Remove(plugin);
-                }
-                catch (Exception ex)
-                {
-                    Logs.WriteLine(Logs.Level.E, ex.ToString());
-                }
-            }
+            LoadPluginPages();
 
             foreach (var carPlayPage in this)
             {
@@ -76,10 +46,9 @@ namespace CarScannerMaui.CarPlay
                 carPlayPage.UpdateInBackground = true;
                 carPlayPage.Initialize();
             }
-
-            // Every plugin left in the list, including invalid and failed ones, is dropped once
-            // the default pages are built.
-            AvailablePids.PluginPids.Clear();
         }
+
+        /// <summary>One page per valid plugin sensor (CarPlayDashboardModel.Plugins.cs, left out: this build has no plugin sensors).</summary>
+        partial void LoadPluginPages();
     }
 }

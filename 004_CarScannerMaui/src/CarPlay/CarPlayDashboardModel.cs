@@ -199,7 +199,7 @@ namespace CarScannerMaui.CarPlay
             }
         }
 
-        /// <summary>The default pages when the dashboard has none (CarPlayDashboardModel.Default.cs, left out: it needs the sensor constants and plugin sensors).</summary>
+        /// <summary>The default pages when the dashboard has none (CarPlayDashboardModel.Default.cs).</summary>
         partial void LoadDefaultDashboard();
     }
 }
