@@ -21,7 +21,7 @@ namespace CarScannerMaui.CarPlay
             AddRecentlyClearedDTCs();
         }
 
-        /// <summary>Today's cleared codes (CarPlayOBDHelper.Dtc.cs, left out: it needs the DTC database types).</summary>
+        /// <summary>Today's cleared codes (CarPlayOBDHelper.Dtc.cs, left out: nothing stores cleared codes or shows them on the car screen; see the README).</summary>
         static partial void AddRecentlyClearedDTCs();
     }
 }
