@@ -103,7 +103,7 @@ namespace CarScannerMaui.Navigation
         {
             if (!IsRegistered(route) || Shell.Current is null)
             {
-                await Toast.Make(string.Format(Localization.GetTranslation("settings_PageNotAvailable"), route)).Show();
+                UserControls.ToastHelper.DisplayToast(string.Format(Localization.GetTranslation("settings_PageNotAvailable"), route));
                 return;
             }
             if (parameters is { Count: > 0 })

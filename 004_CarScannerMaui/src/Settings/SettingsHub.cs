@@ -262,7 +262,7 @@ namespace CarScannerMaui.Outputs
     public static class Toast
     {
         public static void SendToastRequest(string message) =>
-            MainThread.BeginInvokeOnMainThread(() => CommunityToolkit.Maui.Alerts.Toast.Make(message).Show());
+            UserControls.ToastHelper.DisplayToast(message);
     }
 
     public static class Log

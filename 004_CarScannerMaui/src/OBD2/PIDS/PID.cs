@@ -229,7 +229,7 @@ namespace CarScannerMaui.OBD2.PIDS
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 
         protected void ShowToast(string text) =>
-            CommunityToolkit.Maui.Alerts.Toast.Make(text).Show();
+            UserControls.ToastHelper.DisplayToast(text);
 
         public void Subscribe() => Interlocked.Increment(ref subscribers);
 

@@ -48,7 +48,11 @@ namespace CarScannerMaui.Settings.SettingsPages
 
     public static class AppToast
     {
-        public static Task Show(string text) => Toast.Make(text).Show();
+        public static Task Show(string text)
+        {
+            UserControls.ToastHelper.DisplayToast(text);
+            return Task.CompletedTask;
+        }
     }
 
     public static class AppLocalizationResourceManager
@@ -62,7 +66,7 @@ namespace CarScannerMaui.Settings.SettingsPages
         public static void GuardThrow(Exception error)
         {
             globals.HandleException(error);
-            _ = Toast.Make(error.Message).Show();
+            UserControls.ToastHelper.DisplayToast(error.Message);
         }
     }
 }

@@ -97,7 +97,7 @@ namespace CarScannerMaui.Common
     {
         public enum AnimationDirection { BottomToUp }
 
-        public static async void ShowToastNotification(string text) => await Toast.Make(text).Show();
+        public static void ShowToastNotification(string text) => UserControls.ToastHelper.DisplayToast(text);
 
         /// <summary>Pushes page on from's navigation stack; without a page a toast says it is not available.</summary>
         public static async Task NavigateToToComponentPageAsync(Page? page, Page from, AnimationDirection direction)

@@ -48,7 +48,7 @@ namespace CarScannerMaui.Settings.SettingsPages {
         model.Save();
         chkDeleteCar.IsChecked = false;
         if (message.Length > 0)
-          await CommunityToolkit.Maui.Alerts.Toast.Make(message).Show();
+          UserControls.ToastHelper.DisplayToast(message);
         return;
       }
       var selected = model.Cars.FirstOrDefault(c => c.IsSelected);

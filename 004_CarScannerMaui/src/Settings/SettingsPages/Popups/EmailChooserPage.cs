@@ -69,7 +69,7 @@ public class EmailChooserPage : ContentPage
             lblStatus.IsVisible = true;
             return;
         }
-        await Toast.Make(Localization.GetTranslation("contact_Sent")).Show();
+        UserControls.ToastHelper.DisplayToast(Localization.GetTranslation("contact_Sent"));
         await Navigation.PopModalAsync();
         if (formPage.Navigation.NavigationStack.LastOrDefault() == formPage)
             await formPage.Navigation.PopAsync();
