@@ -39,8 +39,7 @@ public class EcoTestAndChartsTests
         {
             LiveDataPoller.Stop();
             reader.StopReadingData();
-            // The reader reports Disconnected a little after its loop ends; the next test waits for its own Connected.
-            ReaderEnvironment.WaitFor(() => !reader.IsRunning && reader.CurrentStatus == OBDDataReaderStatus.Disconnected);
+            ReaderEnvironment.WaitFor(() => !reader.IsRunning);
         }
     }
 }

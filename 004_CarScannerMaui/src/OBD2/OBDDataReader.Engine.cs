@@ -55,7 +55,9 @@ public partial class OBDDataReader
         if (loopActive)
         {
             // A stopped loop ends after its current pass; the new one starts once it has (two loops
-            // would share the link and the status).
+            // would share the link and the status). Meanwhile the status says a connection is on its
+            // way, not the stopped session's Connected.
+            CurrentStatus = OBDDataReaderStatus.Connecting;
             _ = Task.Run(async () =>
             {
                 while (loopActive)
