@@ -30,8 +30,6 @@ namespace CarScannerMaui.OBD2 {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PCLDebugStream() {
-            // The most recently constructed instance becomes CurrentInstance.
-            _instance = this;
             // No BOM, so the file starts directly with log bytes.
             _encoding = new UTF8Encoding(encoderShouldEmitUTF8Identifier: false);
             _cts = new CancellationTokenSource();
@@ -52,6 +50,8 @@ namespace CarScannerMaui.OBD2 {
 
             EnsureDirectoryExists();
             _workerTask = Task.Run(() => BackgroundWriterAsync( _cts.Token ));
+            // The most recently constructed instance becomes CurrentInstance, once it can take writes.
+            _instance = this;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
