@@ -26,14 +26,12 @@ public class CodingTests : IDisposable
     {
         AppEnvironment.Ensure();
         ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
-        reader.StartReadingData();
-        ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+        ReaderEnvironment.Connect(reader);
     }
 
     public void Dispose()
     {
-        reader.StopReadingData();
-        ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        ReaderEnvironment.Stop(reader);
         emulator.Dispose();
     }
 
@@ -51,15 +49,13 @@ public class CodingTests : IDisposable
     private static void Call(Page page, string handler) =>
         page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [page, EventArgs.Empty]);
 
-    private static T Named<T>(Element page, string name) => (T)page.FindByName(name)!;
-
     private static CheckBox Bit(Page page, int index, int bit) =>
         page.GetVisualTreeDescendants().OfType<CheckBox>().Single(c => c.StyleId == $"bit{index}_{bit}");
 
     /// <summary>Runs a handler and waits until the status line shows its outcome.</summary>
     private static string Run(Page page, string handler)
     {
-        var status = Named<Label>(page, "lbStatus");
+        var status = page.FindByName<Label>("lbStatus");
         status.Text = "";
         Call(page, handler);
         ReaderEnvironment.WaitFor(() => !string.IsNullOrEmpty(status.Text), 15000);
@@ -70,19 +66,19 @@ public class CodingTests : IDisposable
     public void A_long_coding_is_read_a_bit_changed_and_written_and_a_new_read_shows_it()
     {
         var page = OpenLongCoding();
-        var value = Named<HexEditorView>(page, "txtValue");
+        var value = page.FindByName<HexEditorView>("txtValue");
         Call(page, "BtnUpdateState_Clicked");
         ReaderEnvironment.WaitFor(() => value.HexView == "0001023000000000000205");
-        Assert.Equal(0, Named<Picker>(page, "cbFirmware").SelectedIndex);
+        Assert.Equal(0, page.FindByName<Picker>("cbFirmware").SelectedIndex);
 
         Bit(page, 5, 3).IsChecked = true;
-        Named<Entry>(page, "entryPassword").Text = "1234";
+        page.FindByName<Entry>("entryPassword").Text = "1234";
         Assert.Equal(AppResources.ResourceManager.GetString("coding_progress_DataAccepted"), Run(page, "btnSaveState_Clicked"));
         Assert.Equal("0001023000080000000205", Convert.ToHexString(TransmissionCoding));
 
         var again = OpenLongCoding();
         Call(again, "BtnUpdateState_Clicked");
-        ReaderEnvironment.WaitFor(() => Named<HexEditorView>(again, "txtValue").HexView == "0001023000080000000205");
+        ReaderEnvironment.WaitFor(() => again.FindByName<HexEditorView>("txtValue").HexView == "0001023000080000000205");
         Assert.True(Bit(again, 5, 3).IsChecked);
     }
 
@@ -90,12 +86,12 @@ public class CodingTests : IDisposable
     public void Option_bits_follow_their_rules_torque_type_is_one_hot_and_the_pedal_option_sets_byte_0()
     {
         var page = OpenLongCoding();
-        var value = Named<HexEditorView>(page, "txtValue");
+        var value = page.FindByName<HexEditorView>("txtValue");
         value.SetHexStringFromString("0000010000000000000205");
 
         Bit(page, 2, 1).IsChecked = true;   // 6D1: bits 0 and 2 of byte 2 are cleared
         Assert.Equal(0x02, value.GetByteObject(2).Value);
-        Assert.Equal(2, Named<Picker>(page, "cbTransmissionTorqueType").SelectedIndex);
+        Assert.Equal(2, page.FindByName<Picker>("cbTransmissionTorqueType").SelectedIndex);
 
         Bit(page, 3, 5).IsChecked = true;   // AWD IVECK/DSG: byte 3 = 0x20 and byte 0 bit 5 set
         Assert.Equal(0x20, value.GetByteObject(3).Value);
@@ -114,10 +110,10 @@ public class CodingTests : IDisposable
     {
         var page = OpenLongCoding();
         Call(page, "BtnUpdateState_Clicked");
-        ReaderEnvironment.WaitFor(() => Named<HexEditorView>(page, "txtValue").HexView == "0001023000000000000205");
+        ReaderEnvironment.WaitFor(() => page.FindByName<HexEditorView>("txtValue").HexView == "0001023000000000000205");
         Bit(page, 4, 0).IsChecked = true;
-        Named<Entry>(page, "entryPassword").Text = "1234";
-        var status = Named<Label>(page, "lbStatus");
+        page.FindByName<Entry>("entryPassword").Text = "1234";
+        var status = page.FindByName<Label>("lbStatus");
         status.Text = "";
         Call(page, "btnSaveState_Clicked");
         // The write lands and is answered; the adapter then falls silent during the login's
@@ -154,13 +150,13 @@ public class CodingTests : IDisposable
         ReaderEnvironment.WaitFor(() => page.Model.CurrentValue != null);
         Assert.Equal("05 2C 01 32", page.Model.CurrentValue!.String);
 
-        var hex = Named<Entry>(page, "entryHex");
+        var hex = page.FindByName<Entry>("entryHex");
         hex.Text = "07";
         page.GetType().GetMethod("HexEntry_Completed", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [hex, EventArgs.Empty]);
         Assert.Equal("07 2C 01 34", page.Model.NewValueText);
 
         Call(page, "btnSaveState_Clicked");
-        ReaderEnvironment.WaitFor(() => Named<Button>(page, "btnUpdateState").IsVisible);
+        ReaderEnvironment.WaitFor(() => page.FindByName<Button>("btnUpdateState").IsVisible);
         Assert.Equal("072C0134", Convert.ToHexString(emulator.Car.FindEcu("Engine")!.ReadMemory(0x0F1A00, 4)!));
         Assert.Equal("072C0134", page.Model.MyCodingItem.LastValue);
     }
@@ -186,13 +182,13 @@ public class CodingTests : IDisposable
     {
         var page = new TPMS4WheelsPage();
         Call(page, "page_Loaded");
-        var write = Named<Button>(page, "btnSaveNewValue");
-        Named<Button>(page, "btnUpdateState").SendClicked();
+        var write = page.FindByName<Button>("btnSaveNewValue");
+        page.FindByName<Button>("btnUpdateState").SendClicked();
         ReaderEnvironment.WaitFor(() => write.IsVisible);
-        Assert.Equal("0A1B2C03", Named<Entry>(page, "entryRearLeft").Text);
+        Assert.Equal("0A1B2C03", page.FindByName<Entry>("entryRearLeft").Text);
 
-        Named<Entry>(page, "entryRearLeft").Text = "0A1B2C33";
-        var activity = Named<VerticalStackLayout>(page, "activityFrame");
+        page.FindByName<Entry>("entryRearLeft").Text = "0A1B2C33";
+        var activity = page.FindByName<VerticalStackLayout>("activityFrame");
         write.SendClicked();
         ReaderEnvironment.WaitFor(() => activity.Children.Count == 2);
         Assert.Equal(AppResources.ResourceManager.GetString("coding_progress_DataAccepted"), ((Label)activity.Children[0]).Text);
@@ -206,9 +202,9 @@ public class CodingTests : IDisposable
         using var cts = new CancellationTokenSource(20000);
         Assert.True(await Invoke(page, "LoadTPMSValue", new Action<string>(_ => { }), cts.Token));
 
-        Named<Entry>(page, "entryNewValue").Text = "1A2B3C01 1A2B3C02 1A2B3C03";
+        page.FindByName<Entry>("entryNewValue").Text = "1A2B3C01 1A2B3C02 1A2B3C03";
         Assert.False(await Invoke(page, "SetTPMSValue", cts.Token));
-        Named<Entry>(page, "entryNewValue").Text = "1A2B3C01 1A2B3C02 1A2B3C03 1A2B3C44";
+        page.FindByName<Entry>("entryNewValue").Text = "1A2B3C01 1A2B3C02 1A2B3C03 1A2B3C44";
         Assert.True(await Invoke(page, "SetTPMSValue", cts.Token));
         Assert.Equal("1A2B3C011A2B3C021A2B3C031A2B3C44", Convert.ToHexString(emulator.Car.FindEcu("TPMS")!.ReadLocalId(0x2A)!));
     }
@@ -225,12 +221,12 @@ public class CodingTests : IDisposable
         });
         Assert.Equal(40, page.FilteredItems.Count);
 
-        Named<SearchBar>(page, "searchBar").Text = "0x1A";
+        page.FindByName<SearchBar>("searchBar").Text = "0x1A";
         Assert.Equal("26", Assert.Single(page.FilteredItems).ReadValue);
-        Named<SearchBar>(page, "searchBar").Text = "";
+        page.FindByName<SearchBar>("searchBar").Text = "";
         Assert.Equal(40, page.FilteredItems.Count);
 
-        Named<CollectionView>(page, "cvItems").SelectedItem = values[26];
+        page.FindByName<CollectionView>("cvItems").SelectedItem = values[26];
         Assert.Same(values[26], chosen);
     }
 
@@ -288,10 +284,10 @@ public class CodingTests : IDisposable
         MQBAdaptationService.LoginCode = "20103";
         var page = new CodingBackupPage();
         Call(page, "ContentPage_Loaded");
-        Assert.Contains(path, (IEnumerable<string>)Named<CollectionView>(page, "backupsList").ItemsSource);
+        Assert.Contains(path, (IEnumerable<string>)page.FindByName<CollectionView>("backupsList").ItemsSource);
         page.GetType().GetMethod("item_Tapped", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [page, new TappedEventArgs(path)]);
         Call(page, "btnRestore_Tapped");
-        ReaderEnvironment.WaitFor(() => Named<Label>(page, "lbLog").Text?.Contains("ServiceIntervalDistance: OK") == true, 15000);
+        ReaderEnvironment.WaitFor(() => page.FindByName<Label>("lbLog").Text?.Contains("ServiceIntervalDistance: OK") == true, 15000);
         Assert.Equal("0096", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A10)!));
     }
 }

@@ -82,8 +82,7 @@ public class DtcFlowTests : IDisposable
 
     public void Dispose()
     {
-        reader.StopReadingData();
-        ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        ReaderEnvironment.Stop(reader);
         reader.PreferredProtocolNumber = 0;
         emulator.Dispose();
     }
@@ -91,8 +90,7 @@ public class DtcFlowTests : IDisposable
     private void Connect(int protocol = 0)
     {
         reader.PreferredProtocolNumber = protocol;
-        reader.StartReadingData();
-        ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+        ReaderEnvironment.Connect(reader);
     }
 
     [Fact]

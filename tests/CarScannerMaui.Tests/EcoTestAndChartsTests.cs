@@ -18,8 +18,7 @@ public class EcoTestAndChartsTests
         var reader = OBDDataReader.Instance;
         try
         {
-            reader.StartReadingData();
-            ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+            ReaderEnvironment.Connect(reader);
             var page = new EcoTestPage();
             var navigatedTo = typeof(EcoTestPage).GetMethod("OnNavigatedTo", BindingFlags.NonPublic | BindingFlags.Instance)!;
             navigatedTo.Invoke(page, [null]);
@@ -38,8 +37,7 @@ public class EcoTestAndChartsTests
         finally
         {
             LiveDataPoller.Stop();
-            reader.StopReadingData();
-            ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+            ReaderEnvironment.Stop(reader);
         }
     }
 }

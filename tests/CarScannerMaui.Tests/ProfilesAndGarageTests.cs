@@ -59,8 +59,7 @@ public class ProfilesAndGarageTests
         var reader = OBDDataReader.Instance;
         try
         {
-            reader.StartReadingData();
-            ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+            ReaderEnvironment.Connect(reader);
             var profile = new ProfileV2Model().GetProfilesForBrand("Changan").Single(p => p.Profile.ProfileModelName == "CS75 Plus");
             var sensors = ProfileV2Model.SelectProfile(profile);
             Assert.Same(sensors[0], VehicleManager.GetAvailablePID("CHANGAN.RPM"));
@@ -82,8 +81,7 @@ public class ProfilesAndGarageTests
         }
         finally
         {
-            reader.StopReadingData();
-            ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+            ReaderEnvironment.Stop(reader);
         }
     }
 

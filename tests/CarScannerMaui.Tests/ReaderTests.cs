@@ -24,8 +24,7 @@ public class ReaderTests : IDisposable
 
     public void Dispose()
     {
-        reader.StopReadingData();
-        ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        ReaderEnvironment.Stop(reader);
         emulator.Dispose();
     }
 
@@ -48,8 +47,7 @@ public class ReaderTests : IDisposable
     {
         var statuses = new List<OBDDataReaderStatus>();
         reader.StatusChanged += (_, status, _) => { lock (statuses) statuses.Add(status); };
-        reader.StartReadingData();
-        ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+        ReaderEnvironment.Connect(reader);
         Assert.Contains(OBDDataReaderStatus.Connecting, statuses);
         Assert.Equal(6, reader.CurrentProtocolNumber);
         Assert.Equal(ELMFormat.CAN_11_500, reader.CurrentELMFormat);
@@ -86,8 +84,7 @@ public class ReaderTests : IDisposable
     [Fact]
     public void Negative_responses_pending_replies_and_adapter_errors_are_told_apart()
     {
-        reader.StartReadingData();
-        ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+        ReaderEnvironment.Connect(reader);
 
         // 7F 22 31: an unknown DID is a negative reply, decoded as not positive.
         var nrcRequest = new OBDRequest(["7E0"], "22FFFF", "62FFFF", expectedResponse: "62FFFF", timeout: 2000,
@@ -200,6 +197,18 @@ internal static class ReaderEnvironment
         {
             SynchronizationContext.SetSynchronizationContext(context);
         }
+    }
+
+    public static void Connect(OBDDataReader reader)
+    {
+        reader.StartReadingData();
+        WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+    }
+
+    public static void Stop(OBDDataReader reader)
+    {
+        reader.StopReadingData();
+        WaitFor(() => !reader.IsRunning);
     }
 
     public static void WaitFor(Func<bool> condition, int timeoutMs = 20000)

@@ -188,8 +188,7 @@ public class SensorsTests
         var reader = OBDDataReader.Instance;
         try
         {
-            reader.StartReadingData();
-            ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+            ReaderEnvironment.Connect(reader);
             var rpm = (PID)PIDsLocator.Find("010C")!;
             var consumption = (PID)PIDsLocator.Find(nameof(PID_InstantFuelConsumption))!;
             LiveDataPoller.Poll([rpm, consumption]);
@@ -208,8 +207,7 @@ public class SensorsTests
         finally
         {
             LiveDataPoller.Stop();
-            reader.StopReadingData();
-            ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+            ReaderEnvironment.Stop(reader);
         }
     }
 }

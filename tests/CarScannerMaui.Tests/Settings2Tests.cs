@@ -20,8 +20,7 @@ public class Elm327AdvancedSettingsTests : IDisposable
 
     public void Dispose()
     {
-        reader.StopReadingData();
-        ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        ReaderEnvironment.Stop(reader);
         SharedSettings.Instance.ELMAdaptiveTiming = 1;
         SharedSettings.Instance.ELMProtocol = 0;
         emulator.Dispose();
@@ -32,8 +31,7 @@ public class Elm327AdvancedSettingsTests : IDisposable
     {
         SharedSettings.Instance.ELMAdaptiveTiming = 2;
         SharedSettings.Instance.ELMProtocol = 6;
-        reader.StartReadingData();
-        ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+        ReaderEnvironment.Connect(reader);
 
         string text;
         lock (log)

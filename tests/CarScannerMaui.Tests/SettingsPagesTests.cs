@@ -16,8 +16,6 @@ public class SettingsPagesTests
     private static void Appear(Page page) =>
         page.GetType().GetMethod("OnAppearing", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)!.Invoke(page, null);
 
-    private static T Named<T>(Element page, string name) => (T)page.FindByName(name)!;
-
     [Fact]
     public void A_unit_picked_on_the_units_page_is_saved_and_changes_the_units_the_app_shows()
     {
@@ -25,10 +23,10 @@ public class SettingsPagesTests
         {
             var page = new SettingsUnits();
             Appear(page);
-            Assert.Equal("km", Named<Picker>(page, "pickerDistanceUnits").SelectedItem);
+            Assert.Equal("km", page.FindByName<Picker>("pickerDistanceUnits").SelectedItem);
 
-            Named<Picker>(page, "pickerDistanceUnits").SelectedIndex = 1;
-            Named<Picker>(page, "pickerFuelConsumptionUnits").SelectedIndex = 2;
+            page.FindByName<Picker>("pickerDistanceUnits").SelectedIndex = 1;
+            page.FindByName<Picker>("pickerFuelConsumptionUnits").SelectedIndex = 2;
 
             var reloaded = new SharedSettings(); // what a restart reads back
             Assert.Equal("1", Microsoft.Maui.Storage.Preferences.Default.Get<string?>("SharedSettings.DistanceUnits", null));
@@ -54,8 +52,8 @@ public class SettingsPagesTests
         {
             var page = new SettingsConnection();
             Appear(page);
-            var port = Named<Entry>(page, "entryWifiPort");
-            var error = Named<Label>(page, "lblWifiError");
+            var port = page.FindByName<Entry>("entryWifiPort");
+            var error = page.FindByName<Label>("lblWifiError");
 
             port.Text = "35007";
             port.SendCompleted();
@@ -86,7 +84,7 @@ public class SettingsPagesTests
         {
             var page = new SettingsInterface();
             Appear(page);
-            Named<Picker>(page, "pickerLanguage").SelectedIndex = (int)Localization.Languages.Russian;
+            page.FindByName<Picker>("pickerLanguage").SelectedIndex = (int)Localization.Languages.Russian;
 
             Assert.Equal("Да", AppResources.Yes);
             Assert.Equal("Russian", Microsoft.Maui.Storage.Preferences.Default.Get<string?>("SharedSettings.Language", null));
@@ -104,15 +102,15 @@ public class SettingsPagesTests
         string? Missing() => page.MissingRequiredFieldMessageKey();
 
         Assert.Equal("settingsPageEmailMessageEditorErrDescribeProblem", Missing());
-        Named<Editor>(page, "entryDescribeProblem").Text = "No RPM";
+        page.FindByName<Editor>("entryDescribeProblem").Text = "No RPM";
         Assert.Equal("settingsPageEmailMessageEditorErrBrand", Missing());
-        Named<Entry>(page, "entryBrand").Text = "Lada";
+        page.FindByName<Entry>("entryBrand").Text = "Lada";
         Assert.Equal("settingsPageEmailMessageEditorErrModel", Missing());
-        Named<Entry>(page, "entryModel").Text = "Vesta";
+        page.FindByName<Entry>("entryModel").Text = "Vesta";
         Assert.Equal("settingsPageEmailMessageEditorErrYear", Missing());
-        Named<Entry>(page, "entryYear").Text = "twenty";
+        page.FindByName<Entry>("entryYear").Text = "twenty";
         Assert.Equal("settingsPageEmailMessageEditorErrYear", Missing());
-        Named<Entry>(page, "entryYear").Text = "2019";
+        page.FindByName<Entry>("entryYear").Text = "2019";
         Assert.Null(Missing());
         Assert.NotEqual("settingsPageEmailMessageEditorErrYear", Localization.GetTranslation("settingsPageEmailMessageEditorErrYear"));
     }

@@ -21,15 +21,13 @@ public class VagCodingPagesTests : IDisposable
     {
         AppEnvironment.Ensure();
         ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
-        reader.StartReadingData();
-        ReaderEnvironment.WaitFor(() => reader.CurrentStatus == OBDDataReaderStatus.Connected);
+        ReaderEnvironment.Connect(reader);
         MQBAdaptationService.LoginCode = "20103";
     }
 
     public void Dispose()
     {
-        reader.StopReadingData();
-        ReaderEnvironment.WaitFor(() => !reader.IsRunning);
+        ReaderEnvironment.Stop(reader);
         emulator.Dispose();
     }
 
@@ -38,19 +36,17 @@ public class VagCodingPagesTests : IDisposable
     private static void Call(Page page, string handler, object? sender = null) =>
         page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [sender ?? page, EventArgs.Empty]);
 
-    private static T Named<T>(Element page, string name) => (T)page.FindByName(name)!;
-
     [Fact]
     public void The_universal_page_writes_the_chosen_option_and_shows_it_read_back()
     {
         var page = new UniversalCodingPageV2();
         Call(page, "page_Loaded");
-        var state = Named<Label>(page, "labelCurrentState");
+        var state = page.FindByName<Label>("labelCurrentState");
         ReaderEnvironment.WaitFor(() => state.Text?.Contains("DaytimeRunningLights = 01 (On)") == true, 15000);
 
-        var off = Named<VerticalStackLayout>(page, "optionsPanel").Children.OfType<Button>().Single(b => b.Text == "DaytimeRunningLights: Off");
+        var off = page.FindByName<VerticalStackLayout>("optionsPanel").Children.OfType<Button>().Single(b => b.Text == "DaytimeRunningLights: Off");
         Call(page, "optionBtn_Tapped", off);
-        Named<Button>(page, "btnSaveNewValue").SendClicked();
+        page.FindByName<Button>("btnSaveNewValue").SendClicked();
         ReaderEnvironment.WaitFor(() => state.Text?.Contains("DaytimeRunningLights: Off: OK") == true, 15000);
         Assert.Contains("DaytimeRunningLights = 00 (Off)", state.Text);
         Assert.Equal("00", Convert.ToHexString(Did("Instrument", 0x2A11)));
@@ -61,13 +57,13 @@ public class VagCodingPagesTests : IDisposable
     {
         var page = new CodingA5CustomizationPage();
         Call(page, "page_Loaded");
-        var listener = Named<Button>(page, "listenerBtn");
+        var listener = page.FindByName<Button>("listenerBtn");
         ReaderEnvironment.WaitFor(() => listener.Text?.Contains("Lane assist traffic jam A5: Off") == true, 15000);
         Assert.Contains("High beam assist: On", listener.Text);
 
-        var laneAssist = Named<VerticalStackLayout>(page, "optionsPanel").GetVisualTreeDescendants().OfType<Switch>().ElementAt(1);
+        var laneAssist = page.FindByName<VerticalStackLayout>("optionsPanel").GetVisualTreeDescendants().OfType<Switch>().ElementAt(1);
         laneAssist.IsToggled = true;
-        Named<Button>(page, "btnUpdateState").SendClicked();
+        page.FindByName<Button>("btnUpdateState").SendClicked();
         ReaderEnvironment.WaitFor(() => listener.Text?.Contains("Lane assist traffic jam A5: On") == true, 15000);
         Assert.Equal("01", Convert.ToHexString(Did("Front camera", 0x2A31)));
     }
@@ -81,19 +77,19 @@ public class VagCodingPagesTests : IDisposable
             [nameof(TransmissionTypes)] = TransmissionTypes.Automatic,
             [nameof(VagCodingTypes.VehicleGen)] = VagCodingTypes.MQB,
         });
-        Named<Entry>(page, "entryPassword").Text = "20103";
-        var pick = Named<Button>(page, "btnPickODIS");
+        page.FindByName<Entry>("entryPassword").Text = "20103";
+        var pick = page.FindByName<Button>("btnPickODIS");
         Call(page, "btnSaveState_Clicked");
         ReaderEnvironment.WaitFor(() => pick.IsEnabled, 15000);
-        Assert.True(Named<Switch>(page, "switchIndividual").IsToggled);
-        Assert.False(Named<Switch>(page, "switchComfort").IsToggled);
+        Assert.True(page.FindByName<Switch>("switchIndividual").IsToggled);
+        Assert.False(page.FindByName<Switch>("switchComfort").IsToggled);
 
-        Named<Switch>(page, "switchComfort").IsToggled = true;
+        page.FindByName<Switch>("switchComfort").IsToggled = true;
         Call(page, "btnSaveState_Clicked");
         ReaderEnvironment.WaitFor(() => Did("Instrument", 0x2A20)[0] == 0x03, 15000);
         Assert.Equal("03242 62A2C303205".Replace(" ", ""), Convert.ToHexString(Did("Instrument", 0x2A20)));
         ReaderEnvironment.WaitFor(() => pick.IsEnabled, 15000);
-        Assert.True(Named<Switch>(page, "switchComfort").IsToggled);
+        Assert.True(page.FindByName<Switch>("switchComfort").IsToggled);
     }
 
     [Fact]
