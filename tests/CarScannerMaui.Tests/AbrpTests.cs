@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Net;
-using System.Net.Sockets;
 using System.Text.Json;
 using CarScannerMaui.Abrp;
 using CarScannerMaui.ABRP;
@@ -87,10 +86,7 @@ public class AbrpTests
 
         public TelemetryServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = Loopback.FreePort();
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             listener.Start();
             Url = $"http://127.0.0.1:{port}/2/app/tlm";

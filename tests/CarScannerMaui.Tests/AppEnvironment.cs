@@ -35,3 +35,16 @@ internal static class AppEnvironment
         }
     }
 }
+
+/// <summary>A port on this machine that nothing listens on (for the tests' own servers and unreachable addresses).</summary>
+internal static class Loopback
+{
+    public static int FreePort()
+    {
+        var socket = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        socket.Start();
+        var port = ((System.Net.IPEndPoint)socket.LocalEndpoint).Port;
+        socket.Stop();
+        return port;
+    }
+}

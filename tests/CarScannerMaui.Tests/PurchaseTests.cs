@@ -72,13 +72,7 @@ public class PurchaseTests
     public async Task An_unreachable_licence_server_is_a_transport_failure()
     {
         AppEnvironment.Ensure();
-        int port;
-        using (var socket = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0))
-        {
-            socket.Start();
-            port = ((IPEndPoint)socket.LocalEndpoint).Port;
-        }
-        SharedSettings.Instance.RuKeyV2LicenseUrl = $"http://127.0.0.1:{port}/license/rukey-v2/{{0}}";
+        SharedSettings.Instance.RuKeyV2LicenseUrl = $"http://127.0.0.1:{Loopback.FreePort()}/license/rukey-v2/{{0}}";
 
         var (status, _, _) = await RuKeyV2Service.Instance.TryVerifyKeyAsync("KEY2", "", "");
 
@@ -92,10 +86,7 @@ public class PurchaseTests
 
         public RefusingLicenceServer()
         {
-            var socket = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            socket.Start();
-            Url = $"http://127.0.0.1:{((IPEndPoint)socket.LocalEndpoint).Port}/";
-            socket.Stop();
+            Url = $"http://127.0.0.1:{Loopback.FreePort()}/";
             listener.Prefixes.Add(Url);
             listener.Start();
             _ = Task.Run(Serve);

@@ -151,7 +151,7 @@ public class SettingsJobsTests
         Assert.Contains("forced for the report", report);
         Assert.Contains(nameof(A_recorded_crash_is_kept_with_its_header_and_exception_and_sending_posts_and_drops_it), report);
 
-        var port = FreePort();
+        var port = Loopback.FreePort();
         using var listener = new HttpListener();
         listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         listener.Start();
@@ -172,14 +172,5 @@ public class SettingsJobsTests
         {
             SharedSettings.Instance.CrashReportUrl = before;
         }
-    }
-
-    private static int FreePort()
-    {
-        var socket = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-        socket.Start();
-        var port = ((IPEndPoint)socket.LocalEndpoint).Port;
-        socket.Stop();
-        return port;
     }
 }

@@ -118,7 +118,7 @@ public class SettingsPagesTests
     [Fact]
     public async Task The_contact_message_is_posted_to_the_contact_service()
     {
-        int port = FreePort();
+        int port = Loopback.FreePort();
         using var listener = new HttpListener();
         listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         listener.Start();
@@ -141,15 +141,6 @@ public class SettingsPagesTests
         Assert.Equal("/contact-developer", path);
         Assert.Contains("\"problem\":\"No RPM\"", body);
         Assert.Contains("\"year\":\"2019\"", body);
-        Assert.False(await EmailChooserPage.SendAsync($"http://127.0.0.1:{FreePort()}/contact-developer", message));
-    }
-
-    private static int FreePort()
-    {
-        var socket = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-        socket.Start();
-        int port = ((IPEndPoint)socket.LocalEndpoint).Port;
-        socket.Stop();
-        return port;
+        Assert.False(await EmailChooserPage.SendAsync($"http://127.0.0.1:{Loopback.FreePort()}/contact-developer", message));
     }
 }
