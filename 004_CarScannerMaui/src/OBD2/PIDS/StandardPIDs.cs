@@ -112,19 +112,6 @@ namespace CarScannerMaui.OBD2.PIDS
                     return new MasterPID("01" + pid.ToString("X2"), row.ShortName, row.Name, row.Units, row.Formula, row.Bytes);
             return null;
         }
-
-        internal static void Fill(PIDFloatValue target, byte pid)
-        {
-            foreach (var row in Table)
-            {
-                if (row.Pid != pid)
-                    continue;
-                target.Request = target.Pid = "01" + pid.ToString("X2");
-                target.ShortName = row.ShortName;
-                target.Name = row.Name;
-                target.Units = row.Units;
-            }
-        }
     }
 
     /// <summary>A sensor read from the car by a formula over its reply (a mode-01 sensor).</summary>
@@ -146,17 +133,15 @@ namespace CarScannerMaui.OBD2.PIDS
     /// <summary>A mode-01 sensor with its own class: names and formula from the table.</summary>
     public abstract class StandardPIDFloatValue : MasterPID
     {
-        private readonly Func<byte[], double> formula;
-
         protected StandardPIDFloatValue(byte pid)
+            : this(StandardPIDs.Table.First(r => r.Pid == pid))
         {
-            StandardPIDs.Fill(this, pid);
-            var row = StandardPIDs.Table.First(r => r.Pid == pid);
-            formula = row.Formula;
-            MinBytes = row.Bytes;
         }
 
-        protected override double DecodeValue(byte[] data) => formula(data);
+        private StandardPIDFloatValue((byte Pid, string ShortName, string Name, string Units, Func<byte[], double> Formula, int Bytes) row)
+            : base("01" + row.Pid.ToString("X2"), row.ShortName, row.Name, row.Units, row.Formula, row.Bytes)
+        {
+        }
     }
 
     public class PID_RPM : StandardPIDFloatValue { public PID_RPM() : base(0x0C) { } }
