@@ -1,4 +1,5 @@
 using CarScannerMaui.ABRP;
+using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.Services;
 using static CarScannerMaui.UnitsHelper;
 
@@ -12,19 +13,22 @@ namespace CarScannerMaui.Abrp;
 /// </summary>
 public static class AbrpLiveFeed
 {
-    private static readonly Dictionary<byte, (ABRPRoles Role, Units Units, int Length, Func<byte[], double> Decode)> StandardPids = new()
+    private static readonly Dictionary<byte, (ABRPRoles Role, Units Units)> StandardPids = new()
     {
-        [0x0D] = (ABRPRoles.Speed, Units.kmh, 1, a => a[0]),
-        [0x5B] = (ABRPRoles.StateOfCharge, Units.percent, 1, a => a[0] * 100.0 / 255),
-        [0x42] = (ABRPRoles.Voltage, Units.V, 2, a => (a[0] * 256 + a[1]) / 1000.0),
-        [0x46] = (ABRPRoles.AuxTemp, Units.degC, 1, a => a[0] - 40),
+        [0x0D] = (ABRPRoles.Speed, Units.kmh),
+        [0x5B] = (ABRPRoles.StateOfCharge, Units.percent),
+        [0x42] = (ABRPRoles.Voltage, Units.V),
+        [0x46] = (ABRPRoles.AuxTemp, Units.degC),
     };
 
     /// <summary>A decoded reply (service byte first): a 41 reply of a listed PID goes to ABRP.</summary>
     public static void OnDecoded(byte[] data)
     {
-        if (data is not { Length: >= 3 } || data[0] != 0x41 || !StandardPids.TryGetValue(data[1], out var pid) || data.Length < 2 + pid.Length)
+        if (data is not { Length: >= 3 } || data[0] != 0x41 || !StandardPids.TryGetValue(data[1], out var pid))
             return;
-        ServiceHelper.GetService<AbrpSendService>()?.AddValue(pid.Decode(data[2..]), pid.Units, pid.Role);
+        var sensor = StandardPIDs.Table.First(r => r.Pid == data[1]);
+        if (data.Length < 2 + sensor.Bytes)
+            return;
+        ServiceHelper.GetService<AbrpSendService>()?.AddValue(sensor.Formula(data[2..]), pid.Units, pid.Role);
     }
 }
