@@ -80,7 +80,6 @@ namespace CarScannerMaui.OBD2.PIDS
         public static event EventHandler<PID>? PID_Updated;
 
         protected bool _isAvailable;
-        private int subscribers;
         private readonly List<Action> reloadActions = [];
         private double _value;
 
@@ -89,8 +88,6 @@ namespace CarScannerMaui.OBD2.PIDS
         public event EventHandler<PID>? FloatValueChanged;
 
         public event EventHandler<PID>? StringValueChanged;
-
-        public event EventHandler? AvailabilityChanged;
 
         public virtual string Name { get; set; } = "";
 
@@ -146,8 +143,6 @@ namespace CarScannerMaui.OBD2.PIDS
                     OnIsUnavaliableChanged();
             }
         }
-
-        public bool IsSubscribed => subscribers > 0;
 
         /// <summary>The value in the sensor's own units.</summary>
         public double Value
@@ -215,13 +210,11 @@ namespace CarScannerMaui.OBD2.PIDS
 
         protected void OnIsAvaliableChanged()
         {
-            AvailabilityChanged?.Invoke(this, EventArgs.Empty);
             OnPropertyChanged(nameof(IsAvailable));
         }
 
         protected void OnIsUnavaliableChanged()
         {
-            AvailabilityChanged?.Invoke(this, EventArgs.Empty);
             OnPropertyChanged(nameof(IsAvailable));
         }
 
@@ -231,12 +224,12 @@ namespace CarScannerMaui.OBD2.PIDS
         protected void ShowToast(string text) =>
             UserControls.ToastHelper.DisplayToast(text);
 
-        public void Subscribe() => Interlocked.Increment(ref subscribers);
+        public void Subscribe()
+        {
+        }
 
         public void Unsubscribe()
         {
-            if (Interlocked.Decrement(ref subscribers) < 0)
-                Interlocked.Exchange(ref subscribers, 0);
         }
 
         public IPID Update(PropertyChangedEventHandler handler, Action unsubscribe, Action subscribe)
@@ -282,9 +275,6 @@ namespace CarScannerMaui.OBD2.PIDS
             PIDsLocator.Register(pid);
             return pid;
         }
-
-        public static PID GetOrCreate(string a, string b) =>
-            PIDsLocator.GetPIDByCommandKey(a, false) as PID ?? Create(a, b);
 
         public override string ToString() => $"{Name} ({Pid})";
     }
