@@ -27,8 +27,6 @@ namespace CarScannerMaui.OBD2.PIDS
 
         public IEnumerable<IPIDFloatValue> Items => pids;
 
-        public bool Contains(object pid) => pid is IPIDFloatValue value && pids.Contains(value);
-
         public bool AllAvailable => pids.All(p => p.IsAvailable);
 
         internal void Clear()
