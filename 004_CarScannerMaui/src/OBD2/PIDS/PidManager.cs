@@ -20,9 +20,6 @@ namespace CarScannerMaui.OBD2.PIDS
         /// <summary>The sensors LoadPIDs found.</summary>
         public List<PID> PidList { get; private set; } = [];
 
-        /// <summary>Raised when a sensor is enabled or disabled, or another profile applies.</summary>
-        public event EventHandler? Changed;
-
         /// <summary>A sensor's key in the profile: its short name, else its command key.</summary>
         public static string Key(IPID pid) => string.IsNullOrEmpty(pid.ShortName) ? pid.Pid : pid.ShortName;
 
@@ -58,7 +55,6 @@ namespace CarScannerMaui.OBD2.PIDS
             }
             SharedSettings.Instance.SensorProfile = name;
             SharedSettings.Instance.Save();
-            Changed?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsEnabled(IPID pid)
@@ -84,7 +80,6 @@ namespace CarScannerMaui.OBD2.PIDS
             }
             SharedSettings.Instance.SetDisabledSensors(Profile, keys);
             SharedSettings.Instance.Save();
-            Changed?.Invoke(this, EventArgs.Empty);
         }
     }
 }
