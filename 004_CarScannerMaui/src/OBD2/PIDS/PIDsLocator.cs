@@ -226,9 +226,5 @@ namespace CarScannerMaui.OBD2.PIDS
             CarScannerMaui.Common.MessagingService.Send(CarScannerMaui.Common.MessagingService.MessageReason.SensorsChanged);
             return any;
         }
-
-        /// <summary>Loads the support maps through the reader (the request waits its turn in the queue).</summary>
-        public static Task<bool> LoadSupportedPIDsAsync() =>
-            Task.Run(() => LoadSupportedPIDs(r => ELM327.Instance().Request(r, false, null, CancellationToken.None)));
     }
 }
