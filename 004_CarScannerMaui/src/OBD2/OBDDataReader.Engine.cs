@@ -120,9 +120,6 @@ public partial class OBDDataReader
         }
     }
 
-    /// <summary>A copy of the queued requests.</summary>
-    public List<OBDRequest> CreateRequestsSnapshot() => CommandQueue.ToList();
-
     private bool IsConnectedBT() => Connection != null && Connection.Connected && ELMStatus == ELMState.Running;
 
     /// <summary>
