@@ -47,18 +47,14 @@ class PID_AvgSpeed : CalculatedPIDV2
         }
     }
 
-    /// <summary>The trip's distance over its time; the highest speed seen is kept.</summary>
+    /// <summary>The trip's distance over its time.</summary>
     protected override void Calculate(PID source)
     {
         if (!ReferenceEquals(source, TotalDistancePID))
             return;
-        if (VehicleManager.GetAvailablePID(PIDCodesReference.Speed) is IPIDFloatValue speed)
-            maxSpeed = Math.Max(maxSpeed, speed.Value);
         total_time_ticks = TotalDistancePID.timeElapsedTicks;
         double hours = total_time_ticks / (double)TimeSpan.TicksPerHour;
         if (hours > 0)
             value = TotalDistancePID.Value / hours;
     }
-
-    public double MaxSpeed => maxSpeed;
 }
