@@ -191,7 +191,7 @@ namespace Android.Bluetooth
             base.Dispose(disposing);
         }
 
-        private static (string Host, int Port) Elm327Address()
+        internal static (string Host, int Port) Elm327Address()
         {
             var address = Environment.GetEnvironmentVariable("ELM327_ADDRESS");
             if (string.IsNullOrEmpty(address))

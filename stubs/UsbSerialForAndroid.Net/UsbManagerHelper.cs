@@ -47,13 +47,7 @@ public class UsbDriverBase
 
     public void Open(int baudRate = 9600, byte dataBits = 8, StopBits stopBits = StopBits.One, Parity parity = Parity.None)
     {
-        var address = Environment.GetEnvironmentVariable("ELM327_ADDRESS");
-        var (host, port) = ("127.0.0.1", 35000);
-        if (!string.IsNullOrEmpty(address))
-        {
-            int colon = address.LastIndexOf(':');
-            (host, port) = colon > 0 ? (address[..colon], int.Parse(address[(colon + 1)..])) : (address, 35000);
-        }
+        var (host, port) = Android.Bluetooth.BluetoothSocket.Elm327Address();
         var tcp = new TcpClient { NoDelay = true };
         tcp.Connect(host, port);
         client = tcp;
