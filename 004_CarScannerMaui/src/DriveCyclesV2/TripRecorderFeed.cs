@@ -11,8 +11,6 @@ namespace CarScannerMaui.DriveCyclesV2;
 /// </summary>
 public static class TripRecorderFeed
 {
-    private const double AirFuelRatio = 14.7, PetrolDensityGPerL = 740;
-
     private static int _started;
     private static double? _fuelRate_lph, _mafFuelRate_lph;
     private static long _pendingSince; // 0: nothing queued
@@ -65,7 +63,7 @@ public static class TripRecorderFeed
                 break;
             case 0x10 when data.Length >= 4:
                 var maf = (data[2] * 256 + data[3]) / 100.0;
-                _mafFuelRate_lph = maf * 3600 / AirFuelRatio / PetrolDensityGPerL;
+                _mafFuelRate_lph = OBD2.PIDS.PID_InstantFuelRate.FromAirMass(maf, diesel: false);
                 ValueRead?.Invoke("MAF", maf);
                 break;
         }
