@@ -25,7 +25,6 @@ namespace CarScannerMaui.DataRecorder
         }
 
         public DateTime StartedAt => timeStarted;
-        public DateTime EndedAt => timeEnded;
 
         /// <summary>Adds a value read at the given time to the sensor's record (created on its first value).</summary>
         public void AddValue(string name, string units, double value, DateTime time)
