@@ -88,8 +88,7 @@ namespace CarScannerMaui.DataRecorder
                 TakeDTCs(current);
             foreach (var test in SpeedTests.ToList())
             {
-                var speed = test.Units == "mph" ? UnitsHelper.Convert(value, UnitsHelper.Units.kmh, UnitsHelper.Units.mph) : value;
-                if (test.AddSpeed(now, speed))
+                if (test.AddSpeed(now, test.FromKmh(value)))
                     SpeedTestFinished?.Invoke(test);
             }
         }

@@ -33,7 +33,7 @@ namespace CarScannerMaui.SpeedTest
             if (name != "Speed")
                 return;
             stopWatch.Restart();
-            Instance.LiveSpeed = Instance.Units == "mph" ? UnitsHelper.Convert(value, UnitsHelper.Units.kmh, UnitsHelper.Units.mph) : value;
+            Instance.LiveSpeed = Instance.FromKmh(value);
         }
 
         /// <summary>True starts the test afresh (armed in the recorder's session), false takes an unfinished test out.</summary>

@@ -24,6 +24,8 @@ namespace CarScannerMaui.SpeedTest
         public double? ResultSeconds { get; set; }
         public DateTime? FinishedAt { get; set; }
 
+        public double FromKmh(double kmh) => Units == "mph" ? UnitsHelper.Convert(kmh, UnitsHelper.Units.kmh, UnitsHelper.Units.mph) : kmh;
+
         public string ResultText => ResultSeconds is { } s ? $"{Name}: {s:0.00} s" : $"{Name}: …";
 
         private bool _armed;
