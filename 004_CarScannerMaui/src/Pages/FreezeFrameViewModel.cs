@@ -52,18 +52,7 @@ namespace CarScannerMaui.OBD2
             int frame = Math.Max(0, model.FrameNumber + step);
             var values = new List<Pages.FreezeFrameItem>();
             string dtc = "";
-            var pids = new List<int>();
-            for (int range = 0; range <= 0xE0; range += 0x20)
-            {
-                var bitmap = Read(range, frame);
-                if (bitmap == null || bitmap.Length < 4)
-                    break;
-                for (int bit = 0; bit < 32; bit++)
-                    if ((bitmap[bit / 8] & (0x80 >> (bit % 8))) != 0 && (range + bit + 1) % 0x20 != 0)
-                        pids.Add(range + bit + 1);
-                if ((bitmap[3] & 1) == 0)
-                    break;
-            }
+            var pids = SupportedIds(range => Read(range, frame));
             foreach (var pid in pids)
             {
                 var data = Read(pid, frame);
@@ -83,6 +72,27 @@ namespace CarScannerMaui.OBD2
                     model.Items.Add(v);
                 model.Status = pids.Count == 0 ? Localization.GetTranslation("DataNotFound") : "";
             });
+        }
+
+        /// <summary>
+        /// The ids the support maps (00, 20, 40...) list, each map read by readMap from its base id while the
+        /// previous one says more follow; the map ids themselves are left out.
+        /// </summary>
+        internal static List<int> SupportedIds(Func<int, byte[]?> readMap)
+        {
+            var ids = new List<int>();
+            for (int range = 0; range <= 0xE0; range += 0x20)
+            {
+                var bitmap = readMap(range);
+                if (bitmap == null || bitmap.Length < 4)
+                    break;
+                for (int bit = 0; bit < 32; bit++)
+                    if ((bitmap[bit / 8] & (0x80 >> (bit % 8))) != 0 && (range + bit + 1) % 0x20 != 0)
+                        ids.Add(range + bit + 1);
+                if ((bitmap[3] & 1) == 0)
+                    break;
+            }
+            return ids;
         }
 
         /// <summary>The data of 02 pid frame from the first unit that has it (42 pid frame data...).</summary>

@@ -55,19 +55,12 @@ public partial class Mode06Page
 
     private static List<Mode06Test> ReadTests()
     {
-        var mids = new List<int>();
-        for (int range = 0; range <= 0xE0; range += 0x20)
+        var mids = CarScannerService.SupportedIds(range =>
         {
             byte[]? bitmap = null;
             Send($"06{range:X2}", data => { if (data.Length >= 6 && data[1] == range) bitmap = data[2..6]; });
-            if (bitmap == null)
-                break;
-            for (int bit = 0; bit < 32; bit++)
-                if ((bitmap[bit / 8] & (0x80 >> (bit % 8))) != 0 && (range + bit + 1) % 0x20 != 0)
-                    mids.Add(range + bit + 1);
-            if ((bitmap[3] & 1) == 0)
-                break;
-        }
+            return bitmap;
+        });
         var tests = new List<Mode06Test>();
         foreach (var mid in mids)
         {
