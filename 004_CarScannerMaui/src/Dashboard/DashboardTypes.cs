@@ -39,8 +39,6 @@ namespace CarScannerMaui.Dashboard
 
 namespace CarScannerMaui.Controls
 {
-    public enum ChartItemTypes { Default, LineChart, Area }
-
     public enum GaugeShapeType { Arc, PartialCircle1, PartialCircle2, EnclosedCircle }
 
     public enum GaugeNeedleStyle { Default, Fill, FillWithPointer }
