@@ -28,11 +28,5 @@ public partial class ConnectionPermissionsPage
     }
 
     /// <summary>Back to the page that opened this one.</summary>
-    private async void MenuBack()
-    {
-        if (Navigation.NavigationStack.Count > 1)
-            await Navigation.PopAsync();
-        else if (Navigation.ModalStack.Count > 0)
-            await Navigation.PopModalAsync();
-    }
+    private void MenuBack() => this.NavigateBack();
 }
