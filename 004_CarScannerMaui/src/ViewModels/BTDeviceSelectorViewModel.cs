@@ -59,6 +59,9 @@ internal class AppEvents
         remove { if (App.Instance != null) App.Instance.AppResumed -= value; }
     }
 
-    /// <summary>A page that just appeared asks for the adapter's state again; nothing listens for it.</summary>
-    public void RequestOBDState() { }
+    /// <summary>Raised when a page asks for the adapter's state to be reported again.</summary>
+    public event EventHandler<OBD2.OBDDataReaderStatus>? OBDStateReported;
+
+    /// <summary>Reports the reader's current state to the listeners (a page that just appeared).</summary>
+    public void RequestOBDState() => OBDStateReported?.Invoke(this, OBD2.OBDDataReader.Instance.CurrentStatus);
 }
