@@ -130,6 +130,16 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
                 SetItemPosition(i, i / columns, i % columns);
         }
 
+        /// <summary>The portrait arrangement (RotateVertical) with its rows and columns swapped.</summary>
+        protected void SetTransposedVertical()
+        {
+            RotateVertical();
+            var vertical = slots.ToList();
+            SetRowsAndColumns(ColumnDefinitions.Count, RowDefinitions.Count);
+            foreach (var (idx, (row, col, rowSpan, colSpan)) in vertical)
+                SetItemPosition(idx, col, row, colSpan, rowSpan);
+        }
+
         /// <summary>
         /// Dash_1big2small calls this from its constructor, after the base constructor has
         /// finished.

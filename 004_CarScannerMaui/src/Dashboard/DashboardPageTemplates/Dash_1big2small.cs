@@ -35,10 +35,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         protected override void RotateHorizontal()
         {
-            SetRowsAndColumns(2, 2);
-            SetItemPosition(0, 0, 0, 2, 1);
-            SetItemPosition(1, 0, 1);
-            SetItemPosition(2, 1, 1);
+            SetTransposedVertical();
         }
 
         public override string PreviewFile

@@ -47,13 +47,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         protected override void RotateHorizontal()
         {
-            SetRowsAndColumns(2, 4);
-            SetItemPosition(0, 0, 0);
-            SetItemPosition(1, 1, 0);
-            SetItemPosition(2, 0, 1, 2, 1);
-            SetItemPosition(3, 0, 2, 2, 1);
-            SetItemPosition(4, 0, 3);
-            SetItemPosition(5, 1, 3);
+            SetTransposedVertical();
         }
 
         public Dash_2_1_1_2table() : base()

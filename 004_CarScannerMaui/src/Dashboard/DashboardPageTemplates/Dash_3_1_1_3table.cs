@@ -49,15 +49,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         protected override void RotateHorizontal()
         {
-            SetRowsAndColumns(3, 4);
-            SetItemPosition(0, 0, 0);
-            SetItemPosition(1, 1, 0);
-            SetItemPosition(2, 2, 0);
-            SetItemPosition(3, 0, 1, 3, 1);
-            SetItemPosition(4, 0, 2, 3, 1);
-            SetItemPosition(5, 0, 3);
-            SetItemPosition(6, 1, 3);
-            SetItemPosition(7, 2, 3);
+            SetTransposedVertical();
         }
 
         public Dash_3_1_1_3table() : base()

@@ -50,16 +50,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         protected override void RotateHorizontal()
         {
-            SetRowsAndColumns(6, 4);
-            SetItemPosition(0, 0, 0, 2, 1);
-            SetItemPosition(1, 2, 0, 2, 1);
-            SetItemPosition(2, 4, 0, 2, 1);
-            SetItemPosition(3, 0, 1, 6, 1);
-            SetItemPosition(4, 0, 2, 3, 1);
-            SetItemPosition(5, 3, 2, 3, 1);
-            SetItemPosition(6, 0, 3, 2, 1);
-            SetItemPosition(7, 2, 3, 2, 1);
-            SetItemPosition(8, 4, 3, 2, 1);
+            SetTransposedVertical();
         }
 
         public Dash_3_1_2_3() : base()

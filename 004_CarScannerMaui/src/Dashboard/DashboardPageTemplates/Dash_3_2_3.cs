@@ -49,15 +49,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         protected override void RotateHorizontal()
         {
-            SetRowsAndColumns(6, 3);
-            SetItemPosition(0, 0, 0, 2, 1);
-            SetItemPosition(1, 2, 0, 2, 1);
-            SetItemPosition(2, 4, 0, 2, 1);
-            SetItemPosition(3, 0, 1, 3, 1);
-            SetItemPosition(4, 3, 1, 3, 1);
-            SetItemPosition(5, 0, 2, 2, 1);
-            SetItemPosition(6, 2, 2, 2, 1);
-            SetItemPosition(7, 4, 2, 2, 1);
+            SetTransposedVertical();
         }
 
         public Dash_3_2_3() : base()

@@ -29,11 +29,6 @@ public class Dash_5_big_in_center : BaseDashboardPage
 
     protected override void RotateHorizontal()
     {
-        SetRowsAndColumns(2, 3);
-        SetItemPosition(0, 0, 0);
-        SetItemPosition(1, 1, 0);
-        SetItemPosition(2, 0, 1, 2, 1);
-        SetItemPosition(3, 0, 2);
-        SetItemPosition(4, 1, 2);
+        SetTransposedVertical();
     }
 }
