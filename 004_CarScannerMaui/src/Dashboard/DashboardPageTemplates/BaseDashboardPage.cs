@@ -67,8 +67,6 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         private readonly Dictionary<int, (int Row, int Column, int RowSpan, int ColumnSpan)> slots = [];
 
-        public bool IsVertical => isVertical;
-
         private void BaseDashboardPage_SizeChanged(object sender, EventArgs e)
         {
             if (Width <= 0 || Height <= 0)
