@@ -29,22 +29,15 @@ namespace CarScannerMaui.CarPlay
 
         public double TextSize { get; set; }
 
-        public string PluginPath { get; set; } = "";
-
         public bool ShowOnPage { get; set; } = true;
 
         public bool UpdateInBackground { get; set; }
 
-        public CarPlayDashboardStyle? Style { get; private set; }
-
         /// <summary>The value as the car screen shows it: number and units, or "-" before the first value.</summary>
         public string ValueText => PID is IPIDFloatValue { FloatValue: double v } ? $"{v:0.##} {PID.Units}".Trim() : "-";
 
-        public void Initialize() => Initialize(null);
-
-        public void Initialize(CarPlayDashboardStyle? style)
+        public void Initialize(CarPlayDashboardStyle? style = null)
         {
-            Style = style;
             if (!subscribed)
             {
                 PID.Subscribe();
