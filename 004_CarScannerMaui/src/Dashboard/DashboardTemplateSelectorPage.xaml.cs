@@ -124,7 +124,7 @@ public partial class DashboardTemplateSelectorPage : AutoAdjustableContentPage, 
 
 			default:
 				// A layout with fewer places than the page has tiles hides the tiles past its places.
-				var places = BaseDashboardPage.Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!).First(p => p.DashboardType == dashboardType).ItemsCount;
+				var places = BaseDashboardPage.ForType(dashboardType).ItemsCount;
 				if (places < pageItemsCount && !await DisplayAlertAsync(Localization.GetTranslation("DashboardTemplateSelectorPage_TemplateSmaller_Title"),
 						Localization.GetTranslation("DashboardTemplateSelectorPage_TemplateSmaller_Text"), Localization.GetTranslation("Yes"), Localization.GetTranslation("Cancel")))
 				{

@@ -183,7 +183,7 @@ public partial class DashboardPage : ContentPage
         if (await result.Task is not { } type || type == current.DashboardType || pages.ElementAtOrDefault(idx) != current)
             return;
         var model = current.ToModel();
-        model.Template = BaseDashboardPage.Templates.First(t => ((BaseDashboardPage)Activator.CreateInstance(t, true)!).DashboardType == type).Name;
+        model.Template = BaseDashboardPage.ForType(type).GetType().Name;
         pages[idx] = BaseDashboardPage.Create(model);
         ShowPage(idx);
     }

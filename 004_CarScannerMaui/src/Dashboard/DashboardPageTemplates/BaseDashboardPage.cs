@@ -257,6 +257,10 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
             .OrderBy(t => t.Name)
             .ToList();
 
+        /// <summary>A new page of the first layout of the given type.</summary>
+        public static BaseDashboardPage ForType(DashboardTypes type) =>
+            Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!).First(p => p.DashboardType == type);
+
         /// <summary>
         /// The layout a saved page model names (its template, else the first layout of its type and slot count),
         /// holding that model.
@@ -270,7 +274,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
             else
                 page = Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!)
                     .FirstOrDefault(p => p.DashboardType == model.DashboardType && p.ItemsCount == model.ItemsCount)
-                    ?? Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!).First(p => p.DashboardType == model.DashboardType);
+                    ?? ForType(model.DashboardType);
             model.Items ??= [];
             page.PageModel = model;
             page.ToModel();
