@@ -67,8 +67,6 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
 
         private readonly Dictionary<int, (int Row, int Column, int RowSpan, int ColumnSpan)> slots = [];
 
-        public bool IsVertical => isVertical;
-
         private void BaseDashboardPage_SizeChanged(object sender, EventArgs e)
         {
             if (Width <= 0 || Height <= 0)
@@ -128,6 +126,16 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
             SetRowsAndColumns(rows, columns);
             for (int i = 0; i < ItemsCount && i < rows * columns; i++)
                 SetItemPosition(i, i / columns, i % columns);
+        }
+
+        /// <summary>The portrait arrangement (RotateVertical) with its rows and columns swapped.</summary>
+        protected void SetTransposedVertical()
+        {
+            RotateVertical();
+            var vertical = slots.ToList();
+            SetRowsAndColumns(ColumnDefinitions.Count, RowDefinitions.Count);
+            foreach (var (idx, (row, col, rowSpan, colSpan)) in vertical)
+                SetItemPosition(idx, col, row, colSpan, rowSpan);
         }
 
         /// <summary>
@@ -249,6 +257,10 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
             .OrderBy(t => t.Name)
             .ToList();
 
+        /// <summary>A new page of the first layout of the given type.</summary>
+        public static BaseDashboardPage ForType(DashboardTypes type) =>
+            Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!).First(p => p.DashboardType == type);
+
         /// <summary>
         /// The layout a saved page model names (its template, else the first layout of its type and slot count),
         /// holding that model.
@@ -262,7 +274,7 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
             else
                 page = Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!)
                     .FirstOrDefault(p => p.DashboardType == model.DashboardType && p.ItemsCount == model.ItemsCount)
-                    ?? Templates.Select(t => (BaseDashboardPage)Activator.CreateInstance(t, true)!).First(p => p.DashboardType == model.DashboardType);
+                    ?? ForType(model.DashboardType);
             model.Items ??= [];
             page.PageModel = model;
             page.ToModel();
