@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using CarScannerMaui.OBD2;
 using CarScannerMaui.OBD2.Services;
 using Microsoft.Maui.Controls;
 using Newtonsoft.Json;
@@ -279,17 +278,8 @@ namespace CarScannerMaui.Coding
         {
             if (link == null)
                 throw new InvalidOperationException("The connection is not open.");
-            string text = "";
             using var cts = new CancellationTokenSource(5000);
-            try
-            {
-                await link.SendRequestAsync(new OBDRequest(cmd)).HandleData((r, data) => text = data, cts.Token);
-            }
-            catch (OperationCanceledException)
-            {
-            }
-            var hex = text.Replace(" ", "");
-            return hex.Length == 0 || hex == OBDStringHelper.LowCommNR ? [] : Convert.FromHexString(hex);
+            return await link.SendForBytesAsync(cmd, cts.Token);
         }
     }
 }

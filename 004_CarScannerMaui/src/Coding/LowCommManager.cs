@@ -36,6 +36,21 @@ namespace CarScannerMaui.OBD2.Services
 
         public LowCommCall SendRequestToDevice(OBDRequest request) => new(this, request);
 
+        /// <summary>Sends the request and returns the reply's bytes ([] when the unit did not answer or none came before the token ended).</summary>
+        public async Task<byte[]> SendForBytesAsync(string cmd, CancellationToken token)
+        {
+            string text = "";
+            try
+            {
+                await SendRequestAsync(new OBDRequest(cmd)).HandleData((_, data) => text = data, token).ConfigureAwait(false);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            var hex = text.Replace(" ", "");
+            return hex.Length == 0 || hex == OBDStringHelper.LowCommNR ? [] : Convert.FromHexString(hex);
+        }
+
         /// <summary>Queues a request and hands its reply to the callback (nothing comes when no reply does within 10 s).</summary>
         public void AddCmdLow(string hex, Guid id, ResponseReceivedDelegate received)
         {

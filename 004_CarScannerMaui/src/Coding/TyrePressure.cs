@@ -1,4 +1,3 @@
-using CarScannerMaui.OBD2;
 using CarScannerMaui.OBD2.Services;
 using Microsoft.Maui.Controls;
 
@@ -37,19 +36,7 @@ namespace CarScannerMaui.Coding.VAG
         public const int FirstWheelDid = 0x2A01;
 
         /// <summary>Sends one request to the unit and returns the reply's bytes ([] when none came in time).</summary>
-        public static async Task<byte[]> SendAsync(string cmd, CancellationToken token)
-        {
-            string text = "";
-            try
-            {
-                await new LowCommManager(Header).SendRequestAsync(new OBDRequest(cmd)).HandleData((_, data) => text = data, token);
-            }
-            catch (OperationCanceledException)
-            {
-            }
-            var hex = text.Replace(" ", "");
-            return hex.Length == 0 || hex == OBDStringHelper.LowCommNR ? [] : Convert.FromHexString(hex);
-        }
+        public static Task<byte[]> SendAsync(string cmd, CancellationToken token) => new LowCommManager(Header).SendForBytesAsync(cmd, token);
 
         /// <summary>An ID typed as 8 hex digits (spaces allowed); null otherwise.</summary>
         public static byte[]? ParseId(string? text)

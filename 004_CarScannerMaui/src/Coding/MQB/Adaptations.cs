@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using CarScannerMaui.OBD2;
 using CarScannerMaui.OBD2.Services;
 using Newtonsoft.Json;
 
@@ -236,18 +235,8 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
         /// <summary>One request to a unit; waits for the reply (5 s) and returns its bytes, [] when none came.</summary>
         internal static byte[] Send(string header, string cmd)
         {
-            string text = "";
             using var cts = new CancellationTokenSource(5000);
-            try
-            {
-                new LowCommManager(header).SendRequestAsync(new OBDRequest(cmd)).HandleData((_, data) => text = data, cts.Token)
-                    .GetAwaiter().GetResult();
-            }
-            catch (OperationCanceledException)
-            {
-            }
-            var hex = text.Replace(" ", "");
-            return hex.Length == 0 || hex == OBDStringHelper.LowCommNR ? [] : Convert.FromHexString(hex);
+            return new LowCommManager(header).SendForBytesAsync(cmd, cts.Token).GetAwaiter().GetResult();
         }
     }
 }
