@@ -173,10 +173,7 @@ namespace CarScannerMaui.Coding.DB.MQB
                         return $"No answer from {group.Header} ({group.Did:X4})";
                     if (MQBAdaptationService.Login(group.Header, password) is { } failed)
                         return failed;
-                    var did = group.Did.ToString("X4");
-                    var reply = MQBAdaptationService.Send(group.Header, "2E" + did + Convert.ToHexString(bytes));
-                    return reply.Length >= 3 && Convert.ToHexString(reply[..3]) == "6E" + did ? null
-                        : "Write refused" + (reply is [0x7F, _, var nrc] ? $": NRC {nrc:X2}" : "");
+                    return MQBAdaptationService.WriteDid(group.Header, group.Did, bytes);
                 }) ?? "";
                 if (message == "")
                     return true;

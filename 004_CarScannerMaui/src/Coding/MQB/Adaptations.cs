@@ -192,10 +192,8 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
                 return failed;
             if (channel.PendingValue == null)
                 return "OK";
-            var did = channel.Did.ToString("X4");
-            var reply = Send(channel.Header, "2E" + did + Convert.ToHexString(channel.PendingValue));
-            if (reply.Length < 3 || Convert.ToHexString(reply[..3]) != "6E" + did)
-                return "Write refused" + (reply is [0x7F, _, var nrc] ? $": NRC {nrc:X2}" : "");
+            if (WriteDid(channel.Header, channel.Did, channel.PendingValue) is { } refused)
+                return refused;
             channel.PendingValue = null;
             return "OK";
         }
@@ -230,6 +228,15 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
         {
             var reply = Send(header, "22" + did.ToString("X4"));
             return reply.Length >= 3 && reply[0] == 0x62 && (reply[1] << 8 | reply[2]) == did ? reply[3..] : null;
+        }
+
+        /// <summary>Writes the value to the data identifier (2E); null when the unit took it, else what failed.</summary>
+        internal static string? WriteDid(string header, int did, byte[] value)
+        {
+            var id = did.ToString("X4");
+            var reply = Send(header, "2E" + id + Convert.ToHexString(value));
+            return reply.Length >= 3 && Convert.ToHexString(reply[..3]) == "6E" + id ? null
+                : "Write refused" + (reply is [0x7F, _, var nrc] ? $": NRC {nrc:X2}" : "");
         }
 
         /// <summary>One request to a unit; waits for the reply (5 s) and returns its bytes, [] when none came.</summary>
