@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using CarScannerMaui.OBD2;
 using CarScannerMaui.OBD2.Services;
 using Microsoft.Maui.Controls;
 using Newtonsoft.Json;
@@ -115,7 +116,7 @@ namespace CarScannerMaui.Coding
         public byte[] Bytes { get; }
 
         /// <summary>The bytes as hex with spaces ("05 2C 01 32").</summary>
-        public string String => string.Join(" ", Bytes.Select(b => b.ToString("X2")));
+        public string String => ElmReply.Hex(Bytes);
 
         /// <summary>The 8-bit sum of all bytes but the last.</summary>
         public static byte Checksum(ReadOnlySpan<byte> data)
