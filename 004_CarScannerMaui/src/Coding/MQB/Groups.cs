@@ -121,12 +121,16 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
         public static GroupWithAdaptVers? GetDashboard(GroupWithAdaptVers.GroupsWithAdaptVers groups) => groups.SV;
 
         /// <summary>A unit is paired when the gateway lists it as fitted and it answers; the gateway is paired with itself.</summary>
-        public static bool IsPaired(GroupWithAdaptVers group)
+        public static bool IsPaired(GroupWithAdaptVers group) => group.Header == GatewayHeader || IsListedAsPaired(group, ReadInstallationList());
+
+        /// <summary>The same, from the installation list the gateway group of the groups found already holds.</summary>
+        public static bool IsPaired(GroupWithAdaptVers group, GroupWithAdaptVers.GroupsWithAdaptVers groups) =>
+            group.Header == GatewayHeader || IsListedAsPaired(group, (groups.SA as ModuleListInfo)?.ModuleList?.Modules);
+
+        private static bool IsListedAsPaired(GroupWithAdaptVers group, List<ModuleEntry>? list)
         {
-            if (group.Header == GatewayHeader)
-                return true;
             var address = addressHeaders.FirstOrDefault(p => p.Value == group.Header).Key;
-            return ReadInstallationList() is { } list && list.Any(m => m.Address == address && m.ExpectedToBeFitted == Fitted && m.FittedAndCommunicating == "YES");
+            return list != null && list.Any(m => m.Address == address && m.ExpectedToBeFitted == Fitted && m.FittedAndCommunicating == "YES");
         }
 
         /// <summary>The login code the adaptations use (kept in the preferences).</summary>

@@ -39,7 +39,7 @@ public partial class CodingModeSelectionV2
     private CodingModeSelectionModel CreateGroupModel(Action<bool, bool> state, SupportedGroup group)
     {
         var found = group.Header == MQBAdaptationService.DashboardHeader ? groups.SV : groups.SA;
-        state(found != null && MQBAdaptationService.IsPaired(found), false);
+        state(found != null && MQBAdaptationService.IsPaired(found, groups), false);
         model.Groups.Add(CreateCustomizationGroup());
         return model;
     }
