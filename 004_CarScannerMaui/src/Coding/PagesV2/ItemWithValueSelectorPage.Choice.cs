@@ -8,12 +8,8 @@ public partial class ItemWithValueSelectorPage
 {
     private Action<ValueItemWithTranslation>? selectedCallback;
 
-    /// <summary>The value chosen last.</summary>
-    public ValueItemWithTranslation? SelectedItem { get; private set; }
-
     private async void ReturnChoice(ValueItemWithTranslation item)
     {
-        SelectedItem = item;
         if (selectedCallback == null)
         {
             // Opened with values only ("item" JSON): the choice is shown.
