@@ -214,12 +214,10 @@ namespace CarScannerMaui.Coding.UI
             Content = new HorizontalStackLayout { Children = { new ActivityIndicator { IsRunning = true }, label } };
         }
 
-        public string BusyText { get; set; } = "...";
-
         /// <summary>Shows the overlay while a write runs (called on the UI thread).</summary>
         public Task RaiseOperationStateChangedAsync(object? model, OperationState state, object? argument, CancellationToken token)
         {
-            label.Text = BusyText;
+            label.Text = "...";
             IsVisible = state == OperationState.WriteStarted;
             return Task.CompletedTask;
         }
