@@ -116,7 +116,7 @@ namespace CarScannerMaui.Coding
         public byte[] Bytes { get; }
 
         /// <summary>The bytes as hex with spaces ("05 2C 01 32").</summary>
-        public string String => string.Join(" ", Bytes.Select(b => b.ToString("X2")));
+        public string String => ElmReply.Hex(Bytes);
 
         /// <summary>The 8-bit sum of all bytes but the last.</summary>
         public static byte Checksum(ReadOnlySpan<byte> data)
@@ -279,17 +279,8 @@ namespace CarScannerMaui.Coding
         {
             if (link == null)
                 throw new InvalidOperationException("The connection is not open.");
-            string text = "";
             using var cts = new CancellationTokenSource(5000);
-            try
-            {
-                await link.SendRequestAsync(new OBDRequest(cmd)).HandleData((r, data) => text = data, cts.Token);
-            }
-            catch (OperationCanceledException)
-            {
-            }
-            var hex = text.Replace(" ", "");
-            return hex.Length == 0 || hex == OBDStringHelper.LowCommNR ? [] : Convert.FromHexString(hex);
+            return await link.SendForBytesAsync(cmd, cts.Token);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using CarScannerMaui.OBD2;
 using CarScannerMaui.OBD2.Services;
 using Newtonsoft.Json;
 
@@ -193,10 +192,8 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
                 return failed;
             if (channel.PendingValue == null)
                 return "OK";
-            var did = channel.Did.ToString("X4");
-            var reply = Send(channel.Header, "2E" + did + Convert.ToHexString(channel.PendingValue));
-            if (reply.Length < 3 || Convert.ToHexString(reply[..3]) != "6E" + did)
-                return "Write refused" + (reply is [0x7F, _, var nrc] ? $": NRC {nrc:X2}" : "");
+            if (WriteDid(channel.Header, channel.Did, channel.PendingValue) is { } refused)
+                return refused;
             channel.PendingValue = null;
             return "OK";
         }
@@ -233,21 +230,20 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
             return reply.Length >= 3 && reply[0] == 0x62 && (reply[1] << 8 | reply[2]) == did ? reply[3..] : null;
         }
 
+        /// <summary>Writes the value to the data identifier (2E); null when the unit took it, else what failed.</summary>
+        internal static string? WriteDid(string header, int did, byte[] value)
+        {
+            var id = did.ToString("X4");
+            var reply = Send(header, "2E" + id + Convert.ToHexString(value));
+            return reply.Length >= 3 && Convert.ToHexString(reply[..3]) == "6E" + id ? null
+                : "Write refused" + (reply is [0x7F, _, var nrc] ? $": NRC {nrc:X2}" : "");
+        }
+
         /// <summary>One request to a unit; waits for the reply (5 s) and returns its bytes, [] when none came.</summary>
         internal static byte[] Send(string header, string cmd)
         {
-            string text = "";
             using var cts = new CancellationTokenSource(5000);
-            try
-            {
-                new LowCommManager(header).SendRequestAsync(new OBDRequest(cmd)).HandleData((_, data) => text = data, cts.Token)
-                    .GetAwaiter().GetResult();
-            }
-            catch (OperationCanceledException)
-            {
-            }
-            var hex = text.Replace(" ", "");
-            return hex.Length == 0 || hex == OBDStringHelper.LowCommNR ? [] : Convert.FromHexString(hex);
+            return new LowCommManager(header).SendForBytesAsync(cmd, cts.Token).GetAwaiter().GetResult();
         }
     }
 }
