@@ -59,6 +59,10 @@ namespace CarScannerMaui.Coding
         public string TemplateName { get; set; } = "";
         public uint ModuleRxID { get; set; }
         public uint ModuleTxID { get; set; }
+        /// <summary>The ATSP number and the headers, taken from Protocol and the module IDs by ParseSettings.</summary>
+        public int ProtocolNumber { get; private set; }
+        public string TxHeader { get; private set; } = "";
+        public string RxFilter { get; private set; } = "";
         public CandidateResponse RootIdentification { get; set; } = new();
         public CandidateResponse MyIdentification { get; set; } = new();
         public string InitProceduresSpecial { get; set; } = "";
@@ -78,6 +82,10 @@ namespace CarScannerMaui.Coding
 
         public void ParseSettings()
         {
+            ProtocolNumber = Enum.TryParse<OBD2Protocols>(Protocol, out var protocol) ? (int)protocol : 0;
+            var width = ProtocolNumber is 7 or 9 ? 8 : 3;
+            TxHeader = ModuleTxID.ToString("X").PadLeft(width, '0');
+            RxFilter = ModuleRxID.ToString("X").PadLeft(width, '0');
         }
     }
 
