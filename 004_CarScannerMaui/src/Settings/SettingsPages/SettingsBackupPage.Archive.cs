@@ -57,7 +57,6 @@ public partial class SettingsBackupPage
             }
             // The services that keep settings in memory read the restored ones.
             ServiceHelper.GetService<AbrpSendService>()?.Restore();
-            ServiceHelper.GetService<LocalSettings>()?.RestorePreperences();
             NavigationHelpers.ShowToastNotification(Localization.GetTranslation("restore_complete"));
         }
         finally
