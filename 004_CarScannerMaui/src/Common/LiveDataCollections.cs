@@ -105,7 +105,7 @@ namespace CarScannerMaui.Common
 
         /// <summary>Bytes as hex ("41 0C 1A F8").</summary>
         public static string ToStringRepresentation(this byte[]? bytes) =>
-            bytes == null ? "" : string.Join(" ", bytes.Select(b => b.ToString("X2")));
+            bytes == null ? "" : ElmReply.Hex(bytes);
 
         public static string ToSeparatedString<T>(this IEnumerable<T>? items, string separator) =>
             items == null ? "" : string.Join(separator, items);

@@ -87,7 +87,7 @@ public static class OBD2Functions
     }
 
     public static string ByteArrayToHex(byte[]? data) =>
-        data == null ? "" : string.Join(" ", data.Select(b => b.ToString("X2")));
+        data == null ? "" : ElmReply.Hex(data);
 }
 
 public static class CustomPidTextExtensions
