@@ -32,9 +32,7 @@ public partial class TextInputPage : ContentPage
         lblHelp.Text = string.Join("\n", EntryExtension.GetAllModelsCollection()
             .Where(m => Model != null && m.Type == Model.GetType()).OrderBy(m => m.Attribute.Index)
             .Select(m => $"s{m.Attribute.Index}: {m.Attribute.Helper}"));
-        if (string.IsNullOrEmpty(entryText.Text) && Model != null && TextInput.TryReadValueAsString(Model, out var line))
-            entryText.Text = line;
-        else if (string.IsNullOrEmpty(entryText.Text) && Model != null)
+        if (string.IsNullOrEmpty(entryText.Text) && Model != null)
             entryText.Text = Newtonsoft.Json.JsonConvert.SerializeObject(Model);
     }
 
