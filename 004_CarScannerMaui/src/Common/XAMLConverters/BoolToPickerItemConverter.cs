@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Shared = CarScannerMaui;
 
 namespace CarScannerMaui.Common.XAMLConverters
 {

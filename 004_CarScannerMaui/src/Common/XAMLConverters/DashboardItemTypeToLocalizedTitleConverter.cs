@@ -1,5 +1,4 @@
 using CarScannerMaui.Dashboard;
-using Shared = CarScannerMaui;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
