@@ -47,7 +47,7 @@ namespace CarScannerMaui.Common
     public static class PathHelper
     {
         /// <summary>The folder the settings files are kept in, under the app's data folder.</summary>
-        public static string GetSettingsFolder() => Directory.CreateDirectory(Path.Combine(FileSystem.Current.AppDataDirectory, "settings")).FullName;
+        public static string GetSettingsFolder() => CarScannerMaui.Backup.Resource.SettingsDirectory;
     }
 }
 
