@@ -1,4 +1,5 @@
 using CarScannerMaui.Garage;
+using CarScannerMaui.MainView;
 using CarScannerMaui.OBD2;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.ProfilesV2;
@@ -78,6 +79,8 @@ public class ProfilesAndGarageTests
             ProfileV2Model.RegisterSelectedProfileSensors();
             Assert.Equal("Engine speed", VehicleManager.GetAvailablePID("CHANGAN.RPM")!.Name);
             Assert.DoesNotContain(sensors[0], PIDsLocator.CustomPIDs);
+            // The main screen's connect button names the stored profile.
+            Assert.Equal($"{AppResources.Connect} CS75 Plus 1.5T 6AT", new MainPageConfigurationProxyItem(MainPageButtons.ConnectECU).LocalizedString.Localized);
         }
         finally
         {

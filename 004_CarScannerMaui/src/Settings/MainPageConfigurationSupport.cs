@@ -37,8 +37,9 @@ namespace CarScannerMaui.Settings
 
         public sealed record UsedProfile(string ProfileName);
 
-        /// <summary>The vehicle profile the connection uses; null while none is chosen (the profiles area sets it).</summary>
-        public static UsedProfile? UsedOBDProfile { get; set; }
+        /// <summary>The vehicle profile the connection uses (the one selected in the profiles area); null while none is chosen.</summary>
+        public static UsedProfile? UsedOBDProfile =>
+            (Profile.CurrentProfile?.VehicleProfile ?? ProfilesV2.ProfileV2Model.LoadSelectedProfile()) is { } profile ? new(profile.SelectorText) : null;
     }
 }
 
