@@ -21,7 +21,7 @@ public static class Host
 
     /// <summary>
     /// An exception that escaped a handler on the UI thread (on a device the app would crash
-    /// there): the platform's crash path (the Android stand-in's AndroidEnvironment) subscribes.
+    /// there): the platform's crash path (the Android stand-in's AndroidEnvironment, the iOS stand-in's app delegate) subscribes.
     /// The text screen keeps running after it.
     /// </summary>
     public static event Action<Exception>? UnhandledException;

@@ -19,6 +19,9 @@ namespace Microsoft.Maui
         {
             var name = Assembly.GetEntryAssembly()?.GetName();
             HeadlessHost.Host.Install(name?.Name ?? "App", name?.Version?.ToString() ?? "1.0");
+            // An exception that escapes a handler on the UI loop reaches the app's unhandled-exception
+            // handlers, as one on a background thread does (on iOS the app would end after them).
+            HeadlessHost.Host.UnhandledException += System.Runtime.ExceptionServices.ExceptionHandling.RaiseAppDomainUnhandledExceptionEvent;
             var app = CreateMauiApp();
             Services = app.Services;
             Application = Services.GetRequiredService<IApplication>();

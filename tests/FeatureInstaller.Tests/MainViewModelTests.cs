@@ -146,28 +146,16 @@ public class StartTunnelTests
     {
         using var gateway = new Gateway();
         gateway.Start(0, 0);
-        using var key = System.Security.Cryptography.RSA.Create(2048);
-        var request = new System.Security.Cryptography.X509Certificates.CertificateRequest("CN=CertificateServices", key,
-            System.Security.Cryptography.HashAlgorithmName.SHA256, System.Security.Cryptography.RSASignaturePadding.Pkcs1);
-        using var cert = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
-        using var serverCert = System.Security.Cryptography.X509Certificates.X509CertificateLoader.LoadPkcs12(cert.Export(System.Security.Cryptography.X509Certificates.X509ContentType.Pfx), null);
-        RemoteClient.PinnedPublicKeySha256 = Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(cert.GetPublicKey()));
-        var relay = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-        relay.Start();
+        using var relay = new DiagnosticRelay.Relay();
+        RemoteClient.PinnedPublicKeySha256 = relay.KeySha256;
 
         var vm = new MainViewModel(NullLoggerFactory.Instance);
         vm.SetGatewayInfo(new GatewayInfo { Vin = Gateway.DefaultVin, Address = IPAddress.Loopback, Port = gateway.TcpPort, DiagnosticAddress = 0x10, AdapterAddress = IPAddress.Loopback });
-        vm.SetCodeResult("ABCDE-12345", new ValidateCodeResult { Success = true, FeatureList = "40:0120:0102030405060708", Endpoint = $"127.0.0.1:{((IPEndPoint)relay.LocalEndpoint).Port}" });
+        vm.SetCodeResult("ABCDE-12345", new ValidateCodeResult { Success = true, FeatureList = "40:0120:0102030405060708", Endpoint = relay.Endpoint });
         var run = vm.StartCommand.ExecuteAsync(null);
 
-        using var client = await relay.AcceptTcpClientAsync();
-        var stream = client.GetStream();
-        var header = new List<byte>();
-        for (int b; (b = stream.ReadByte()) != '\n';) header.Add((byte)b);
-        Assert.Equal($"{Gateway.DefaultVin};ABCDE-12345", System.Text.Encoding.UTF8.GetString(header.ToArray()));
-        stream.WriteByte(1);
-        using var tls = new System.Net.Security.SslStream(stream);
-        await tls.AuthenticateAsServerAsync(serverCert);
+        var (header, tls) = await relay.AcceptAsync();
+        Assert.Equal($"{Gateway.DefaultVin};ABCDE-12345", header);
         await tls.WriteAsync(new byte[] { 0, 0, 0, 5, 0, 1, 0xF4, 0x10, 0x22, 0xF1, 0x90 }); // HSFZ: read the VIN
         var answer = new byte[11 + 8 + 3 + 17];
         await tls.ReadExactlyAsync(answer);
@@ -176,6 +164,5 @@ public class StartTunnelTests
         await run;
         Assert.Equal("Start: done", vm.Status);
         vm.Disconnect();
-        relay.Stop();
     }
 }

@@ -64,3 +64,41 @@ public class StartPageRunTests
         Assert.DoesNotContain("StartFindVehicles", Encoding.ASCII.GetString(log));
     }
 }
+
+/// <summary>
+/// An exception that escapes a handler on the UI loop (raised by the test, through StartupHook)
+/// reaches the app's own report: its error alert with the context information, and its log.
+/// </summary>
+public class UnhandledExceptionRunTests
+{
+    [Fact]
+    public async Task An_exception_in_a_UI_handler_shows_the_apps_error_alert_and_is_logged()
+    {
+        var data = Directory.CreateTempSubdirectory().FullName;
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "FeatureInstaller.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        start.Environment["HEADLESS_DATA"] = data;
+        start.Environment["FI_PROBE_ADDRESS"] = "127.0.0.1";
+        start.Environment["FI_DISCOVERY_TARGET"] = "127.0.0.1:6811";
+        start.Environment["DOTNET_STARTUP_HOOKS"] = typeof(UnhandledExceptionRunTests).Assembly.Location;
+        using var app = Process.Start(start)!;
+        var errors = app.StandardError.ReadToEndAsync();
+        await app.StandardInput.WriteAsync("wait 4000\nanswer OK\nquit\n");
+        app.StandardInput.Close();
+        var output = await app.StandardOutput.ReadToEndAsync();
+        await app.WaitForExitAsync();
+
+        Assert.True(output.Contains("[alert] Error: === CONTEXT INFORMATION ==="), output + await errors);
+        Assert.Contains("Source: AppDomain.CurrentDomain.UnhandledException", output);
+        Assert.Contains("Current Page: NavigationPage", output);
+        Assert.Contains("raised in a UI handler by the test", output);
+        Assert.DoesNotContain("[alert]", output[output.IndexOf("> answer OK")..]);
+        // The log is encrypted (AES-CTR keeps the length): it holds at least the marker, the key block and the report.
+        var report = output[(output.IndexOf("[alert] Error: ") + 15)..output.IndexOf("  (answer \"OK\")")];
+        Assert.True(new FileInfo(Directory.GetFiles(Path.Combine(data, "AppData"), "FeatureInstaller_log-*.log").Single()).Length > 1 + 256 + report.Length);
+    }
+}
