@@ -67,6 +67,35 @@ public class SensorsTests
     }
 
     [Fact]
+    public async Task The_fuel_correction_factor_multiplies_the_calculated_fuel_rate_and_the_trip_logs_fuel()
+    {
+        PIDsLocator.Find("015E")!.IsAvailable = true;
+        var rate = PIDsLocator.GetPIDByCommandKey<PID_InstantFuelRate>(PIDsLocator.GetPIDKey<PID_InstantFuelRate>(), false)!;
+        var recorder = CarScannerMaui.DriveCyclesV2.DriveCycleRecorderV2.Instance;
+        recorder.Reset();
+        SharedSettings.FuelCorrectionFactor = 2.0;
+        try
+        {
+            Decode("015E", 0x00, 0xA0);      // 8 L/h
+            Assert.Equal(16, rate.Value, 3);
+
+            CarScannerMaui.DriveCyclesV2.TripRecorderFeed.OnReply("015E", [0x41, 0x5E, 0x00, 0x48]);   // 3.6 L/h
+            CarScannerMaui.DriveCyclesV2.TripRecorderFeed.OnReply("010D", [0x41, 0x0D, 36]);
+            await Task.Delay(300);
+            CarScannerMaui.DriveCyclesV2.TripRecorderFeed.OnReply("010D", [0x41, 0x0D, 36]);
+            var trip = recorder.CurrentDriveCycle;   // 36 km/h and 7.2 L/h over the same time: 0.2 L a km
+            Assert.InRange(trip.FuelUsed_l, trip.DistanceTotal_km * 0.2 - 2e-6, trip.DistanceTotal_km * 0.2 + 2e-6);
+            Assert.True(trip.FuelUsed_l > 0);
+        }
+        finally
+        {
+            SharedSettings.FuelCorrectionFactor = 1.0;
+            await CarScannerMaui.Models.DriveCycleManagerV2.Instance.WhenSavedAsync();
+            recorder.Reset();
+        }
+    }
+
+    [Fact]
     public void A_calculated_sensor_without_its_inputs_is_not_available()
     {
         var consumption = PIDsLocator.GetPIDByCommandKey<PID_InstantFuelConsumption>(PIDsLocator.GetPIDKey<PID_InstantFuelConsumption>(), false)!;

@@ -75,6 +75,36 @@ public class SettingsJobsTests
     }
 
     [Fact]
+    public async Task Calibration_start_stores_the_trip_logs_distance_and_fuel_and_finish_clears_the_flags()
+    {
+        var recorder = CarScannerMaui.DriveCyclesV2.DriveCycleRecorderV2.Instance;
+        recorder.Reset();
+        var t0 = DateTime.UtcNow;
+        recorder.RecordSample(t0, null, null, null);
+        recorder.RecordSample(t0.AddSeconds(10), 36, 3.6, null);   // 0.1 km, 0.01 L
+        try
+        {
+            Call(new SettingsFuelCalibration(), "btnStartCalibration_Tapped", null, EventArgs.Empty);
+            CarScannerMaui.DriveCyclesV2.TripRecorderFeed.FollowFuelCalibration();
+            recorder.RecordSample(t0.AddSeconds(20), 36, 3.6, null);   // driving on keeps the start values
+            CarScannerMaui.DriveCyclesV2.TripRecorderFeed.FollowFuelCalibration();
+
+            Assert.Equal(0.1, SharedSettings.FuelCalibrationOdometerStart, 6);
+            Assert.Equal(0.01, SharedSettings.FuelCalibrationTotalFuelAtStart, 6);
+
+            CarScannerMaui.Terminal.TerminalBackground.finishFuelCalibrationProcess = true;   // what Finish sets
+            CarScannerMaui.DriveCyclesV2.TripRecorderFeed.FollowFuelCalibration();
+            Assert.False(CarScannerMaui.Terminal.TerminalBackground.doFuelCalibration || CarScannerMaui.Terminal.TerminalBackground.finishFuelCalibrationProcess);
+        }
+        finally
+        {
+            await CarScannerMaui.Models.DriveCycleManagerV2.Instance.WhenSavedAsync();
+            recorder.Reset();
+            SharedSettings.FuelCalibrationOdometerStart = SharedSettings.FuelCalibrationTotalFuelAtStart = 0;
+        }
+    }
+
+    [Fact]
     public void The_gps_service_picked_on_the_vehicle_options_page_is_saved()
     {
         try

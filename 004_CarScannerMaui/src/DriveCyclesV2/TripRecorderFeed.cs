@@ -1,4 +1,6 @@
 using CarScannerMaui.OBD2;
+using CarScannerMaui.Settings;
+using CarScannerMaui.Terminal;
 
 namespace CarScannerMaui.DriveCyclesV2;
 
@@ -7,13 +9,15 @@ namespace CarScannerMaui.DriveCyclesV2;
 /// OBD2 speed (01 0D), fuel rate (01 5E) and air flow (01 10) requests through the reader's request
 /// API and hands each speed reading, with the latest fuel rate (from the air flow when the car has
 /// no fuel-rate PID), to DriveCycleRecorderV2.RecordSample. Started once at app start; the live
-/// sensor loop takes this over when it reads the same PIDs.
+/// sensor loop takes this over when it reads the same PIDs. The fuel rate is multiplied by the fuel
+/// correction factor, and the loop follows the fuel calibration the settings page starts.
 /// </summary>
 public static class TripRecorderFeed
 {
     private static int _started;
     private static double? _fuelRate_lph, _mafFuelRate_lph;
     private static long _pendingSince; // 0: nothing queued
+    private static bool _calibrating;
 
     /// <summary>A reading of any of the three PIDs (the live data recorder listens too).</summary>
     public static event Action<string, double>? ValueRead;
@@ -31,6 +35,7 @@ public static class TripRecorderFeed
                 if (!reader.IsRunning || (_pendingSince != 0 && Environment.TickCount64 - _pendingSince < 5000)
                     || reader.CurrentStatus is not (OBDDataReaderStatus.Connected or OBDDataReaderStatus.Working or OBDDataReaderStatus.DataUpdateComplete))
                     continue;
+                FollowFuelCalibration();
                 _pendingSince = Environment.TickCount64;
                 OBDService.Instance.AddRequests([Request("010D"), Request("015E"), Request("0110")]);
             }
@@ -55,7 +60,7 @@ public static class TripRecorderFeed
         {
             case 0x0D:
                 ValueRead?.Invoke("Speed", data[2]);
-                DriveCycleRecorderV2.Instance.RecordSample(DateTime.UtcNow, data[2], _fuelRate_lph ?? _mafFuelRate_lph, null);
+                DriveCycleRecorderV2.Instance.RecordSample(DateTime.UtcNow, data[2], (_fuelRate_lph ?? _mafFuelRate_lph) * SharedSettings.FuelCorrectionFactor, null);
                 break;
             case 0x5E when data.Length >= 4:
                 _fuelRate_lph = (data[2] * 256 + data[3]) / 20.0;
@@ -66,6 +71,23 @@ public static class TripRecorderFeed
                 _mafFuelRate_lph = OBD2.PIDS.PID_InstantFuelRate.FromAirMass(maf, diesel: false);
                 ValueRead?.Invoke("MAF", maf);
                 break;
+        }
+    }
+
+    /// <summary>
+    /// The fuel calibration (TerminalBackground's flags): at its start the trip log's distance and fuel
+    /// totals are stored as the start values Finish subtracts; Cancel or Finish ends it and clears the flags.
+    /// </summary>
+    internal static void FollowFuelCalibration()
+    {
+        if (TerminalBackground.cancelFuelCalibrationProcess || TerminalBackground.finishFuelCalibrationProcess)
+            TerminalBackground.doFuelCalibration = TerminalBackground.cancelFuelCalibrationProcess = TerminalBackground.finishFuelCalibrationProcess = _calibrating = false;
+        else if (TerminalBackground.doFuelCalibration && !_calibrating)
+        {
+            var trip = DriveCycleRecorderV2.Instance.CurrentDriveCycle;
+            SharedSettings.FuelCalibrationOdometerStart = trip.DistanceTotal_km;
+            SharedSettings.FuelCalibrationTotalFuelAtStart = trip.FuelUsed_L;
+            _calibrating = true;
         }
     }
 }

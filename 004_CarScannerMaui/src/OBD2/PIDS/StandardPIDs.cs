@@ -295,7 +295,7 @@ namespace CarScannerMaui.OBD2.PIDS
     /// <summary>
     /// Fuel flow in L/h: the engine's fuel rate (01 5E) when the car gives it, else from the air
     /// mass (01 10): MAF [g/s] × 3600 / (air-fuel ratio × fuel density [g/L]); petrol 14.7 and
-    /// 740 g/L, diesel 14.5 and 832 g/L.
+    /// 740 g/L, diesel 14.5 and 832 g/L; times the fuel correction factor (1.00 = not calibrated).
     /// </summary>
     public class PID_InstantFuelRate : CalculatedPIDV2
     {
@@ -317,11 +317,11 @@ namespace CarScannerMaui.OBD2.PIDS
             if (fuelRate?.IsAvailable == true)
             {
                 if (ReferenceEquals(source, fuelRate))
-                    value = fuelRate.Value;
+                    value = fuelRate.Value * SharedSettings.FuelCorrectionFactor;
                 return;
             }
             if (maf != null && ReferenceEquals(source, maf))
-                value = FromAirMass(maf.Value, SharedSettings.Instance.FuelType == FuelTypes.Diesel);
+                value = FromAirMass(maf.Value, SharedSettings.Instance.FuelType == FuelTypes.Diesel) * SharedSettings.FuelCorrectionFactor;
         }
 
         public static double FromAirMass(double mafGramsPerSecond, bool diesel) =>
