@@ -31,13 +31,16 @@ public sealed class SimpleMainPageViewModel : INotifyPropertyChanged
     /// <summary>The connection modes offered: Wi-Fi (TCP) and Bluetooth.</summary>
     public IList<string> ConnectionModes { get; } = [AppResources.WIFI, AppResources.Bluetooth];
 
-    /// <summary>0 = Wi-Fi, 1 = Bluetooth: the connection settings' ConnectionType.</summary>
+    /// <summary>0 = Wi-Fi, 1 = Bluetooth: the connection settings' ConnectionType. The picker's -1 (no
+    /// item, while its page is swapped out) and the index already shown choose nothing.</summary>
     public int ConnectionModeIndex
     {
         get => SharedSettings.Instance.ConnectionType == ConnectionTypes.BT ? 1 : 0;
         set
         {
-            SharedSettings.Instance.ConnectionType = value == 1 ? ConnectionTypes.BT : ConnectionTypes.TCPIP;
+            if (value < 0 || value == ConnectionModeIndex)
+                return;
+            SharedSettings.RequestedConnection = value == 1 ? ConnectionTypes.BT : ConnectionTypes.TCPIP;
             OnPropertyChanged();
             OnPropertyChanged(nameof(AdapterAddress));
         }
@@ -69,6 +72,7 @@ public sealed class SimpleMainPageViewModel : INotifyPropertyChanged
                     SharedSettings.Instance.WifiIP = text;
                 }
             }
+            SharedSettings.Instance.Save();
             OnPropertyChanged();
         }
     }
