@@ -402,6 +402,7 @@ public partial class OBDDataReader
         DebugWriteSync("Disconnect: " + reason + "\n");
         ELMStatus = ELMState.Stopped;
         SetELM327_LastSentHeader(null);
+        ECUHeaders.Clear(); // the next session lists the units that answer it
         if (reason == DisconnectReason.UserRequested)
         {
             SetRunning(false, "Disconnect " + reason);
