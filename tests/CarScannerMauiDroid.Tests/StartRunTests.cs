@@ -26,6 +26,10 @@ public class StartRunTests
         return output + await errors;
     }
 
+    /// <summary>The first start's EULA and wizard with their first choices, ending on the main page.</summary>
+    private const string Wizard = "tap btnAgree\nwait 1000\ntap btnOK\nwait 2500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n" +
+        "tap btnNext\nwait 1500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n";
+
     private static string Preferences(string data) => File.ReadAllText(Path.Combine(data, "preferences.json"));
 
     [Fact]
@@ -98,8 +102,7 @@ public class StartRunTests
         var data = Directory.CreateTempSubdirectory("carscanner-start-").FullName;
 
         var run = await RunAsync(data,
-            "tap btnAgree\nwait 1000\ntap btnOK\nwait 2500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n" +
-            "tap btnNext\nwait 1500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n" +
+            Wizard +
             $"type entryAdapterAddress 127.0.0.1:{port}\ntap btnConnectPortrait\nwait 6000\ntree\n" +
             "tap btnTerminal\nwait 1500\ntype entryCmd ATI\nwait 1500\ntype entryCmd 010C\nwait 3000\ntree\n" +
             "tap btnCancel\nwait 500\ntap btnDisconnectPortrait\nwait 3000\ntree\n" +
@@ -113,8 +116,23 @@ public class StartRunTests
         Assert.Contains("Label \"ELM327 v1.5\"", terminal);
         Assert.Matches("Label \"7E8 04 41 0C [0-9A-F]{2} [0-9A-F]{2}\"", terminal);
         Assert.Contains(trees, t => t.Contains("== SimpleMainPage") && t.Contains("lblConnectionState \"Disconnected\"") && t.Contains("\"Connect\"\n"));
-        // A port nobody listens on: the app's own connection-failed message.
-        Assert.Contains(trees, t => t.Contains($"value=\"127.0.0.1:{closedPort}\"") && t.Contains("lblConnectionState \"Connection failed\""));
+        // A port nobody listens on: the app's own connection-failed message, and no units of the last session.
+        Assert.Contains(trees, t => t.Contains($"value=\"127.0.0.1:{closedPort}\"") && t.Contains("lblConnectionState \"Connection failed\"") && t.Contains("Label #lblECUs \"\""));
         Assert.NotEmpty(Directory.GetFiles(Path.Combine(data, "AppData", "Log"), "MauiApp_*.txt").Where(f => File.ReadAllText(f).Contains("> 010C")));
+    }
+
+    [Fact]
+    public async Task The_chosen_connection_stays_chosen_after_a_visit_away_from_the_main_page_and_a_restart()
+    {
+        var data = Directory.CreateTempSubdirectory("carscanner-start-").FullName;
+        const string bluetooth = "Picker #pickerConnectionMode \"Connect to the ELM327 adapter\" value=\"Bluetooth\"";
+
+        // The menu swaps the main page's content out and back: its picker passes -1 on the way.
+        var run = await RunAsync(data, Wizard + "pick pickerConnectionMode Bluetooth\nwait 500\ntap btnMenu\nwait 1500\nback\nwait 2000\n");
+        Assert.False(run.Contains("[unhandled]"), run);
+        Assert.Contains(bluetooth, run[run.LastIndexOf("> wait 2000")..]);
+        Assert.Contains("\"SharedSettings.ConnectionType\": \"Bluetooth\"", Preferences(data));
+
+        Assert.Contains(bluetooth, await RunAsync(data, ""));
     }
 }
