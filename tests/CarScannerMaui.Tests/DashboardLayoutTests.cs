@@ -4,6 +4,7 @@ using CarScannerMaui.Dashboard;
 using CarScannerMaui.Dashboard.Dash;
 using CarScannerMaui.Dashboard.DashboardPageTemplates;
 using CarScannerMaui.Dashboard.Models;
+using CarScannerMaui.PlatformAdapters;
 using CarScannerMaui.Settings;
 using CarScannerMaui.ViewModels;
 using Microsoft.Maui.Controls;
@@ -70,6 +71,53 @@ public class DashboardLayoutTests
         Call(popup, "DeletePage", pages[0]);
         Call(popup, "DeletePage", pages[0]);
         Assert.Equal(["C"], pages.Select(p => p.Title));
+    }
+
+    [Fact]
+    public void A_tile_alarm_sounds_once_per_crossing_after_the_page_has_been_rebuilt()
+    {
+        var model = new Dash_6table().ToModel();
+        model.Items = [new DashboardItem { ItemType = DashboardItemTypes.WidgetBasic, DataSources = [new DashboardItemDataSource { PID_Id = 0x0D }],
+            SoundStart = 30, PlaySoundHigh = true, SoundNameHigh = "alarm" }];
+        DashboardConfirurationHelper.Save([model]);
+        var sounds = DispatchProxy.Create<IPlatformCommonService, SoundService>();
+        IPlatformApplication.Current = new Platform(sounds);
+        var dashboard = new DashboardPage();
+        try
+        {
+            // Each showing (a visit, an edit) rebuilds the page's tiles.
+            for (int i = 0; i < 3; i++)
+                Call(dashboard, "OnAppearing");
+            var speed = Field<ObservableCollection<BaseDashboardPage>>(dashboard, "pages")[0].PageModel.Items[0].DataSources[0];
+            foreach (var v in new[] { 20d, 40, 50, 20, 45 })
+                speed.LastChangedFloatValue = v;
+            Assert.Equal(["alarm", "alarm"], ((SoundService)(object)sounds).Played);
+        }
+        finally
+        {
+            Call(dashboard, "OnDisappearing");
+            IPlatformApplication.Current = null;
+        }
+    }
+
+    /// <summary>The platform's sound player, recording what it is asked to play.</summary>
+    public class SoundService : DispatchProxy
+    {
+        public List<string> Played { get; } = [];
+
+        protected override object? Invoke(MethodInfo? method, object?[]? args)
+        {
+            if (method?.Name == nameof(IPlatformCommonService.PlaySound))
+                Played.Add((string)args![0]!);
+            return null;
+        }
+    }
+
+    private sealed class Platform(IPlatformCommonService sounds) : IPlatformApplication, IServiceProvider
+    {
+        public IServiceProvider Services => this;
+        public IApplication Application => null!;
+        public object? GetService(Type type) => type == typeof(IPlatformCommonService) ? sounds : null;
     }
 
     private static async Task WaitUntil(Func<bool> done)

@@ -184,6 +184,7 @@ public partial class DashboardPage : ContentPage
             return;
         var model = current.ToModel();
         model.Template = BaseDashboardPage.ForType(type).GetType().Name;
+        current.ClearResources();
         pages[idx] = BaseDashboardPage.Create(model);
         ShowPage(idx);
     }

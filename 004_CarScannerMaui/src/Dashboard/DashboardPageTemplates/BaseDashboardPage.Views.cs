@@ -25,5 +25,12 @@ namespace CarScannerMaui.Dashboard.DashboardPageTemplates
         private void _targetDashItem_TappedForSwap(object sender, TapEventArgs e)
         {
         }
+
+        /// <summary>The tiles' view models stop following their data (the page drops the tiles), so an alarm sounds once.</summary>
+        partial void ClearViews()
+        {
+            foreach (var view in this)
+                view.VM?.Dispose();
+        }
     }
 }
