@@ -147,7 +147,7 @@ public partial class DashboardPage
     /// <summary>Lets the user choose one of the car's mode 01 sensors (null when cancelled).</summary>
     internal static async Task<PID?> PickSensorAsync(Page page, string title)
     {
-        var sensors = PIDsLocator.All().Where(p => p.Pid.Length == 4 && p.Pid.StartsWith("01") && p.Pid != "0100").OrderBy(p => p.Pid).ToList();
+        var sensors = PIDsLocator.All().Where(p => p.Pid.Length == 4 && p.Pid.StartsWith("01") && p is not PID_SupportedPids).OrderBy(p => p.Pid).ToList();
         string? name = await page.DisplayActionSheetAsync(title, T("Cancel"), null, [.. sensors.Select(p => p.ToString())]);
         return sensors.FirstOrDefault(p => p.ToString() == name);
     }
