@@ -15,6 +15,8 @@ public partial class DashboardItem
             return false;
         field = value;
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        if (name == nameof(DataSources))   // the title is the first source's sensor name
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Title)));
         return true;
     }
 
