@@ -233,6 +233,8 @@ public class SettingsRadioItem : SettingsItemBase
 
     private void UpdateVisualState()
     {
+        // The mark's box (hidden in the row's XAML) shows on the selected row.
+        InnerBoxView?.IsVisible = (bool)GetValue(IsSelectedProperty);
         InnerBoxView?.Invalidate();
     }
 
