@@ -136,7 +136,10 @@ public class TripsTests
         var repo = DriveCycleRepository.Instance;
         var day = new DateTime(2021, 4, 1, 8, 0, 0, DateTimeKind.Utc);
         var id = await repo.InsertTripAsync(Trip(9101, day, 10));
-        Assert.Equal(id, await repo.InsertTripAsync(Trip(9101, day, 12)));   // same car + start: updated in place
+        var later = Trip(9101, day, 12);
+        later.SpeedMax_kmh = 90;
+        later.TimeStampEngineRunning = TimeSpan.FromMinutes(20);
+        Assert.Equal(id, await repo.InsertTripAsync(later));   // same car + start: updated in place, every column
         await repo.InsertTripAsync(Trip(9101, day.AddDays(1), 30, iceMm: 30_000_000));
         await repo.InsertTripAsync(Trip(9101, day.AddDays(2), 5, evMm: 5_000_000));
         await repo.InsertTripAsync(Trip(9102, day, 100));
@@ -152,6 +155,7 @@ public class TripsTests
 
         var byDistance = await repo.QueryTripsAsync(car, new TripSort { Key = TripSortKey.Distance, Ascending = false }, new PagingOptions { Limit = 2, Offset = 1 });
         Assert.Equal(new[] { 12.0, 5.0 }, byDistance.Select(t => t.Data.DistanceTotal_km));
+        Assert.Equal((90.0, TimeSpan.FromMinutes(20)), (byDistance[0].Data.SpeedMax_kmh, byDistance[0].Data.TimeStampEngineRunning));
         var inMemory = await repo.QueryTripsAsync(new TripFilter { CarIds = [9101], Categories = TripCategoryFlags.Ice }, null!, null!);
         Assert.Equal(30.0, Assert.Single(inMemory).Data.DistanceTotal_km);
 

@@ -114,26 +114,9 @@ namespace CarScannerMaui.DriveCyclesV2
             // Id, CarId and StartedUtcMs, and the caller gets the existing Id back.
             if (existing != null)
             {
-                // Update existing row
-                existing.FinishedUtcMs = row.FinishedUtcMs;
-                existing.DistanceTotalMm = row.DistanceTotalMm;
-                existing.DrivingTicks = row.DrivingTicks;
-                existing.StandingTicks = row.StandingTicks;
-                existing.TotalTicks = row.TotalTicks;
-                existing.EnergyUsedMWh = row.EnergyUsedMWh;
-                existing.EnergyRecupMWh = row.EnergyRecupMWh;
-                existing.EnergyDenominatorJ = row.EnergyDenominatorJ;
-                existing.FuelUsedUl = row.FuelUsedUl;
-                existing.FuelUsedSumUl = row.FuelUsedSumUl;
-                existing.FuelDurationMs = row.FuelDurationMs;
-                existing.FuelCost = row.FuelCost;
-                existing.EnergyCost = row.EnergyCost;
-                existing.Source = row.Source;
-                existing.FileFingerprint = row.FileFingerprint;
-                existing.RawFilePath = row.RawFilePath;
-                existing.SamplesJson = row.SamplesJson;
-
-                await Conn.UpdateAsync(existing).ConfigureAwait(false);
+                // Update existing row: every column of the new row, under the existing Id
+                row.Id = existing.Id;
+                await Conn.UpdateAsync(row).ConfigureAwait(false);
                 return existing.Id;
             }
 
