@@ -17,7 +17,7 @@ public partial class TripsPage
     {
         var (headers, rows) = DriveCycleCsvExporter.Convert(Model.FilteredDayDriveCycles.ToList(), new TripManagerPage.CsvColumns());
         var path = Path.Combine(FileSystem.CacheDirectory, $"trips_{DateTime.Now:yyyyMMdd_HHmmss}.csv");
-        await File.WriteAllTextAsync(path, headers + Environment.NewLine + rows);
+        await File.WriteAllTextAsync(path, headers + rows);
         await Share.Default.RequestAsync(new ShareFileRequest { Title = Title, File = new ShareFile(path) });
     }
 
