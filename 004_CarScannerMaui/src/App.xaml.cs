@@ -18,6 +18,9 @@ public partial class App : Application
     {
         Instance = this;
         InitializeComponent();
+        // The car stored as selected in the garage is the current car from the start.
+        if (Garage.database.database.get_last_selected_car().Result is { } car)
+            (Profile.CurrentProfile ??= new Profile()).Car = new ProfileCar(car);
         DriveCyclesV2.TripRecorderFeed.Start();
         // The version, build and market written into a crash report are read once, while the app is sound.
         Common.ExceptionUtils.CacheCrashMetadata();
