@@ -3,7 +3,10 @@ using System.Net;
 using System.Text.Json;
 using CarScannerMaui.Abrp;
 using CarScannerMaui.ABRP;
+using CarScannerMaui.GPS;
+using CarScannerMaui.Services;
 using CarScannerMaui.Settings;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace CarScannerMaui.Tests;
 
@@ -19,21 +22,23 @@ public class AbrpTests
     }
 
     [Fact]
-    public async Task Live_values_and_location_reach_the_telemetry_url_as_one_batch_of_json()
+    public async Task Live_values_and_GPS_fixes_reach_the_telemetry_url_as_one_batch_of_json()
     {
         using var server = new TelemetryServer();
         var abrp = SharedSettings.Instance.ABRP;
         abrp.AbrpTelemetryUrl = server.Url;
         abrp.AbrpApiKey = "app-key";
         abrp.AbrpToken = "vehicle-token";
-        using var service = new AbrpSendService();
+        if (ServiceHelper.Services?.GetService(typeof(AbrpSendService)) == null)
+            ServiceHelper.Initialize(new ServiceCollection().AddSingleton<AbrpSendService>().BuildServiceProvider());
+        var service = ServiceHelper.GetService<AbrpSendService>();
 
         abrp.AbrpTelemetryAPI = false;
         service.AddValue(99, UnitsHelper.Units.percent, ABRPRoles.StateOfCharge);   // off: dropped
         abrp.AbrpTelemetryAPI = true;
         service.AddValue(45, UnitsHelper.Units.mph, ABRPRoles.Speed);
         service.AddValue(80, UnitsHelper.Units.percent, ABRPRoles.StateOfCharge);
-        service.AddLocation(50.45, 30.52, 170.5, 359.7);
+        GpsSensorFeed.Instance.LocationChanged(new GpsLocation { Latitude = 50.45, Longitude = 30.52, AltitudeMeters = 170.5, CourseDegrees = 359.7 });
 
         var request = await server.NextAsync(HttpStatusCode.OK);
         abrp.AbrpTelemetryAPI = false;

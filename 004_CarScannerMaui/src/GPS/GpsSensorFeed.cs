@@ -23,6 +23,7 @@ public sealed class GpsSensorFeed : IGpsLocationConsumer
         if (location.AltitudeMeters is double altitude)
             (PIDsLocator.Find(nameof(PID_GPSAltitude)) as PID_GPSAltitude)?.ReportAltitude(altitude);
         DataRecorder.DataRecorderSession.AddPosition(location.Latitude, location.Longitude);
+        Services.ServiceHelper.GetService<Abrp.AbrpSendService>()?.AddLocation(location.Latitude, location.Longitude, location.AltitudeMeters, location.CourseDegrees);
     }
 
     public void StatusChanged(GpsTrackingState state, string? message)
