@@ -38,6 +38,8 @@ internal sealed class TextScreen
         _window = window;
         _context = context;
         _dialogs = dialogs;
+        // A platform makes a page's view as the page is pushed, before its navigation events.
+        _window.DescendantAdded += (_, e) => { if (e.Element is Page) GiveHandlers(); };
     }
 
     public void Run()
@@ -449,7 +451,7 @@ internal sealed class TextScreen
             case "tree":
                 return null;
             case "help":
-                Console.WriteLine("commands: tree | tap NAME|TEXT | hold NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | answer TEXT | wait MS | shot NAME FILE.png | quit");
+                Console.WriteLine("commands: tree | tap NAME|TEXT | hold NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | answer TEXT | wait MS | shot NAME FILE.png | quit (NAME may be @N: the Nth line of the printed tree below its == header)");
                 return null;
             case "tap":
                 return Find(rest, out var tapped) ?? Tap(tapped!);
@@ -488,7 +490,8 @@ internal sealed class TextScreen
         var nodes = Collect(out _, out _);
         found = nodes.FirstOrDefault(n => n.Name == query)
             ?? nodes.FirstOrDefault(n => n.Text == query)
-            ?? nodes.FirstOrDefault(n => n.Text != null && string.Equals(n.Text.Trim(), query, StringComparison.OrdinalIgnoreCase));
+            ?? nodes.FirstOrDefault(n => n.Text != null && string.Equals(n.Text.Trim(), query, StringComparison.OrdinalIgnoreCase))
+            ?? (query[0] == '@' && int.TryParse(query[1..], out var place) && place >= 1 && place <= nodes.Count ? nodes[place - 1] : null);
         return found == null ? $"nothing named or showing \"{query}\" on this page" : null;
     }
 
