@@ -167,6 +167,28 @@ public class SensorsTests
     }
 
     [Fact]
+    public void A_calculated_sensor_listed_on_the_all_sensors_page_has_its_inputs_polled_while_only_another_row_is_on_screen()
+    {
+        PIDsLocator.Find("010D")!.IsAvailable = PIDsLocator.Find("015E")!.IsAvailable = true;
+        PIDsLocator.InitializeCalculated();
+        var page = new CarScannerMaui.Pages.AllSensorsPage();
+        static object? Call(object page, string name, params object?[] args) =>
+            typeof(CarScannerMaui.Pages.AllSensorsPage).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page, args);
+        try
+        {
+            Call(page, "Grid_Loaded", null, EventArgs.Empty);
+            Assert.Contains(page.ModelsCollection, m => m.Pid is PID_InstantFuelConsumption);
+            Call(page, "AddRequests", new List<IPID> { PIDsLocator.Find("010D")! });   // only the speed row on screen
+
+            Assert.Contains(PIDsLocator.Find("015E")!, LiveDataPoller.Polled);   // the instant consumption's fuel rate
+        }
+        finally
+        {
+            LiveDataPoller.Stop();
+        }
+    }
+
+    [Fact]
     public void A_custom_sensor_applied_in_the_editor_joins_the_cars_sensors()
     {
         var pid = new CustomPID { Mode = "01", Pid = "0C", Name = "My RPM", ShortName = "MY.RPM", Formula = "(A*256+B)/4", Units = "rpm" };

@@ -7,7 +7,8 @@ namespace CarScannerMaui.Pages;
 
 /// <summary>
 /// The all-sensors list's rows: every sensor the connected car supports (mode-01), the calculated
-/// sensors that can be computed on it and the custom sensors; the rows on screen are polled.
+/// sensors that can be computed on it and the custom sensors; the rows on screen are polled, and
+/// the inputs of the calculated sensors listed.
 /// </summary>
 public partial class AllSensorsPage
 {
@@ -68,10 +69,10 @@ public partial class AllSensorsPage
         vm.SendRequests(requests);
     }
 
-    /// <summary>The view model's requests: their sensors are polled until the page closes.</summary>
+    /// <summary>The view model's requests: their sensors, and the listed calculated sensors' inputs, are polled until the page closes.</summary>
     private void HandleRequests(List<OBDRequest> requests)
     {
-        LiveDataPoller.Poll(requests.Select(r => r.UserTag).OfType<IPID>());
+        LiveDataPoller.Poll(requests.Select(r => r.UserTag).OfType<IPID>().Concat(Shown.Select(m => m.Pid).OfType<CalculatedPIDV2>()));
     }
 
     /// <summary>The car's sensors changed (support maps read after a connection): the list is rebuilt.</summary>
