@@ -30,14 +30,14 @@ class PID_GPSAltitude : CalculatedPIDV2
     }
 
     /// <summary>
-    /// Setting availability also sets it on every custom PID, keeping the overrides in step with
-    /// this one.
+    /// Setting availability also sets it on the custom PIDs that override the GPS sensors ("GPS."),
+    /// keeping the overrides in step with this one.
     /// </summary>
     public override bool IsAvailable
     {
         set
         {
-            CustomPIDs.ForEach(x => x.IsAvailable = value);
+            CustomPIDs.FindAll(x => x.Name.StartsWith("GPS.")).ForEach(x => x.IsAvailable = value);
             base.IsAvailable = value;
         }
     }
