@@ -88,6 +88,38 @@ public class ProfilesAndGarageTests
         }
     }
 
+    [Fact]
+    public void A_profiles_sensors_stay_available_when_the_calculated_sensors_are_initialised_without_GPS()
+    {
+        PIDsLocator.Clear();
+        var profile = new ProfileV2Model().GetProfilesForBrand("Changan").Single(p => p.Profile.ProfileModelName == "CS75 Plus");
+        var sensors = ProfileV2Model.SelectProfile(profile);
+
+        PIDsLocator.InitializeCalculated();   // no GPS fix: the altitude sensor is off
+        Assert.False(PIDsLocator.Find(nameof(OBD2.PIDS.CalculatedPIDs.Common.PID_GPSAltitude))!.IsAvailable);
+        Assert.All(sensors, s => Assert.True(s.IsAvailable));
+        GPS.GpsSensorFeed.Instance.ErrorOccurred(new Exception("no fix"));
+        Assert.All(sensors, s => Assert.True(s.IsAvailable));
+    }
+
+    [Fact]
+    public void An_own_profile_selected_stays_selected_after_a_restart()
+    {
+        var custom = Path.Combine(ProfilesV2Browser.AppDataStorage, "Profiles", "mine2.json");
+        File.WriteAllText(custom, """{ "brand": "Changan", "profile": { "model": "Mine", "pids": [] } }""");
+        try
+        {
+            ProfileV2Model.SelectProfile(new ProfileV2Model().GetProfilesForBrand("Changan").Single(p => p.Profile.ProfileModelName == "Mine"));
+
+            Assert.Equal(custom, new SharedSettings().SelectedProfile);   // what a restart reads back
+            Assert.Equal("Mine", ProfileV2Model.LoadSelectedProfile()!.Profile.ProfileModelName);
+        }
+        finally
+        {
+            File.Delete(custom);
+        }
+    }
+
     private static async Task<GarageModel> EmptyGarage()
     {
         foreach (var car in await Garage.database.database.get_cars())

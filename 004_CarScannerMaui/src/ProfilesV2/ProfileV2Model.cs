@@ -92,6 +92,7 @@ public partial class ProfileV2Model
 						string json = File.ReadAllText(file);
 						var profile = JsonConvert.DeserializeObject<OBDReaderProfileV2>(json, 
 							new JsonSerializerSettings { ContractResolver = new V8ProfileContractResolver() });
+						profile.FileName = file;
 
 						if (!global::LocalizationResourceManager.Maui.Globalization.LocalizationResourceManager.Instance.Language.StartsWith("ru"))
 						{
