@@ -126,15 +126,18 @@ public partial class CustomPIDEditor : ContentPagePlus, IQueryAttributable
         if (_pid == null) return;
 
         // On the main thread the label is written directly; otherwise the update is dispatched.
+        // The reader hands on the text after the decoded reply: a value shown already stays.
         if (MainThread.IsMainThread)
         {
-            lbTestResult.Text = $"{App.Localizer.BTResponse_txt} {(string.IsNullOrEmpty(data) ? App.Localizer.NoResponse_txt : data)}";
+            if (lbTestResult.Text == "...")
+                lbTestResult.Text = $"{App.Localizer.BTResponse_txt} {(string.IsNullOrEmpty(data) ? App.Localizer.NoResponse_txt : data)}";
             return;
         }
 
         MainThread.BeginInvokeOnMainThread(() =>
         {
-            lbTestResult.Text = $"{App.Localizer.BTResponse_txt}  {(string.IsNullOrEmpty(data) ? App.Localizer.NoResponse_txt : data)}";
+            if (lbTestResult.Text == "...")
+                lbTestResult.Text = $"{App.Localizer.BTResponse_txt}  {(string.IsNullOrEmpty(data) ? App.Localizer.NoResponse_txt : data)}";
         });
     }
 
