@@ -30,9 +30,13 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
     {
         base.OnNavigatedTo(e);
 
-        // Only forward navigation rebuilds Model; going back keeps the current list and its state.
+        // Only forward navigation rebuilds Model; going back keeps the current list and re-reads its
+        // rows (the sensor's page may have enabled or disabled it).
         if (!e.IsForwardNavigation)
+        {
+            Model.Reload();
             return;
+        }
 
         _ = Task.Run(DialogManager.ShowLoading);
 
