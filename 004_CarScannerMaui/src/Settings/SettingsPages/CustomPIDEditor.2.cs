@@ -48,6 +48,7 @@ public partial class CustomPIDEditor
         if (_pid == null || string.IsNullOrEmpty(_pid.Request))
             return;
         lbTestResult.Text = "...";
+        CustomPidTextExtensions.Tested = _pid;
         mainRequest = _pid.GetOBDRequest();
         mainRequest.ResponseReceived += MainRequest_ResponseReceived;
         mainRequest.ResponseDecoded += MainRequest_ResponseDecoded;
@@ -95,10 +96,13 @@ public static class CustomPidTextExtensions
     /// <summary>Text for the test result line ("-" for none).</summary>
     public static string FormatOut(this string? text) => string.IsNullOrWhiteSpace(text) ? "-" : text.Trim();
 
-    /// <summary>A reply of the PID: the answering ECU, the data bytes and the custom sensor's value from them.</summary>
+    /// <summary>The sensor the editor tests (before Apply it is not yet one of the car's sensors).</summary>
+    internal static CustomPID? Tested { get; set; }
+
+    /// <summary>A reply of the PID: the answering ECU, the data bytes and the custom sensor's value from them (the tested sensor's first).</summary>
     public static string FormatResult(this string pid, string header, byte[] data)
     {
-        var sensor = PIDsLocator.CustomPIDs.LastOrDefault(p => p.Request.Length > 2 && p.Request[2..].StartsWith(pid, StringComparison.OrdinalIgnoreCase));
+        var sensor = PIDsLocator.CustomPIDs.Append(Tested).LastOrDefault(p => p?.Request.Length > 2 && p.Request[2..].StartsWith(pid, StringComparison.OrdinalIgnoreCase));
         var value = sensor?.FormatValue();
         return $"[{header.FormatOut()}] [{OBD2Functions.ByteArrayToHex(data)}]" + (string.IsNullOrEmpty(value) ? "" : " = " + value);
     }
