@@ -117,4 +117,33 @@ public class StartRunTests
         Assert.Contains(trees, t => t.Contains($"value=\"127.0.0.1:{closedPort}\"") && t.Contains("lblConnectionState \"Connection failed\""));
         Assert.NotEmpty(Directory.GetFiles(Path.Combine(data, "AppData", "Log"), "MauiApp_*.txt").Where(f => File.ReadAllText(f).Contains("> 010C")));
     }
+
+    [Fact]
+    public async Task The_fault_code_wizard_reads_the_engines_codes_with_its_default_setting()
+    {
+        using var adapter = new Elm327.Emulator();
+        var context = SynchronizationContext.Current;
+        SynchronizationContext.SetSynchronizationContext(null);
+        int port;
+        try
+        {
+            port = adapter.Start(0);
+        }
+        finally
+        {
+            SynchronizationContext.SetSynchronizationContext(context);
+        }
+        var data = Directory.CreateTempSubdirectory("carscanner-start-").FullName;
+
+        // A fresh start (new-style results, no unit chosen on the unit page): menu → wizard → brand → read.
+        var run = await RunAsync(data,
+            "tap btnAgree\nwait 1000\ntap btnOK\nwait 2500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n" +
+            "tap btnNext\nwait 1500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n" +
+            $"type entryAdapterAddress 127.0.0.1:{port}\ntap btnConnectPortrait\nwait 6000\n" +
+            "tap btnMenu\nwait 1000\ntap btnDtcWizard\nwait 2000\ntap btnSelectBrand\nwait 1000\ntap btnBrandChangan\nwait 2000\n" +
+            "tap btnReadDTC\nwait 6000\ntree\n");
+        var results = run.Split("\n==\n").Last(t => t.Contains("== DTCv3Results"));
+        foreach (var code in new[] { "P0301", "P0420", "P0171" })
+            Assert.True(results.Contains($"Label \"{code}\""), code + " not shown:\n" + results);
+    }
 }

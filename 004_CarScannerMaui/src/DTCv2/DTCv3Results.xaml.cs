@@ -24,10 +24,15 @@ public partial class DTCv3Results : AutoAdjustableContentPage, IQueryAttributabl
     {
         if (query.TryGetValue(nameof(DTCv3ResultsNavigationArgs), out var value) && value is DTCv3ResultsNavigationArgs args)
             Model = args.dtcv2Model;
-        // From the wizard (?DTCSearchType=Expert): a scan of every selected unit.
+        // From the wizard (?DTCSearchType=Expert): a scan of every selected unit; with none
+        // selected yet (the setup page not opened), the engine unit the setup page preselects.
         Model ??= new DTCv2Model();
         if (query.ContainsKey("DTCSearchType"))
+        {
             SharedSettings.dtcScanAll = true;
+            if (!Model.SelectedUnits.Any())
+                SharedSettings.dtcEcuSelected[SharedSettings.internalEcuIndex] = true;
+        }
         BindingContext = Model;
         startPending = true;
     }
