@@ -12,10 +12,10 @@ public partial class DTCv3Setup
     {
         Model ??= new DTCv2Model();
         ecuItems = Model.Items;
-        BindableLayout.SetItemsSource(ecuList, ecuItems);
-        // Nothing chosen yet: the engine unit.
+        // Nothing chosen yet: the engine unit (before the list is bound, so its row shows the flag).
         if (!ecuItems.Any(i => i.Selected) && SharedSettings.internalEcuIndex < ecuItems.Count)
             SharedSettings.dtcEcuSelected[SharedSettings.internalEcuIndex] = true;
+        BindableLayout.SetItemsSource(ecuList, ecuItems);
         rbAll.IsChecked = SharedSettings.dtcScanAll;
         rbDetected.IsChecked = !SharedSettings.dtcScanAll;
     }
