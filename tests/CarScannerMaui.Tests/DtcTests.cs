@@ -41,6 +41,21 @@ public class DtcDecodingTests
     }
 
     [Fact]
+    public void A_code_read_with_and_without_its_failure_type_byte_is_listed_once()
+    {
+        AppEnvironment.Ensure();
+        // The wizard's advanced set: mode 03 (P0301, P0420) and UDS 19 02 (the same codes with a failure type, and P0301 failing as 16).
+        var obd = DTC_SAE.From(new OBDRequest("03") { Protocol = new OBDProtocol(6, null!) }, [0x43, 0x02, 0x03, 0x01, 0x04, 0x20]);
+        var uds = DTC_SAE.From(new OBDRequest("19028F"), [0x59, 0x02, 0xFF, 0x03, 0x01, 0x00, 0x08, 0x04, 0x20, 0x00, 0x08, 0x03, 0x01, 0x16, 0x08]);
+        var listed = new List<DTCItemV2>();
+        foreach (var dtc in obd.Concat(uds))
+            if (!listed.Any(x => x.MayEqual(dtc)))
+                listed.Add(dtc);
+        Assert.Equal(["P0301", "P0420"], listed.Select(d => d.DTC));
+        Assert.False(uds[0].MayEqual(uds[2]));
+    }
+
+    [Fact]
     public void Codes_group_by_their_status_bits()
     {
         AppEnvironment.Ensure();

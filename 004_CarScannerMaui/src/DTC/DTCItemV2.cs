@@ -126,9 +126,9 @@ public class DTCItemV2
         Description = description;
     }
 
-    /// <summary>The same code from the same ECU (or one of them unknown), whatever the status.</summary>
+    /// <summary>The same code from the same ECU (or one of them unknown), whatever the status; a code without its failure-type byte ("P0301", mode 03) is the same as with it ("P030100", UDS 19).</summary>
     public bool MayEqual(DTCItemV2 other) =>
-        other != null && other.DTC == DTC
+        other != null && (other.DTC == DTC || other.DTC == Code || other.Code == DTC)
         && (ResponseAddress == null || other.ResponseAddress == null || ResponseAddress.SequenceEqual(other.ResponseAddress));
 
     public override string ToString() =>
