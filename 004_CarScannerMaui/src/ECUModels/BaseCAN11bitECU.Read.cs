@@ -32,7 +32,7 @@ namespace CarScannerMaui.ECUModels
         {
             var text = (cmd ?? "").Replace(" ", "").ToUpperInvariant();
             if (!text.All(Uri.IsHexDigit))
-                return new OBDRequest(text) { MAX_TRY_COUNT = 1 };
+                return new OBDRequest(text) { MAX_TRY_COUNT = 1, headers = RequestHeader };
             string[] headers = string.IsNullOrEmpty(RequestHeader) ? [] : [RequestHeader];
             string positive = OBDRequest.PositiveResponseOf(text);
             return new OBDRequest(headers, text, positive, positive, OBDRequest.DefaultTimeoutMs,

@@ -287,6 +287,8 @@ public partial class OBDDataReader
             connection.SendData("ATSH" + (request.Header ?? (CurrentOBDProtocol.Number == 3 ? "686AF1" : "C133F1")));
             SetELM327_LastSentHeader(request.Header);
         }
+        else if (request.IsAtCommand && request.Header != null)
+            SetELM327_LastSentHeader(request.Header); // a unit's raw set-up line (ATSH, ATCRA): a request without a header then goes back to the functional one
         LastAction = RemoteDeviceLastAction.Write;
         CommandsCounter++;
         var raw = request.MonitorMs > 0
