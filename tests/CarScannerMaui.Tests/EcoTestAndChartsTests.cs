@@ -1,4 +1,5 @@
 using System.Reflection;
+using CarScannerMaui.ECUModels;
 using CarScannerMaui.OBD2;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.Pages;
@@ -37,6 +38,33 @@ public class EcoTestAndChartsTests
         finally
         {
             LiveDataPoller.Stop();
+            ReaderEnvironment.Stop(reader);
+        }
+    }
+
+    [Fact]
+    public async Task Readiness_is_the_engines_reply_when_two_units_answer()
+    {
+        AppEnvironment.Ensure();
+        using var emulator = new Elm327.Emulator();
+        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        var reader = OBDDataReader.Instance;
+        try
+        {
+            ReaderEnvironment.Connect(reader);
+            // The engine's codes cleared just now (tests not complete); the transmission, answering after it, keeps P0730 and its complete tests.
+            var engine = new BaseCAN11bitECU { RequestHeader = "7E0", ResponseHeader = "7E8", ClearDTCCommands = ["04"] };
+            Assert.True(await engine.ClearDTCAsync(CancellationToken.None));
+            var monitors = new EcoTestMonitorsAdapter();
+            var status = new PID_Status();
+            foreach (var request in new[] { monitors.PIDs_SinceDTC.getOBDRequest()!, status.getOBDRequest()! })
+                ELM327.Instance().Request(request, false, null, CancellationToken.None);
+
+            Assert.Equal("Not complete", monitors.TestsSinceDTC.Single(t => t.Name == "Catalyst").Style);
+            Assert.Equal(0, status.DtcCount);
+        }
+        finally
+        {
             ReaderEnvironment.Stop(reader);
         }
     }

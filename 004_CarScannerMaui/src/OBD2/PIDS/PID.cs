@@ -172,11 +172,21 @@ namespace CarScannerMaui.OBD2.PIDS
             var positive = Convert.ToByte(OBDRequest.PositiveResponseOf(cmd), 16);
             request.ResponseDecoded += (r, data, ok, header) =>
             {
-                if (!ok || data.Length <= echo || data[0] != positive)
+                if (!ok || data.Length <= echo || data[0] != positive || cmd is "0101" or "0141" && !IsEngineReply(header))
                     return;
                 OnReplyDecoded(data[echo..], header);
             };
             return request;
+        }
+
+        /// <summary>
+        /// Readiness (01 01, 01 41) is the engine's: of the OBD units found, the first (7E8, 18DAF110) answers for
+        /// it; a reply from an unknown header (none found, headers off) is taken.
+        /// </summary>
+        private static bool IsEngineReply(string header)
+        {
+            var found = OBDDataReader.Instance.ECUHeaders.ToList().Select(h => h.ECU_Header).Order(StringComparer.Ordinal).ToList();
+            return !found.Contains(header ?? "") || header == found[0];
         }
 
         /// <summary>A reply's data bytes for this sensor arrived.</summary>
