@@ -34,6 +34,10 @@ public class EcoTestAndChartsTests
             Assert.Equal("Not complete", page.Groups[1].Single(t => t.Name == "Catalyst").Style);
             Assert.Equal(TestPidCycle.CurrentCycle, page.Groups[1][0].Cycle);
             Assert.DoesNotContain(page.Groups[0], t => t.Name == "EGR system");
+
+            // Leaving the page stops the polling it started.
+            typeof(EcoTestPage).GetMethod("OnNavigatedFrom", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(page, [null]);
+            Assert.Empty(LiveDataPoller.Polled);
         }
         finally
         {

@@ -75,6 +75,7 @@ public partial class EcoTestPage : AutoAdjustableContentPage
     {
         base.OnNavigatedFrom(args);
         DetachSubscriptions();
+        ConnectedDevice.RequestsDelegate = null; // stops the polling Init started
     }
 
     protected override void OnSizeAllocated(double width, double height)
