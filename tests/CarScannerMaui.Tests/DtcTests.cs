@@ -56,6 +56,18 @@ public class DtcDecodingTests
     }
 
     [Fact]
+    public void Freeze_frame_values_decode_as_the_mode_01_sensors_show_them()
+    {
+        AppEnvironment.Ensure();
+        // The stand-in's frame stored with P0301: 0105 80, 010C 2288; a PID the app has no sensor for keeps its bytes.
+        Assert.Equal(new Pages.FreezeFrameItem("Engine RPM", "2210 rpm"), CarScannerService.Decoded(0x0C, [0x22, 0x88]));
+        var coolant = CarScannerService.Decoded(0x05, [0x80]);
+        Assert.Equal("Engine coolant temperature", coolant.Name);
+        Assert.Matches("^88[.,]0 °C$", coolant.Value);
+        Assert.Equal(new Pages.FreezeFrameItem("0199", "AB"), CarScannerService.Decoded(0x99, [0xAB]));
+    }
+
+    [Fact]
     public void Codes_group_by_their_status_bits()
     {
         AppEnvironment.Ensure();

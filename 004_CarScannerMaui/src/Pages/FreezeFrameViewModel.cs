@@ -6,12 +6,12 @@ using CarScannerMaui.OBD2;
 
 namespace CarScannerMaui.Pages
 {
-    /// <summary>One value of a freeze frame: the PID and its bytes as the unit stored them.</summary>
-    public sealed record FreezeFrameItem(string Pid, string Raw);
+    /// <summary>One value of a freeze frame: the sensor's name and its value, as the all-sensors list shows them.</summary>
+    public sealed record FreezeFrameItem(string Name, string Value);
 
     /// <summary>
     /// A freeze frame (mode 02) of the engine unit: its number, the code that stored it (PID 02)
-    /// and the stored PIDs' bytes. The values' meaning (the sensor formulas) is not applied here.
+    /// and the stored PIDs' values.
     /// </summary>
     public sealed class FreezeFrameViewModel : INotifyPropertyChanged
     {
@@ -61,7 +61,7 @@ namespace CarScannerMaui.OBD2
                 if (pid == 0x02 && data.Length >= 2)
                     dtc = data[0] == 0 && data[1] == 0 ? "" : DTC_SAE.CodeText(data[0], data[1]);
                 else
-                    values.Add(new Pages.FreezeFrameItem($"01{pid:X2}", Convert.ToHexString(data)));
+                    values.Add(Decoded(pid, data));
             }
             await MainThread.InvokeOnMainThreadAsync(() =>
             {
@@ -72,6 +72,21 @@ namespace CarScannerMaui.OBD2
                     model.Items.Add(v);
                 model.Status = pids.Count == 0 ? Localization.GetTranslation("DataNotFound") : "";
             });
+        }
+
+        /// <summary>
+        /// A stored value decoded by a mode-01 sensor of its own (the live one keeps its value), named and in the
+        /// user's units as an all-sensors row shows it; a PID the app has no sensor for keeps its bytes.
+        /// </summary>
+        internal static Pages.FreezeFrameItem Decoded(int pid, byte[] data)
+        {
+            if (PIDS.StandardPIDs.Create((byte)pid) is not { } sensor)
+                return new($"01{pid:X2}", Convert.ToHexString(data));
+            var row = new ViewModels.LiveDataBaseModel(sensor);
+            row.PropertyChanged += delegate { }; // a bound row follows its sensor's values
+            sensor.IsAvailable = true;
+            sensor.Decode(data, TimeSpan.Zero, "");
+            return new(row.Name, row.TextValueWithUnits);
         }
 
         /// <summary>
