@@ -41,6 +41,33 @@ public class DtcDecodingTests
     }
 
     [Fact]
+    public void A_code_read_with_and_without_its_failure_type_byte_is_listed_once()
+    {
+        AppEnvironment.Ensure();
+        // The wizard's advanced set: mode 03 (P0301, P0420) and UDS 19 02 (the same codes with a failure type, and P0301 failing as 16).
+        var obd = DTC_SAE.From(new OBDRequest("03") { Protocol = new OBDProtocol(6, null!) }, [0x43, 0x02, 0x03, 0x01, 0x04, 0x20]);
+        var uds = DTC_SAE.From(new OBDRequest("19028F"), [0x59, 0x02, 0xFF, 0x03, 0x01, 0x00, 0x08, 0x04, 0x20, 0x00, 0x08, 0x03, 0x01, 0x16, 0x08]);
+        var listed = new List<DTCItemV2>();
+        foreach (var dtc in obd.Concat(uds))
+            if (!listed.Any(x => x.MayEqual(dtc)))
+                listed.Add(dtc);
+        Assert.Equal(["P0301", "P0420"], listed.Select(d => d.DTC));
+        Assert.False(uds[0].MayEqual(uds[2]));
+    }
+
+    [Fact]
+    public void Freeze_frame_values_decode_as_the_mode_01_sensors_show_them()
+    {
+        AppEnvironment.Ensure();
+        // The stand-in's frame stored with P0301: 0105 80, 010C 2288; a PID the app has no sensor for keeps its bytes.
+        Assert.Equal(new Pages.FreezeFrameItem("Engine RPM", "2210 rpm"), CarScannerService.Decoded(0x0C, [0x22, 0x88]));
+        var coolant = CarScannerService.Decoded(0x05, [0x80]);
+        Assert.Equal("Engine coolant temperature", coolant.Name);
+        Assert.Matches("^88[.,]0 °C$", coolant.Value);
+        Assert.Equal(new Pages.FreezeFrameItem("0199", "AB"), CarScannerService.Decoded(0x99, [0xAB]));
+    }
+
+    [Fact]
     public void Codes_group_by_their_status_bits()
     {
         AppEnvironment.Ensure();
