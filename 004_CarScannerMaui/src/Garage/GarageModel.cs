@@ -183,8 +183,7 @@ public partial class GarageModel : INotifyPropertyChanged
 			return false;
 		var selected_car = result.FirstOrDefault();
 		selected_car!.StartupRead = new_value;
-		// The update is not awaited, so true comes back before the write completes.
-		_ = database.database.update_car(selected_car!);
+		await database.database.update_car(selected_car!);
 		return true;
 	}
 
