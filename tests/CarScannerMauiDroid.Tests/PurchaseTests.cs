@@ -43,7 +43,7 @@ public class PurchaseTests
     }
 
     [Fact]
-    public async Task A_stored_licence_the_server_reports_cancelled_is_revoked()
+    public async Task A_stored_licence_the_server_reports_cancelled_is_revoked_and_stays_revoked_after_a_restart()
     {
         using var server = Prepare("purchase state=1");
         var settings = SharedSettings.Current;
@@ -52,6 +52,7 @@ public class PurchaseTests
         settings.PurchaseProductId = "product";
         settings.PurchaseToken = "token-2";
         settings.LastTimeLicenceChecked = 0;
+        settings.Save();
         var manager = new PluginInAppManagerV2GooglePlay();
 
         await ErrorOf(manager, manager.Restore);
@@ -59,6 +60,11 @@ public class PurchaseTests
         Assert.False(settings.ProFeaturesUnlocked);
         Assert.Equal("", settings.PurchaseToken);
         Assert.Contains(server.Bodies, body => body.Contains("token-2"));
+        // A new store reads what was saved, as the next start does.
+        var restarted = new SharedSettings();
+        Assert.False(restarted.AdsProductPurchased);
+        Assert.Equal(DateTime.MinValue, restarted.LicenseFinishDate);
+        Assert.Equal("", restarted.PurchaseToken);
     }
 
     /// <summary>A clean store and licence, and the validation server pointed at a local one answering answer.</summary>
@@ -71,6 +77,7 @@ public class PurchaseTests
         settings.LicenseFinishDate = DateTime.MinValue;
         settings.PurchaseToken = "";
         settings.PurchaseProductId = "";
+        settings.Save();
         var server = new ValidationServer(answer);
         settings.IapValidationUrl = server.Url + "iap-validation/{0}/iapv2";
         return server;

@@ -114,6 +114,7 @@ namespace CarScannerMaui.Droid.InApp
                 if (res.Item1 == HttpResponseResult.Valid)
                 {
                     SharedSettings.Current.AdsProductPurchased = true;
+                    SharedSettings.Current.Save();
 
                     SimpleMainPage.Instance?.UpdateMainButtons();
                     LiveDataPIDModel.SetShouldHideForSelectedPids();
@@ -209,6 +210,7 @@ namespace CarScannerMaui.Droid.InApp
                                 if (server_result == HttpResponseResult.Canceled)
                                 {
                                     SharedSettings.Current.AdsProductPurchased = false;
+                                    SharedSettings.Current.Save();
                                     MainThreadHelper.InvokeOnMainThread(() =>
                                     {
                                         Error?.Invoke(this, Translate.GetString("inapp_NoPurchasesForRestore"));
@@ -232,6 +234,7 @@ namespace CarScannerMaui.Droid.InApp
                             // A flag without the saved verification data cannot be rechecked, so
                             // it is dropped and the older manager runs below.
                             SharedSettings.Current.AdsProductPurchased = false;
+                            SharedSettings.Current.Save();
                         }
                     }
                     else
@@ -277,6 +280,7 @@ namespace CarScannerMaui.Droid.InApp
                                 MainThreadHelper.InvokeOnMainThread(() =>
                                 {
                                     SharedSettings.Current.AdsProductPurchased = false;
+                                    SharedSettings.Current.Save();
                                     SimpleMainPage.Instance?.UpdateMainButtons();
                                     LiveDataPIDModel.SetShouldHideForSelectedPids();
                                 });
@@ -292,6 +296,7 @@ namespace CarScannerMaui.Droid.InApp
                         MainThreadHelper.InvokeOnMainThread(() =>
                         {
                             SharedSettings.Current.AdsProductPurchased = true;
+                            SharedSettings.Current.Save();
 
                             SimpleMainPage.Instance?.UpdateMainButtons();
                             LiveDataPIDModel.SetShouldHideForSelectedPids();
@@ -532,6 +537,7 @@ namespace CarScannerMaui.Droid.InApp
                         SharedSettings.Current.PurchaseProductId = "";
                         SharedSettings.Current.PurchaseOrderId = "";
                         SharedSettings.Current.PurchaseToken = "";
+                        SharedSettings.Current.Save();
                     }
                 }
 

@@ -128,6 +128,7 @@ namespace CarScannerMaui.Droid.InApp
                     {
                         SharedSettings.Current.LicenseFinishDate = DateTime.MaxValue;
                     }
+                    SharedSettings.Current.Save();
                 }
                 else
                 {
@@ -284,6 +285,7 @@ namespace CarScannerMaui.Droid.InApp
                                     // The check time is reset to zero so that the next restore
                                     // checks straight away.
                                     SharedSettings.Current.LastTimeLicenceChecked = 0;
+                                    SharedSettings.Current.Save();
 
                                     MainThreadHelper.InvokeOnMainThread(() =>
                                     {
@@ -311,6 +313,7 @@ namespace CarScannerMaui.Droid.InApp
                         // A purchase flag without a token or product ID cannot be checked, so it
                         // is dropped and the store is queried instead.
                         SharedSettings.Current.AdsProductPurchased = false;
+                        SharedSettings.Current.Save();
                         if (SharedSettings.Current.PurchaseDebug)
                         {
                             await (App.OBDReader?.DebugWrite($"\r\n#250: OID={SharedSettings.Current.PurchaseOrderId}; PID={SharedSettings.Current.PurchaseProductId}; TKN={SharedSettings.Current.PurchaseToken}") ?? Task.CompletedTask);
@@ -411,6 +414,7 @@ namespace CarScannerMaui.Droid.InApp
                                     SharedSettings.Current.PurchaseOrderId = "";
                                     SharedSettings.Current.PurchaseProductId = "";
                                     SharedSettings.Current.PurchaseToken = "";
+                                    SharedSettings.Current.Save();
                                     MainThreadHelper.InvokeOnMainThread(() =>
                                     {
                                         SimpleMainPage.Instance?.UpdateMainButtons();
@@ -430,6 +434,7 @@ namespace CarScannerMaui.Droid.InApp
                         else
                         {
                             SharedSettings.Current.AdsProductPurchased = false;
+                            SharedSettings.Current.Save();
                             if (SharedSettings.Current.PurchaseDebug)
                             {
                                 await (App.OBDReader?.DebugWrite($"\r\n#297: OID={SharedSettings.Current.PurchaseOrderId}; PID={SharedSettings.Current.PurchaseProductId}; TKN={SharedSettings.Current.PurchaseToken}") ?? Task.CompletedTask);
@@ -511,6 +516,7 @@ namespace CarScannerMaui.Droid.InApp
                                         SharedSettings.Current.PurchaseOrderId = "";
                                         SharedSettings.Current.PurchaseProductId = "";
                                         SharedSettings.Current.PurchaseToken = "";
+                                        SharedSettings.Current.Save();
                                         SimpleMainPage.Instance?.UpdateMainButtons();
                                         LiveDataPIDModel.SetShouldHideForSelectedPids();
                                     });
@@ -534,6 +540,7 @@ namespace CarScannerMaui.Droid.InApp
                                 SharedSettings.Current.PurchaseProductId = valid.ProductId;
                                 SharedSettings.Current.PurchaseToken = valid.Token;
                                 SharedSettings.Current.WhitelistDeviceActivated = false;
+                                SharedSettings.Current.Save();
 
                                 SimpleMainPage.Instance?.UpdateMainButtons();
                                 LiveDataPIDModel.SetShouldHideForSelectedPids();
