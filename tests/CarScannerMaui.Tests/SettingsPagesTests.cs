@@ -45,6 +45,39 @@ public class SettingsPagesTests
     }
 
     [Fact]
+    public void The_welcome_wizards_region_and_pressure_choices_are_the_units_the_sensor_rows_show()
+    {
+        try
+        {
+            Application.Current!.Resources.TryAdd("LabelRegularStyle", new Style(typeof(Label))); // App.xaml is not loaded here
+            Application.Current.Resources.TryAdd("BigButtonStyle", new Style(typeof(Button)));
+            var page = new CarScannerMaui.Pages.WelcomePage_Units();
+            Assert.Equal("km/h", ViewModels.LiveDataBaseModel.UserUnits("km/h", out _));
+
+            page.FindByName<RadioButton>("rb_vehicleMode_USA").IsChecked = true;
+            page.FindByName<RadioButton>("rb_pressureUnits_PSI").IsChecked = true;
+
+            Assert.Equal("mph", ViewModels.LiveDataBaseModel.UserUnits("km/h", out var toMph));
+            Assert.Equal(62.137, toMph(100), 3);
+            Assert.Equal("mi", ViewModels.LiveDataBaseModel.UserUnits("km", out _));
+            Assert.Equal("psi", ViewModels.LiveDataBaseModel.UserUnits("kPa", out _));
+
+            page.FindByName<RadioButton>("rb_vehicleMode_Metric").IsChecked = true;
+            page.FindByName<RadioButton>("rb_pressureUnits_kPa").IsChecked = true;
+            Assert.Equal("km/h", ViewModels.LiveDataBaseModel.UserUnits("km/h", out _));
+            Assert.Equal("kPa", ViewModels.LiveDataBaseModel.UserUnits("kPa", out _));
+        }
+        finally
+        {
+            SharedSettings.Instance.VolumeSystem = Localization.VolumeSystems.Metric;
+            SharedSettings.Instance.kPa_triggerToWarningPopup = DeviceKPAtrigger.NotSet;
+            SharedSettings.Instance.DistanceUnits = DistanceUnits.KM;
+            SharedSettings.Instance.SpeedUnits = SpeedUnits.KMH;
+            SharedSettings.Instance.PressureUnits = PressureUnits.KPa;
+        }
+    }
+
+    [Fact]
     public void The_connection_page_saves_a_valid_wifi_port_and_its_rule_refuses_bad_ports_and_addresses()
     {
         var before = SharedSettings.Instance.WifiPort;

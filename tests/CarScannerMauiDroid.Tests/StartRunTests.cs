@@ -45,7 +45,7 @@ public class StartRunTests
             Assert.True(first.Contains("== " + step), step + " not reached:\n" + first);
         Assert.DoesNotContain("[unhandled]", first);
         var saved = Preferences(data);
-        foreach (var choice in new[] { "\"SharedSettings.Language\": \"German\"", "\"SharedSettings.VolumeSystem\": \"US\"", "\"SharedSettings.kPa_triggerToWarningPopup\": \"PSI\"",
+        foreach (var choice in new[] { "\"SharedSettings.Language\": \"German\"", "\"SharedSettings.VolumeSystem\": \"US\"", "\"SharedSettings.kPa_triggerToWarningPopup\": \"PSI\"", "\"SharedSettings.SpeedUnits\": \"MPH\"", "\"SharedSettings.DistanceUnits\": \"MI\"", "\"SharedSettings.PressureUnits\": \"PSI\"",
                      "\"SharedSettings.FuelType\": \"Diesel\"", "\"SharedSettings.ThemeName\": \"Dark\"", "\"SharedSettings.PersonalizedAds\": \"True\"", "\"SharedSettings.WelcomeCompleted\": \"True\"" })
             Assert.True(saved.Contains(choice), choice + " not saved:\n" + saved);
 

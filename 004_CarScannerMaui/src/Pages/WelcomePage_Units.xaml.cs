@@ -52,10 +52,30 @@ namespace CarScannerMaui.Pages
             frame_fuel_mpgUK.HeightRequest = frame_fuel_mpgUK.Width / r;
         }
 
+        /// <summary>
+        /// The region chosen sets the distance and speed units the pages show, as Settings → Units
+        /// does for km or mi: Metric gives km and km/h, USA and UK give miles and mph.
+        /// </summary>
+        private void rb_vehicleMode_CheckedChanged(object sender, CheckedChangedEventArgs e)
+        {
+            if (!e.Value)
+                return;
+            bool miles = !Localization.VolumeSystems.Metric.Equals(((RadioButton)sender).Value);
+            App.Settings.DistanceUnits = miles ? Settings.DistanceUnits.MI : Settings.DistanceUnits.KM;
+            App.Settings.SpeedUnits = miles ? SpeedUnits.MPH : SpeedUnits.KMH;
+        }
+
+        /// <summary>The pressure chosen (kPa or psi) is the pressure unit the pages show.</summary>
+        private void rb_pressureUnits_CheckedChanged(object sender, CheckedChangedEventArgs e)
+        {
+            if (e.Value)
+                App.Settings.PressureUnits = DeviceKPAtrigger.PSI.Equals(((RadioButton)sender).Value) ? PressureUnits.PSI : PressureUnits.KPa;
+        }
+
         private async void btnNext_Tapped(object sender, EventArgs e)
         {
-            // Always goes to the activation page next, by route name, so WelcomePage_RusActivation
-            // must be registered under nameof with Shell.
+            // Always goes to the fuel consumption page next, by route name, so
+            // WelcomePage_FuelConsumption must be registered under nameof with Shell.
             await Shell.Current.GoToAsync(nameof(WelcomePage_FuelConsumption));
         }
     }
