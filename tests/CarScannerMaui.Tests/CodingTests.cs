@@ -14,7 +14,7 @@ namespace CarScannerMaui.Tests;
 /// The coding pages against the ELM327 stand-in: the transmission's long coding read, edited bit
 /// by bit and written with the login, the bit rules of its options, the failure when the unit's
 /// login is not answered in time; the engine's hex coding (SSM memory) read, edited and written
-/// with its checksum.
+/// with its checksum; the coding entry's group rows each opening their page for the row's unit.
 /// </summary>
 [Collection("Shared settings store")]
 public class CodingTests : IDisposable
@@ -46,8 +46,8 @@ public class CodingTests : IDisposable
         return page;
     }
 
-    private static void Call(Page page, string handler) =>
-        page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [page, EventArgs.Empty]);
+    private static void Call(Page page, string handler, object? sender = null) =>
+        page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [sender ?? page, EventArgs.Empty]);
 
     private static CheckBox Bit(Page page, int index, int bit) =>
         page.GetVisualTreeDescendants().OfType<CheckBox>().Single(c => c.StyleId == $"bit{index}_{bit}");
@@ -289,5 +289,40 @@ public class CodingTests : IDisposable
         Call(page, "btnRestore_Tapped");
         ReaderEnvironment.WaitFor(() => page.FindByName<Label>("lbLog").Text?.Contains("ServiceIntervalDistance: OK") == true, 15000);
         Assert.Equal("0096", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A10)!));
+    }
+
+    [Fact]
+    public void A_row_of_each_coding_group_opens_its_page_for_the_rows_unit()
+    {
+        var entry = new CodingModeSelectionV2();
+        var navigation = new NavigationPage(entry);
+        Call(entry, "page_Loaded");
+        var groups = ((CodingModeSelectionModel)entry.BindingContext).Groups;
+        ReaderEnvironment.WaitFor(() => groups.Count > 2, 15000);
+        Page Open(string group, string title)
+        {
+            var row = groups.Single(g => g.Name == AppResources.ResourceManager.GetString(group)).Single(r => r.Key == title);
+            navigation.PopToRootAsync().Wait();
+            Call(entry, "groupItem_Tapped", new Label { BindingContext = row });
+            ReaderEnvironment.WaitFor(() => navigation.CurrentPage != entry);
+            return navigation.CurrentPage;
+        }
+
+        Assert.Equal("7E1", Assert.IsType<LongCodingPage>(Open("coding_Group_LongCoding", "Transmission")).Model.Unit.Header);
+        Assert.Equal("7E0", Assert.IsType<CodingWithHexInput>(Open("coding_Group_EngineAndPowertrain", "Engine (hex coding)")).Model.MyECU!.Header);
+        Assert.IsType<TPMS4WheelsPage>(Open("coding_Group_TPMS", "TPMS receiver (4 wheels)"));
+        Assert.IsType<ToyotaTPMS2APage>(Open("coding_Group_TPMS", "TPMS receiver (Toyota)"));
+        Assert.IsType<CodingBackupPage>(Open("coding_Group_BackupCreator", "Restore"));
+
+        // The service procedure row offers the front camera's values; the chosen one is the value
+        // its channel gets in the service procedure page.
+        var picker = Assert.IsType<ItemWithValueSelectorPage>(Open("coding_Group_ServiceProcedures", "Front camera (A5)"));
+        Assert.All(picker.FilteredItems, v => Assert.Matches("^(HighBeamAssist|LaneAssistTrafficJam): ", v.DisplayTranslation));
+        picker.FindByName<CollectionView>("cvItems").SelectedItem = picker.FilteredItems.Single(v => v.DisplayTranslation == "LaneAssistTrafficJam: On");
+        ReaderEnvironment.WaitFor(() => navigation.CurrentPage is CodingServiceProcedurePage);
+        var channel = MQBAdaptationService.Channels.Single(c => c.Name == "LaneAssistTrafficJam");
+        Assert.Equal(("74F", "01"), (channel.Header, Convert.ToHexString(channel.PendingValue!)));
+        Assert.Equal([entry, navigation.CurrentPage], navigation.Navigation.NavigationStack);
+        channel.PendingValue = null;
     }
 }

@@ -107,6 +107,9 @@ namespace CarScannerMaui.Coding.MQB.Adaptations
             [0x01] = "7E0", [0x02] = "7E1", [0x09] = "70E", [0x17] = DashboardHeader, [0x19] = GatewayHeader, [0x44] = "712", [0x65] = "750",
         };
 
+        /// <summary>The request header of an installation list address (null when the app knows none).</summary>
+        public static string? HeaderOf(int address) => addressHeaders.GetValueOrDefault(address);
+
         /// <summary>Finds the gateway (with its installation list) and the dashboard.</summary>
         public static GroupWithAdaptVers.GroupsWithAdaptVers GetGroups() => new()
         {

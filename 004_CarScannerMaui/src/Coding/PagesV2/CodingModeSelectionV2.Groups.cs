@@ -1,7 +1,13 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using CarScannerMaui.Coding.MQB.Adaptations;
+using CarScannerMaui.Coding.Models;
+using CarScannerMaui.Coding.PagesV2.ViewModels;
 using CarScannerMaui.Coding.UI;
+using CarScannerMaui.Coding.VAG;
+using CarScannerMaui.Common;
+using CarScannerMaui.Navigation.Arguments;
+using Newtonsoft.Json;
 
 namespace CarScannerMaui.Coding.PagesV2;
 
@@ -16,10 +22,34 @@ public partial class CodingModeSelectionV2
 
     private static readonly string[] customizationTitles = ["Universal coding", "Front camera (A5)", "RKDS dataset"];
 
-    /// <summary>A customization row's page route; else the list model of the dashboard's channels, with the stored login code.</summary>
-    private static object GetSelectedModel(string value) =>
-        customizationPages.Contains(value) ? value
-        : MQBAdaptationService.GetListModel(MQBAdaptationService.DashboardHeader, MQBAdaptationService.LoginCode);
+    /// <summary>
+    /// The coding pages listed under the string table's groups (group key, row title, row value:
+    /// the page's route and the request header of the unit it codes).
+    /// </summary>
+    private static readonly (string Group, string Title, string Value)[] pageRows =
+    [
+        ("coding_Group_LongCoding", "Transmission", nameof(LongCodingPage) + " 7E1"),
+        ("coding_Group_EngineAndPowertrain", "Engine (hex coding)", nameof(CodingWithHexInput) + " 7E0"),
+        ("coding_Group_TPMS", "TPMS receiver (4 wheels)", nameof(TPMS4WheelsPage) + " " + TyrePressureUnit.Header),
+        ("coding_Group_TPMS", "TPMS receiver (Toyota)", nameof(ToyotaTPMS2APage) + " " + TyrePressureUnit.Header),
+        ("coding_Group_BackupCreator", "Restore", nameof(CodingBackupPage)),
+        ("coding_Group_ServiceProcedures", "Instrument cluster", "ServiceProcedure " + MQBAdaptationService.DashboardHeader),
+        ("coding_Group_ServiceProcedures", "Front camera (A5)", "ServiceProcedure " + MQBAdaptationService.FrontCameraHeader),
+    ];
+
+    /// <summary>The engine's hex coding block (SSM memory, its last byte the checksum).</summary>
+    private const string hexCodingItem = """{"Name":"Engine","ReadAddress":"0F1A00","Length":4}""";
+
+    /// <summary>A customization or coding page row's value (its route); else the list model of the unit the value names, with the stored login code.</summary>
+    private object GetSelectedModel(string value) =>
+        customizationPages.Contains(value) || pageRows.Any(r => r.Value == value) ? value
+        : MQBAdaptationService.GetListModel(UnitHeader(value), MQBAdaptationService.LoginCode);
+
+    /// <summary>The request header of the unit a row's value names: the name or serial a found unit answered with, a listed module's part number, or the header itself.</summary>
+    private string UnitHeader(string value) =>
+        new[] { groups?.SA, groups?.SV }.FirstOrDefault(g => g?.Info != null && (g.Info.Name == value || g.Info.Serial == value))?.Header
+        ?? ((groups?.SA as ModuleListInfo)?.ModuleList?.Modules?.FirstOrDefault(m => m.IdentificationString == value) is { } module ? MQBAdaptationService.HeaderOf(module.Address) : null)
+        ?? value;
 
     private static GroupedMQBAdaptationOptionModel CreateCustomizationGroup()
     {
@@ -41,15 +71,22 @@ public partial class CodingModeSelectionV2
         var found = group.Header == MQBAdaptationService.DashboardHeader ? groups.SV : groups.SA;
         state(found != null && MQBAdaptationService.IsPaired(found, groups), false);
         model.Groups.Add(CreateCustomizationGroup());
+        foreach (var rows in pageRows.GroupBy(r => r.Group))
+        {
+            var pages = new GroupedMQBAdaptationOptionModel(Localization.GetTranslation(rows.Key));
+            foreach (var row in rows)
+                pages.Add(new ValueItemWithTranslation { Key = row.Title, Value = row.Value });
+            model.Groups.Add(pages);
+        }
         return model;
     }
 
     /// <summary>Opens a coding page by its route name with the query; a customization page when the model names one.</summary>
     private async Task GoToAsync(string route, IDictionary<string, object> query)
     {
-        if (query.TryGetValue("model", out var model) && model is string customization)
+        if (query.TryGetValue("model", out var model) && model is string row)
         {
-            await OpenCustomizationAsync(customization);
+            await (customizationPages.Contains(row) ? OpenCustomizationAsync(row) : OpenPageAsync(row));
             return;
         }
         Page page = route switch
@@ -60,6 +97,49 @@ public partial class CodingModeSelectionV2
         };
         (page as IQueryAttributable)?.ApplyQueryAttributes(query);
         await Navigation.PushAsync(page);
+    }
+
+    /// <summary>Opens a coding group row's page with the arguments it takes, for the row's unit.</summary>
+    private async Task OpenPageAsync(string row)
+    {
+        var route = row.Split(' ')[0];
+        var unit = new UnitModel { Name = pageRows.First(r => r.Value == row).Title, Header = row.Split(' ').Last() };
+        if (route == "ServiceProcedure")
+        {
+            await ChooseAdaptationAsync(unit.Header);
+            return;
+        }
+        (Page page, Dictionary<string, object> query) = route switch
+        {
+            nameof(LongCodingPage) => ((Page)new LongCodingPage(), new Dictionary<string, object> { ["Unit"] = unit, ["ViewModel"] = new LongCodingModel(unit) }),
+            nameof(CodingWithHexInput) => (new CodingWithHexInput(), new() { ["item"] = hexCodingItem, ["ecu"] = JsonConvert.SerializeObject(new HexStudEntry { Name = unit.Name, Header = unit.Header }) }),
+            nameof(TPMS4WheelsPage) => (new TPMS4WheelsPage(), new()),
+            nameof(ToyotaTPMS2APage) => (new ToyotaTPMS2APage(), new()),
+            _ => (new CodingBackupPage(), new()),
+        };
+        (page as IQueryAttributable)?.ApplyQueryAttributes(query);
+        await Navigation.PushAsync(page);
+    }
+
+    /// <summary>
+    /// A service procedure row: the value picker offers the unit's adaptation values; the chosen
+    /// one becomes its channel's value for the next adaptation, which the service procedure page
+    /// runs with the stored login code.
+    /// </summary>
+    private async Task ChooseAdaptationAsync(string header)
+    {
+        var model = MQBAdaptationService.GetListModel(header, MQBAdaptationService.LoginCode);
+        var items = model.AdaptationOptions.Select((o, i) => new ValueItemWithTranslation { Value = o.Value, Title = $"{o.Service}: {o.Caption}", StringIndex = i }).ToList();
+        var chosen = new TaskCompletionSource<ValueItemWithTranslation>(TaskCreationOptions.RunContinuationsAsynchronously);
+        var picker = new ItemWithValueSelectorPage();
+        picker.ApplyQueryAttributes(new Dictionary<string, object> { ["args"] = new ItemWithValueSelectorPageNavigationArgs(header, items, items.FirstOrDefault()!, v => chosen.TrySetResult(v)) });
+        await Navigation.PushAsync(picker);
+        var option = model.AdaptationOptions[(await chosen.Task).StringIndex];
+        var channel = model.Containers.First(c => c.Name == option.Service);
+        model.SelectedContainers.Clear();
+        model.SelectedContainers.Add(channel);
+        option.CloneInto(channel);
+        await GoToAsync("ServiceProcedure", new Dictionary<string, object> { ["model"] = model });
     }
 
     private static bool rkdsRouteRegistered;
