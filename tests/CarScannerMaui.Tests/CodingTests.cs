@@ -296,9 +296,12 @@ public class CodingTests : IDisposable
     {
         var entry = new CodingModeSelectionV2();
         var navigation = new NavigationPage(entry);
-        Call(entry, "page_Loaded");
+        // The groups as LoadCurrentList builds them for the gateway (its UI-thread post has no loop here).
+        var found = MQBAdaptationService.GetGroups();
+        typeof(CodingModeSelectionV2).GetField("groups", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(entry, found);
+        typeof(CodingModeSelectionV2).GetMethod("CreateMQBGroupModel", BindingFlags.Instance | BindingFlags.NonPublic)!
+            .Invoke(entry, [new Action<bool, bool>((_, _) => { }), found.SA!.SupportedGroup!]);
         var groups = ((CodingModeSelectionModel)entry.BindingContext).Groups;
-        ReaderEnvironment.WaitFor(() => groups.Count > 2, 15000);
         Page Open(string group, string title)
         {
             var row = groups.Single(g => g.Name == AppResources.ResourceManager.GetString(group)).Single(r => r.Key == title);
@@ -324,5 +327,18 @@ public class CodingTests : IDisposable
         Assert.Equal(("74F", "01"), (channel.Header, Convert.ToHexString(channel.PendingValue!)));
         Assert.Equal([entry, navigation.CurrentPage], navigation.Navigation.NavigationStack);
         channel.PendingValue = null;
+    }
+
+    [Fact]
+    public void The_login_code_page_stores_the_code_the_adaptation_writes_log_in_with()
+    {
+        var route = Navigation.AppRoutes.All.Single(r => r.Route == Navigation.Routes.Coding_PasswordEdit);
+        var page = (Page)Activator.CreateInstance(route.PageType)!;
+        page.FindByName<Entry>("entryLoginCode").Text = "20103";
+        page.FindByName<Button>("btnOK").SendClicked();
+        var lights = MQBAdaptationService.Channels.Single(c => c.Name == "DaytimeRunningLights");
+        lights.PendingValue = [0x00];
+        Assert.Equal("OK", MQBAdaptationService.DoAdaptation(lights.Name!, MQBAdaptationService.LoginCode, ""));
+        Assert.Equal("00", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A11)!));
     }
 }

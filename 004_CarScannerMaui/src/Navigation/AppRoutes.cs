@@ -9,6 +9,12 @@ namespace CarScannerMaui.Navigation;
 public static partial class AppRoutes
 {
     /// <summary>
+    /// The Coding section's login code page; the section's other routes (AppRoutes.Areas.cs) name
+    /// pages the repository lacks.
+    /// </summary>
+    public static readonly PageRoute CodingPasswordEdit = new("Coding", Routes.Coding_PasswordEdit, typeof(Coding_PasswordEdit));
+
+    /// <summary>
     /// Every route in section order, which is also registration order. The same page type may
     /// appear under several route keys, but a repeated route string makes registration throw.
     /// </summary>
@@ -21,6 +27,7 @@ public static partial class AppRoutes
     }
     .Concat(WelcomePages.All)
     .Concat(Selectors.All)
+    .Append(CodingPasswordEdit)
     .Concat(AreaRoutes())
     .ToArray();
 

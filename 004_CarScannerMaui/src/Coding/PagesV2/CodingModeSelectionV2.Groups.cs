@@ -142,6 +142,9 @@ public partial class CodingModeSelectionV2
         await GoToAsync("ServiceProcedure", new Dictionary<string, object> { ["model"] = model });
     }
 
+    /// <summary>Opens the login code page the adaptation writes use.</summary>
+    private async void btnLoginCode_Tapped(object? sender, EventArgs e) => await Shell.Current.GoToAsync(CarScannerMaui.Navigation.Routes.Coding_PasswordEdit);
+
     private static bool rkdsRouteRegistered;
 
     /// <summary>
