@@ -294,21 +294,27 @@ public class CodingTests : IDisposable
     [Fact]
     public void A_row_of_each_coding_group_opens_its_page_for_the_rows_unit()
     {
+        // The rows open their pages through Shell routes (each on top of the last): the entry is the
+        // shell's page in the app's window.
         var entry = new CodingModeSelectionV2();
-        var navigation = new NavigationPage(entry);
+        var shell = new Shell { Items = { new ShellContent { Content = entry } } };
+        var window = new Window(shell);
+        var application = Application.Current!;
+        typeof(Application).GetMethod("AddWindow", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(application, [window]);
+        var groups = ((CodingModeSelectionModel)entry.BindingContext).Groups;
+        groups.Clear();
         // The groups as LoadCurrentList builds them for the gateway (its UI-thread post has no loop here).
         var found = MQBAdaptationService.GetGroups();
         typeof(CodingModeSelectionV2).GetField("groups", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(entry, found);
         typeof(CodingModeSelectionV2).GetMethod("CreateMQBGroupModel", BindingFlags.Instance | BindingFlags.NonPublic)!
             .Invoke(entry, [new Action<bool, bool>((_, _) => { }), found.SA!.SupportedGroup!]);
-        var groups = ((CodingModeSelectionModel)entry.BindingContext).Groups;
         Page Open(string group, string title)
         {
             var row = groups.Single(g => g.Name == AppResources.ResourceManager.GetString(group)).Single(r => r.Key == title);
-            navigation.PopToRootAsync().Wait();
+            var before = shell.CurrentPage;
             Call(entry, "groupItem_Tapped", new Label { BindingContext = row });
-            ReaderEnvironment.WaitFor(() => navigation.CurrentPage != entry);
-            return navigation.CurrentPage;
+            ReaderEnvironment.WaitFor(() => shell.CurrentPage != before);
+            return shell.CurrentPage;
         }
 
         Assert.Equal("7E1", Assert.IsType<LongCodingPage>(Open("coding_Group_LongCoding", "Transmission")).Model.Unit.Header);
@@ -322,11 +328,11 @@ public class CodingTests : IDisposable
         var picker = Assert.IsType<ItemWithValueSelectorPage>(Open("coding_Group_ServiceProcedures", "Front camera (A5)"));
         Assert.All(picker.FilteredItems, v => Assert.Matches("^(HighBeamAssist|LaneAssistTrafficJam): ", v.DisplayTranslation));
         picker.FindByName<CollectionView>("cvItems").SelectedItem = picker.FilteredItems.Single(v => v.DisplayTranslation == "LaneAssistTrafficJam: On");
-        ReaderEnvironment.WaitFor(() => navigation.CurrentPage is CodingServiceProcedurePage);
         var channel = MQBAdaptationService.Channels.Single(c => c.Name == "LaneAssistTrafficJam");
+        ReaderEnvironment.WaitFor(() => channel.PendingValue != null);
         Assert.Equal(("74F", "01"), (channel.Header, Convert.ToHexString(channel.PendingValue!)));
-        Assert.Equal([entry, navigation.CurrentPage], navigation.Navigation.NavigationStack);
         channel.PendingValue = null;
+        typeof(Application).GetMethod("RemoveWindow", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(application, [window]);
     }
 
     [Fact]

@@ -109,16 +109,20 @@ public partial class CodingModeSelectionV2
             await ChooseAdaptationAsync(unit.Header);
             return;
         }
-        (Page page, Dictionary<string, object> query) = route switch
+        var query = route switch
         {
-            nameof(LongCodingPage) => ((Page)new LongCodingPage(), new Dictionary<string, object> { ["Unit"] = unit, ["ViewModel"] = new LongCodingModel(unit) }),
-            nameof(CodingWithHexInput) => (new CodingWithHexInput(), new() { ["item"] = hexCodingItem, ["ecu"] = JsonConvert.SerializeObject(new HexStudEntry { Name = unit.Name, Header = unit.Header }) }),
-            nameof(TPMS4WheelsPage) => (new TPMS4WheelsPage(), new()),
-            nameof(ToyotaTPMS2APage) => (new ToyotaTPMS2APage(), new()),
-            _ => (new CodingBackupPage(), new()),
+            nameof(LongCodingPage) => new Dictionary<string, object> { ["Unit"] = unit, ["ViewModel"] = new LongCodingModel(unit) },
+            nameof(CodingWithHexInput) => new() { ["item"] = hexCodingItem, ["ecu"] = JsonConvert.SerializeObject(new HexStudEntry { Name = unit.Name, Header = unit.Header }) },
+            _ => new(),
         };
-        (page as IQueryAttributable)?.ApplyQueryAttributes(query);
-        await Navigation.PushAsync(page);
+        await GoToRouteAsync(route, route switch
+        {
+            nameof(LongCodingPage) => typeof(LongCodingPage),
+            nameof(CodingWithHexInput) => typeof(CodingWithHexInput),
+            nameof(TPMS4WheelsPage) => typeof(TPMS4WheelsPage),
+            nameof(ToyotaTPMS2APage) => typeof(ToyotaTPMS2APage),
+            _ => typeof(CodingBackupPage),
+        }, query);
     }
 
     /// <summary>
@@ -131,21 +135,30 @@ public partial class CodingModeSelectionV2
         var model = MQBAdaptationService.GetListModel(header, MQBAdaptationService.LoginCode);
         var items = model.AdaptationOptions.Select((o, i) => new ValueItemWithTranslation { Value = o.Value, Title = $"{o.Service}: {o.Caption}", StringIndex = i }).ToList();
         var chosen = new TaskCompletionSource<ValueItemWithTranslation>(TaskCreationOptions.RunContinuationsAsynchronously);
-        var picker = new ItemWithValueSelectorPage();
-        picker.ApplyQueryAttributes(new Dictionary<string, object> { ["args"] = new ItemWithValueSelectorPageNavigationArgs(header, items, items.FirstOrDefault()!, v => chosen.TrySetResult(v)) });
-        await Navigation.PushAsync(picker);
+        var shown = GoToRouteAsync(nameof(ItemWithValueSelectorPage), typeof(ItemWithValueSelectorPage), new Dictionary<string, object>
+        {
+            ["args"] = new ItemWithValueSelectorPageNavigationArgs(header, items, items.FirstOrDefault()!, v => chosen.TrySetResult(v)),
+        });
         var option = model.AdaptationOptions[(await chosen.Task).StringIndex];
         var channel = model.Containers.First(c => c.Name == option.Service);
         model.SelectedContainers.Clear();
         model.SelectedContainers.Add(channel);
         option.CloneInto(channel);
-        await GoToAsync("ServiceProcedure", new Dictionary<string, object> { ["model"] = model });
+        await Task.WhenAll(shown, GoToAsync("ServiceProcedure", new Dictionary<string, object> { ["model"] = model }));
     }
 
     /// <summary>Opens the login code page the adaptation writes use.</summary>
     private async void btnLoginCode_Tapped(object? sender, EventArgs e) => await Shell.Current.GoToAsync(CarScannerMaui.Navigation.Routes.Coding_PasswordEdit);
 
-    private static bool rkdsRouteRegistered;
+    private static readonly HashSet<string> registeredRoutes = [];
+
+    /// <summary>Opens a page through its route (registered once), so Shell hands it the query (its pages read it when Shell applies it).</summary>
+    private static Task GoToRouteAsync(string route, Type page, IDictionary<string, object> query)
+    {
+        if (registeredRoutes.Add(route))
+            Routing.RegisterRoute(route, page);
+        return Shell.Current.GoToAsync(route, query);
+    }
 
     /// <summary>
     /// The RKDS page asks first for the vehicle generation and the transmission, its query, and
@@ -162,12 +175,7 @@ public partial class CodingModeSelectionV2
         var transmission = generation == null ? null : await ChooseAsync<DB.MQB.TransmissionTypes>(nameof(DB.MQB.TransmissionTypes));
         if (transmission == null)
             return;
-        if (!rkdsRouteRegistered)
-        {
-            Routing.RegisterRoute(route, typeof(VAG_MQB.VagRKDSPage));
-            rkdsRouteRegistered = true;
-        }
-        await Shell.Current.GoToAsync(route, new Dictionary<string, object>
+        await GoToRouteAsync(route, typeof(VAG_MQB.VagRKDSPage), new Dictionary<string, object>
         {
             [nameof(DB.MQB.TransmissionTypes)] = transmission,
             [nameof(DB.MQB.VagCodingTypes.VehicleGen)] = generation!,
