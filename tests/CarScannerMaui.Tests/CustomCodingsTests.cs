@@ -68,6 +68,15 @@ public class CustomCodingsTests
     }
 
     [Fact]
+    public void Each_coding_cloned_from_the_add_actions_prototype_gets_its_own_guid()
+    {
+        var prototype = new CustomizableCodingTemplate();
+        var first = (CustomizableCodingTemplate)prototype.Clone();
+        var second = (CustomizableCodingTemplate)prototype.Clone();
+        Assert.Equal(3, new[] { prototype.Guid, first.Guid, second.Guid }.Distinct().Count());
+    }
+
+    [Fact]
     public async Task The_list_exports_the_stored_codings_to_a_shared_file_and_imports_them_back()
     {
         EmptyStore();

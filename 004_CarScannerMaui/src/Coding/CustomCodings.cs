@@ -42,9 +42,11 @@ namespace CarScannerMaui.Coding
 
         public CodingTemplateDefinition Template { get; set; } = new();
 
+        /// <summary>A copy as a coding of its own (a new Guid): the add action's prototype and an edited copy are cloned.</summary>
         public object Clone()
         {
             var copy = JsonConvert.DeserializeObject<CustomizableCodingTemplate>(JsonConvert.SerializeObject(this))!;
+            copy.Guid = System.Guid.NewGuid().ToString("N");
             copy.ValidateValues();
             return copy;
         }

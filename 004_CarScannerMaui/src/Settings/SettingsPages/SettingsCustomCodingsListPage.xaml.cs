@@ -311,6 +311,15 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 		}, true);
 	}
 
+	/// <summary>A long press acts on the pressed row: it becomes the selection (without the tap's action) that SettingsAction_LongPressed reads.</summary>
+	private void Row_LongPressed(object sender, EventArgs e)
+	{
+		cv.SelectionChanged -= SettingsAction_Tapped;
+		cv.SelectedItem = (sender as BindableObject)?.BindingContext;
+		cv.SelectionChanged += SettingsAction_Tapped;
+		SettingsAction_LongPressed(sender, e);
+	}
+
 	private void SettingsAction_LongPressed(object sender, EventArgs e)
 	{
 		cv.TaskWhenUnlocked(async () =>
