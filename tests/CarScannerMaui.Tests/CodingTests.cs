@@ -296,6 +296,8 @@ public class CodingTests : IDisposable
     {
         // The rows open their pages through Shell routes (each on top of the last): the entry is the
         // shell's page in the app's window.
+        MQBAdaptationService.LoginCode = "20103";
+        MQBAdaptationService.Financial = "";
         var entry = new CodingModeSelectionV2();
         var shell = new Shell { Items = { new ShellContent { Content = entry } } };
         var window = new Window(shell);
@@ -324,13 +326,17 @@ public class CodingTests : IDisposable
         Assert.IsType<CodingBackupPage>(Open("coding_Group_BackupCreator", "Restore"));
 
         // The service procedure row offers the front camera's values; the chosen one is the value
-        // its channel gets in the service procedure page.
+        // its channel gets (and the service procedure page writes).
         var picker = Assert.IsType<ItemWithValueSelectorPage>(Open("coding_Group_ServiceProcedures", "Front camera (A5)"));
         Assert.All(picker.FilteredItems, v => Assert.Matches("^(HighBeamAssist|LaneAssistTrafficJam): ", v.DisplayTranslation));
         picker.FindByName<CollectionView>("cvItems").SelectedItem = picker.FilteredItems.Single(v => v.DisplayTranslation == "LaneAssistTrafficJam: On");
         var channel = MQBAdaptationService.Channels.Single(c => c.Name == "LaneAssistTrafficJam");
-        ReaderEnvironment.WaitFor(() => channel.PendingValue != null);
-        Assert.Equal(("74F", "01"), (channel.Header, Convert.ToHexString(channel.PendingValue!)));
+        ReaderEnvironment.WaitFor(() => channel.PendingValue != null || MQBAdaptationService.Financial == "None");
+        Assert.Equal("74F", channel.Header);
+        // Shell pushes the page from the picker's thread, which has no UI loop here; once it has
+        // loaded, it writes the value with the stored login code (the car must still answer).
+        SpinWait.SpinUntil(() => channel.PendingValue == null, 3000);
+        Assert.True(channel.PendingValue?.SequenceEqual(new byte[] { 0x01 }) ?? emulator.Car.FindEcu("Front camera")!.ReadDid(0x2A31)![0] == 0x01);
         channel.PendingValue = null;
         typeof(Application).GetMethod("RemoveWindow", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(application, [window]);
     }
