@@ -14,7 +14,7 @@ namespace CarScannerMaui.Tests;
 /// The coding pages against the ELM327 stand-in: the transmission's long coding read, edited bit
 /// by bit and written with the login, the bit rules of its options, the failure when the unit's
 /// login is not answered in time; the engine's hex coding (SSM memory) read, edited and written
-/// with its checksum.
+/// with its checksum; the coding entry's group rows each opening their page for the row's unit.
 /// </summary>
 [Collection("Shared settings store")]
 public class CodingTests : IDisposable
@@ -46,8 +46,8 @@ public class CodingTests : IDisposable
         return page;
     }
 
-    private static void Call(Page page, string handler) =>
-        page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [page, EventArgs.Empty]);
+    private static void Call(Page page, string handler, object? sender = null) =>
+        page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(page, [sender ?? page, EventArgs.Empty]);
 
     private static CheckBox Bit(Page page, int index, int bit) =>
         page.GetVisualTreeDescendants().OfType<CheckBox>().Single(c => c.StyleId == $"bit{index}_{bit}");
@@ -289,5 +289,68 @@ public class CodingTests : IDisposable
         Call(page, "btnRestore_Tapped");
         ReaderEnvironment.WaitFor(() => page.FindByName<Label>("lbLog").Text?.Contains("ServiceIntervalDistance: OK") == true, 15000);
         Assert.Equal("0096", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A10)!));
+    }
+
+    [Fact]
+    public void A_row_of_each_coding_group_opens_its_page_for_the_rows_unit()
+    {
+        // The rows open their pages through Shell routes (each on top of the last): the entry is the
+        // shell's page in the app's window.
+        MQBAdaptationService.LoginCode = "20103";
+        MQBAdaptationService.Financial = "";
+        var entry = new CodingModeSelectionV2();
+        var shell = new Shell { Items = { new ShellContent { Content = entry } } };
+        var window = new Window(shell);
+        var application = Application.Current!;
+        typeof(Application).GetMethod("AddWindow", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(application, [window]);
+        var groups = ((CodingModeSelectionModel)entry.BindingContext).Groups;
+        groups.Clear();
+        // The groups as LoadCurrentList builds them for the gateway (its UI-thread post has no loop here).
+        var found = MQBAdaptationService.GetGroups();
+        typeof(CodingModeSelectionV2).GetField("groups", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(entry, found);
+        typeof(CodingModeSelectionV2).GetMethod("CreateMQBGroupModel", BindingFlags.Instance | BindingFlags.NonPublic)!
+            .Invoke(entry, [new Action<bool, bool>((_, _) => { }), found.SA!.SupportedGroup!]);
+        Page Open(string group, string title)
+        {
+            var row = groups.Single(g => g.Name == AppResources.ResourceManager.GetString(group)).Single(r => r.Key == title);
+            var before = shell.CurrentPage;
+            Call(entry, "groupItem_Tapped", new Label { BindingContext = row });
+            ReaderEnvironment.WaitFor(() => shell.CurrentPage != before);
+            return shell.CurrentPage;
+        }
+
+        Assert.Equal("7E1", Assert.IsType<LongCodingPage>(Open("coding_Group_LongCoding", "Transmission")).Model.Unit.Header);
+        Assert.Equal("7E0", Assert.IsType<CodingWithHexInput>(Open("coding_Group_EngineAndPowertrain", "Engine (hex coding)")).Model.MyECU!.Header);
+        Assert.IsType<TPMS4WheelsPage>(Open("coding_Group_TPMS", "TPMS receiver (4 wheels)"));
+        Assert.IsType<ToyotaTPMS2APage>(Open("coding_Group_TPMS", "TPMS receiver (Toyota)"));
+        Assert.IsType<CodingBackupPage>(Open("coding_Group_BackupCreator", "Restore"));
+
+        // The service procedure row offers the front camera's values; the chosen one is the value
+        // its channel gets (and the service procedure page writes).
+        var picker = Assert.IsType<ItemWithValueSelectorPage>(Open("coding_Group_ServiceProcedures", "Front camera (A5)"));
+        Assert.All(picker.FilteredItems, v => Assert.Matches("^(HighBeamAssist|LaneAssistTrafficJam): ", v.DisplayTranslation));
+        picker.FindByName<CollectionView>("cvItems").SelectedItem = picker.FilteredItems.Single(v => v.DisplayTranslation == "LaneAssistTrafficJam: On");
+        var channel = MQBAdaptationService.Channels.Single(c => c.Name == "LaneAssistTrafficJam");
+        ReaderEnvironment.WaitFor(() => channel.PendingValue != null || MQBAdaptationService.Financial == "None");
+        Assert.Equal("74F", channel.Header);
+        // Shell pushes the page from the picker's thread, which has no UI loop here; once it has
+        // loaded, it writes the value with the stored login code (the car must still answer).
+        SpinWait.SpinUntil(() => channel.PendingValue == null, 3000);
+        Assert.True(channel.PendingValue?.SequenceEqual(new byte[] { 0x01 }) ?? emulator.Car.FindEcu("Front camera")!.ReadDid(0x2A31)![0] == 0x01);
+        channel.PendingValue = null;
+        typeof(Application).GetMethod("RemoveWindow", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(application, [window]);
+    }
+
+    [Fact]
+    public void The_login_code_page_stores_the_code_the_adaptation_writes_log_in_with()
+    {
+        var route = Navigation.AppRoutes.All.Single(r => r.Route == Navigation.Routes.Coding_PasswordEdit);
+        var page = (Page)Activator.CreateInstance(route.PageType)!;
+        page.FindByName<Entry>("entryLoginCode").Text = "20103";
+        page.FindByName<Button>("btnOK").SendClicked();
+        var lights = MQBAdaptationService.Channels.Single(c => c.Name == "DaytimeRunningLights");
+        lights.PendingValue = [0x00];
+        Assert.Equal("OK", MQBAdaptationService.DoAdaptation(lights.Name!, MQBAdaptationService.LoginCode, ""));
+        Assert.Equal("00", Convert.ToHexString(emulator.Car.FindEcu("Instrument")!.ReadDid(0x2A11)!));
     }
 }
