@@ -147,7 +147,8 @@ public class CodingTests : IDisposable
     {
         var page = OpenHexCoding();
         Call(page, "BtnUpdateState_Clicked");
-        ReaderEnvironment.WaitFor(() => page.Model.CurrentValue != null);
+        // The read is done once its buttons have changed (the value is set a moment before).
+        ReaderEnvironment.WaitFor(() => !page.FindByName<Button>("btnUpdateState").IsVisible);
         Assert.Equal("05 2C 01 32", page.Model.CurrentValue!.String);
 
         var hex = page.FindByName<Entry>("entryHex");
