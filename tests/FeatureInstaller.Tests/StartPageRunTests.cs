@@ -11,6 +11,29 @@ namespace FeatureInstaller.Tests;
 /// </summary>
 public class StartPageRunTests
 {
+    /// <summary>The program as a process on a data folder of its own, its probe and discovery on 127.0.0.1, fed the commands; its output (and errors).</summary>
+    internal static async Task<string> RunAsync(string data, string discoveryTarget, string commands, string? startupHook = null)
+    {
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "FeatureInstaller.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        start.Environment["HEADLESS_DATA"] = data;
+        start.Environment["FI_PROBE_ADDRESS"] = "127.0.0.1";
+        start.Environment["FI_DISCOVERY_TARGET"] = discoveryTarget;
+        if (startupHook != null)
+            start.Environment["DOTNET_STARTUP_HOOKS"] = startupHook;
+        using var app = Process.Start(start)!;
+        var errors = app.StandardError.ReadToEndAsync();
+        await app.StandardInput.WriteAsync(commands);
+        app.StandardInput.Close();
+        var output = await app.StandardOutput.ReadToEndAsync();
+        await app.WaitForExitAsync();
+        return output + await errors;
+    }
+
     [Fact]
     public async Task Start_page_finds_the_car_copies_its_vin_masks_the_code_and_shows_the_refusal()
     {
@@ -33,23 +56,10 @@ public class StartPageRunTests
         });
 
         var data = Directory.CreateTempSubdirectory().FullName;
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "FeatureInstaller.dll"))
-        {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        start.Environment["HEADLESS_DATA"] = data;
-        start.Environment["FI_PROBE_ADDRESS"] = "127.0.0.1";
-        start.Environment["FI_DISCOVERY_TARGET"] = $"127.0.0.1:{gateway.UdpPort}";
-        using var app = Process.Start(start)!;
-        var errors = app.StandardError.ReadToEndAsync();
-        await app.StandardInput.WriteAsync("wait 3000\nhold WBA00000000000001\ntap WBA00000000000001\ntype CodeInput abcde12345\nwait 1500\nquit\n");
-        app.StandardInput.Close();
-        var output = await app.StandardOutput.ReadToEndAsync();
-        await app.WaitForExitAsync();
+        var output = await RunAsync(data, $"127.0.0.1:{gateway.UdpPort}",
+            "wait 3000\nhold WBA00000000000001\ntap WBA00000000000001\ntype CodeInput abcde12345\nwait 1500\nquit\n");
 
-        Assert.True(output.Contains("1 vehicle found."), output + await errors);
+        Assert.True(output.Contains("1 vehicle found."), output);
         Assert.Contains("Label \"127.0.0.1\"", output);
         Assert.Contains("[clipboard] WBA00000000000001", output);
         Assert.Contains("Entry #CodeInput value=\"ABCDE-12345\"", output);
@@ -75,24 +85,10 @@ public class UnhandledExceptionRunTests
     public async Task An_exception_in_a_UI_handler_shows_the_apps_error_alert_and_is_logged()
     {
         var data = Directory.CreateTempSubdirectory().FullName;
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "FeatureInstaller.dll"))
-        {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        start.Environment["HEADLESS_DATA"] = data;
-        start.Environment["FI_PROBE_ADDRESS"] = "127.0.0.1";
-        start.Environment["FI_DISCOVERY_TARGET"] = "127.0.0.1:6811";
-        start.Environment["DOTNET_STARTUP_HOOKS"] = typeof(UnhandledExceptionRunTests).Assembly.Location;
-        using var app = Process.Start(start)!;
-        var errors = app.StandardError.ReadToEndAsync();
-        await app.StandardInput.WriteAsync("wait 4000\nanswer OK\nquit\n");
-        app.StandardInput.Close();
-        var output = await app.StandardOutput.ReadToEndAsync();
-        await app.WaitForExitAsync();
+        var output = await StartPageRunTests.RunAsync(data, "127.0.0.1:6811", "wait 4000\nanswer OK\nquit\n",
+            typeof(UnhandledExceptionRunTests).Assembly.Location);
 
-        Assert.True(output.Contains("[alert] Error: === CONTEXT INFORMATION ==="), output + await errors);
+        Assert.True(output.Contains("[alert] Error: === CONTEXT INFORMATION ==="), output);
         Assert.Contains("Source: AppDomain.CurrentDomain.UnhandledException", output);
         Assert.Contains("Current Page: NavigationPage", output);
         Assert.Contains("raised in a UI handler by the test", output);
