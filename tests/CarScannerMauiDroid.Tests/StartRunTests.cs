@@ -157,4 +157,21 @@ public class StartRunTests
         foreach (var code in new[] { "P0301", "P0420", "P0171" })
             Assert.True(results.Contains($"Label \"{code}\""), code + " not shown:\n" + results);
     }
+
+    [Fact]
+    public async Task A_stored_custom_codings_long_press_edits_a_copy_that_then_opens_in_the_coding_editor()
+    {
+        var data = Directory.CreateTempSubdirectory("carscanner-start-").FullName;
+
+        var run = await RunAsync(data, Wizard + "tap btnSettings\nwait 1500\ntap btnCustomCodings\nwait 1500\ntap Add a custom coding\nwait 1500\n" +
+            "type entryText {\"Key\":\"Needle sweep\",\"SecondArg\":\"714\"}\ntap btnOK\nwait 1500\nwait 1500\nhold Needle sweep (714)\nwait 1000\n" +
+            "answer Edit (copy)\nwait 1500\ntype entryText {\"Key\":\"Needle sweep 2\",\"SecondArg\":\"714\"}\ntap btnOK\nwait 2000\n" +
+            "tap btnAddTranslation\nback\nwait 1000\n");
+        Assert.False(run.Contains("[unhandled]"), run);
+        Assert.Contains("== CustomCodingEditor", run);
+        var stored = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(Path.Combine(data, "AppData", "custom_codings.json")));
+        Assert.Equal(["Needle sweep", "Needle sweep 2"], stored.Select(c => (string)c["Key"]!));
+        Assert.Single(stored[1]["Template"]!["Translations"]!);
+        Assert.NotEqual((string)stored[0]["Guid"]!, (string)stored[1]["Guid"]!);
+    }
 }

@@ -183,12 +183,14 @@ namespace CarScannerMaui.Coding
         public CustomCodingsListViewModel()
         {
             Source.AddRange(CustomizableCodingTemplate.Load(true).Result);
-            CustomizableCodingTemplate.Added += coding => MainThread.BeginInvokeOnMainThread(() => Source.Add(coding));
+            foreach (var coding in Source)
+                UncommittedCollection.Add(coding);
+            CustomizableCodingTemplate.Added += coding => MainThread.BeginInvokeOnMainThread(() => { Source.Add(coding); UncommittedCollection.Add(coding); });
         }
 
         public DistinctCollection<object> Source { get; } = new();
 
-        /// <summary>Codings taken out of their section while they are edited.</summary>
+        /// <summary>The codings the list's long press acts on: those listed and those taken out of their section while they are edited.</summary>
         public ObservableCollection<object> UncommittedCollection { get; } = new();
     }
 

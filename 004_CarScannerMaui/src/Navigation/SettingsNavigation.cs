@@ -76,6 +76,7 @@ namespace CarScannerMaui.Navigation
             ("SettingsPage", typeof(SettingsRootPage)),
             ("SettingsDashboardPage", typeof(SettingsDashboard)),
             ("SettingsCustomCodingsPage", typeof(SettingsCustomCodingsListPage)),
+            (nameof(CustomCodingEditor), typeof(CustomCodingEditor)),
             ("SettingsSensorsPage", typeof(SettingsSensors)),
         };
 

@@ -22,11 +22,20 @@ namespace CarScannerMaui.Settings
         /// <summary>The sections custom codings can be tied to (none ship yet).</summary>
         public CodingSections CustomCodingsPossible { get; } = new() { Description = Localization.GetTranslation("custom_codings_available_mode") };
 
-        /// <summary>The answer of a text editor opened on a stored coding: an accepted edit is stored.</summary>
+        /// <summary>
+        /// The answer of a text editor opened on a copy of a stored coding: once the text editor has closed, an accepted copy
+        /// is stored and opens in the custom coding editor (its options and translations).
+        /// </summary>
         public async void CustomCoding_OnUserResponse(object? sender, bool accepted)
         {
             if (accepted)
+            {
+                await SpecialCommands.SpecialRequest(SpecialCommands.EditCustomResponse, CustomCodingsInterval);
                 await SpecialCommands.SpecialRequest(SpecialCommands.EditCustomResponse, EditResponse.Save);
+                if ((sender as TextInputPage)?.Model is CustomizableCodingTemplate coding)
+                    await MainThread.InvokeOnMainThreadAsync(() => Navigation.SettingsRoutes.GoToAsync(nameof(SettingsPages.CustomCodingEditor),
+                        new Dictionary<string, object> { ["guid"] = coding.Guid }));
+            }
             else
                 await SpecialCommands.SpecialRequest(SpecialCommands.EditCustomResponse, EditResponse.Discard);
         }

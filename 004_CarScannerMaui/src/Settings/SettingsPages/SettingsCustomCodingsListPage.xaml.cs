@@ -311,11 +311,19 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 		}, true);
 	}
 
-	/// <summary>A long press acts on the pressed row: it becomes the selection (without the tap's action) that SettingsAction_LongPressed reads.</summary>
+	/// <summary>
+	/// A long press acts on the pressed row: it becomes the selection (without the tap's action) that SettingsAction_LongPressed reads.
+	/// A stored coding's row is handed on as an action holding that coding, as the add action holds its prototype.
+	/// </summary>
 	private void Row_LongPressed(object sender, EventArgs e)
 	{
+		var row = (sender as BindableObject)?.BindingContext;
 		cv.SelectionChanged -= SettingsAction_Tapped;
-		cv.SelectedItem = (sender as BindableObject)?.BindingContext;
+		cv.SelectedItem = row is CustomizableCodingTemplate coding ? new SettingsAction()
+		{
+			BindingContext = SettingsHub.HubInternal, Name = coding.Key, Dest = ActionDestinations.Screen,
+			SourceType = typeof(CustomizableCodingTemplate), Source = [coding]
+		} : row;
 		cv.SelectionChanged += SettingsAction_Tapped;
 		SettingsAction_LongPressed(sender, e);
 	}
@@ -425,7 +433,7 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 						// re-inserted.
 						collection.Sort((e, f) => Model.Source.IndexOf(e).CompareTo(Model.Source.IndexOf(f)));
 
-						if (Model.Source.IndexOf(act) is int location)
+						if (Model.Source.IndexOf(act) is int location and >= 0)
 						{
 							// Templates tied to a default template and not of type EntryExtension
 							// are taken out of every section before being re-inserted.
