@@ -39,7 +39,8 @@ public sealed class Emulator : IDisposable
         listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
         Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        acceptTask = AcceptLoop(listener, cts.Token);
+        // The loop runs on the thread pool, so its awaits never wait for the caller's synchronization context (a test thread's).
+        acceptTask = Task.Run(() => AcceptLoop(listener, cts.Token));
         return Port;
     }
 

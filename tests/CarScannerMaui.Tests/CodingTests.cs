@@ -25,7 +25,7 @@ public class CodingTests : IDisposable
     public CodingTests()
     {
         AppEnvironment.Ensure();
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
         ReaderEnvironment.Connect(reader);
     }
 

@@ -104,7 +104,7 @@ public class DtcFlowTests : IDisposable
     public DtcFlowTests()
     {
         AppEnvironment.Ensure();
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
     }
 
     public void Dispose()

@@ -15,7 +15,7 @@ public class EcoTestAndChartsTests
     {
         AppEnvironment.Ensure();
         using var emulator = new Elm327.Emulator();
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
         var reader = OBDDataReader.Instance;
         try
         {
@@ -51,7 +51,7 @@ public class EcoTestAndChartsTests
     {
         AppEnvironment.Ensure();
         using var emulator = new Elm327.Emulator();
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
         var reader = OBDDataReader.Instance;
         try
         {

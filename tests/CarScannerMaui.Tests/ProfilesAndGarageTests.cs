@@ -56,7 +56,7 @@ public class ProfilesAndGarageTests
     public async Task The_supported_sensors_test_reads_each_profile_sensor_from_the_car()
     {
         using var emulator = new Elm327.Emulator();
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
         var reader = OBDDataReader.Instance;
         try
         {

@@ -19,7 +19,7 @@ public class ReaderTests : IDisposable
     public ReaderTests()
     {
         AppEnvironment.Ensure();
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
     }
 
     public void Dispose()
@@ -182,21 +182,6 @@ internal static class ReaderEnvironment
         App.ServiceProvider = new ServiceCollection()
             .AddTransient<ITCPConnectionV1Droid, TcpLink>()
             .BuildServiceProvider();
-    }
-
-    /// <summary>Starts the emulator off the test thread's synchronization context, so its awaits do not wait for the test thread.</summary>
-    public static int StartEmulator(Elm327.Emulator emulator)
-    {
-        var context = SynchronizationContext.Current;
-        SynchronizationContext.SetSynchronizationContext(null);
-        try
-        {
-            return emulator.Start(0);
-        }
-        finally
-        {
-            SynchronizationContext.SetSynchronizationContext(context);
-        }
     }
 
     public static void Connect(OBDDataReader reader)

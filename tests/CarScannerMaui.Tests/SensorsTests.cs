@@ -235,7 +235,7 @@ public class SensorsTests
     public void Live_values_come_from_the_car_through_the_reader_and_calculated_sensors_follow()
     {
         using var emulator = new Elm327.Emulator();
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
         var reader = OBDDataReader.Instance;
         try
         {

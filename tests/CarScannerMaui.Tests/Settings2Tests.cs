@@ -15,7 +15,7 @@ public class Elm327AdvancedSettingsTests : IDisposable
     {
         AppEnvironment.Ensure();
         emulator = new Elm327.Emulator(log);
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
     }
 
     public void Dispose()

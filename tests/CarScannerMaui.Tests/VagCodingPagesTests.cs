@@ -20,7 +20,7 @@ public class VagCodingPagesTests : IDisposable
     public VagCodingPagesTests()
     {
         AppEnvironment.Ensure();
-        ReaderEnvironment.PointAt(ReaderEnvironment.StartEmulator(emulator));
+        ReaderEnvironment.PointAt(emulator.Start(0));
         ReaderEnvironment.Connect(reader);
         MQBAdaptationService.LoginCode = "20103";
     }

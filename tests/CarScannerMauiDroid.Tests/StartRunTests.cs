@@ -30,21 +30,6 @@ public class StartRunTests
     private const string Wizard = "tap btnAgree\nwait 1000\ntap btnOK\nwait 2500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n" +
         "tap btnNext\nwait 1500\ntap btnNext\nwait 1500\ntap btnNext\nwait 1500\n";
 
-    /// <summary>Starts the ELM327 stand-in on a free port, outside the test's synchronization context.</summary>
-    private static int Start(Elm327.Emulator adapter)
-    {
-        var context = SynchronizationContext.Current;
-        SynchronizationContext.SetSynchronizationContext(null);
-        try
-        {
-            return adapter.Start(0);
-        }
-        finally
-        {
-            SynchronizationContext.SetSynchronizationContext(context);
-        }
-    }
-
     private static string Preferences(string data) => File.ReadAllText(Path.Combine(data, "preferences.json"));
 
     [Fact]
@@ -99,7 +84,7 @@ public class StartRunTests
     public async Task The_main_screen_connects_to_the_adapter_and_the_terminal_answers()
     {
         using var adapter = new Elm327.Emulator();
-        int port = Start(adapter);
+        int port = adapter.Start(0);
         using var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
         closed.Start();
         int closedPort = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
@@ -145,7 +130,7 @@ public class StartRunTests
     public async Task The_fault_code_wizard_reads_the_engines_codes_with_its_default_setting()
     {
         using var adapter = new Elm327.Emulator();
-        int port = Start(adapter);
+        int port = adapter.Start(0);
         var data = Directory.CreateTempSubdirectory("carscanner-start-").FullName;
 
         // A fresh start (new-style results, no unit chosen on the unit page): menu → wizard → brand → read.

@@ -321,8 +321,7 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 		cv.SelectionChanged -= SettingsAction_Tapped;
 		cv.SelectedItem = row is CustomizableCodingTemplate coding ? new SettingsAction()
 		{
-			BindingContext = SettingsHub.HubInternal, Name = coding.Key, Dest = ActionDestinations.Screen,
-			SourceType = typeof(CustomizableCodingTemplate), Source = [coding]
+			BindingContext = SettingsHub.HubInternal, Name = coding.Key, SourceType = typeof(CustomizableCodingTemplate), Source = [coding]
 		} : row;
 		cv.SelectionChanged += SettingsAction_Tapped;
 		SettingsAction_LongPressed(sender, e);
