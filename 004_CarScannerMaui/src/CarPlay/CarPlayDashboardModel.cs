@@ -92,15 +92,15 @@ namespace CarScannerMaui.CarPlay
 
             if (carplayPages is not null && carplayPages.Count > 0)
             {
-                // Only the first maxItems CarPlay pages are used. The field is overwritten with
-                // the smaller value, so with 8 allowed and 3 pages it becomes 3, and any later
-                // load starts from 3.
+                // Only the first maxItems CarPlay pages are used. A local limit holds the smaller
+                // value, so with 8 allowed and 3 pages it is 3, and the field keeps 8.
                 int len = Math.Min(maxItems, carplayPages.Count);
-                maxItems = Math.Min(maxItems, len);
+                int pageLimit = Math.Min(maxItems, len);
 
                 int newCapacity = 0;
+                int textBudget = maxTextItems;
 
-                for (int i = 0; i < maxItems; ++i)
+                for (int i = 0; i < pageLimit; ++i)
                 {
                     var page = carplayPages[i];
 
@@ -122,7 +122,7 @@ namespace CarScannerMaui.CarPlay
 
                             //allow graphs or gauges ABOVE maxTextItems and allow filling in the remaining slots
                             //or add item if allowed by maxTextItems
-                            if (graphOrGauge || maxTextItems > 0)
+                            if (graphOrGauge || textBudget > 0)
                             {
                                 carplayItems.Add(new CarPlayDashboardItem(pid, false)
                                 {
@@ -137,9 +137,9 @@ namespace CarScannerMaui.CarPlay
 
                                 if (!graphOrGauge)
                                 {
-                                    // The field itself is decremented, so the budget carries over
-                                    // to later pages and to any later call of LoadFromSettings.
-                                    maxTextItems--;
+                                    // A local copy is decremented, so the budget carries over
+                                    // to later pages but each call of LoadFromSettings starts afresh.
+                                    textBudget--;
                                 }
 
                                 continue;
