@@ -126,18 +126,21 @@ public partial class CodingServiceProcedurePage : ContentPage, IQueryAttributabl
                 {
                     log.WriteLine($"AdaptationOption.Financial={result}");
                     MQBAdaptationService.Financial = result;
-                    await Shell.Current.DisplayAlertAsync(res.Error, result, res.Ок);
+                    await MainThread.InvokeOnMainThreadAsync(() => Shell.Current.DisplayAlertAsync(res.Error, result, res.Ок));
                 }
             }
             catch (Exception ex)
             {
                 log.WriteLine($"Error DonAdaptation: {ex}");
-                await Shell.Current.DisplayAlertAsync(res.Error, string.Format(res.ErrorDoAdaptation, ex.Message), res.Ок);
+                await MainThread.InvokeOnMainThreadAsync(() => Shell.Current.DisplayAlertAsync(res.Error, string.Format(res.ErrorDoAdaptation, ex.Message), res.Ок));
             }
             finally
             {
-                this.activityFrame.IsVisible = false;
-                this.activityFrame.IsRunning = false;
+                await MainThread.InvokeOnMainThreadAsync(() =>
+                {
+                    this.activityFrame.IsVisible = false;
+                    this.activityFrame.IsRunning = false;
+                });
             }
         }).Start();
     }
@@ -158,6 +161,11 @@ public partial class CodingServiceProcedurePage : ContentPage, IQueryAttributabl
             this.activityFrame.IsRunning = true;
             this.optionsPanel.UpdateFinancial(await Task.Run(() => MQBAdaptationService.GetAdaptationValues(codingListModel.SelectedContainers.First()?.Name!, $"{res.ReadingValue} ...")));
             this.lbWorkedAdaptationOption.Text = MQBAdaptationService.Financial;
+        }
+        catch (Exception ex)
+        {
+            log.WriteLine($"Error UpdateState: {ex}");
+            await DisplayAlertAsync(res.Error, ex.Message, res.Ок);
         }
         finally
         {
