@@ -39,9 +39,17 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
 
     private void btnResetOnOff_Clicked(object sender, EventArgs e)
     {
-        // The password field is parsed as hex, so empty or non-hex text throws before anything is
+        // The password field is parsed as hex, so empty or non-hex text returns before anything is
         // queued. "X4" pads to at least four digits: "1a2" gives "01A2", sending "310201A2".
-        string hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        string hex;
+        try
+        {
+            hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        }
+        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
+        {
+            return;
+        }
         // The handler returns at once. The commands are queued from a background task inside the
         // popup.
         Task.Factory.StartNew(async delegate ()
@@ -71,7 +79,15 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
     /// </summary>
     private void btnResetHard_Clicked(object sender, EventArgs e)
     {
-        string hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        string hex;
+        try
+        {
+            hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        }
+        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
+        {
+            return;
+        }
         Task.Factory.StartNew(async delegate ()
         {
             await InvokePopup(delegate ()
@@ -101,7 +117,15 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
     /// </summary>
     private void btnResetSoft_Clicked(object sender, EventArgs e)
     {
-        string hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        string hex;
+        try
+        {
+            hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        }
+        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
+        {
+            return;
+        }
         Task.Factory.StartNew(async delegate ()
         {
             await InvokePopup(delegate ()
@@ -474,8 +498,16 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
         // The write goes to the same address a read would use, so the custom address is resolved
         // first.
         string data = "2E" + hexAddress.Value.HexView + txtValue.HexView;
-        // A bad password throws here, before anything is written or the busy state is raised.
-        string hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        // A bad password returns here, before anything is written or the busy state is raised.
+        string hex;
+        try
+        {
+            hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        }
+        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
+        {
+            return;
+        }
 
 		using CancellationTokenSource cts = new CancellationTokenSource(5000);
 		using CancellationTokenSource cts2 = new CancellationTokenSource(5000);
