@@ -8,9 +8,7 @@ public static partial class ExceptionUtils
     public static string ExceptionToString(Exception ex)
     {
         var sb = new StringBuilder();
-        int level = 0;
-        for (var current = ex; current != null; current = current.InnerException)
-            AppendException(sb, current, level++);
+        AppendException(sb, ex, 0);
         return sb.ToString();
     }
 }

@@ -183,6 +183,16 @@ public static partial class ExceptionUtils
         AppendExceptionProperty(sb, indentMore, nameof(ex.HResult), () => ex.HResult);
 
         sb.AppendLine();
+
+        if (ex is AggregateException agg)
+        {
+            foreach (Exception inner in agg.InnerExceptions)
+                AppendException(sb, inner, level + 1);
+        }
+        else if (ex.InnerException != null)
+        {
+            AppendException(sb, ex.InnerException, level + 1);
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
