@@ -58,7 +58,7 @@ namespace CarScannerMaui.Common
                             var pkg_name_end_undersote = package_and_path.IndexOf("windowsdirect");
                             if (pkg_name_end_undersote != -1)
                             {
-                                cut_len = pkg_name_end_undersote + 12; //PkgName  windows direct  "windowsdirect"
+                                cut_len = pkg_name_end_undersote + "windowsdirect".Length; //PkgName  windows direct  "windowsdirect"
                                 pn_len = pkg_name_end_undersote - 1;
                             }
                             else
