@@ -14,7 +14,7 @@ namespace CarScannerMaui.Common.XAMLConverters
 
             // Prefixes "P" unless the code already contains one anywhere. Example: "0420" gives
             // "P0420". A blank code gives null.
-            return !String.IsNullOrWhiteSpace(val) && !val.Contains("P") ? ("P" + val) : null;
+            return String.IsNullOrWhiteSpace(val) ? null : (val.Contains("P") ? val : ("P" + val));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
