@@ -14,10 +14,10 @@ public class DTCStatusCollectionToStringConverter : IValueConverter
 
     public object? ConvertBack(object? value, Type? targetType, object? parameter, CultureInfo? culture)
     {
-        // Splits on commas and on spaces, so a status that contains a space comes back as two
-        // entries. Empty text gives null, not an empty list.
+        // Splits on commas and trims each entry, so a status that contains a space stays one
+        // entry. Empty text gives null, not an empty list.
         if ((value is string descriptions) && !string.IsNullOrEmpty(descriptions))
-            return descriptions.Split([',', ' '], StringSplitOptions.RemoveEmptyEntries).ToList();
+            return descriptions.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
         return null;
     }
 
