@@ -19,7 +19,7 @@ namespace CarScannerMaui.Common.XAMLConverters
             var minPressure = 3d;
             var maxPressure = 4.1d;
             var clamped = Math.Min(Math.Max(Math.Abs(val), minPressure), maxPressure);
-            return new Rect(LeftMargins[0], TopMargins[0], maxPressure, maxPressure);
+            return new Rect(LeftMargins[0], TopMargins[0], clamped, clamped);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
