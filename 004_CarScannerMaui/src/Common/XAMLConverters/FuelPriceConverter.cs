@@ -9,10 +9,27 @@ public class FuelPriceConverter : IValueConverter
 
     public object? Convert(object? value, Type? targetType, object? parameter, CultureInfo? culture)
     {
-        // Shows the value, a "/" and the target type's name, with "Liters" shortened to "L".
-        if (targetType is not null)
-            return $"{value}/{targetType.Name.Replace("Liters", "L")}";
-        return value;
+        // Shows the per-liter value in the unit named by the parameter, a "/" and that unit's name,
+        // with "Liters" shortened to "L". Without a parameter the price stays per liter.
+        string unit = (parameter as string ?? "Liters").Replace("Liters", "L");
+        decimal price;
+        if (value is decimal decimalprice)
+            price = decimalprice;
+        else if (value is double doubleprice)
+            price = (decimal)doubleprice;
+        else
+            return $"{value}/{unit}";
+
+        switch (parameter)
+        {
+            case "USGallons":
+                price *= LitersPerUSGallon;
+                break;
+            case "ImperialGallons":
+                price *= LitersPerImperialGallon;
+                break;
+        }
+        return $"{price}/{unit}";
     }
 
     public object? ConvertBack(object? value, Type? targetType, object? parameter, CultureInfo? culture)
