@@ -7,9 +7,9 @@ internal class IntToStringInItemsConverter : IValueConverter
 {
     public object? Convert(object? value, Type? targetType, object? parameter, CultureInfo? culture)
     {
-        // Looks the number up in the IList passed as the parameter. A number at or beyond Count
-        // gives null, but a negative number reaches the indexer.
-        if ((value is not null) && (value is int number) &&
+        // Looks the number up in the IList passed as the parameter. A negative number or one at
+        // or beyond Count gives null.
+        if ((value is not null) && (value is int number) && (number >= 0) &&
             (parameter is not null) && (parameter is IList list) && (list.Count > number))
             return list[number];
         return null;
