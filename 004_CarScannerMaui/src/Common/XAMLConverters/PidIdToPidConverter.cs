@@ -26,7 +26,7 @@ internal class PidIdToPidConverter : IValueConverter
             var vin_group = group.FindVinGroup(Application.Current.GetPrefs());
             // A header is returned only when its own Id and one of its items' Ids both equal the
             // bound value. The first in iteration order wins.
-            header = (from p in vin_group?.Children.Values
+            header = vin_group is null ? null : (from p in vin_group.Children.Values
                       from pp in p
                       where (from item in pp.AsParallel() where (item.Id == id) select item).Any()
                       select pp)?.FirstOrDefault((header) => header.Id == id);

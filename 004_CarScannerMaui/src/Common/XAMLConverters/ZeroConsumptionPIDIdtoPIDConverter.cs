@@ -30,7 +30,7 @@ public class ZeroConsumptionPIDIdtoPIDConverter : IValueConverter
                 // Multi-VIN groups search only the child group that FindVinGroup picks for the
                 // current preferences.
                 var vin_group = group.FindVinGroup(Application.Current.GetPrefs());
-                header = (from p in vin_group?.Children.Values
+                header = vin_group is null ? null : (from p in vin_group.Children.Values
                            from pp in p
                            where (from item in pp.AsParallel() where (item.Id == id) select item).Any()
                            select pp)?.FirstOrDefault((header) => header.Id == id);
