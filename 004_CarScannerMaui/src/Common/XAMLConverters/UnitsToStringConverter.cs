@@ -24,6 +24,9 @@ public class UnitsToStringConverter : IValueConverter
 
             case Units.L100km:
             case Units.LiterPerHour:              
+                // Flow per hour has no distance part, so it keeps its own key.
+                if (units == Units.LiterPerHour)
+                    return ShareStringResource.Instance[$"{units}"];
                 // Culture names ending in "US" or "GB" get gallon labels, and "Distance_US" or
                 // "Distance_GB" picks the distance word. Other cultures keep the metric key.
                 if (culture.Name.EndsWith("US"))
