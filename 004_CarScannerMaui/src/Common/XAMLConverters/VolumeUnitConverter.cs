@@ -21,9 +21,9 @@ namespace CarScannerMaui.Common.XAMLConverters;
             var text = $"{value}";
             if ((Application.Current.GetPrefs().VolumeUnit == VolumeUnitTypes.Gallon) && (LitersPerUSGallon > 0))
             {
-                // The value's text is parsed with the invariant culture. Text that is not a number
-                // throws.
-                var number = double.Parse(text, CultureInfo.InvariantCulture.NumberFormat);
+                // The value is written and parsed with the invariant culture. Text that is not a
+                // number throws.
+                var number = double.Parse(string.Format(CultureInfo.InvariantCulture, "{0}", value), CultureInfo.InvariantCulture.NumberFormat);
                 // Liters divided by liters per US gallon: 37.85 L gives "10.00" Gal.
                 number = number / LitersPerUSGallon;
                 text = $"{number:0.00}";
@@ -31,7 +31,7 @@ namespace CarScannerMaui.Common.XAMLConverters;
             }
             else if ((Application.Current.GetPrefs().VolumeUnit == VolumeUnitTypes.ImperialGallon) && (LitersPerImperialGallon > 0))
             {
-                var number = double.Parse(text, CultureInfo.InvariantCulture.NumberFormat);
+                var number = double.Parse(string.Format(CultureInfo.InvariantCulture, "{0}", value), CultureInfo.InvariantCulture.NumberFormat);
                 // Liters divided by liters per imperial gallon: 45.46 L gives "10.00" Imp.Gal.
                 number = number / LitersPerImperialGallon;
                 text = $"{number:0.00}";
