@@ -57,13 +57,13 @@ public partial class ActionSheetPopup : CommunityToolkit.Maui.Views.Popup<string
         double h = height * 0.8;
 
         // Zero, negative and infinite sizes are skipped. The cap is 80% of the allocation, e.g.
-        // width 500 gives 400, and Math.Max keeps it from shrinking.
+        // width 500 gives 400, and it follows each new allocation.
         if (w > 0 && w < double.PositiveInfinity)
-            rootGrid.MaximumWidthRequest = Math.Max(rootGrid.MaximumWidthRequest, w);
+            rootGrid.MaximumWidthRequest = w;
 
         // The height cap adds the cancel button's requested height on top of the 80%.
         if (h > 0 && h < double.PositiveInfinity)
-            rootGrid.MaximumHeightRequest = Math.Max(rootGrid.MaximumHeightRequest, h + btnCancel.HeightRequest);
+            rootGrid.MaximumHeightRequest = h + btnCancel.HeightRequest;
 
         base.OnSizeAllocated(width, height);
     }
