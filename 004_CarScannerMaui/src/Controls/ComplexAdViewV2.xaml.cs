@@ -58,10 +58,8 @@ public partial class ComplexAdViewV2 : ContentView
 
             CarManagerBanner.View.EndCursorAnim(mainContainer.Width, x =>
             {
-                if (MainApplication.Instance is not null && MainApplication.Instance.IsSleeping == false)
-                    return;
-
-                if (x)
+                // While the app sleeps the view is shown at once, without the slide.
+                if (x || MainApplication.Instance?.IsSleeping == true)
                     otherView.IsVisible = true;
                 else
                     otherView.Animate(new Vector2(0, 10),
@@ -106,9 +104,9 @@ public partial class ComplexAdViewV2 : ContentView
 
 	private void mainTapGestureRecognizer_Tapped(object? sender, TappedEventArgs e)
 	{
-        // The flag is cleared right after the task starts rather than when it ends. It only blocks
-        // taps during this synchronous part.
-        if (HasAttemptedToOpenRus)
+        // The flag is cleared right after the task starts rather than when it ends. A tap while the
+        // previous run is still going is ignored as well.
+        if (HasAttemptedToOpenRus || isUnloading is { IsCompleted: false })
 			return;
 
 		HasAttemptedToOpenRus = true;
