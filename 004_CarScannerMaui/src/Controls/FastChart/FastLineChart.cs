@@ -615,11 +615,11 @@ public partial class FastLineChart : SKCanvasView, IDisposable
 
     // Флаг: використовувати користувальницький інтервал (YAxisCustomInterval) чи авто-обчислення
     public static readonly BindableProperty YAxisUseCustomIntervalProperty =
-        BindableProperty.Create(nameof(YAxisUseCustomInterval), typeof(bool), typeof(FastLineChart), false, propertyChanged: OnDataChanged);
+        BindableProperty.Create(nameof(YAxisUseCustomInterval), typeof(bool), typeof(FastLineChart), false, propertyChanged: OnYAxisIntervalChanged);
 
     // Фіксоване значення кроку сітки для головної осі Y (якщо YAxisUseCustomInterval == true)
     public static readonly BindableProperty YAxisCustomIntervalProperty =
-        BindableProperty.Create(nameof(YAxisCustomInterval), typeof(double), typeof(FastLineChart), 30.0, propertyChanged: OnDataChanged);
+        BindableProperty.Create(nameof(YAxisCustomInterval), typeof(double), typeof(FastLineChart), 30.0, propertyChanged: OnYAxisIntervalChanged);
 
     public double ChartLineWidth
     {
@@ -649,6 +649,13 @@ public partial class FastLineChart : SKCanvasView, IDisposable
     {
         if (_drawable == null) return;
         _drawable.MainYAxisManualStep = (bool)GetValue(YAxisUseCustomIntervalProperty) ? (double)GetValue(YAxisCustomIntervalProperty) : (double?)null;
+    }
+
+    private static void OnYAxisIntervalChanged(BindableObject bindable, object oldValue, object newValue)
+    {
+        if (bindable is FastLineChart chart && !chart._disposed)
+            chart.UpdateYAxisManualStep();
+        OnDataChanged(bindable, oldValue, newValue);
     }
     #endregion
 
