@@ -199,7 +199,7 @@ public partial class FastLineChartDrawable : IDisposable
                 foreach (DoubleValueItem item in line.Items)
                 {
                     // Only points inside the same time window used for the ranges are kept.
-                    if (_displayedTimeRangeSeconds == null || item.X >= maxX - _displayedTimeRangeSeconds)
+                    if (_displayedTimeRangeSeconds == null || item is null || item.X >= maxX - _displayedTimeRangeSeconds)
                         AddNormalizedPoint(item, pts, breaks);
                 }
 
