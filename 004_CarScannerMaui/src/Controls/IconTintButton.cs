@@ -347,9 +347,9 @@ public partial class IconTintButton : ContentView
                     fontsFinal.Add(fonts[i]);
                 }
 
-                // The smallest kept size is dropped. At least one size must remain here, or
-                // RemoveAt throws inside the dispatched callback.
-                fontsFinal.RemoveAt(0);
+                // The smallest kept size is dropped when at least one size was kept.
+                if (fontsFinal.Count > 0)
+                    fontsFinal.RemoveAt(0);
 
                 foreach (var item in fontsFinal)
                 {
