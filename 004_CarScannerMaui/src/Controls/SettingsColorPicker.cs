@@ -21,6 +21,7 @@ namespace CarScannerMaui.Controls
                 typeof(Color),
                 typeof(SettingsColorPicker),
                 Colors.Transparent,
+                defaultBindingMode: BindingMode.TwoWay,
                 propertyChanged: OnValueChanged);
 
         public static readonly BindableProperty ValueFontSizeProperty =
