@@ -204,6 +204,7 @@ public class SettingsPicker : SettingsItemBase
         InnerPicker.Focus();
         // On the picker's next Loaded, IsOpen is toggled once more and this handler removes
         // itself.
+        InnerPicker.Loaded -= HandlePickerLoaded;
         InnerPicker.Loaded += HandlePickerLoaded;
         // Removing before adding leaves exactly one subscription however often the row is tapped.
         InnerPicker.SelectedIndexChanged -= HandlePickerSelectedIndexChanged;
@@ -276,6 +277,7 @@ public class SettingsPicker : SettingsItemBase
             item.InnerPicker.SelectedIndex = (int)newValue!;
         }
 
+        item.SyncFromIndex((int)newValue!);
         item.SelectedIndexChanged?.Invoke(item, EventArgs.Empty);
     }
 
