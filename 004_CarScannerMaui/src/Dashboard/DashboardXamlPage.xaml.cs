@@ -17,7 +17,7 @@ namespace CarScannerMaui.Dashboard
     {
         /// <summary>
         /// Last fullscreen state passed to ToggleFullScreen. SetFullScreen updates it after each
-        /// call, so the next call receives the previous state.
+        /// call.
         /// </summary>
         internal bool EffectiveNavigationFullscreen { get; private set; } = false;
 
@@ -679,9 +679,9 @@ namespace CarScannerMaui.Dashboard
 
         private void SetFullScreen(bool requestedState)
         {
-            // ToggleFullScreen gets the previous state, and the requested state as its instant
-            // flag. Two calls with true in a row pass true as the previous state the second time.
-            AppearanceSettings.I.ToggleFullScreen(EffectiveNavigationFullscreen, instant: requestedState);
+            // ToggleFullScreen gets the requested state, and the requested state as its instant
+            // flag. Two calls with true in a row pass true both times.
+            AppearanceSettings.I.ToggleFullScreen(requestedState, instant: requestedState);
             EffectiveNavigationFullscreen = requestedState;
         }
 
