@@ -130,11 +130,11 @@ namespace CarScannerMaui.Dashboard.ViewModels
             }
 
 			// force re-raises ValueColor even when the state is unchanged, so the colour reflects
-			// the newly added last model. Axis values are re-raised only after an add.
-			if(e.NewItems != null && e.NewItems.Count>0)
+			// the current last model. Axis values are re-raised only while models remain.
+			UpdateValueColor(true);
+			UpdateChartLines();
+			if(LiveDataModels.Count>0)
 			{
-				UpdateValueColor(true);
-				UpdateChartLines();
 				NotifyChartSeriesRelatedPropertiesChanged();
 			}
 		}
