@@ -1,5 +1,7 @@
 using CarScannerMaui;
 using LocalizationResourceManager.Maui;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Hosting;
 
 // The app has one reader, one settings store and one host: the tests take turns with them.
@@ -30,7 +32,14 @@ internal static class AppEnvironment
             MauiApp.CreateBuilder().UseLocalizationResourceManager(settings => settings.AddResource(AppResources.ResourceManager));
             // An application made on the host's thread lends its dispatcher to pages the tests make
             // on other threads (binding updates are queued to the host's loop).
-            _ = new Microsoft.Maui.Controls.Application();
+            var app = new Microsoft.Maui.Controls.Application();
+            // The basic tile's look, which dashboard tiles take from App.xaml (not loaded in the tests).
+            app.Resources.TryAdd("BasicItemBorderStyle", new Style(typeof(Border)));
+            app.Resources.TryAdd("ItemBackgroundColor", new SolidColorBrush(Color.FromArgb("#262626")));
+            app.Resources.TryAdd("BasicWidgetColor", Color.FromArgb("#202124"));
+            app.Resources.TryAdd("BasicItemBorderThickness", 1);
+            app.Resources.TryAdd("BasicItemBorderColor", new SolidColorBrush(Color.FromArgb("#424242")));
+            app.Resources.TryAdd("BasicItemBorderCornerRadius", 8);
             ready = true;
         }
     }

@@ -16,7 +16,7 @@ public partial class BaseDashboardItemView : MR.Gestures.ContentView
 {
     /// <summary>
     /// Records which kind of background UpdateBackground last settled on, so the visuals are
-    /// applied again only when that kind changes.
+    /// applied again when that kind changes (the default kind also on force or a new view model).
     /// </summary>
     private enum BackgroundColorIndicatorState
     {
@@ -59,9 +59,8 @@ public partial class BaseDashboardItemView : MR.Gestures.ContentView
         if (VM != null)
         {
             VM.PropertyChanged += ViewModel_PropertyChanged;
+            UpdateInnerContent(false);
         }
-
-        UpdateInnerContent(false);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -223,7 +222,7 @@ public partial class BaseDashboardItemView : MR.Gestures.ContentView
                 }
                 else
                 {
-                    if (_currentState != BackgroundColorIndicatorState.Default)
+                    if (force || _prevViewModel != VM || _currentState != BackgroundColorIndicatorState.Default)
                     {
                         Apply();
                     }
@@ -233,7 +232,7 @@ public partial class BaseDashboardItemView : MR.Gestures.ContentView
             }
             else
             {
-                if (_currentState != BackgroundColorIndicatorState.Default)
+                if (force || _prevViewModel != VM || _currentState != BackgroundColorIndicatorState.Default)
                 {
                     Apply();
                 }
