@@ -199,13 +199,18 @@ public partial class LinearGaugeDashboardItemContentView : ContentView
             return;
         }
 
-        // Only DecimalPrecision and Color update existing spans; other model property changes
-        // leave the spans as they are.
+        // Only DecimalPrecision, TextValue (or TextValueWithUnits) and Color update existing spans;
+        // other model property changes leave the spans as they are.
         RunOnMainThread(() =>
         {
             switch (e.PropertyName)
             {
                 case nameof(LiveDataChartModelV2.DecimalPrecision):
+                    UpdateModelTextValue(model);
+                    break;
+
+                case nameof(LiveDataChartModelV2.TextValue):
+                case nameof(LiveDataChartModelV2.TextValueWithUnits):
                     UpdateModelTextValue(model);
                     break;
 
