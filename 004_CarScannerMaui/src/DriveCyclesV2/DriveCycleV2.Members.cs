@@ -126,8 +126,8 @@ namespace CarScannerMaui.DriveCyclesV2
         public DateTime StartTime => StartedLocal;
         public DateTime EndTime => FinishedLocal;
 
-        /// <summary>Kilometres per kWh used.</summary>
-        public double Kpl => EnergyUsed_kWh > 0 ? DistanceTotal_km / EnergyUsed_kWh : 0.0;
+        /// <summary>Kilometres per litre of fuel used.</summary>
+        public double Kpl => FuelUsed_L > 0 ? DistanceTotal_km / FuelUsed_L : 0.0;
         public double Lp100 => DistanceTotal_km > 0 ? FuelUsed_L / DistanceTotal_km * 100.0 : 0.0;
         public double KWhPer100Km => DistanceTotal_km > 0 ? EnergyUsed_kWh / DistanceTotal_km * 100.0 : 0.0;
 
