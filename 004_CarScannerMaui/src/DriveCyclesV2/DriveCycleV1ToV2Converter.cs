@@ -57,6 +57,7 @@ internal class DriveCycleV1ToV2Converter
     {
         ArgumentNullException.ThrowIfNull(path);
         ArgumentNullException.ThrowIfNull(cars);
+        var createdCarIds = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
 
         var sourceDb = new SQLiteAsyncConnection( path, SQLite.SQLiteOpenFlags.ReadOnly | SQLite.SQLiteOpenFlags.SharedCache);
         var allV1 = await sourceDb.Table<DriveCycle>().ToListAsync().ConfigureAwait(false);
@@ -69,12 +70,13 @@ internal class DriveCycleV1ToV2Converter
                 !string.Equals(v1.VehicleModel, MyCar.DefaultModel, StringComparison.Ordinal))
             {
                 var match = cars.FirstOrDefault(c => string.Equals(c.Model, v1.VehicleModel, StringComparison.OrdinalIgnoreCase));
-                if (match is null)
+                if (match is null && !createdCarIds.TryGetValue(v1.VehicleModel, out carId))
                 {
                     var newCar = new MyCar { Model = v1.VehicleModel, CarMaker = MyCar.DefaultCarMaker, CarName = MyCar.DefaultCarName, CarRegion = CarRegion.Europe, VehicleType = MyCar.DefaultVehicleType };
                     carId = await MyCarManager.Instance.SaveAsync(newCar).ConfigureAwait(false);
+                    createdCarIds[v1.VehicleModel] = carId;
                 }
-                else
+                else if (match is not null)
                 {
                     carId = match.Id;
                 }
