@@ -92,17 +92,20 @@ public partial class TripsPage
 
     void TripsPage_Loaded(object? sender, EventArgs e)
     {
-        // The first update runs 500 ms after loading, on a worker task, so the Loaded handler
-        // returns at once.
+        // The first update runs 500 ms after loading; the wait is on a worker task, so the Loaded
+        // handler returns at once, and the update itself is marshalled to the UI thread.
         _ = Task.Factory.StartNew(async () => 
         {
             await Task.Delay(500);
 
-            Model.IsBusy = true;
-            DebugInfo.Instance.StartMeasure("----------------- Updating for Page Loaded -------------");
-            { Model.UpdateFinalExperience(); }
-            DebugInfo.Instance.StopMeasure("----------------- Updating for Page Loaded -------------");
-            Model.IsBusy = false;
+            Dispatcher.Dispatch(() =>
+            {
+                Model.IsBusy = true;
+                DebugInfo.Instance.StartMeasure("----------------- Updating for Page Loaded -------------");
+                { Model.UpdateFinalExperience(); }
+                DebugInfo.Instance.StopMeasure("----------------- Updating for Page Loaded -------------");
+                Model.IsBusy = false;
+            });
         });
 
         // Unhooked so this delayed first update happens only on the first load.
