@@ -43,7 +43,7 @@ internal partial class BaseKWPECU : BaseECU
     }
 
     /// <summary>
-    /// Expects 0x43 followed by two-byte codes, and skips any zero byte singly. Example: 43 01 33
+    /// Expects 0x43 followed by two-byte codes, and skips any all-zero pair. Example: 43 01 33
     /// 00 00 yields one code from 01 33. An odd trailing byte leaves the second token byte 0.
     /// </summary>
     void DtcReadRequest_ResponseDecoded1(OBDRequest request, byte[] data, bool decodeResult, string responseHeader)
@@ -54,9 +54,9 @@ internal partial class BaseKWPECU : BaseECU
         {
             if (decodeResult && data[0] == 0x43)
             {
-                for (int i = 1; i < data.Length; i++)
+                for (int i = 1; i < data.Length; i += 2)
                 {
-                    if (data[i] != 0)
+                    if (data[i] != 0 || (i + 1 < data.Length && data[i + 1] != 0))
                     {
                         byte[] token = new byte[2];
 
@@ -64,8 +64,6 @@ internal partial class BaseKWPECU : BaseECU
 
                         if (i + 1 < data.Length)
                             token[1] = data[i + 1];
-
-                        i++;
 
                         int csProtocol = 0;
 
