@@ -23,8 +23,8 @@ internal class ChanganCANECU : BaseCAN11bitECU
         ClearDTCCommands = [clearCommand];
     }
     /// <summary>
-    /// The _34 and _K air bag entries share headers 726/7A6 and differ only in name and, in one
-    /// case, the clear command. The same holds for the two front body controller entries at
+    /// The _34 and _K air bag entries share headers 726/7A6 and differ only in name.
+    /// The same holds for the two front body controller entries at
     /// 723/7A3, which also differ in session and commands.
     /// </summary>
     public static IReadOnlyList<IECU> ECUs { get; } = [
@@ -32,7 +32,7 @@ internal class ChanganCANECU : BaseCAN11bitECU
             new ChanganCANECU(PendingResultsPage.ECU_SEAT_CONTROLLER_34, "724", "7A4", "1003", "1902FF", "14FF00"),
             new ChanganCANECU(PendingResultsPage.ECU_SEAT_CONTROLLER_FRONT_LEFT_34, "7BC", "73C", "1003", "1902FF", "14FF00"),
             new ChanganCANECU(PendingResultsPage.ECU_SEAT_CONTROLLER_FRONT_RIGHT_34, "7BD", "73D", "1003", "1902FF", "14FF00"),
-            new ChanganCANECU(PendingResultsPage.ECU_AIR_BAG_CONTROLLER_34, "726", "7A6", "1003", "1902ff", "1902FF"),
+            new ChanganCANECU(PendingResultsPage.ECU_AIR_BAG_CONTROLLER_34, "726", "7A6", "1003", "1902ff", "14FF00"),
             new ChanganCANECU(PendingResultsPage.ECU_BODY_CONTROLLER_REAR_34, "75B", "79B", "1003", "1902FF", "14FF00"),
 
             new ChanganCANECU(PendingResultsPage.ECU_BODY_ELECTRIC_CONTROLLER_FRONT_K, "7BA", "73A", "1003", "1902FF", "14FF00"),
