@@ -60,7 +60,7 @@ internal class CitroenPeugeotCAN11bit : BaseCAN11bitECU
                         param_can.ResponseReceived=
                                 delegate (OBDRequest req, string response)
                                 {
-                                    OBDRequest writePostDataReqTmp = req.UserTag as OBDRequest;
+                                    OBDRequest writePostDataReqTmp = writePostDataReq;
                                     if (response?.ToLower().Contains(writePostDataReqTmp.expectedResponse.ToLower()) == true)
                                     {
                                         ELM327.Instance().Request(writePostDataReqTmp, false, null, CancellationToken.None);
