@@ -234,7 +234,9 @@ public partial class GarageModel : INotifyPropertyChanged
 				car.Equipement = equipment.Stringify();
 			}
 		}
+		Save();
 		await Load();
+		await LoadGraphics();
         // index must match the rebuilt Cars order, and that car's Graphics must already be set.
         Cars[index].Graphics!.VisualOdoMph.Metric = !imperial;
         Cars[index].Graphics!.VisualOdoMph.SetLimit(imperial ? 85f : 140f);
