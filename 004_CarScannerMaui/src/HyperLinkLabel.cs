@@ -62,7 +62,7 @@ public class HyperLinkLabel : Label
         set {
             if (value == null) {
                 if (!string.IsNullOrEmpty(navigateUri)) {
-                    tapRecognizer.Command = new Command(() => { });
+                    NavigateUri = navigateUri;
                 }
                 return;
             }
