@@ -83,7 +83,7 @@ namespace CarScannerMaui.OBD2
                     s.Contains("10C7") ||
                     s.Contains("10E7") ||
                     s.Contains("10B7") ||
-                    s.Contains("1003"):
+                    (s.Contains("1003") && !s.Contains("10011003")):
 
                     req.Protocol.Connector.SendData("ATST64");
                     req.Protocol.Connector.SendData(RequestMessageGenerator.Command_AT_AL_ALLOW_LONG_RESPONSES_PROTOCOL);
