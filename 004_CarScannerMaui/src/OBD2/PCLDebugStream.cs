@@ -117,9 +117,9 @@ namespace CarScannerMaui.OBD2 {
                 // worker reads; later TryWrite calls fail.
                 _channel.Writer.Complete();
 
-                // Blocks until the worker has flushed everything queued before Dispose, then until
-                // the worker task ends.
-                tcs.Task.Wait();
+                // Blocks until the worker has flushed everything queued before Dispose or has
+                // stopped, then until the worker task ends.
+                Task.WaitAny( tcs.Task, _workerTask );
                 _workerTask.Wait();
             }
             finally {
