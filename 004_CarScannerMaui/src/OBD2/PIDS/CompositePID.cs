@@ -707,12 +707,10 @@ namespace CarScannerMaui.OBD2.PIDS
 
 
             _isRunning = true;
-            // Unix seconds become 8 bytes. They are reversed on little-endian hosts so the most
-            // significant byte comes first.
-            long s = DateTimeOffset.Now.ToUnixTimeSeconds();
-            var bytes = BitConverter.GetBytes(s);
-            if (BitConverter.IsLittleEndian)
-                Array.Reverse(bytes);
+            // The local time of day becomes 4 bytes in the days, hours, minutes, seconds layout
+            // that Decode reads.
+            var now = DateTime.Now;
+            var bytes = new byte[] { 0, (byte)now.Hour, (byte)now.Minute, (byte)now.Second };
             Decode(bytes, TimeSpan.Zero, null);
             _isRunning = false;
         }
