@@ -81,7 +81,7 @@ namespace CarScannerMaui.OBD2.PIDS
         public void SetValue(double value)
         {
             _Value = value;
-            OnPropertyChanged(value.ToString());
+            OnPropertyChanged(nameof(TextValueVariants));
         }
     }
 }
