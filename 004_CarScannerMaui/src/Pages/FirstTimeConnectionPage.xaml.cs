@@ -28,12 +28,12 @@ public partial class FirstTimeConnectionPage : AutoAdjustableContentPage
     /// <summary>
     /// Full opacity is the selected state that btnNext_Tapped tests for.
     /// </summary>
-    private void UnlockELement(object sender) { if (sender is VisualElement element) element.Opacity = 1.0d; }
+    private void UnlockELement(object sender) { if (sender is VisualElement element) { LockElement(btnSelectBTLE!); LockElement(btnSelectBT!); LockElement(btnSelectBTMFI!); LockElement(btnConnectionProfile!); element.Opacity = 1.0d; } }
 
     /// <summary>
-    /// Selection is read back from opacity, and only exactly 1.0 counts as chosen. Checks run in
-    /// the order BTLE, BT, MFI, profile, so the first fully opaque button wins. The profile choice
-    /// goes to connection settings, and every other path goes to OperationSize.
+    /// Selection is read back from opacity, and only exactly 1.0 counts as chosen; UnlockELement
+    /// dims the other buttons, so at most one is fully opaque. The profile choice goes to
+    /// connection settings, and every other path goes to OperationSize.
     /// </summary>
     private async void btnNext_Tapped(object sender, EventArgs e) { SharedSettings sharedSettings = SharedSettings.Instance; if (btnSelectBTLE.Opacity == 1.0) SetBtleConnectionType(sharedSettings, ConnectionTypes.BTLE); else if (btnSelectBT.Opacity == 1.0) SetBtConnectionType(sharedSettings, ConnectionTypes.BT); else if (btnSelectBTMFI.Opacity == 1.0) SetMfiConnectionType(sharedSettings, ConnectionTypes.MFI); else if (btnConnectionProfile.Opacity == 1.0) SetProfileConnectionType(sharedSettings, ConnectionTypes.OB2); sharedSettings.Save(); if (btnConnectionProfile.Opacity == 1.0) { await CarScannerMaui.Navigation.SettingsRoutes.GoToAsync("ConnectionSettingsPage"); SetWifiIP(sharedSettings, sharedSettings.WifiIP); SetWifiPort(sharedSettings, sharedSettings.WifiPort); } else await CarScannerMaui.Navigation.SettingsRoutes.GoToAsync("OperationSize"); }
     private static void SetBtleConnectionType(SharedSettings settings, ConnectionTypes connectionType) { settings.ConnectionType = connectionType; }
