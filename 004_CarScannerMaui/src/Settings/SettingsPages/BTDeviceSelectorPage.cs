@@ -67,7 +67,7 @@ public partial class BTDeviceSelectorPage : ContentPagePlus
             if (bluetoothInfoBackground is null)
                 return;
 
-            droid12WarningLabel.IsVisible = (value == PermissionStatus.Granted);
+            droid12WarningLabel.IsVisible = (value != PermissionStatus.Granted);
         }
     }
 
