@@ -217,14 +217,14 @@ public partial class CustomCodingEditor : IQueryAttributable
 
         template.Translations.Remove(trans);
 
-        // Always drops the last two rows, whichever translation was removed. The row count follows
-        // how many translations there are, not their positions.
+        // Drops the last two rows while any remain, whichever translation was removed. The row
+        // count follows how many translations there are, not their positions.
         if (Scanner.GetVersion() == ScannerVersion.Maui_v5)
         {
             var tempList = gridTranslations.RowDefinitions.ToList();
 
-            tempList.RemoveAt(tempList.Count - 1);
-            tempList.RemoveAt(tempList.Count - 1);
+            if (tempList.Count > 0) tempList.RemoveAt(tempList.Count - 1);
+            if (tempList.Count > 0) tempList.RemoveAt(tempList.Count - 1);
 
             this.gridTranslations.RowDefinitions.Clear();
             foreach (var item in tempList)
