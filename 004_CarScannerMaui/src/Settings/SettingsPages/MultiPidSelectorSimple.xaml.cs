@@ -128,11 +128,17 @@ public partial class MultiPidSelectorSimple : AutoAdjustableContentPage, IQueryA
 public partial class MultiPidSelectorSimple : IQueryAttributable
 {
     /// <summary>
-    /// Runs on a System.Timers thread pool thread, not the UI thread. The collection is cleared and
+    /// Raised on a System.Timers thread pool thread and re-dispatched to the UI thread. The collection is cleared and
     /// fully rebuilt on every run.
     /// </summary>
     private void _filterTimer_Elapsed(object? sender, System.Timers.ElapsedEventArgs e)
     {
+        if (!MainThread.IsMainThread)
+        {
+            MainThread.BeginInvokeOnMainThread(() => _filterTimer_Elapsed(sender, e));
+            return;
+        }
+
         if (searchBar == null)
             return;
 
