@@ -139,6 +139,12 @@ public partial class MultiPidSelectorWithLiveData : IQueryAttributable
 {
     private void _filterTimer_Elapsed(object? sender, System.Timers.ElapsedEventArgs e)
     {
+        if (!MainThread.IsMainThread)
+        {
+            MainThread.BeginInvokeOnMainThread(() => _filterTimer_Elapsed(sender, e));
+            return;
+        }
+
         // Filtering is skipped while the app is paused. The next timer start runs it again.
         if (searchBar == null || AppEvents.AppPaused)
             return;
@@ -216,11 +222,11 @@ public partial class MultiPidSelectorWithLiveData : IQueryAttributable
                             copy.Add(model);
                     }
 
-                    // First and last visible models give the range. If none is visible, the
-                    // previous index0/index1 are kept. Example: visible models at positions 4 to 9
-                    // give 4 and 9.
-                    int firstIndex = copy.FirstOrDefault() is var firstVisible && firstVisible != null ? ModelsCollection.IndexOf(firstVisible) : index0;
-                    int lastIndex = copy.LastOrDefault() is var lastVisible && lastVisible != null ? ModelsCollection.IndexOf(lastVisible) : index1;
+                    // First and last visible models give the range within the visible-only list.
+                    // If none is visible, the previous index0/index1 are kept. Example: six visible
+                    // models give 0 and 5.
+                    int firstIndex = copy.FirstOrDefault() is var firstVisible && firstVisible != null ? copy.IndexOf(firstVisible) : index0;
+                    int lastIndex = copy.LastOrDefault() is var lastVisible && lastVisible != null ? copy.IndexOf(lastVisible) : index1;
 
                     // IndexOf returns -1 when a model is not found, so the range falls back to 0
                     // and copy.Count - 1.
@@ -346,7 +352,7 @@ public partial class MultiPidSelectorWithLiveData : IQueryAttributable
                                 {
                                     int index = CarScannerHelper.GetSortedPidIndexIfDifferent(ModelsCollection, i);
 
-                                    if (ModelsCollection.Count > index)
+                                    if (_requestsCopy.Count > index)
                                     {
                                         requests.Add(_requestsCopy[index].OBDRequest);
                                     }
