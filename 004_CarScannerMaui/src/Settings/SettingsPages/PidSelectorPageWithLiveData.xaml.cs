@@ -91,10 +91,11 @@ public partial class PidSelectorPageWithLiveData : AutoAdjustableContentPage, IQ
 
 
     /// <summary>
-    /// Appends the models of every live-data flex page, page by page, to ModelsCollection.
+    /// Clears ModelsCollection, then appends the models of every live-data flex page, page by page.
     /// </summary>
     private void InitializeModels()
     {
+        ModelsCollection.Clear();
         foreach (var flP in LiveDataFlexLayoutPages.Pages)
         {
             foreach (var model in flP.PageModels)
