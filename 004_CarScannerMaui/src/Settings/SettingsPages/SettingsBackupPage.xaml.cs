@@ -210,10 +210,11 @@ public partial class SettingsBackupPage : ContentPage
             }
             catch (Exception ex)
             {
-                // A failure here is logged and the steps stop where they are. Files already copied
-                // stay as they are.
-                Debug.WriteLine($"DEFAULT DATABASE RESTORED: from {pathFrom} to {pathTo}." + Environment.NewLine + $"OLD_SHA256: {defSHA256b64}" + Environment.NewLine + $"NEW_SHA256: {DatabaseHelper.INSTANCE!.NewDatabaseHash}");
+                // A failure here is logged and shown to the user, and the steps stop where they are.
+                // Files already copied stay as they are.
+                Debug.WriteLine($"DEFAULT DATABASE RESTORED: from {pathFrom} to {pathTo}." + Environment.NewLine + $"OLD_SHA256: {defSHA256b64}" + Environment.NewLine + $"NEW_SHA256: {DatabaseHelper.INSTANCE?.NewDatabaseHash}");
                 Log(ex);
+                await Shell.Current.DisplayAlert("Restore failed", $"Database [{title}] could not be restored: {ex.Message}", "Ok");
             }
             finally
             {
