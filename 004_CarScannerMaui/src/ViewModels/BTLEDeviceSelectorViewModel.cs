@@ -29,7 +29,8 @@ namespace CarScannerMaui.ViewModels
         private volatile bool _eventsAttached;
         private readonly object _discoveryStateLock = new();
         /// <summary>
-        /// Serializes start and stop in DiscoverDevicesAsync so two toggles cannot overlap.
+        /// Serializes start and adapter stop in DiscoverDevicesAsync so two toggles cannot overlap.
+        /// A scan started here is stopped by cancelling its token, without the gate.
         /// </summary>
         private readonly SemaphoreSlim _scanTransitionGate = new(1, 1);
         private CancellationTokenSource _activeScanCts;
@@ -340,7 +341,7 @@ namespace CarScannerMaui.ViewModels
         }
 
         /// <summary>
-        /// All requests start at once and must all be Granted within 10 seconds. Platforms other
+        /// All requests start at once and the Bluetooth request must be Granted within 10 seconds. Platforms other
         /// than iOS and Android get no requests and pass.
         /// </summary>
         private async Task<bool> TryRequestBluetoothPermissionsAsync()
@@ -370,7 +371,7 @@ namespace CarScannerMaui.ViewModels
             {
                 // A timeout only stops waiting; the pending requests are not cancelled.
                 var results = await Task.WhenAll(permissions).WaitAsync(TimeSpan.FromSeconds(10));
-                return results.All(result => result == PermissionStatus.Granted);
+                return results[0] == PermissionStatus.Granted;
             }
             catch (TimeoutException)
             {
@@ -382,6 +383,17 @@ namespace CarScannerMaui.ViewModels
 
         private async Task DiscoverDevicesAsync()
         {
+            // The running scan holds the gate, so a scan started here is stopped by cancelling
+            // its token directly.
+            if (IsScanning)
+            {
+                CancelActiveDiscovery();
+                if (deviceForTest != null)
+                    deviceForTest.IsConnected = false;
+                OnPropertyChanged(nameof(IsScanning));
+                return;
+            }
+
             // A toggle that cannot get the gate within 5 seconds is dropped, not queued.
             if (!await _scanTransitionGate.WaitAsync(TimeSpan.FromSeconds(5)))
             {
