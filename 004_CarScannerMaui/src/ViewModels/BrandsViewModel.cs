@@ -10,8 +10,8 @@ namespace CarScannerMaui.ViewModels
     public partial class BrandsViewModel : INotifyPropertyChanged
     {
         /// <summary>
-        /// Only UpdateBrands ever changes this list after the constructor, and it only removes
-        /// entries.
+        /// Only UpdateBrands ever changes this list after the constructor, and it refills it with
+        /// the model's brands that match the filter.
         /// </summary>
         private System.Collections.ObjectModel.ObservableCollection<string> _Brands;
         private ProfileV2Model model;
@@ -79,8 +79,8 @@ namespace CarScannerMaui.ViewModels
         }
 
         /// <summary>
-        /// Removes every brand whose lower-cased text lacks the lower-cased filter. A null or empty
-        /// filter matches every brand, so nothing is removed.
+        /// Shows every model brand whose lower-cased text contains the lower-cased filter. A null or empty
+        /// filter matches every brand, so all brands are shown.
         /// </summary>
         private async void UpdateBrands()
         {
@@ -88,7 +88,7 @@ namespace CarScannerMaui.ViewModels
 
             lock (lock_obj)
             {
-                var l = Brands.Where(x => !x.ToLower().Contains(Filter?.ToLower() ?? string.Empty)).ToList();
+                var l = model.GetBrands().Where(x => x.ToLower().Contains(Filter?.ToLower() ?? string.Empty)).ToList();
 
                 if (l.Count > 0)
                 {
@@ -99,14 +99,14 @@ namespace CarScannerMaui.ViewModels
                 }
             }
 
-            if (filtered.Count > 0)
             {
-                // Removal is dispatched to the UI thread because Brands is bound to the view.
+                // The update is dispatched to the UI thread because Brands is bound to the view.
                 App.Current.Dispatcher.Dispatch(() =>
                 {
                     lock (lock_obj)
                     {
-                        filtered.ForEach(x => Brands.Remove(x));
+                        Brands.Clear();
+                        filtered.ForEach(Brands.Add);
                     }
                    
                 });
