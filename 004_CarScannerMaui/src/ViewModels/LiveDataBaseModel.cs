@@ -174,6 +174,7 @@ namespace CarScannerMaui.ViewModels
                 }
                 CalculatePIDWithStringValue(spid);
 
+                NotifyPropertyChanged(LiveDataSetting.Current.AppendUnits ? PCEA_TextValueWithUnits : PCEA_TextValue);
                 NotifyPropertyChanged(PCEA_IsFloatPID);
                 NotifyPropertyChanged(PCEA_LastReadTime);
 
