@@ -308,9 +308,9 @@ namespace CarScannerMaui.ViewModels
                 if (LiveDataSetting.Current.OutlierSuppression == OutlierSuppressionMode.Chart)
                 {
                     // These are refreshed only by UpdateStats while SetMinMaxAvgOnlyVisibleArea is
-                    // true.
-                    validMin = MinimumVisible;
-                    validMax = MaximumVisible;
+                    // true, so the totals serve as the baseline otherwise.
+                    validMin = _SetMinMaxAvgOnlyVisibleArea ? MinimumVisible : MinimumTotal;
+                    validMax = _SetMinMaxAvgOnlyVisibleArea ? MaximumVisible : MaximumTotal;
                 }
                 else // Total
                 {
