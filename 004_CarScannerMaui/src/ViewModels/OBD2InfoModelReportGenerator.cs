@@ -89,9 +89,9 @@ namespace CarScannerMaui.ViewModels
                     {
                         pidNum = string.Empty;
 
-                        // The dictionary is cleared on each answer, so after the loop it holds
-                        // only the codes from the last range decoded.
-                        dictAllowedPidCodes.Clear();
+                        // The dictionary is cleared only on the first answer, so after the loop it
+                        // holds the codes from every range decoded.
+                        if (!hasNextMode) dictAllowedPidCodes.Clear();
                         
                         var decoder = OBDCommand.DecodeResult(sender.obdCommand.cmd, data);
 
