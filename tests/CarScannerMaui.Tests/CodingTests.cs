@@ -125,6 +125,24 @@ public class CodingTests : IDisposable
         Assert.StartsWith(AppResources.ResourceManager.GetString("coding_progress_DataRejected")!, status.Text);
     }
 
+    [Fact]
+    public void Save_and_the_resets_with_an_empty_or_non_hex_password_send_nothing_and_keep_the_coding()
+    {
+        var page = OpenLongCoding();
+        Call(page, "BtnUpdateState_Clicked");
+        ReaderEnvironment.WaitFor(() => page.FindByName<HexEditorView>("txtValue").HexView == "0001023000000000000205");
+        Bit(page, 5, 3).IsChecked = true;
+
+        foreach (var password in new[] { "", "12G4" })
+        {
+            page.FindByName<Entry>("entryPassword").Text = password;
+            foreach (var handler in new[] { "btnSaveState_Clicked", "btnResetOnOff_Clicked", "btnResetHard_Clicked", "btnResetSoft_Clicked" })
+                Call(page, handler);
+        }
+
+        Assert.Equal("0001023000000000000205", Convert.ToHexString(TransmissionCoding));
+    }
+
     [Theory]
     [InlineData(" 6E 06 00", "2E0600000102", true)]
     [InlineData(" 7F 2E 31", "2E0600000102", false)]
