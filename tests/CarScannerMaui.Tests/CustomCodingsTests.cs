@@ -136,6 +136,27 @@ public class CustomCodingsTests
         Assert.Single(CustomizableCodingTemplate.Load().Result.Single().Template.Translations);
     }
 
+    [Fact]
+    public void Both_translations_of_a_stored_coding_are_deleted_one_after_the_other_in_the_editor()
+    {
+        EmptyStore();
+        var coding = Coding("Needle sweep");
+        coding.Template.Translations.Add(new CarScannerMaui.OBD2.PIDS.TranslationItem(0, "00", "Off"));
+        coding.Template.Translations.Add(new CarScannerMaui.OBD2.PIDS.TranslationItem(1, "01", "On"));
+        CustomizableCodingTemplate.UpdateCollection(coding);
+        var editor = new CustomCodingEditor();
+        editor.ApplyQueryAttributes(new Dictionary<string, object> { ["guid"] = coding.Guid });
+        var translations = editor.Coding.Template.Translations;
+
+        foreach (var translation in translations.ToList())
+        {
+            editor.FindByName<CollectionView>("lvTranslations").SelectedItem = translation;
+            editor.FindByName<Button>("btnDelTranslation").SendClicked();
+        }
+
+        Assert.Empty(translations);
+    }
+
     private sealed class WindowStandIn : ElementHandler<IElement, object>
     {
         public WindowStandIn(IMauiContext context) : base(new PropertyMapper<IElement, WindowStandIn>(), new CommandMapper<IElement, WindowStandIn>()) => SetMauiContext(context);
