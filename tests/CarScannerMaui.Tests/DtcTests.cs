@@ -155,6 +155,19 @@ public class DtcFlowTests : IDisposable
     }
 
     [Fact]
+    public async Task A_clear_on_the_Changan_34_air_bag_unit_empties_its_next_read()
+    {
+        Connect();
+        var airbag = ChanganCANECU.ECUs.OfType<BaseECU>().Single(e => e.Name == CarScannerMaui.CSCode.PendingResultsPage.ECU_AIR_BAG_CONTROLLER_34);
+
+        await airbag.ReadDTCAsync([airbag], () => { }, CancellationToken.None);
+        Assert.Equal(2, airbag.DTCCollection.Count);
+        await airbag.ClearDTCAsync(CancellationToken.None);
+        await airbag.ReadDTCAsync([airbag], () => { }, CancellationToken.None);
+        Assert.Empty(airbag.DTCCollection);
+    }
+
+    [Fact]
     public async Task KWP_unit_reads_its_codes_on_the_K_line()
     {
         Connect(protocol: 5);
