@@ -1,11 +1,14 @@
+using CarScannerMaui.Common.XAMLConverters;
 using CarScannerMaui.Controls;
 using CarScannerMaui.Dashboard;
 using CarScannerMaui.Dashboard.Models;
 using CarScannerMaui.Dashboard.ViewModels;
+using CarScannerMaui.Dashboard.Views;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.ViewModels;
 using Microsoft.Maui.Graphics;
 using SkiaSharp;
+using System.Reflection;
 
 namespace CarScannerMaui.Tests;
 
@@ -17,6 +20,13 @@ public class DashboardTilesTests
     {
         int word = (int)(value * 4);
         rpm.Decode([(byte)(word >> 8), (byte)word], TimeSpan.Zero, "7E8");
+    }
+
+    /// <summary>Runs what the views posted to the main thread (no loop runs in the tests, and the test may be off its thread).</summary>
+    private static void RunMainThreadWork()
+    {
+        var loop = typeof(HeadlessHost.Host).GetProperty("Loop", BindingFlags.Static | BindingFlags.NonPublic)!.GetValue(null)!;
+        loop.GetType().GetMethod("RunPending")!.Invoke(loop, null);
     }
 
     /// <summary>Centre of the pixels of one colour far from the gauge's middle (the needle, not the value text).</summary>
@@ -70,6 +80,37 @@ public class DashboardTilesTests
 
             DecodeRpm(rpm, 3000);
             Assert.Equal(Colors.Lime, vm.ValueColor);
+        }
+        finally
+        {
+            model.Unsubscribe();
+        }
+    }
+
+    [Fact]
+    public void A_linear_gauge_tile_s_value_text_follows_a_second_decoded_reading()
+    {
+        Application.Current!.Resources.TryAdd("ColorToBrushConverter", new ColorToBrushConverter()); // App.xaml is not loaded here
+        var rpm = (PID)PIDsLocator.Find("010C")!;
+        rpm.IsAvailable = true;
+        var item = new DashboardItem { ItemType = DashboardItemTypes.LinearGauge, Minimum = 0, Maximum = 8000,
+            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };
+        var vm = new DashboardItemViewModel(item);
+        var view = Assert.IsType<LinearGaugeDashboardItemContentView>(vm.PresentableContent);
+        var model = new LiveDataChartModelV2 { SelectedPID = rpm, DataSourceModel = item.DataSources[0] };
+        model.UseUnitsOf(rpm);
+        model.Subscribe();
+        DecodeRpm(rpm, 2500);
+        vm.LiveDataModels.Add(model);
+        try
+        {
+            RunMainThreadWork();
+            var value = view.FindByName<FormattedString>("multiValueLabel").Spans[0];
+            Assert.Equal("RPM: 2500", value.Text);
+
+            DecodeRpm(rpm, 5000);
+            RunMainThreadWork();
+            Assert.Equal("RPM: 5000", value.Text);
         }
         finally
         {
