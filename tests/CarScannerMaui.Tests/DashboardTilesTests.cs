@@ -117,4 +117,13 @@ public class DashboardTilesTests
             model.Unsubscribe();
         }
     }
+
+    [Fact]
+    public void A_gauge_tile_view_shows_its_item_s_background_colour_from_the_first_setup()
+    {
+        var item = new DashboardItem { ItemType = DashboardItemTypes.GaugeSpeedometer, BackgroundColor = Colors.Navy };
+        var view = new BaseDashboardItemView { BindingContext = new DashboardItemViewModel(item) };
+
+        Assert.Equal(Colors.Navy, view.FindByName<Grid>("RootGrid").BackgroundColor);
+    }
 }
