@@ -1,5 +1,6 @@
 using System.Globalization;
 using CarScannerMaui.DriveCyclesV2;
+using CarScannerMaui.Garage;
 using CarScannerMaui.Models;
 using CarScannerMaui.Settings;
 
@@ -283,5 +284,26 @@ public class TripsTests
         Assert.Equal(TimeSpan.FromMinutes(5), trip.StandingTime);
         Assert.Equal("Golf", trip.Model);
         Assert.Equal("V1", trip.Source);
+    }
+
+    [Fact]
+    public async Task Importing_two_V1_trips_of_a_model_not_in_the_garage_makes_one_car_for_both()
+    {
+        var model = "Polo" + Guid.NewGuid().ToString("N")[..8];
+        var path = Path.Combine(Path.GetTempPath(), $"v1-trips-{Guid.NewGuid():N}.db3");
+        var v1File = new SQLite.SQLiteAsyncConnection(path);
+        await v1File.CreateTableAsync<CarScannerMaui.CarScanViewModels.DriveCycle>();
+        var start = new DateTime(2019, 8, 1, 9, 0, 0, DateTimeKind.Local);
+        await v1File.InsertAllAsync(new[]
+        {
+            new CarScannerMaui.CarScanViewModels.DriveCycle { VehicleModel = model, StartTime = start, EndTime = start.AddMinutes(20), DistanceTotal_km = 12 },
+            new CarScannerMaui.CarScanViewModels.DriveCycle { VehicleModel = model, StartTime = start.AddHours(2), EndTime = start.AddHours(3), DistanceTotal_km = 70 },
+        });
+        await v1File.CloseAsync();
+
+        await DriveCycleV1ToV2Converter.ImportV1DatabaseAsync(path, await MyCarManager.Instance.GetAllAsync());
+
+        var car = Assert.Single(await MyCarManager.Instance.GetAllAsync(), c => c.Model == model);
+        Assert.Equal(new[] { 12.0, 70.0 }, (await TripsOf(car.Id)).Select(t => t.Data.DistanceTotal_km));
     }
 }
