@@ -3,7 +3,7 @@ using CarScannerMaui.SpeedTest;
 
 namespace CarScannerMaui.Tests;
 
-/// <summary>The data recorder and speed test (issue 18): the session file's round trip, the time alignment of records and the speed-test timing rule.</summary>
+/// <summary>The data recorder and speed test: the session file's round trip, the time alignment of records and the speed-test timing rule.</summary>
 public class DataRecorderTests
 {
     static readonly DateTime T0 = new(2024, 6, 1, 12, 0, 0);

@@ -6,7 +6,7 @@ using CarScannerMaui.Garage;
 
 namespace CarScannerMaui.Tests;
 
-/// <summary>The V1 trip import (issue 17) and the recorder's replay and DTC export (issue 18).</summary>
+/// <summary>The V1 trip import and the recorder's replay and DTC export.</summary>
 [Collection("Shared settings store")]
 public class Recorder2Tests
 {

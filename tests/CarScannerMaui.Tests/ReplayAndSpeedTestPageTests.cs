@@ -7,7 +7,7 @@ using Microsoft.Maui.Controls.Maps;
 
 namespace CarScannerMaui.Tests;
 
-/// <summary>The recorder's replay page and the speed-test page (issue 18).</summary>
+/// <summary>The recorder's replay page and the speed-test page.</summary>
 [Collection("Shared settings store")]
 public class ReplayAndSpeedTestPageTests
 {

@@ -5,7 +5,7 @@ using CarScannerMaui.Settings;
 namespace CarScannerMaui.Tests;
 
 /// <summary>
-/// The trip log's live and page halves (issue 17): the adapter's replies feeding the recorder, and
+/// The trip log's live and page halves: the adapter's replies feeding the recorder, and
 /// the Trips page's period query with its week buckets and totals.
 /// </summary>
 [Collection("Shared settings store")]

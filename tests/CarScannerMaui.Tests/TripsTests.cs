@@ -7,7 +7,7 @@ using CarScannerMaui.Settings;
 namespace CarScannerMaui.Tests;
 
 /// <summary>
-/// The trip log (issue 17, data half): the recorder's sums and idle-gap split, the repository's
+/// The trip log (data half): the recorder's sums and idle-gap split, the repository's
 /// filters and aggregates, the statistics queries and the CSV format. All tests share the trip
 /// database in the test data folder, so each uses its own car ids.
 /// </summary>
