@@ -16,7 +16,7 @@ public class DashboardChartTileTests
     [Fact]
     public void A_chart_tile_shows_its_decoded_sensor_value_under_the_chart_with_its_grid_lines_colour()
     {
-        var rpm = (PID)PIDsLocator.Find("010C")!;
+        var rpm = PIDsLocator.Find("010C")!;
         rpm.IsAvailable = true;
         rpm.Decode([0x27, 0x10], TimeSpan.Zero, "7E8"); // 10000 / 4 = 2500 rpm
         var item = new DashboardItem { ItemType = DashboardItemTypes.Chart, ShowValue = true, ChartGridLinesColor = Colors.Orange,

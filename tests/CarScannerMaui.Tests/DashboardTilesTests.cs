@@ -48,7 +48,7 @@ public class DashboardTilesTests
     [Fact]
     public void The_gauge_needle_turns_with_the_value_and_takes_the_warning_colour_past_its_threshold()
     {
-        var rpm = (PID)PIDsLocator.Find("010C")!;
+        var rpm = PIDsLocator.Find("010C")!;
         rpm.IsAvailable = true;
         DecodeRpm(rpm, 4000);
         var item = new DashboardItem { ItemType = DashboardItemTypes.GaugeSpeedometer, Minimum = 0, Maximum = 8000,

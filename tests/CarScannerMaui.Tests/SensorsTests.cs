@@ -148,7 +148,7 @@ public class SensorsTests
     [Fact]
     public void The_line_chart_draws_a_sensor_over_time()
     {
-        var rpm = (PID)PIDsLocator.Find("010C")!;
+        var rpm = PIDsLocator.Find("010C")!;
         var values = new CarScannerMaui.Common.ObservableRingBuffer<CarScannerMaui.Common.DoubleValueItem>();
         rpm.FloatValueChanged += (_, p) => values.Add(new CarScannerMaui.Common.DoubleValueItem(p.Value, DateTime.Now.AddSeconds(values.Count)));
         foreach (var word in new[] { 0x0FA0, 0x1F40, 0x2EE0, 0x1770, 0x0BB8 })   // 1000..3000 rpm
@@ -240,8 +240,8 @@ public class SensorsTests
         try
         {
             ReaderEnvironment.Connect(reader);
-            var rpm = (PID)PIDsLocator.Find("010C")!;
-            var consumption = (PID)PIDsLocator.Find(nameof(PID_InstantFuelConsumption))!;
+            var rpm = PIDsLocator.Find("010C")!;
+            var consumption = PIDsLocator.Find(nameof(PID_InstantFuelConsumption))!;
             LiveDataPoller.Poll([rpm, consumption]);
             ReaderEnvironment.WaitFor(() => rpm.FloatValue.HasValue && consumption.FloatValue.HasValue);
             LiveDataPoller.Stop();

@@ -168,7 +168,7 @@ public partial class PlatformCommonServiceImplementationDroid : IPlatformCommonS
 	/// </summary>
 	public void QuitApp()
 	{
-		((Activity)MainActivity.Instance).FinishAndRemoveTask();
+		MainActivity.Instance.FinishAndRemoveTask();
 		Java.Lang.JavaSystem.Exit(0);
 	}
 
@@ -380,7 +380,7 @@ public partial class PlatformCommonServiceImplementationDroid : IPlatformCommonS
 
 		var intent = Intent.CreateChooser(gallery, "Select Photo");
 
-		((Activity)MainActivity.Instance).StartActivityForResult(intent, PickImageId);
+		MainActivity.Instance.StartActivityForResult(intent, PickImageId);
 		return tcs.Task;
 	}
 

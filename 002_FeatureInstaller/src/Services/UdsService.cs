@@ -544,10 +544,10 @@ public partial class UdsService: IDisposable, IAsyncDisposable
     private static byte UInt32ToBcd(int b)
     {
         byte ll = (byte)(b & 0x0F);
-        if (ll > 9) return (byte)0xFF;
+        if (ll > 9) return 0xFF;
 
         byte uu = (byte)((b & 0xF0) >> 4);
-        if (uu > 9) return (byte)0xFF;
+        if (uu > 9) return 0xFF;
 
         return (byte)(10 * uu + ll);
     }

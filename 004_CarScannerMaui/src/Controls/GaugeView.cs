@@ -431,7 +431,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         float cx = _layout.Cx;
         float cy = _layout.Cy;
 
-        GetScaleAngles((GaugeShapeType)vm.GaugeShapeType, out float startAngle, out float sweepAngle);
+        GetScaleAngles(vm.GaugeShapeType, out float startAngle, out float sweepAngle);
         _pathGeneral.Reset();
         _pathGeneral.AddArc(
             new SKRect(cx - _layout.ScaleRadius, cy - _layout.ScaleRadius, cx + _layout.ScaleRadius, cy + _layout.ScaleRadius),
@@ -461,14 +461,14 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         float cx;
         float cy;
-        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
+        GetGaugeCenter(vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
-        GetScaleAngles((GaugeShapeType)vm.GaugeShapeType, out float startAngle, out float sweepAngle);
+        GetScaleAngles(vm.GaugeShapeType, out float startAngle, out float sweepAngle);
 
         const int numSmallMarkLinesPerBigMarkLine = 10;
         int numSmallMarkLines = (int)((vm.GaugeMaximum - vm.GaugeMinimum) / vm.GaugeSmallMarkEvery) * numSmallMarkLinesPerBigMarkLine + 1;
         float numSmallMarkLinesTotalDegFloat = (float)(sweepAngle / (numSmallMarkLines - 1));
-        float markStep = (float)vm.GaugeSmallMarkEvery / (float)numSmallMarkLinesPerBigMarkLine;
+        float markStep = (float)vm.GaugeSmallMarkEvery / numSmallMarkLinesPerBigMarkLine;
 
         for (int i = 0; i < numSmallMarkLines; i++)
         {
@@ -520,9 +520,9 @@ public partial class GaugeView : SKCanvasView, IDisposable
     {
         float cx;
         float cy;
-        GetGaugeCenter((GaugeShapeType)ViewModel.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
+        GetGaugeCenter(ViewModel.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
-        GetScaleAngles((GaugeShapeType)ViewModel.GaugeShapeType, out float scaleStart, out float scaleSweep);
+        GetScaleAngles(ViewModel.GaugeShapeType, out float scaleStart, out float scaleSweep);
         float start = scaleStart + (float)(((startValue - ViewModel.GaugeMinimum) * scaleSweep) / (ViewModel.GaugeMaximum - ViewModel.GaugeMinimum));
         float end = scaleStart + (float)(((endValue - ViewModel.GaugeMinimum) * scaleSweep) / (ViewModel.GaugeMaximum - ViewModel.GaugeMinimum));
 
@@ -561,8 +561,8 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (vm == null || vm.LiveDataModels == null)
             return;
 
-        GetScaleAngles((GaugeShapeType)vm.GaugeShapeType, out startAngle, out sweepAngle);
-        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
+        GetScaleAngles(vm.GaugeShapeType, out startAngle, out sweepAngle);
+        GetGaugeCenter(vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
         var vm2 = vm.LiveDataModels.FirstOrDefault();
         if (vm2 == null)
@@ -574,7 +574,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         foreach (LiveDataChartModelV2 model in vm.LiveDataModels)
         {
-            if (((DashboardGaugeType)vm.GaugeType) == DashboardGaugeType.SingleValue)
+            if (vm.GaugeType == DashboardGaugeType.SingleValue)
                 model.NumericValueAsDouble = vm2.NumericValueAsDouble;
 
             if (!_needleStates.TryGetValue(model, out var state))
@@ -612,7 +612,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
     {
         float cx;
         float cy;
-        GetGaugeCenter((GaugeShapeType)ViewModel.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
+        GetGaugeCenter(ViewModel.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
         float knobRadius = scale * 10f;
 
@@ -635,7 +635,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         float cx;
         float cy;
-        GetGaugeCenter((GaugeShapeType)vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
+        GetGaugeCenter(vm.GaugeShapeType, _layout.Cx, _layout.Cy, _layout.ScaleRadius, out cx, out cy);
 
         var tipRadius = _layout.ScaleRadius - MaxValueOffset;
         var tipRadiusMin = _layout.ScaleRadius - MinValueOffset;
@@ -659,7 +659,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
 
         foreach (LiveDataChartModelV2 model in vm.LiveDataModels)
         {
-            if (((DashboardGaugeType)vm.GaugeType) == DashboardGaugeType.SingleValue)
+            if (vm.GaugeType == DashboardGaugeType.SingleValue)
                 model.NumericValueAsDouble = vm2.NumericValueAsDouble;
 
             DrawMinMaxMarkerValue(canvas, model.NumericValueAsDouble, lo, hi, range, inverted, tipRadius, markerLength, markerHalfWidth);
@@ -681,7 +681,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         float startAngle;
         float sweepAngle;
 
-        GetScaleAngles((GaugeShapeType)vm.GaugeShapeType, out startAngle, out sweepAngle);
+        GetScaleAngles(vm.GaugeShapeType, out startAngle, out sweepAngle);
         float cx = _layout.Cx;
         float cy = _layout.Cy;
 
@@ -727,7 +727,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         if (vm == null)
             return;
 
-        DashboardGaugeType gaugeType = (DashboardGaugeType)vm.GaugeType;
+        DashboardGaugeType gaugeType = vm.GaugeType;
         switch (gaugeType)
         {
             case DashboardGaugeType.CenteredProgressCircle:
@@ -767,7 +767,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         float titleY = _layout.TitleBottomY;
 
         var vm2 = vm.LiveDataModels.FirstOrDefault();
-        if (vm2 != null && !((DashboardGaugeType)vm.GaugeType == DashboardGaugeType.SingleValue))
+        if (vm2 != null && !(vm.GaugeType == DashboardGaugeType.SingleValue))
         {
             string text = vm2.NumericValueWithScale;
             DrawTextSmart(canvas, text, x, valueY, SKTextAlign.Center, Font_MultiValue, Paint_MultiValue, "sans-serif");
@@ -832,7 +832,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         float titleY = _layout.TitleBottomY;
 
         var vm2 = vm.LiveDataModels.FirstOrDefault();
-        if (vm2 != null && !((DashboardGaugeType)vm.GaugeType == DashboardGaugeType.SingleValue))
+        if (vm2 != null && !(vm.GaugeType == DashboardGaugeType.SingleValue))
         {
             DrawMultiValueRuns(
                 canvas,

@@ -67,7 +67,7 @@ public partial class DTCv3Setup : AutoAdjustableContentPage
         
         // ClassId holds the item's position in ecuItems as text; int.Parse throws if it is not
         // numeric.
-        var item = ecuItems[int.Parse((string)lbl.ClassId)];
+        var item = ecuItems[int.Parse(lbl.ClassId)];
         // The icons are set from the value before it flips, so these two lines must stay ahead of
         // the toggle.
         grid.FindByName<Image>("imgModuleTitleCheck").IsVisible = !SharedSettings.dtcEcuSelected[item.index];

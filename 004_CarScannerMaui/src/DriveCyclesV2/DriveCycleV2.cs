@@ -353,7 +353,7 @@ namespace CarScannerMaui.DriveCyclesV2
         public double FuelUsed_L
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => (double)FuelUsed_ul / 1_000_000.0;
+            get => FuelUsed_ul / 1_000_000.0;
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ internal class EmptyConverterParameterToNotSelectedStringConverter : IMultiValue
 		second_value ??= (string)EmptyStringToNonameConverter.Convert("", typeof(string), "", null);
 		// The third value is returned when the first two match; otherwise the converter parameter
 		// is returned.
-		if ((string)first_value == (string)second_value)
+		if ((string)first_value == second_value)
 			return values?[2];
 
 		return parameter;

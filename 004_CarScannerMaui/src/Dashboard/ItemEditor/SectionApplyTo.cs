@@ -86,11 +86,11 @@ public partial class SectionApplyTo : ContentView
 
     private void btnApplyColorToPageAllTypes_Tapped(object? sender, EventArgs e)
     {
-        BaseViewModelItemWithColor sourceItem = (BaseViewModelItemWithColor)(pasteItem ?? copyItem!);
+        BaseViewModelItemWithColor sourceItem = pasteItem ?? copyItem!;
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(currentPageIdx, pages))
         {
-            destinationItem = (BaseViewModelItemWithColor)item.Model;
+            destinationItem = item.Model;
 
             // Only the colours are copied (the tile menu's rule); all other style settings stay as they were.
             destinationItem.copyStylesFrom(sourceItem, colorsOnly: true);
@@ -103,11 +103,11 @@ public partial class SectionApplyTo : ContentView
     {
         // The source's item type limits the enumeration.
         var itemType = (pasteItem ?? copyItem!).ItemType;
-        BaseViewModelItemWithColor sourceItem = (BaseViewModelItemWithColor)(pasteItem ?? copyItem!);
+        BaseViewModelItemWithColor sourceItem = pasteItem ?? copyItem!;
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(currentPageIdx, itemType, pages))
         {
-            destinationItem = (BaseViewModelItemWithColor)item.Model;
+            destinationItem = item.Model;
 
             destinationItem.copyStylesFrom(sourceItem, colorsOnly: true);
         }
@@ -119,11 +119,11 @@ public partial class SectionApplyTo : ContentView
     private void btnApplyColorToAllPagesSameType_Tapped(object? sender, EventArgs e)
     {
         var itemType = (pasteItem ?? copyItem!).ItemType;
-        BaseViewModelItemWithColor sourceItem = (BaseViewModelItemWithColor)(pasteItem ?? copyItem!);
+        BaseViewModelItemWithColor sourceItem = pasteItem ?? copyItem!;
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(itemType, pages))
         {
-            destinationItem = (BaseViewModelItemWithColor)item.Model;
+            destinationItem = item.Model;
 
             destinationItem.copyStylesFrom(sourceItem, colorsOnly: true);
         }
@@ -135,11 +135,11 @@ public partial class SectionApplyTo : ContentView
 
     private void btnApplyColorToAllPages_Tapped(object? sender, EventArgs e)
     {
-        BaseViewModelItemWithColor sourceItem = (BaseViewModelItemWithColor)(pasteItem ?? copyItem!);
+        BaseViewModelItemWithColor sourceItem = pasteItem ?? copyItem!;
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(pages))
         {
-            destinationItem = (BaseViewModelItemWithColor)item.Model;
+            destinationItem = item.Model;
 
             destinationItem.copyStylesFrom(sourceItem, colorsOnly: true);
         }

@@ -22,7 +22,7 @@ public partial class SectionLinearGauge : ContentView
         if (sender.GetType() == typeof(CheckBox))
         {
             var checkBox = (CheckBox)sender;
-            var showElement = (bool)checkBox.IsChecked;
+            var showElement = checkBox.IsChecked;
 
             // This runs on every property change, not just IsChecked, so it re-applies the current
             // tick state each time. A box not listed here changes nothing.

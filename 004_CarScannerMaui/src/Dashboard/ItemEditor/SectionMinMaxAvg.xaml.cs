@@ -18,7 +18,7 @@ public partial class SectionMinMaxAvg : ContentView
         if (sender.GetType() == typeof(CheckBox))
         {
             var checkBox = (CheckBox)sender;
-            var showElement = (bool)checkBox.IsChecked;
+            var showElement = checkBox.IsChecked;
 
             // Each settings group mirrors its own tick box. Any property change re-applies the
             // current state.

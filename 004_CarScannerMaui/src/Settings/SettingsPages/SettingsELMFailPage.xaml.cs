@@ -12,7 +12,7 @@ public partial class SettingsELMFailPage : ContentPage
     protected override void OnNavigatedTo(NavigatedToEventArgs args)
     {
         //if answered, variable will be set to true, end auto return
-        if ((bool)SharedSettings.Instance.ELMAutoConfigDone)
+        if (SharedSettings.Instance.ELMAutoConfigDone)
         {
             // Once auto-configuration is flagged as done, this notice is skipped and the app goes
             // straight to the main page.

@@ -91,17 +91,17 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
     /// </summary>
     private void GridNonEditable_LongPressed(object sender, LongPressEventArgs e)
     {
-        ((CheckBox)((VisualElement)e.Sender)
+        ((VisualElement)e.Sender)
             .GetVisualTreeDescendants()
             .OfType<CheckBox>()
-            .Last())
-            .IsChecked = !((CheckBox)((VisualElement)e.Sender)
+            .Last()
+            .IsChecked = !((VisualElement)e.Sender)
             .GetVisualTreeDescendants()
             .OfType<CheckBox>()
-            .Last()).IsChecked;
+            .Last().IsChecked;
 
-        ((BoxView)((VisualElement)e.Sender).GetVisualTreeDescendants()
-            .OfType<BoxView>().First()).Color = Shared.PrimaryColor;
+        ((VisualElement)e.Sender).GetVisualTreeDescendants()
+            .OfType<BoxView>().First().Color = Shared.PrimaryColor;
     }
     private void GridEditable_LongPressed(object sender, LongPressEventArgs e)
     {
@@ -140,29 +140,29 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
     }
     private void GridEditable_Tapped(object sender, TapEventArgs e)
     {
-        ((BoxView)((VisualElement)e.Sender).GetVisualTreeDescendants()
-            .OfType<BoxView>().First()).Color = Shared.PrimaryColor;
+        ((VisualElement)e.Sender).GetVisualTreeDescendants()
+            .OfType<BoxView>().First().Color = Shared.PrimaryColor;
     }
     private void Grid_Down(object sender, DownUpEventArgs e)
     {
         // WidthRequest -1 means unset, so this picks a Label with an explicit width. Luminosity
         // stays in 0.5 to below 1.0; at 2.6 s since launch it is 0.6 / 2 + 0.5 = 0.8.
         if (!Model.ActiveOnly) 
-            if (((VisualElement)((VisualElement)e.Sender).GetVisualTreeDescendants().OfType<Label>().Where(p => p.WidthRequest != -1 && p.InputTransparent).First())
+            if (((VisualElement)e.Sender).GetVisualTreeDescendants().OfType<Label>().Where(p => p.WidthRequest != -1 && p.InputTransparent).First()
             .GetVisualTreeAncestors().OfType<Grid>().First().InputTransparent == false)
-                ((BoxView)((VisualElement)e.Sender).GetVisualTreeDescendants()
-                    .OfType<BoxView>().First()).Color = Shared.PrimaryColor.WithLuminosity((float)((((DateTime.Now - Shared.LaunchTime).TotalSeconds % 1) / 2) + 0.5d));
+                ((VisualElement)e.Sender).GetVisualTreeDescendants()
+                    .OfType<BoxView>().First().Color = Shared.PrimaryColor.WithLuminosity((float)((((DateTime.Now - Shared.LaunchTime).TotalSeconds % 1) / 2) + 0.5d));
 
-        ((BoxView)((VisualElement)e.Sender).GetVisualTreeDescendants()
-            .OfType<BoxView>().First()).Color = Shared.PrimaryColor;
+        ((VisualElement)e.Sender).GetVisualTreeDescendants()
+            .OfType<BoxView>().First().Color = Shared.PrimaryColor;
     }
     /// <summary>
     /// Releasing the press clears the row highlight.
     /// </summary>
     private void Grid_Up(object sender, DownUpEventArgs e)
     {
-        ((BoxView)((VisualElement)e.Sender).GetVisualTreeDescendants()
-            .OfType<BoxView>().First()).Color = Colors.Transparent;
+        ((VisualElement)e.Sender).GetVisualTreeDescendants()
+            .OfType<BoxView>().First().Color = Colors.Transparent;
     }
 
     #endregion

@@ -17,9 +17,9 @@ namespace CarScannerMaui.OBD2.PIDS.CalculatedPIDs.Other
 		{
 			Name = "Engine torque (fuel)";
 			Unit = "Nm";
-			POWER = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_PowerFromFuelConsumption>(PIDsLocator.GetPIDKey<PID_PowerFromFuelConsumption>(), false)) as PIDFloatValue;
+			POWER = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_PowerFromFuelConsumption>(PIDsLocator.GetPIDKey<PID_PowerFromFuelConsumption>(), false));
 
-			RPM = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_RPM>(PIDsLocator.GetPIDKey<PID_RPM>(), false)) as PIDFloatValue;
+			RPM = followingPIDs.Add(PIDsLocator.GetPIDByCommandKey<PID_RPM>(PIDsLocator.GetPIDKey<PID_RPM>(), false));
 		}
 
 		/// <summary>Nm = kW × 9549 / rpm.</summary>
