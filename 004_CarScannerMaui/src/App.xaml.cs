@@ -147,5 +147,5 @@ public sealed class AppLocalizer
     public string NoResponse_txt => Localization.GetTranslation("NoResponse");
 
     /// <summary>Applies the language the user chose (the system's when Auto).</summary>
-    public void SetPreferedUICulture() => LocalizationManager.Current.ApplySavedLanguage();
+    public void SetPreferredUICulture() => LocalizationManager.Current.ApplySavedLanguage();
 }

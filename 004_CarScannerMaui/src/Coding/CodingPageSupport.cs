@@ -76,7 +76,7 @@ namespace CarScannerMaui.Coding
         public static AppSettingsManager Settings { get; } = new();
 
         /// <summary>List every module of the installation list, not only those failing the check.</summary>
-        public bool UnlockAllModulesForCoading
+        public bool UnlockAllModulesForCoding
         {
             get => Microsoft.Maui.Storage.Preferences.Default.Get("Coding.UnlockAllModules", false);
             set => Microsoft.Maui.Storage.Preferences.Default.Set("Coding.UnlockAllModules", value);

@@ -170,8 +170,8 @@ public partial class OBDDataReader
             foreach (var at in new[] { "ATE0", "ATL0", "ATS1", "ATH1", "ATAT" + settings.ELMAdaptiveTiming })
                 await Connection.SendCommandAsync(at, AtTimeoutMs);
 
-            STCommandsStupported = IsAnswered(await Connection.SendCommandAsync("STI", AtTimeoutMs), "STI");
-            VTCommandsStupported = IsAnswered(await Connection.SendCommandAsync("VTI", AtTimeoutMs), "VTI");
+            STCommandsSupported = IsAnswered(await Connection.SendCommandAsync("STI", AtTimeoutMs), "STI");
+            VTCommandsSupported = IsAnswered(await Connection.SendCommandAsync("VTI", AtTimeoutMs), "VTI");
 
             if (ProtocolNumber <= 0)
                 ProtocolNumber = PreferredProtocolNumber > 0 ? PreferredProtocolNumber : settings.ELMProtocol;

@@ -74,7 +74,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
         ELM327_LastSentHeader = header;
     }
 
-    public bool STCommandsStupported
+    public bool STCommandsSupported
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get;
@@ -82,7 +82,7 @@ public partial class OBDDataReader : INotifyPropertyChanged
         private set;
     }
 
-    public bool VTCommandsStupported
+    public bool VTCommandsSupported
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get;

@@ -166,7 +166,7 @@ namespace CarScannerMaui.OBD2
         public bool PerformScanError_Recovery() =>
             OBDDataReader.Instance.CurrentStatus is OBDDataReaderStatus.Connected or OBDDataReaderStatus.Working or OBDDataReaderStatus.Reading;
 
-        public void PerofmrmScanError_RecoveryEnd()
+        public void PerformScanError_RecoveryEnd()
         {
         }
 

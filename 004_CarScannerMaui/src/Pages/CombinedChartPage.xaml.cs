@@ -48,7 +48,7 @@ public partial class CombinedChartPage : AutoAdjustableContentPage
         {
             // The charts must be synchronised before the lookup and names are rebuilt from the
             // same pid list.
-            SincronizeModels(pids);
+            SynchronizeModels(pids);
             Model.ServicesAndPidsLookup = pids.ToServicesAndPidsLookup();
             Model.UpdatePIDSNamesfromServicesAndPidsLookup();
             UpdateInterface();
@@ -66,7 +66,7 @@ public partial class CombinedChartPage : AutoAdjustableContentPage
     /// a key that is already present. Old requests are always cleared, and new ones are sent only
     /// when at least one chart remains.
     /// </summary>
-    private void SincronizeModels(List<IPID> pids)
+    private void SynchronizeModels(List<IPID> pids)
     {
         var keys = Model!.Models.Keys.ToList();
         keys.Except(pids).ToList().ForEach(k =>

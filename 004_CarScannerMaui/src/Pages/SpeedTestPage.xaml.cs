@@ -135,7 +135,7 @@ public partial class SpeedTestPage : AutoAdjustableContentPage
             return;
         }
 
-        const int spMaxVarientsCount = 9;
+        const int spMaxVariantsCount = 9;
 
         var vc = 0;
 
@@ -155,7 +155,7 @@ public partial class SpeedTestPage : AutoAdjustableContentPage
         }
 
         // vc is at most 8 (2 + 4 + 2), so the ratio stays below 1; e.g. 3 / 9 ≈ 0.33.
-        SpeedTestVariantCount = vc / (double)spMaxVarientsCount;
+        SpeedTestVariantCount = vc / (double)spMaxVariantsCount;
     }
 
     private void cv_SizeChanged(object sender, EventArgs e)

@@ -20,7 +20,7 @@ internal static class ProfileSupportedPidsTester
 	#region Exclusive test run
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private static void VersboseLogErrorMessage(CarScannerMaui.OBD2.OBDDataReaderStatus InStatus)
+	private static void VerboseLogErrorMessage(CarScannerMaui.OBD2.OBDDataReaderStatus InStatus)
 	{
 		if (InStatus == CarScannerMaui.OBD2.OBDDataReaderStatus.None)
 		{
@@ -32,7 +32,7 @@ internal static class ProfileSupportedPidsTester
 			return;
 		}
 
-		LogsService.VersboseLog($"ProfileSupportedPidsTester.InternalTest: status changed to {InStatus}");
+		LogsService.VerboseLog($"ProfileSupportedPidsTester.InternalTest: status changed to {InStatus}");
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -52,9 +52,9 @@ internal static class ProfileSupportedPidsTester
 		}
 
 		CarScannerMaui.OBD2.CurrentStatusChangedEvent
-			 status_change_event = (InStatus) => VersboseLogErrorMessage(InStatus);
+			 status_change_event = (InStatus) => VerboseLogErrorMessage(InStatus);
 		CarScannerMaui.OBD2.ResponseReceivedDelegate response_received_on_receive =
-			(InRequest, InValue) => VersboseLogErrorMessage(InScanner.Status);
+			(InRequest, InValue) => VerboseLogErrorMessage(InScanner.Status);
 		var recovery_success = InScanner.PerformScanError_Recovery();
 		var supported_pids = new List<CustomPID>();
 		var responseReceivedCounter = 0;
@@ -74,9 +74,9 @@ internal static class ProfileSupportedPidsTester
 			CarScannerMaui.OBD2.OBD2Scanner.SupportedCustomPIDs.Clear(InSelected_ECU: null);
 			CarScannerMaui.OBD2.PIDS.PID.PID_Updated += PID_Updated;
 
-			var waitingForResponce =
+			var waitingForResponse =
 				new ResponseReceivedEventWaiter(InScanner, InScanner.ProtocolInitializationAssembledCommand);
-			await waitingForResponce.Wait(2000);
+			await waitingForResponse.Wait(2000);
 
 			for (var r = 0; r < 3; ++r)
 			{
@@ -119,7 +119,7 @@ internal static class ProfileSupportedPidsTester
 		{
 			if (recovery_success)
 			{
-				InScanner.PerofmrmScanError_RecoveryEnd();
+				InScanner.PerformScanError_RecoveryEnd();
 			}
 
 			InScanner.InternalResultsClearedEvent -= status_change_event;

@@ -100,7 +100,7 @@ public partial class ProfileV2Model
 							{
 								if (!string.IsNullOrEmpty(profile.name_ru))
 								{
-									JSON_SubInfoRu localText = (JSON_SubInfoRu)LanguageManager.GetSingltone(typeof(JSON_SubInfoRu));
+									JSON_SubInfoRu localText = (JSON_SubInfoRu)LanguageManager.GetSingleton(typeof(JSON_SubInfoRu));
 									string local_text = localText.GetText(profile.name_ru);
 									if (!string.IsNullOrEmpty(local_text))
 									{

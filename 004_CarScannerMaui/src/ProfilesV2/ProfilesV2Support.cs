@@ -10,7 +10,7 @@ namespace CarScannerMaui.Common.Services.Logs
     /// <summary>The verbose log: the adapter log when it is open.</summary>
     public static class LogsService
     {
-        public static void VersboseLog(string text) => PCLDebugStream.CurrentInstance?.WriteLineAsync("[profiles] " + text);
+        public static void VerboseLog(string text) => PCLDebugStream.CurrentInstance?.WriteLineAsync("[profiles] " + text);
     }
 }
 
@@ -86,7 +86,7 @@ namespace CarScannerMaui.ProfilesV2
             }
         }
 
-        public static void RecordNonFatalFailure(Exception ex) => Common.Services.Logs.LogsService.VersboseLog("non-fatal: " + ex.Message);
+        public static void RecordNonFatalFailure(Exception ex) => Common.Services.Logs.LogsService.VerboseLog("non-fatal: " + ex.Message);
     }
 
     internal static class ProfileV8Diff
@@ -225,7 +225,7 @@ namespace CarScannerMaui.ProfilesV2
     {
         private static readonly Dictionary<Type, object> singletons = [];
 
-        public static object GetSingltone(Type type)
+        public static object GetSingleton(Type type)
         {
             lock (singletons)
                 return singletons.TryGetValue(type, out var o) ? o : singletons[type] = Activator.CreateInstance(type)!;

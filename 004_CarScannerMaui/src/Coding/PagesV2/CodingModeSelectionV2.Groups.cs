@@ -59,7 +59,7 @@ public partial class CodingModeSelectionV2
         return group;
     }
 
-    private CodingModeSelectionModel CreateUnsuportedGroupModel(GroupWithAdaptVers group) => model;
+    private CodingModeSelectionModel CreateUnsupportedGroupModel(GroupWithAdaptVers group) => model;
 
     private CodingModeSelectionModel CreateMQBGroupModel(Action<bool, bool> state, SupportedGroup group) => CreateGroupModel(state, group);
 

@@ -176,7 +176,7 @@ public partial class CodingModeSelectionV2 : ContentPagePlus
                     // The callback receives (pair, scan). It shows backup when paired or SA is
                     // loaded, and enables it only when no scan is running and SA is loaded.
                     var model = !group.Supported
-                                    ? CreateUnsuportedGroupModel(group)
+                                    ? CreateUnsupportedGroupModel(group)
                                     : type == nameof(PlatformType.MQB)
                                         ? CreateMQBGroupModel((pair, scan) => { this.btnBackup.IsVisible = pair || this.groups.SA != null; btnBackup.IsEnabled = !scan && this.groups.SA != null; }, group.SupportedGroup!)
                                         : CreateMLBGroupModel((pair, scan) => { this.btnBackup.IsVisible = pair || this.groups.SA != null; btnBackup.IsEnabled = !scan && this.groups.SA != null; }, group.SupportedGroup!);
@@ -193,10 +193,10 @@ public partial class CodingModeSelectionV2 : ContentPagePlus
 
                     var mll = group as ModuleListInfo;
 
-                    // With UnlockAllModulesForCoading every module is listed. Otherwise only
+                    // With UnlockAllModulesForCoding every module is listed. Otherwise only
                     // modules failing the check are listed. Green needs exactly "FULLY_EQUIPPED"
                     // and "YES", with case-sensitive comparison.
-                    if (mll != null && mll.ModuleList?.Modules != null && AppSettingsManager.Settings.UnlockAllModulesForCoading)
+                    if (mll != null && mll.ModuleList?.Modules != null && AppSettingsManager.Settings.UnlockAllModulesForCoding)
                     {
                         foreach (var module in mll.ModuleList!.Modules!)
                         {

@@ -23,7 +23,7 @@ public partial class DroidPermissionRequestPage : ContentPage
         }
         else
         {
-            App.Localizer.SetPreferedUICulture();
+            App.Localizer.SetPreferredUICulture();
             App.Current.ShowFirstPage();
         }
     }

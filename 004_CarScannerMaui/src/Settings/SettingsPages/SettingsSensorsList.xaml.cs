@@ -209,7 +209,7 @@ public partial class SettingsSensorsList : ContentPage, IQueryAttributable
     {
     }
 
-    private void DeletaAllCustomSensors()
+    private void DeleteAllCustomSensors()
     {
     }
 
