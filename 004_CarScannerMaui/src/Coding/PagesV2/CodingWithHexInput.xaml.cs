@@ -167,13 +167,13 @@ public partial class CodingWithHexInput : ContentPage, IQueryAttributable
             }
             await SSMP.Instance!.OpenConnection(Model.MyECU);
             // The edited value (with its checksum) is written, and is the current value from then on.
-            int abc7=await SSMP.Instance!.WriteCurrentValue(newData, Model.MyECU, Model.MyCodingItem);
+            int replyCode=await SSMP.Instance!.WriteCurrentValue(newData, Model.MyECU, Model.MyCodingItem);
             data = Model.CurrentValue = newData;
             // Kept as uppercase hex with no spaces, e.g. "0a 1b" becomes "0A1B", and stored as
             // LastValue below.
             editorHex.Text = data.String.ToUpper().Replace(" ", "");
             editorHex.TextColor = Colors.LightGreen;
-            AlertActions.ShowLocalizedAlert("Update (Code: " + abc7 + ")", "Update succesfull. Currentvalue is: " + Model.CurrentValue!.String, "CancelText");
+            AlertActions.ShowLocalizedAlert("Update (Code: " + replyCode + ")", "Update succesfull. Currentvalue is: " + Model.CurrentValue!.String, "CancelText");
             Model.MyCodingItem!.LastValue = editorHex.Text;
             editorHex.Text = " ";
             // Puts the buttons back so the next save needs a fresh read first.

@@ -40,7 +40,7 @@ public partial class ToyotaTPMS2APage : ContentPage, IQueryAttributable
         using CancellationTokenSource cts = new CancellationTokenSource(5000);
         // Only a false result is shown as a failure. A successful read writes its text to
         // LabelMainTest through the callback.
-        if (await LoadTPMSValue(delegate(string aq) { LabelMainTest.Text = aq; }, cts.Token) == false)
+        if (await LoadTPMSValue(delegate(string text) { LabelMainTest.Text = text; }, cts.Token) == false)
         {
             await MarkStatus(false);
             return;
