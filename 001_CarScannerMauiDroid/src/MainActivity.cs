@@ -66,11 +66,11 @@ public class MainActivity : MauiAppCompatActivity
         LifecycleLogger.LogFire();
         base.OnActivityResult(requestCode, resultCode, data);
         // Request code used for the image picker; its result is handed to the platform service.
-        if (requestCode == 1245)
+        if (requestCode == PlatformCommonServiceImplementationDroid.PickImageId)
         {
             PlatformCommonServiceImplementationDroid.Instance.CompletePickImage(resultCode, data, ContentResolver);
         }
-        else if (requestCode == 6) // request code 6 is for bluetooth request
+        else if (requestCode == PlatformSpecificServiceImplementationDroid.RequestEnableBluetoothCode) // the Bluetooth-enable request
         {
             AndroidHelper.IsRequestingForBT = false;
         }
