@@ -10,8 +10,7 @@ namespace CarScannerMaui.Common.XAMLConverters
         {
             var val = value is bool v && v;
             // Boxed as an int: true gives 1, while false, null or a non-bool gives 0.
-            int? res = val == true ? 1 : 0;
-            return res;
+            return val == true ? 1 : 0;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

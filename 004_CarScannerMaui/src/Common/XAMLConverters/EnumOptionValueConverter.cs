@@ -29,16 +29,14 @@ public class EnumOptionValueConverter<T> : IValueConverter where T : Enum
     {
         // The boxed enum is unboxed to int, so the underlying type must be int. A value outside
         // the list's range throws.
-        var result = values[(int)value];
-        return result;
+        return values[(int)value];
 
     }
 
     public object ConvertBack(object value, Type targetType, object? parameter, CultureInfo culture)
     {
         // Gives -1 when the string is not in Source. The result is an int, not T.
-        var result = values.IndexOf(value);
-        return result;
+        return values.IndexOf(value);
     }
 
 }
