@@ -47,19 +47,19 @@ namespace CarScannerMaui.Common
                     {
                         // Any underscore is caught here, so the "windowsdirect" check below is
                         // reached only for paths without one.
-                        var pkg_name_end_undersore = package_and_path.IndexOf("_");
-                        if (pkg_name_end_undersore != -1)
+                        var pkg_name_end_underscore = package_and_path.IndexOf("_");
+                        if (pkg_name_end_underscore != -1)
                         {
-                            cut_len = pkg_name_end_undersore + 1; //PkgName  windows                
-                            pn_len = pkg_name_end_undersore - 1;
+                            cut_len = pkg_name_end_underscore + 1; //PkgName  windows                
+                            pn_len = pkg_name_end_underscore - 1;
                         }
                         else
                         {
-                            var pkg_name_end_undersote = package_and_path.IndexOf("windowsdirect");
-                            if (pkg_name_end_undersote != -1)
+                            var pkg_windowsDirect = package_and_path.IndexOf("windowsdirect");
+                            if (pkg_windowsDirect != -1)
                             {
-                                cut_len = pkg_name_end_undersote + "windowsdirect".Length; //PkgName  windows direct  "windowsdirect"
-                                pn_len = pkg_name_end_undersote - 1;
+                                cut_len = pkg_windowsDirect + "windowsdirect".Length; //PkgName  windows direct  "windowsdirect"
+                                pn_len = pkg_windowsDirect - 1;
                             }
                             else
                             {

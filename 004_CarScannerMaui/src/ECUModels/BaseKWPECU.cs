@@ -191,7 +191,7 @@ internal partial class BaseKWPECU : BaseECU
                         if (!ECUExists)
                         {
                             if (!string.IsNullOrEmpty(response) &&
-                                response.Trim().ToUpper().Replace(" ", "").Contains(request.exptectedResponseFirstByte))
+                                response.Trim().ToUpper().Replace(" ", "").Contains(request.expectedResponseFirstByte))
                             {
                                 ECUExists = true;
                                 success = true;

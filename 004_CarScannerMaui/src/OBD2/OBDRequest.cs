@@ -214,7 +214,7 @@ namespace CarScannerMaui.OBD2
         /// <summary>The positive reply the request expects (hex, no spaces), e.g. "6EFDFF00".</summary>
         public string? expectedResponse { get; set; }
 
-        public string exptectedResponseFirstByte
+        public string expectedResponseFirstByte
         {
             get
             {

@@ -9,11 +9,11 @@ public partial class FirstTimeConnectionPage : AutoAdjustableContentPage
 {
     public FirstTimeConnectionPage() => InitializeComponent();
 
-    private void btnSelectBTLE_Tapped(object? sender, EventArgs e) => UnlockELement(btnSelectBTLE!);
+    private void btnSelectBTLE_Tapped(object? sender, EventArgs e) => UnlockElement(btnSelectBTLE!);
 
-    private void btnSelectBT_Tapped(object? sender, EventArgs e) => UnlockELement(btnSelectBT!);
+    private void btnSelectBT_Tapped(object? sender, EventArgs e) => UnlockElement(btnSelectBT!);
 
-    private void btnSelectBTMFI_Tapped(object? sender, EventArgs e) => UnlockELement(btnSelectBTMFI!);
+    private void btnSelectBTMFI_Tapped(object? sender, EventArgs e) => UnlockElement(btnSelectBTMFI!);
 
     private void btnWiFiTroubleshooting_Tapped(object? sender, EventArgs e) => CarScannerMaui.Navigation.SettingsRoutes.GoToAsync("ProductTroubleshootingPage");
 
@@ -23,15 +23,15 @@ public partial class FirstTimeConnectionPage : AutoAdjustableContentPage
     /// </summary>
     private void LockElement(object sender) { if (sender is VisualElement element) element.Opacity = 0.7d; }
 
-    private void btnConnectionProfile_Tapped(object? sender, EventArgs e) => UnlockELement(btnConnectionProfile!);
+    private void btnConnectionProfile_Tapped(object? sender, EventArgs e) => UnlockElement(btnConnectionProfile!);
 
     /// <summary>
     /// Full opacity is the selected state that btnNext_Tapped tests for.
     /// </summary>
-    private void UnlockELement(object sender) { if (sender is VisualElement element) { LockElement(btnSelectBTLE!); LockElement(btnSelectBT!); LockElement(btnSelectBTMFI!); LockElement(btnConnectionProfile!); element.Opacity = 1.0d; } }
+    private void UnlockElement(object sender) { if (sender is VisualElement element) { LockElement(btnSelectBTLE!); LockElement(btnSelectBT!); LockElement(btnSelectBTMFI!); LockElement(btnConnectionProfile!); element.Opacity = 1.0d; } }
 
     /// <summary>
-    /// Selection is read back from opacity, and only exactly 1.0 counts as chosen; UnlockELement
+    /// Selection is read back from opacity, and only exactly 1.0 counts as chosen; UnlockElement
     /// dims the other buttons, so at most one is fully opaque. The profile choice goes to
     /// connection settings, and every other path goes to OperationSize.
     /// </summary>

@@ -7,7 +7,7 @@ namespace CarScannerMaui.Coding.PagesV2;
 
 public partial class CodingListPageV2 : ContentPage, IQueryAttributable
 {
-    #region Lifycycle
+    #region Lifecycle
 
     /// <summary>
     /// Builds the list row template in code: each row is a grid holding the key, its new value and

@@ -752,9 +752,9 @@ namespace CarScannerMaui.OBD2.PIDS
                 {
                     if (_isAvailable != value)
                         if ((_isAvailable = value))
-                            OnIsAvaliableChanged();
+                            OnIsAvailableChanged();
                         else
-                            OnIsUnavaliableChanged();
+                            OnIsUnavailableChanged();
                 }, CancellationToken.None);
             }
         }

@@ -138,9 +138,9 @@ namespace CarScannerMaui.OBD2.PIDS
                 if (_isAvailable == value)
                     return;
                 if (_isAvailable = value)
-                    OnIsAvaliableChanged();
+                    OnIsAvailableChanged();
                 else
-                    OnIsUnavaliableChanged();
+                    OnIsUnavailableChanged();
             }
         }
 
@@ -218,12 +218,12 @@ namespace CarScannerMaui.OBD2.PIDS
             PID_Updated?.Invoke(this, this);
         }
 
-        protected void OnIsAvaliableChanged()
+        protected void OnIsAvailableChanged()
         {
             OnPropertyChanged(nameof(IsAvailable));
         }
 
-        protected void OnIsUnavaliableChanged()
+        protected void OnIsUnavailableChanged()
         {
             OnPropertyChanged(nameof(IsAvailable));
         }

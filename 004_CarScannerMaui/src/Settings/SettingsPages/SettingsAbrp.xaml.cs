@@ -78,7 +78,7 @@ public partial class SettingsAbrp : ContentPage
         ((Button)view).TextColor = Color.FromArgb("#545454");
     }
 
-    void UnlockELement(object sender)
+    void UnlockElement(object sender)
     {
         var view = (Microsoft.Maui.Controls.View)sender;
         view.IsEnabled = true;

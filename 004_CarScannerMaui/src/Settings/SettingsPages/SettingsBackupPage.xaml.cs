@@ -201,7 +201,7 @@ public partial class SettingsBackupPage : ContentPage
 
                     ServiceHelper.GetService<SharedSettings>().Save();
 
-                    localSettings.RestorePreperences();
+                    localSettings.RestorePreferences();
 
                     Debug.WriteLine($"DEFAULT DATABASE RESTORED: from {pathFrom} to {pathTo}." + Environment.NewLine + $"OLD_SHA256: {defSHA256b64}" + Environment.NewLine + $"NEW_SHA256: {DatabaseHelper.INSTANCE!.NewDatabaseHash}");
                 }

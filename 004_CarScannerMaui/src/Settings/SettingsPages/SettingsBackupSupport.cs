@@ -153,7 +153,7 @@ namespace CarScannerMaui.Settings
 {
     /// <summary>
     /// The settings as the backup page saves and restores them: PrepareSave writes the changed
-    /// settings to Preferences, Save keeps them there, RestorePreperences reads the restored ones.
+    /// settings to Preferences, Save keeps them there, RestorePreferences reads the restored ones.
     /// </summary>
     public sealed class LocalSettings
     {
@@ -161,6 +161,6 @@ namespace CarScannerMaui.Settings
 
         public void Save() => SharedSettings.Instance.Save();
 
-        public void RestorePreperences() => SharedSettings.Instance.Reload();
+        public void RestorePreferences() => SharedSettings.Instance.Reload();
     }
 }

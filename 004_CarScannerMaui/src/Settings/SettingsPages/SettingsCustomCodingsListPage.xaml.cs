@@ -385,7 +385,7 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 
 						var possible = from coding in SettingsHub.HubInternal.CustomCodingsPossible
 									   join customE in Entries.SectionsSource on coding equals customE where coding.DataToDisplayInDescription is string
-										&& Model.UncommittedCollection is var cgument && cgument.Any(x => x is CustomizableCodingTemplate cct && cct.Default
+										&& Model.UncommittedCollection is var uncommitted && uncommitted.Any(x => x is CustomizableCodingTemplate cct && cct.Default
 											&& coding.ContainedIn(cct.DefaultTemplateFor)) || Model.UncommittedCollection.Any(x => x is CustomizableCodingTemplate cct
 											&& cct.Default == false && customE.Contains(cct)) || generics.CodingsSource.Any(x => customE.Contains
 												(x as CustomizableCodingTemplate)) select coding.DataToDisplayInDescription;

@@ -23,7 +23,7 @@ public partial class SettingsSensors : ContentPage, IQueryAttributable
 
         // Runs on every arrival, back navigation included, so the group buttons are enabled again
         // whenever this page reappears.
-        UnlockELement(activityFrame);
+        UnlockElement(activityFrame);
 
         // Only forward navigation may reset the profile below; returning from a pushed page leaves
         // it as it is.
@@ -93,7 +93,7 @@ public partial class SettingsSensors : ContentPage, IQueryAttributable
     /// Mirror of LockElement: re-enables the group buttons and clears input transparency under the
     /// same condition.
     /// </summary>
-    void UnlockELement(object sender)
+    void UnlockElement(object sender)
     {
         if (sender is View item && item.CascadeInputTransparent)
             item.InputTransparent = false;
