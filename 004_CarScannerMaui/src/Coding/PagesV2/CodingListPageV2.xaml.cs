@@ -178,29 +178,29 @@ public partial class CodingListPageV2 : ContentPage, IQueryAttributable
     #region Member's
 
     /// <summary>
-    /// Rebuilds both lists in the order of aq. Each Containers entry is looked up by InternalId
-    /// from the previous Containers, so InternalIds there must be unique and every aq InternalId
-    /// must be present, or the dictionary calls throw.
+    /// Rebuilds both lists in the order of containers. Each Containers entry is looked up by
+    /// InternalId from the previous Containers, so InternalIds there must be unique and every
+    /// InternalId of containers must be present, or the dictionary calls throw.
     /// </summary>
-    private static async void SaveCodingListModelAsync(CodingListModel ap, ObservableCollection<ICodingContainer> aq)
+    private static async void SaveCodingListModelAsync(CodingListModel model, ObservableCollection<ICodingContainer> containers)
     {
-        log.WriteLine($"{nameof(aq)}.count={aq.Count}");
+        log.WriteLine($"{nameof(containers)}.count={containers.Count}");
 
         // Snapshot taken before the lists are cleared, because the lookup below needs the old
         // entries.
-        var dic = ap.Containers.ToDictionary(key => key.InternalId, value => value);
-        ap.SelectedContainers.Clear();
-        ap.Containers.Clear();
+        var dic = model.Containers.ToDictionary(key => key.InternalId, value => value);
+        model.SelectedContainers.Clear();
+        model.Containers.Clear();
 
-        foreach (var container in aq)
+        foreach (var container in containers)
         {
             // Each pair is added in its own main-thread dispatch. The clearing above happens on
             // the calling thread.
             await MainThread.InvokeOnMainThreadAsync(
                 () =>
                 {
-                    ap.SelectedContainers.Add(container);
-                    ap.Containers.Add(dic[container.InternalId]);
+                    model.SelectedContainers.Add(container);
+                    model.Containers.Add(dic[container.InternalId]);
                 });
         }
     }

@@ -151,7 +151,7 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
     private void page_Loaded(object sender, EventArgs e)
     {
         // While the custom-address switch is off, the entry mirrors the address being used.
-        hexAddress.Value.BytesView = delegate (HexStringObject ap, byte[] aq)
+        hexAddress.Value.BytesView = delegate (HexStringObject item, byte[] bytes)
         {
             if (!switchCustomAddress.IsToggled)
             {
@@ -161,9 +161,9 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
 
         ByteObject byteIndex = txtValue.GetByteObject(0);
         // Bit 4 of byte 0 is kept set only while firmware type 1 is selected.
-        byteIndex.CheckedChanged = delegate (ByteObject ap, bool aq)
+        byteIndex.CheckedChanged = delegate (ByteObject item, bool isChecked)
         {
-            if (FlagsIndexToString(0, ap.Offset, aq).EqualsIgnoreCase(TransmissionFirmwareType.TransmissionFirmware_1))
+            if (FlagsIndexToString(0, item.Offset, isChecked).EqualsIgnoreCase(TransmissionFirmwareType.TransmissionFirmware_1))
             {
                 txtValue.GetBitObject(0, 4).Checked = true;
                 return;
@@ -171,11 +171,11 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
             txtValue.GetBitObject(0, 4).Checked = false;
         };
         byteIndex = txtValue.GetByteObject(0);
-        byteIndex.BytesView = delegate (ByteObject ap, byte[] aq)
+        byteIndex.BytesView = delegate (ByteObject item, byte[] bytes)
         {
             // Only 0x00 and 0x01 map to picker entries. Any other byte leaves the picker as it
             // was.
-            switch (Convert.ToByte(ap.HexView, 16))
+            switch (Convert.ToByte(item.HexView, 16))
             {
                 case byte.MinValue:
                     cbFirmware.SelectedIndex = 0;
@@ -190,9 +190,9 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
 
         byteIndex = txtValue.GetByteObject(1);
         // Six cylinders sets bit 2 and eight sets bit 1. Any other choice clears both.
-        byteIndex.CheckedChanged = delegate (ByteObject ap, bool aq)
+        byteIndex.CheckedChanged = delegate (ByteObject item, bool isChecked)
         {
-            string a = FlagsIndexToString(1, ap.Offset, aq);
+            string a = FlagsIndexToString(1, item.Offset, isChecked);
             if (a.EqualsIgnoreCase(CylinderCount.CylindersCount_6))
             {
                 txtValue.GetBitObject(1, 2).Checked = true;
@@ -206,11 +206,11 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
             txtValue.GetBitObject(1, 2).Checked = false;
             txtValue.GetBitObject(1, 1).Checked = false;
         };
-        byteIndex.BytesView = delegate (ByteObject ap, byte[] aq)
+        byteIndex.BytesView = delegate (ByteObject item, byte[] bytes)
         {
             // 0x04 and 0x05 differ from 0x00 and 0x01 only in bit 2, so the picker follows bit 0
             // alone. For example, 0x05 (0b101) shows index 1.
-            switch (Convert.ToByte(ap.HexView, 16))
+            switch (Convert.ToByte(item.HexView, 16))
             {
                 case byte.MinValue:
                 case 4:
@@ -226,10 +226,10 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
         };
 
         byteIndex = txtValue.GetByteObject(2);
-        byteIndex.CheckedChanged = delegate (ByteObject ap, bool aq)
+        byteIndex.CheckedChanged = delegate (ByteObject item, bool isChecked)
         {
             // The torque type is one-hot in bits 0 to 2: setting one bit clears the other two.
-            switch (FlagsIndexToString(2, ap.Offset, aq))
+            switch (FlagsIndexToString(2, item.Offset, isChecked))
             {
                 case TransmissionTorqueType.Transmission_8e2:
                     txtValue.GetBitObject(2, 0).Checked = true;
@@ -253,10 +253,10 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
                     return;
             }
         };
-        byteIndex.BytesView = delegate (ByteObject ap, byte[] aq)
+        byteIndex.BytesView = delegate (ByteObject item, byte[] bytes)
         {
             // Picker indices follow the byte value: 0x01 is index 1 and 0x02 is index 2.
-            switch (Convert.ToByte(ap.HexView, 16))
+            switch (Convert.ToByte(item.HexView, 16))
             {
                 case byte.MinValue:
                     cbTransmissionTorqueType.SelectedIndex = 0;
@@ -272,12 +272,12 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
             }
         };
         byteIndex = txtValue.GetByteObject(3);
-        byteIndex.CheckedChanged = delegate (ByteObject ap, bool aq)
+        byteIndex.CheckedChanged = delegate (ByteObject item, bool isChecked)
         {
             // Read before the switch, so the IVECK branch sees byte 0 bit 5 as it was before this
             // handler changes it.
             bool @checked = txtValue.GetByteObject(0).GetBitObject(5).Checked;
-            switch (FlagsIndexToString(3, ap.Offset, aq))
+            switch (FlagsIndexToString(3, item.Offset, isChecked))
             {
                 case FahrpedalKono_Wippe.None:
                     // The skip flag stops these SetBit calls from re-entering this handler. It
@@ -322,9 +322,9 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
             }
         };
 
-        byteIndex.BytesView = delegate (ByteObject ap, byte[] aq)
+        byteIndex.BytesView = delegate (ByteObject item, byte[] bytes)
         {
-            switch (Convert.ToByte(ap.HexView, 16))
+            switch (Convert.ToByte(item.HexView, 16))
             {
                 // The whole byte is compared: 112 = 0x70 (bits 4 to 6), 48 = 0x30, 32 = 0x20 (bit
                 // 5), 16 = 0x10 (bit 4). Any extra set bit leaves the picker unchanged.
@@ -369,10 +369,10 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
 		await ScannerHelper.Instance.ScanService.LowCommManager.SendRequestAsync(new OBDRequest
 		{
 			RequestCode = "22" + hexAddress.Value.HexView
-		}).HandleData(delegate (OBDRequest ap, string aq)
+		}).HandleData(delegate (OBDRequest request, string reply)
 		{
             done = true;
-			data = aq;
+			data = reply;
 		}, cts.Token).ContinueWith(delegate
 		{
             // The continuation also ends the wait when the handler never ran, which leaves data
@@ -521,10 +521,10 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
         await ScannerHelper.Instance.ScanService.LowCommManager.SendRequestAsync(new OBDRequest
         {
             RequestCode = data
-        }).HandleData(delegate (OBDRequest ap, string aq)
+        }).HandleData(delegate (OBDRequest request, string reply)
 		{
-            LOGM.Debug($"task 0 done {aq.Clean() == data}");
-            text = aq;
+            LOGM.Debug($"task 0 done {reply.Clean() == data}");
+            text = reply;
         }, cts.Token).ContinueWith(delegate
 		{
             // Only the continuation ends the wait. The handler just stores the reply.
@@ -554,10 +554,10 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
                 // Waits one second after the write before the login request goes out.
                 await Task.Delay(1000);
             }
-        }).HandleData(delegate (OBDRequest ap, string aq)
+        }).HandleData(delegate (OBDRequest request, string reply)
 		{
             LOGM.Debug("task 1 done");
-			text1 = aq;
+			text1 = reply;
         }, cts2.Token).ContinueWith(delegate
         {
             done = true;
