@@ -454,7 +454,7 @@ namespace CarScannerMaui.ViewModels
             validCount = 0;
 
             var vals = Values;
-            int count = (int)vals.Count;
+            int count = vals.Count;
             for (int i = 0; i < count; i++)
             {
                 var item = vals.RingElementAt(i);

@@ -10,7 +10,7 @@ namespace CarScannerMaui.Common.XAMLConverters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Non-string input becomes null.
-            var val = (string)((value is string str) ? str : null);
+            var val = (value is string str) ? str : null;
 
             // Prefixes "P" unless the code already contains one anywhere. Example: "0420" gives
             // "P0420". A blank code gives null.

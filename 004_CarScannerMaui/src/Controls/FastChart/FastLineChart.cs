@@ -648,7 +648,7 @@ public partial class FastLineChart : SKCanvasView, IDisposable
     private void UpdateYAxisManualStep()
     {
         if (_drawable == null) return;
-        _drawable.MainYAxisManualStep = (bool)GetValue(YAxisUseCustomIntervalProperty) ? (double)GetValue(YAxisCustomIntervalProperty) : (double?)null;
+        _drawable.MainYAxisManualStep = (bool)GetValue(YAxisUseCustomIntervalProperty) ? (double)GetValue(YAxisCustomIntervalProperty) : null;
     }
 
     private static void OnYAxisIntervalChanged(BindableObject bindable, object oldValue, object newValue)

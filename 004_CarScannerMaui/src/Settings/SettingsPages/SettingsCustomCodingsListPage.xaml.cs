@@ -78,7 +78,7 @@ public partial class SettingsCustomCodingsListPage : ContentPage
 
 					foreach (var coding in codings)
 					{
-						CustomizableCodingTemplate.Remove(coding as CustomizableCodingTemplate);
+						CustomizableCodingTemplate.Remove(coding);
 					}
 
 					// Only the codings leave the list; its actions stay.
