@@ -91,7 +91,7 @@ public class DashboardTilesTests
     public void A_linear_gauge_tile_s_value_text_follows_a_second_decoded_reading()
     {
         Application.Current!.Resources.TryAdd("ColorToBrushConverter", new ColorToBrushConverter()); // App.xaml is not loaded here
-        var rpm = (PID)PIDsLocator.Find("010C")!;
+        var rpm = PIDsLocator.Find("010C")!;
         rpm.IsAvailable = true;
         var item = new DashboardItem { ItemType = DashboardItemTypes.LinearGauge, Minimum = 0, Maximum = 8000,
             DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };

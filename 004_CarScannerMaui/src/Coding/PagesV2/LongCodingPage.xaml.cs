@@ -41,15 +41,8 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
     {
         // The password field is parsed as hex, so empty or non-hex text returns before anything is
         // queued. "X4" pads to at least four digits: "1a2" gives "01A2", sending "310201A2".
-        string hex;
-        try
-        {
-            hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
-        }
-        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
-        {
+        if (LoginRequest() is not string hex)
             return;
-        }
         // The handler returns at once. The commands are queued from a background task inside the
         // popup.
         Task.Factory.StartNew(async delegate ()
@@ -75,19 +68,27 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
     }
 
     /// <summary>
+    /// The login request for the password field, or null when the field is empty or not hex.
+    /// </summary>
+    private string? LoginRequest()
+    {
+        try
+        {
+            return "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
+        }
+        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
     /// Same login as the on/off reset, followed by the 2B, 2C and 2F commands.
     /// </summary>
     private void btnResetHard_Clicked(object sender, EventArgs e)
     {
-        string hex;
-        try
-        {
-            hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
-        }
-        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
-        {
+        if (LoginRequest() is not string hex)
             return;
-        }
         Task.Factory.StartNew(async delegate ()
         {
             await InvokePopup(delegate ()
@@ -117,15 +118,8 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
     /// </summary>
     private void btnResetSoft_Clicked(object sender, EventArgs e)
     {
-        string hex;
-        try
-        {
-            hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
-        }
-        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
-        {
+        if (LoginRequest() is not string hex)
             return;
-        }
         Task.Factory.StartNew(async delegate ()
         {
             await InvokePopup(delegate ()
@@ -499,15 +493,8 @@ public partial class LongCodingPage : ContentPage, IQueryAttributable
         // first.
         string data = "2E" + hexAddress.Value.HexView + txtValue.HexView;
         // A bad password returns here, before anything is written or the busy state is raised.
-        string hex;
-        try
-        {
-            hex = "3102" + Convert.ToInt32(entryPassword.Text, 16).ToString("X4");
-        }
-        catch (Exception ex) when (ex is FormatException or ArgumentException or OverflowException)
-        {
+        if (LoginRequest() is not string hex)
             return;
-        }
 
 		using CancellationTokenSource cts = new CancellationTokenSource(5000);
 		using CancellationTokenSource cts2 = new CancellationTokenSource(5000);
