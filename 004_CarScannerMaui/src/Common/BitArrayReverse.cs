@@ -23,10 +23,8 @@ namespace CarScannerMaui.Common
         public BitArrayReverse(byte[] data)
         {
             #region создать и настроить bitArray
-            // Bit 0 of the first byte lands at index 0. After RightShift(1) every bit moves down
-            // one index, and the last index becomes false.
+            // Bit 0 of the first byte lands at index 0, as with the BitArray constructor.
             BitArray bitArray_ = new(data);
-            bitArray_.RightShift(1);
             #endregion
 
             this._ba = bitArray_;

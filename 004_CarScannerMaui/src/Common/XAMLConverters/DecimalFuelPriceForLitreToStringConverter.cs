@@ -15,7 +15,7 @@ namespace CarScannerMaui.Common.XAMLConverters
             var cc = culture ?? CultureInfo.CurrentCulture;
             var format = cc.NumberFormat ?? new NumberFormatInfo();
 
-            return CarScannerMaui.Shared.FuelPriceParser.ForUi(format);
+            return CarScannerMaui.Shared.FuelPriceParser.ForUi(val, format);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
