@@ -129,6 +129,18 @@ public class SettingsPagesTests
     }
 
     [Fact]
+    public void A_character_typed_mid_text_in_a_long_text_row_leaves_the_cursor_where_it_was()
+    {
+        var row = new CarScannerMaui.Controls.SettingsLongTextEntry { Value = "abcdef" };
+        var editor = row.FindByName<Editor>("ValueEditor");
+
+        editor.CursorPosition = 4; // after typing X behind "abc"
+        editor.Text = "abcXdef";
+
+        Assert.Equal(4, editor.CursorPosition);
+    }
+
+    [Fact]
     public void The_contact_form_names_the_first_missing_required_field_in_its_order()
     {
         var page = new ContactDeveloperFormPage();

@@ -146,10 +146,10 @@ public class SettingsLongTextEntry : SettingsVerticalItemBase
         if (!string.Equals(ValueEditor.Text, text, StringComparison.Ordinal))
         {
             ValueEditor.Text = text;
-        }
 
-        var length = ValueEditor.Text?.Length ?? 0;
-        TryApplyPlatformCursor(length);
+            var length = ValueEditor.Text?.Length ?? 0;
+            TryApplyPlatformCursor(length);
+        }
     }
 
     private void RefreshValueLabel()
