@@ -141,6 +141,29 @@ public class SettingsPagesTests
     }
 
     [Fact]
+    public void A_fraction_typed_with_a_decimal_comma_is_committed_by_enter_and_kept_by_a_second_enter()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        try
+        {
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            var row = new CarScannerMaui.Controls.SettingsNumericEntry { Value = 1m, Maximum = 2m };
+            var editor = row.FindByName<Entry>("ValueEditor");
+            row.ShowKeyboard(); // as a tap on the row opens the editor
+
+            editor.Text = "1,5";
+            editor.SendCompleted();
+            Assert.False(editor.IsVisible); // committed: the row is back in preview
+            editor.SendCompleted();
+            Assert.Equal(1.5m, row.GetValue(CarScannerMaui.Controls.SettingsNumericEntry.ValueProperty));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void The_contact_form_names_the_first_missing_required_field_in_its_order()
     {
         var page = new ContactDeveloperFormPage();

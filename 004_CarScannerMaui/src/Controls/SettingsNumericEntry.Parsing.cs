@@ -12,10 +12,10 @@ public partial class SettingsNumericEntry
         decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out numeric)
         || decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out numeric);
 
-    /// <summary>The pending text is kept invariant for formattable values, so that culture is tried first.</summary>
+    /// <summary>The pending text is kept as the editor shows it, in the current culture, so that culture is tried first.</summary>
     private bool TryParsePending(out decimal numeric) =>
-        decimal.TryParse(_pendingText, NumberStyles.Number, CultureInfo.InvariantCulture, out numeric)
-        || decimal.TryParse(_pendingText, NumberStyles.Number, CultureInfo.CurrentCulture, out numeric);
+        decimal.TryParse(_pendingText, NumberStyles.Number, CultureInfo.CurrentCulture, out numeric)
+        || decimal.TryParse(_pendingText, NumberStyles.Number, CultureInfo.InvariantCulture, out numeric);
 
     /// <summary>The current Value as a number (a string value is parsed as input).</summary>
     private bool TryParseValue(out decimal numeric)

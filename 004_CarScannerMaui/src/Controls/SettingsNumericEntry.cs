@@ -15,8 +15,8 @@ public partial class SettingsNumericEntry : SettingsEntryItemBase
     /// </summary>
     private object? _lastValue;
     /// <summary>
-    /// Strings are kept as given and formattable values in invariant culture. HandleCompleted
-    /// commits only when the editor text equals this.
+    /// Strings are kept as given and formattable values in current culture, as the editor shows
+    /// them. HandleCompleted commits only when the editor text equals this.
     /// </summary>
     private string _pendingText = string.Empty;
     /// <summary>
@@ -219,9 +219,9 @@ public partial class SettingsNumericEntry : SettingsEntryItemBase
 
         if (newValue is IFormattable formattable)
         {
-            // The pending text is invariant but the editor gets current-culture text. For 1.5m
-            // under de-DE, the pending text is "1.5" and the editor shows "1,5".
-            _pendingText = formattable.ToString(null, CultureInfo.InvariantCulture);
+            // The pending text and the editor both get current-culture text. For 1.5m under
+            // de-DE, both are "1,5".
+            _pendingText = formattable.ToString(null, CultureInfo.CurrentCulture);
             if (!_isFormatting && ValueEditor is not null)
             {
                 ValueEditor.Text = formattable.ToString(null, CultureInfo.CurrentCulture);
