@@ -250,6 +250,19 @@ public class CodingTests : IDisposable
     }
 
     [Fact]
+    public void The_value_picker_finds_a_word_with_an_x_by_its_text()
+    {
+        var values = new[] { "Xenon", "Halogen" }.Select((t, i) => new CarScannerMaui.Common.ValueItemWithTranslation { Value = (i + 1).ToString(), Title = t }).ToList();
+        var page = new ItemWithValueSelectorPage();
+        page.ApplyQueryAttributes(new Dictionary<string, object>
+        {
+            ["args"] = new CarScannerMaui.Navigation.Arguments.ItemWithValueSelectorPageNavigationArgs("Value", values, values[0], _ => { }),
+        });
+        page.FindByName<SearchBar>("searchBar").Text = "xenon";
+        Assert.Same(values[0], Assert.Single(page.FilteredItems));
+    }
+
+    [Fact]
     public void An_adaptation_value_is_read_changed_with_the_login_written_and_read_back()
     {
         var model = MQBAdaptationService.GetListModel(MQBAdaptationService.DashboardHeader, "20103");

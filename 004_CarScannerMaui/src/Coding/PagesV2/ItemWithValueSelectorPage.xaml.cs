@@ -53,9 +53,9 @@ public partial class ItemWithValueSelectorPage : ContentPage, IQueryAttributable
             }
             var collectionCopy = new List<ValueItemWithTranslation>(Items!);
             var searchTerm = e.NewTextValue;
-            // Any term containing "x" is read as hex and turned into decimal text, e.g. "0x1A"
+            // A term starting with "0x" is read as hex and turned into decimal text, e.g. "0x1A"
             // becomes "26", so matching runs against decimal strings.
-            if (searchTerm.Contains("x", StringComparison.OrdinalIgnoreCase))
+            if (searchTerm.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
             {
                 var val = IntegerConversions.ConvertHexStringToInt(searchTerm);
                 searchTerm = val.ToString();
