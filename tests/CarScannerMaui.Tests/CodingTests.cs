@@ -181,6 +181,23 @@ public class CodingTests : IDisposable
     }
 
     [Fact]
+    public void The_hex_pages_byte_entries_leave_nothing_changed_before_an_item_or_a_read()
+    {
+        // No model yet: the page's query has not been applied (or its item did not parse).
+        var failed = new CodingWithHexInput();
+        var page = OpenHexCoding();
+        foreach (var (on, entry, text) in new[] { (failed, "entryBin", "00000111"), (failed, "entryHex", "07"), (page, "entryHex", "07") })
+        {
+            var input = on.FindByName<Entry>(entry);
+            input.Text = text;
+            on.GetType().GetMethod(entry == "entryBin" ? "BinEntry_Unfocused" : "HexEntry_Unfocused", BindingFlags.Instance | BindingFlags.NonPublic)!
+                .Invoke(on, [input, new FocusEventArgs(input, false)]);
+        }
+        Assert.Null(failed.Model);
+        Assert.Equal("", page.Model.NewValueText);
+    }
+
+    [Fact]
     public void A_hex_value_typed_in_full_is_taken_only_with_a_valid_checksum()
     {
         var model = new HexCodingModel(0x0F1A00, null, HexBasedStudCoding.ParseFromJson(HexItem)!)

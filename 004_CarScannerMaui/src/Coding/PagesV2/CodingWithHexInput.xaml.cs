@@ -53,11 +53,11 @@ public partial class CodingWithHexInput : ContentPage, IQueryAttributable
 
         if(sender is Entry entry)
             v = new ByteObject(entry.Text);
-        if(v is not null)
+        if(v is not null && Model != null)
         {
             if (!Model.SetNewBinValue(v))
             {
-                Debug.WriteLine("FALSE: " + Model.CurrentValue.String);
+                Debug.WriteLine("FALSE: " + Model.CurrentValue?.String);
             }
         }
     }
@@ -69,11 +69,11 @@ public partial class CodingWithHexInput : ContentPage, IQueryAttributable
 
         if (sender is Entry entry)
             v = new HexByte(entry.Text);
-        if(v is not null)
+        if(v is not null && Model != null)
         {
             if (!Model.SetNewHexValue(v))
             {
-                Debug.WriteLine("FALSE: " + Model.CurrentValue.String);
+                Debug.WriteLine("FALSE: " + Model.CurrentValue?.String);
             }
         }
     }
