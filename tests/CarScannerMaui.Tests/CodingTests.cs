@@ -198,6 +198,21 @@ public class CodingTests : IDisposable
     }
 
     [Fact]
+    public void A_byte_entry_left_empty_or_not_binary_keeps_the_value_read()
+    {
+        var page = OpenHexCoding();
+        page.Model.CurrentValue = new HexObject(0x0F1A00, [0x05, 0x2C, 0x01, 0x32]);
+        foreach (var (entry, text) in new[] { ("entryBin", ""), ("entryBin", "2"), ("entryBin", "111111111"), ("entryHex", "") })
+        {
+            var input = page.FindByName<Entry>(entry);
+            input.Text = text;
+            page.GetType().GetMethod(entry == "entryBin" ? "BinEntry_Unfocused" : "HexEntry_Unfocused", BindingFlags.Instance | BindingFlags.NonPublic)!
+                .Invoke(page, [input, new FocusEventArgs(input, false)]);
+        }
+        Assert.Equal("05 2C 01 32", page.Model.GetNewValue().String);
+    }
+
+    [Fact]
     public void A_hex_value_typed_in_full_is_taken_only_with_a_valid_checksum()
     {
         var model = new HexCodingModel(0x0F1A00, null, HexBasedStudCoding.ParseFromJson(HexItem)!)

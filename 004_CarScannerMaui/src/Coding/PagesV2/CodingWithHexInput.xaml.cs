@@ -51,8 +51,12 @@ public partial class CodingWithHexInput : ContentPage, IQueryAttributable
         Debug.WriteLine("SENDER: " + sender.ToString() + "");
         ByteObject? v = null;
 
-        if(sender is Entry entry)
-            v = new ByteObject(entry.Text);
+        // An entry left empty or holding no binary byte ("2", nine digits) changes nothing.
+        if(sender is Entry entry && !string.IsNullOrWhiteSpace(entry.Text))
+        {
+            try { v = new ByteObject(entry.Text); }
+            catch (Exception ex) when (ex is FormatException or OverflowException) { }
+        }
         if(v is not null && Model != null)
         {
             if (!Model.SetNewBinValue(v))
@@ -67,7 +71,7 @@ public partial class CodingWithHexInput : ContentPage, IQueryAttributable
         Debug.WriteLine("SENDER: " + sender.ToString() + "");
         ByteObject? v = null;
 
-        if (sender is Entry entry)
+        if (sender is Entry entry && !string.IsNullOrWhiteSpace(entry.Text))
             v = new HexByte(entry.Text);
         if(v is not null && Model != null)
         {
