@@ -65,8 +65,8 @@ namespace CarScannerMaui.ViewModels
         }
 
         /// <summary>
-        /// Returns at once when the reader's queue is empty. Otherwise it may append
-        /// fuel-consumption requests and then empties the queue.
+        /// Returns at once when the reader's queue is empty. Otherwise it empties the queue and
+        /// then may append fuel-consumption requests.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveOptimization)]
         public static void UpdatePIDCollection(OBDDataReader OBDDataReader)
@@ -77,6 +77,8 @@ namespace CarScannerMaui.ViewModels
             // Same list instance as RequestQueue, so anything added through it lands in the
             // reader's queue.
             List<OBDRequest> requestQueue = OBDDataReader.RequestQueue;
+
+            OBDDataReader.RequestQueue.Clear();
 
             if (SettingsPageViewModel.AddFuelConsumptionPids)
             {
@@ -92,8 +94,6 @@ namespace CarScannerMaui.ViewModels
                 Debug.Print("AddFuelConsumptionRequests");
                 LiveDataPIDModel.AddFuelConsumptionRequests(requestQueue);
             }
-
-            OBDDataReader.RequestQueue.Clear();
         }
 
         /// <summary>
