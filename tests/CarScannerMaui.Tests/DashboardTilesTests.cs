@@ -119,6 +119,39 @@ public class DashboardTilesTests
     }
 
     [Fact]
+    public void A_linear_gauge_s_max_pointer_stays_at_the_highest_value_seen()
+    {
+        var rpm = PIDsLocator.Find("010C")!;
+        rpm.IsAvailable = true;
+        var item = new DashboardItem { ItemType = DashboardItemTypes.LinearGauge, Minimum = 0, Maximum = 8000,
+            LinearOrientationHorizontal = true, MinMaxPointersColor = Colors.Magenta,
+            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };
+        var vm = new DashboardItemViewModel(item);
+        var model = new LiveDataChartModelV2 { SelectedPID = rpm, DataSourceModel = item.DataSources[0] };
+        model.Subscribe();
+        vm.LiveDataModels.Add(model);
+        var gauge = new LinearGaugeView { ViewModel = vm, WidthRequest = 300, HeightRequest = 300 };
+        try
+        {
+            DecodeRpm(rpm, 2000);
+            DecodeRpm(rpm, 6000);
+            DecodeRpm(rpm, 4000);
+            using var bitmap = SKBitmap.FromImage(gauge.Snapshot());
+            int right = 0;
+            for (int x = 0; x < bitmap.Width; x++)
+                for (int y = 0; y < bitmap.Height; y++)
+                    if (bitmap.GetPixel(x, y) == SKColors.Magenta)
+                        right = x;
+            // 6000 of 8000 lies three quarters along the bar, the current 4000 in its middle.
+            Assert.InRange(right, 200, 240);
+        }
+        finally
+        {
+            model.Unsubscribe();
+        }
+    }
+
+    [Fact]
     public void A_gauge_tile_view_shows_its_item_s_background_colour_from_the_first_setup()
     {
         var item = new DashboardItem { ItemType = DashboardItemTypes.GaugeSpeedometer, BackgroundColor = Colors.Navy };

@@ -662,7 +662,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
             if (vm.GaugeType == DashboardGaugeType.SingleValue)
                 model.NumericValueAsDouble = vm2.NumericValueAsDouble;
 
-            DrawMinMaxMarkerValue(canvas, model.NumericValueAsDouble, lo, hi, range, inverted, tipRadius, markerLength, markerHalfWidth);
+            DrawMinMaxMarkerValue(canvas, model.DataSourceModel.ActualMaxFloatValue, lo, hi, range, inverted, tipRadius, markerLength, markerHalfWidth);
             DrawMinMaxMarkerValue(canvas, model.MinValueDouble, lo, hi, range, inverted, tipRadiusMin, markerLengthMin, markerHalfWidthMin);
         }
     }

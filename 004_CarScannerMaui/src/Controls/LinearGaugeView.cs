@@ -1042,9 +1042,9 @@ public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
 
         foreach (LiveDataChartModelV2 model in vm.LiveDataModels)
         {
-            // The current value uses the max colour and MinValueDouble the min colour. Both use
+            // The recorded maximum uses the max colour and MinValueDouble the min colour. Both use
             // raw model values, not the animated pointer state.
-            DrawLinearMinMaxPointerValue(c, l, model.NumericValueAsDouble, min, max, range, markerLength, markerHalfWidth, vm.LiveDataMaxValueColor.ToSKColor());
+            DrawLinearMinMaxPointerValue(c, l, model.DataSourceModel.ActualMaxFloatValue, min, max, range, markerLength, markerHalfWidth, vm.LiveDataMaxValueColor.ToSKColor());
             DrawLinearMinMaxPointerValue(c, l, model.MinValueDouble, min, max, range, markerLengthMin, markerHalfWidthMin, vm.LiveDataMinValueColor.ToSKColor());
         }
     }
