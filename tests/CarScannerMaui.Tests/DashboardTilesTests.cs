@@ -7,6 +7,7 @@ using CarScannerMaui.Dashboard.Views;
 using CarScannerMaui.OBD2.PIDS;
 using CarScannerMaui.ViewModels;
 using Microsoft.Maui.Graphics;
+using Microsoft.Maui.Handlers;
 using SkiaSharp;
 using System.Reflection;
 
@@ -149,6 +150,52 @@ public class DashboardTilesTests
         {
             model.Unsubscribe();
         }
+    }
+
+    [Fact]
+    public void A_linear_gauge_s_pointer_glides_again_after_its_sensors_were_taken_off_and_put_back()
+    {
+        var rpm = PIDsLocator.Find("010C")!;
+        rpm.IsAvailable = true;
+        var item = new DashboardItem { ItemType = DashboardItemTypes.LinearGauge, Minimum = 0, Maximum = 10,
+            LinearOrientationHorizontal = true, ForeColor = Colors.Lime, MinMaxPointersColor = Colors.Magenta,
+            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };
+        var vm = new DashboardItemViewModel(item);
+        var model = new LiveDataChartModelV2 { SelectedPID = rpm, DataSourceModel = item.DataSources[0] };
+        model.Subscribe();
+        DecodeRpm(rpm, 2);
+        vm.LiveDataModels.Add(model);
+        var gauge = new LinearGaugeView { ViewModel = vm, WidthRequest = 300, HeightRequest = 300, Handler = new ViewStandIn() };
+        double PointerX()
+        {
+            using var bitmap = SKBitmap.FromImage(gauge.Snapshot());
+            var xs = Enumerable.Range(0, bitmap.Width).Where(x => Enumerable.Range(0, bitmap.Height).Any(y => bitmap.GetPixel(x, y) == SKColors.Lime)).ToList();
+            return xs.Average();
+        }
+        try
+        {
+            DecodeRpm(rpm, 3);
+            vm.LiveDataModels.Remove(model);
+            Thread.Sleep(100);
+            RunMainThreadWork(); // a clock tick with no sensor on the gauge
+            vm.LiveDataModels.Add(model);
+            double before = PointerX();
+
+            DecodeRpm(rpm, 4);
+            Assert.Equal(before, PointerX(), 1.0); // it sets off from where it stood...
+            Thread.Sleep(600);
+            RunMainThreadWork();
+            Assert.True(PointerX() > before + 20, $"pointer at {PointerX():0}, was {before:0}"); // ...and the clock brings it to 4
+        }
+        finally
+        {
+            model.Unsubscribe();
+        }
+    }
+
+    private sealed class ViewStandIn() : ViewHandler<IView, object>(new PropertyMapper<IView, ViewStandIn>(), new CommandMapper<IView, ViewStandIn>())
+    {
+        protected override object CreatePlatformView() => new();
     }
 
     [Fact]

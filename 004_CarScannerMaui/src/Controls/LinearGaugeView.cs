@@ -731,13 +731,11 @@ public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
         if (vm == null)
             return;
 
-        // When the linear gauge is not rendered, the ticker is stopped and dropped. A new one is
-        // created only in OnHandlerChanged, so animation stays off until the handler changes
-        // again.
+        // When the linear gauge is not rendered, the ticker is stopped. It is kept, so the next
+        // value change starts it again.
         if (!vm.IsRenderLinearGauge)
         {
             _ticker?.SetEnabled(false);
-            _ticker = null;
             return;
         }
 
