@@ -166,7 +166,7 @@ public sealed partial class AutoFitTwoLinesBehavior : Behavior<Label>
 			double mid = (min + max) / 2.0;
             ApplyFontSize(label, mid, version);
 
-	        if (mainContent.IsMeasureValid)
+	        if (!mainContent.IsMeasureValid)
 			{
 	            max = mid;
 	        }
