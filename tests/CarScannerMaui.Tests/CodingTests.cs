@@ -187,12 +187,7 @@ public class CodingTests : IDisposable
         var failed = new CodingWithHexInput();
         var page = OpenHexCoding();
         foreach (var (on, entry, text) in new[] { (failed, "entryBin", "00000111"), (failed, "entryHex", "07"), (page, "entryHex", "07") })
-        {
-            var input = on.FindByName<Entry>(entry);
-            input.Text = text;
-            on.GetType().GetMethod(entry == "entryBin" ? "BinEntry_Unfocused" : "HexEntry_Unfocused", BindingFlags.Instance | BindingFlags.NonPublic)!
-                .Invoke(on, [input, new FocusEventArgs(input, false)]);
-        }
+            LeaveByteEntry(on, entry, text);
         Assert.Null(failed.Model);
         Assert.Equal("", page.Model.NewValueText);
     }
@@ -203,13 +198,17 @@ public class CodingTests : IDisposable
         var page = OpenHexCoding();
         page.Model.CurrentValue = new HexObject(0x0F1A00, [0x05, 0x2C, 0x01, 0x32]);
         foreach (var (entry, text) in new[] { ("entryBin", ""), ("entryBin", "2"), ("entryBin", "111111111"), ("entryHex", "") })
-        {
-            var input = page.FindByName<Entry>(entry);
-            input.Text = text;
-            page.GetType().GetMethod(entry == "entryBin" ? "BinEntry_Unfocused" : "HexEntry_Unfocused", BindingFlags.Instance | BindingFlags.NonPublic)!
-                .Invoke(page, [input, new FocusEventArgs(input, false)]);
-        }
+            LeaveByteEntry(page, entry, text);
         Assert.Equal("05 2C 01 32", page.Model.GetNewValue().String);
+    }
+
+    /// <summary>Types into the hex page's bit (entryBin) or hex (entryHex) byte entry and leaves it, as its Unfocused handler hears.</summary>
+    private static void LeaveByteEntry(CodingWithHexInput page, string entry, string text)
+    {
+        var input = page.FindByName<Entry>(entry);
+        input.Text = text;
+        page.GetType().GetMethod(entry == "entryBin" ? "BinEntry_Unfocused" : "HexEntry_Unfocused", BindingFlags.Instance | BindingFlags.NonPublic)!
+            .Invoke(page, [input, new FocusEventArgs(input, false)]);
     }
 
     [Fact]

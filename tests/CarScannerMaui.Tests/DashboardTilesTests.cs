@@ -9,6 +9,7 @@ using CarScannerMaui.ViewModels;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Handlers;
 using SkiaSharp;
+using SkiaSharp.Views.Maui.Controls;
 using System.Reflection;
 
 namespace CarScannerMaui.Tests;
@@ -44,6 +45,29 @@ public class DashboardTilesTests
                     sx += x; sy += y; n++;
                 }
         return n == 0 ? (0, 0, 0) : (sx / n - cx, sy / n - cy, n);
+    }
+
+    /// <summary>A horizontal linear gauge over 0..maximum RPM (value bar lime, min/max pointers magenta) showing one
+    /// sensor model, subscribed after the first reading; the caller unsubscribes it.</summary>
+    private static (LinearGaugeView Gauge, DashboardItemViewModel Vm, LiveDataChartModelV2 Model) HorizontalRpmGauge(PID rpm, double maximum, double first)
+    {
+        var item = new DashboardItem { ItemType = DashboardItemTypes.LinearGauge, Minimum = 0, Maximum = maximum,
+            LinearOrientationHorizontal = true, ForeColor = Colors.Lime, MinMaxPointersColor = Colors.Magenta,
+            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };
+        var vm = new DashboardItemViewModel(item);
+        var model = new LiveDataChartModelV2 { SelectedPID = rpm, DataSourceModel = item.DataSources[0] };
+        model.Subscribe();
+        DecodeRpm(rpm, first);
+        vm.LiveDataModels.Add(model);
+        return (new LinearGaugeView { ViewModel = vm, WidthRequest = 300, HeightRequest = 300 }, vm, model);
+    }
+
+    /// <summary>The columns of the view's picture that hold a pixel of the colour.</summary>
+    private static List<int> ColumnsWith(SKCanvasView view, SKColor colour)
+    {
+        using var image = view.Snapshot();
+        using var bitmap = SKBitmap.FromImage(image);
+        return Enumerable.Range(0, bitmap.Width).Where(x => Enumerable.Range(0, bitmap.Height).Any(y => bitmap.GetPixel(x, y) == colour)).ToList();
     }
 
     [Fact]
@@ -124,25 +148,12 @@ public class DashboardTilesTests
     {
         var rpm = PIDsLocator.Find("010C")!;
         rpm.IsAvailable = true;
-        var item = new DashboardItem { ItemType = DashboardItemTypes.LinearGauge, Minimum = 0, Maximum = 8000,
-            LinearOrientationHorizontal = true, MinMaxPointersColor = Colors.Magenta,
-            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };
-        var vm = new DashboardItemViewModel(item);
-        var model = new LiveDataChartModelV2 { SelectedPID = rpm, DataSourceModel = item.DataSources[0] };
-        model.Subscribe();
-        vm.LiveDataModels.Add(model);
-        var gauge = new LinearGaugeView { ViewModel = vm, WidthRequest = 300, HeightRequest = 300 };
+        var (gauge, _, model) = HorizontalRpmGauge(rpm, 8000, 2000);
         try
         {
-            DecodeRpm(rpm, 2000);
             DecodeRpm(rpm, 6000);
             DecodeRpm(rpm, 4000);
-            using var bitmap = SKBitmap.FromImage(gauge.Snapshot());
-            int right = 0;
-            for (int x = 0; x < bitmap.Width; x++)
-                for (int y = 0; y < bitmap.Height; y++)
-                    if (bitmap.GetPixel(x, y) == SKColors.Magenta)
-                        right = x;
+            int right = ColumnsWith(gauge, SKColors.Magenta).Max();
             // 6000 of 8000 lies three quarters along the bar, the current 4000 in its middle.
             Assert.InRange(right, 200, 240);
         }
@@ -157,21 +168,9 @@ public class DashboardTilesTests
     {
         var rpm = PIDsLocator.Find("010C")!;
         rpm.IsAvailable = true;
-        var item = new DashboardItem { ItemType = DashboardItemTypes.LinearGauge, Minimum = 0, Maximum = 10,
-            LinearOrientationHorizontal = true, ForeColor = Colors.Lime, MinMaxPointersColor = Colors.Magenta,
-            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };
-        var vm = new DashboardItemViewModel(item);
-        var model = new LiveDataChartModelV2 { SelectedPID = rpm, DataSourceModel = item.DataSources[0] };
-        model.Subscribe();
-        DecodeRpm(rpm, 2);
-        vm.LiveDataModels.Add(model);
-        var gauge = new LinearGaugeView { ViewModel = vm, WidthRequest = 300, HeightRequest = 300, Handler = new ViewStandIn() };
-        double PointerX()
-        {
-            using var bitmap = SKBitmap.FromImage(gauge.Snapshot());
-            var xs = Enumerable.Range(0, bitmap.Width).Where(x => Enumerable.Range(0, bitmap.Height).Any(y => bitmap.GetPixel(x, y) == SKColors.Lime)).ToList();
-            return xs.Average();
-        }
+        var (gauge, vm, model) = HorizontalRpmGauge(rpm, 10, 2);
+        gauge.Handler = new ViewStandIn();
+        double PointerX() => ColumnsWith(gauge, SKColors.Lime).Average();
         try
         {
             DecodeRpm(rpm, 3);
