@@ -36,7 +36,10 @@ public class DashboardLayoutTests
         Assert.Contains(DashboardTypes.ThreeX3, (IEnumerable<DashboardTypes>)collection.ItemsSource);
         collection.SelectedItem = DashboardTypes.ThreeX3;
 
-        await WaitUntil(() => Field<ObservableCollection<BaseDashboardPage>>(dashboard, "pages")[0] is Dash_3x3);
+        // The page's continuation runs off the test's thread: the list holds the new page just before its change
+        // event saves it, so the wait is for the save too.
+        await WaitUntil(() => Field<ObservableCollection<BaseDashboardPage>>(dashboard, "pages")[0] is Dash_3x3
+            && App.Configuration.Dashboard.Load() is [{ Template: nameof(Dash_3x3) }]);
         Assert.Same(dashboard, navigation.CurrentPage);
         var saved = Assert.Single(App.Configuration.Dashboard.Load());
         Assert.Equal((nameof(Dash_3x3), "Engine"), (saved.Template, saved.Title));
