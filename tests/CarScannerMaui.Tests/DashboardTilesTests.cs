@@ -197,6 +197,87 @@ public class DashboardTilesTests
         protected override object CreatePlatformView() => new();
     }
 
+    /// <summary>A 0..8000 round gauge on a 300 px tile (scale radius 135 px, ranges off), drawn once.</summary>
+    private static SKBitmap RoundGauge(Action<DashboardItem> setUp)
+    {
+        var item = new DashboardItem { ItemType = DashboardItemTypes.GaugeSpeedometer, Minimum = 0, Maximum = 8000,
+            DataSources = [new DashboardItemDataSource { PID_Id = 0x0C }] };
+        item.ApplyCurrentTheme();
+        item.GaugeRedRangeVisible = item.GaugeBlueRangeVisible = item.GaugeGreenRangeVisible = false;
+        setUp(item);
+        var vm = new DashboardItemViewModel(item);
+        vm.LiveDataModels.Add(new LiveDataChartModelV2 { SelectedPID = PIDsLocator.Find("010C")!, DataSourceModel = item.DataSources[0] });
+        using var image = new GaugeView { ViewModel = vm, WidthRequest = 300, HeightRequest = 300 }.Snapshot();
+        return SKBitmap.FromImage(image);
+    }
+
+    /// <summary>Whether a pixel within 2 px of the point at the angle (degrees clockwise from the right) and radius from the middle matches.</summary>
+    private static bool Near(SKBitmap bitmap, double angle, double radius, Func<SKColor, bool> match)
+    {
+        int x = (int)(150 + radius * Math.Cos(angle * Math.PI / 180)), y = (int)(150 + radius * Math.Sin(angle * Math.PI / 180));
+        return Enumerable.Range(-2, 5).Any(dx => Enumerable.Range(-2, 5).Any(dy => match(bitmap.GetPixel(x + dx, y + dy))));
+    }
+
+    [Fact]
+    public void A_round_gauge_s_long_ticks_stand_on_its_minimum_and_each_interval()
+    {
+        using var bitmap = RoundGauge(item =>
+        {
+            item.UseCustomInterval = true;
+            item.CustomInterval = 1000;
+            item.GaugeTickColor = Colors.Lime;
+            item.GaugeLabelColor = Colors.Yellow;
+        });
+        static bool Lime(SKColor c) => c.Green > 200 && c.Red < 80 && c.Blue < 80;
+        // The scale runs clockwise from 135 degrees over 270; only a long tick reaches 100 px from the middle.
+        Assert.True(Near(bitmap, 135, 100, Lime), "no long tick at 0");
+        Assert.True(Near(bitmap, 135 + 270 / 8.0, 100, Lime), "no long tick at 1000");
+        Assert.False(Near(bitmap, 135 + 270 / 16.0, 100, Lime), "a long tick at 500");
+    }
+
+    [Fact]
+    public void A_round_gauge_s_min_max_markers_point_at_their_value_along_the_scale()
+    {
+        using var bitmap = RoundGauge(item =>
+        {
+            item.ShowMinMaxPointers = true;
+            item.MinMaxPointersColor = Colors.Magenta;
+            item.DataSources[0].LastChangedFloatValue = 4000;
+        });
+        // 4000, half of the 270 degree scale from 135 degrees: the markers point straight up.
+        Assert.True(Near(bitmap, 266, 88, c => c.Red > 200 && c.Blue > 200 && c.Green < 80), "no marker below the top");
+    }
+
+    [Fact]
+    public void A_linear_gauge_s_range_band_grows_with_the_view()
+    {
+        var rpm = PIDsLocator.Find("010C")!;
+        rpm.IsAvailable = true;
+        var (gauge, vm, model) = HorizontalRpmGauge(rpm, 8000, 2000);
+        vm.Item.GaugeRedRangeVisible = true;
+        vm.Item.GaugeRedRangeStartValue = 0;
+        vm.Item.GaugeRedRangeEndValue = 8000;
+        vm.Item.GaugeRedRangeColor = Colors.Cyan;
+        int Rows()
+        {
+            using var image = gauge.Snapshot();
+            using var bitmap = SKBitmap.FromImage(image);
+            return Enumerable.Range(0, bitmap.Height).Count(y => Enumerable.Range(0, bitmap.Width).Any(x => bitmap.GetPixel(x, y) == SKColors.Cyan));
+        }
+        try
+        {
+            gauge.WidthRequest = gauge.HeightRequest = 150;
+            int small = Rows();
+            gauge.WidthRequest = gauge.HeightRequest = 300;
+            int large = Rows();
+            Assert.True(large >= small * 3 / 2, $"{small} rows at 150 px, {large} at 300 px");
+        }
+        finally
+        {
+            model.Unsubscribe();
+        }
+    }
+
     [Fact]
     public void A_gauge_tile_view_shows_its_item_s_background_colour_from_the_first_setup()
     {

@@ -474,7 +474,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         {
             float markCurrentAngleDegFloat = startAngle + numSmallMarkLinesTotalDegFloat * i;
             double markValue = (double)vm.GaugeMinimum + (double)i * markStep;
-            bool isBigMarkLine = ((i + 5) % 10) == 0;
+            bool isBigMarkLine = (i % 10) == 0;
 
             float x1;
             float y1;
@@ -699,7 +699,7 @@ public partial class GaugeView : SKCanvasView, IDisposable
         );
 
         float xa, ya, xb, yb, xc, yc;
-        float angle01 = (float)(startAngle + (t * 360.0) % 360.0);
+        float angle01 = (float)(startAngle + (t * sweepAngle) % 360.0);
 
         GeometryUtils.GetPosOnCircle(markerLength, x0k, y0k, angle01 + 90f, out xa, out ya);
         GeometryUtils.GetPosOnCircle(markerLength, x0k, y0k, angle01 - 90f, out xb, out yb);

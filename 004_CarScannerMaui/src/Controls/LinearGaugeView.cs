@@ -461,11 +461,12 @@ public sealed partial class LinearGaugeView : SKCanvasView, IDisposable
             var l = GetGaugeLayout(info, vm, Width, Height, _density);
 
             // Layout is recomputed on every paint. _lastLayout only records it when it is marked
-            // dirty or the scale length changes.
+            // dirty or the scale length changes, and the paints sized from it are then rebuilt.
             if (_layoutDirty || _lastLayout == null || _lastLayout.Value.ScaleLength != l.ScaleLength)
             {
                 _lastLayout = l;
                 _layoutDirty = false;
+                _paintsDirty = true;
             }
           
             UpdatePaints(l);
