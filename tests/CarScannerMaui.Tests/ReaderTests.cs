@@ -134,6 +134,18 @@ public class ReaderTests : IDisposable
         Assert.True(reader.IsRunning);
         lock (statuses) Assert.DoesNotContain(OBDDataReaderStatus.Connected, statuses);
     }
+
+    [Fact]
+    public void The_old_header_parser_keeps_an_ECU_that_answers_on_a_later_line()
+    {
+        const string reply = "486B104100BE3EA813\r486B184100BE3EA813\r";
+        reader.ParseECUHeadersOld("0100", reply);
+        var removed = 0;
+        reader.ECUHeaders.CollectionChanged += (_, e) => { if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove) removed++; };
+        reader.ParseECUHeadersOld("0100", reply);
+        Assert.Equal(0, removed);
+        Assert.Equal(2, reader.ECUHeaders.Count);
+    }
 }
 
 public class ElmReplyTests

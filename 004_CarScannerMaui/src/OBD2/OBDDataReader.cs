@@ -779,33 +779,6 @@ public partial class OBDDataReader : INotifyPropertyChanged
                                     tHeaders.Add(str);
                                 }
                             }
-                            // Remove obsolete ECUs
-                            for (int j = ECUHeaders.Count - 1; j >= 0; j--)
-                            {
-                                var ecu = ECUHeaders.ToList()[j];
-                                if (tHeaders.Find(x => x == ecu.ECU_Header) == null)
-                                {
-                                    // Clean other ECUs
-                                    var multi = new OBDMultiRequest("Removing ECU " + ecu.ECU_Header);
-                                    multi.ModuleID = ecu.ECU_Header;
-                                    multi.RequestCMD = cmd;
-                                    OBDEmptyRequest pid = new OBDEmptyRequest("Finish delete", "Finish delete");
-                                    multi.Add(pid);
-                                    this.AddRequestToQueue(multi);
-                                    ECUHeaders.RemoveAt(j);
-                                }
-                            }
-
-                            // Add new Headers
-                            foreach (var header in tHeaders)
-                            {
-                                if (!(ECUHeaders.ToList().Find(x => x.ECU_Header == header) is ECUHeader))
-                                {
-                                    ECUHeaders.Add(new ECUHeader(header));
-                                }
-                            }
-
-                            SelectedECU = -1; // Select all
                         }
                     }
                     catch (Exception e)
@@ -813,6 +786,39 @@ public partial class OBDDataReader : INotifyPropertyChanged
                         Debug.WriteLine(e);
                     }
                 }
+            }
+
+            // Once every line is read (and a header was), so an ECU answering on a later line is
+            // neither dropped nor queued for deletion
+            if (tHeaders.Count > 0)
+            {
+                // Remove obsolete ECUs
+                for (int j = ECUHeaders.Count - 1; j >= 0; j--)
+                {
+                    var ecu = ECUHeaders.ToList()[j];
+                    if (tHeaders.Find(x => x == ecu.ECU_Header) == null)
+                    {
+                        // Clean other ECUs
+                        var multi = new OBDMultiRequest("Removing ECU " + ecu.ECU_Header);
+                        multi.ModuleID = ecu.ECU_Header;
+                        multi.RequestCMD = cmd;
+                        OBDEmptyRequest pid = new OBDEmptyRequest("Finish delete", "Finish delete");
+                        multi.Add(pid);
+                        this.AddRequestToQueue(multi);
+                        ECUHeaders.RemoveAt(j);
+                    }
+                }
+
+                // Add new Headers
+                foreach (var header in tHeaders)
+                {
+                    if (!(ECUHeaders.ToList().Find(x => x.ECU_Header == header) is ECUHeader))
+                    {
+                        ECUHeaders.Add(new ECUHeader(header));
+                    }
+                }
+
+                SelectedECU = -1; // Select all
             }
         }
     }
