@@ -103,6 +103,22 @@ public class ProfilesAndGarageTests
     }
 
     [Fact]
+    public void A_profile_of_the_older_app_versions_brand_folders_is_offered()
+    {
+        var legacy = Path.Combine(ProfilesV2Browser.LegacyDatabasePath, "Changan");
+        Directory.CreateDirectory(legacy);
+        File.WriteAllText(Path.Combine(legacy, "old.json"), """{ "profile": { "model": "Old", "pids": [] } }""");
+        try
+        {
+            Assert.Contains(new ProfileV2Model().GetProfilesForBrand("Changan"), p => p.Profile.ProfileModelName == "Old");
+        }
+        finally
+        {
+            Directory.Delete(ProfilesV2Browser.LegacyDatabasePath, true);
+        }
+    }
+
+    [Fact]
     public void An_own_profile_selected_stays_selected_after_a_restart()
     {
         var custom = Path.Combine(ProfilesV2Browser.AppDataStorage, "Profiles", "mine2.json");

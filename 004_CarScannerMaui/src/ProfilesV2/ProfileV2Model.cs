@@ -50,6 +50,7 @@ public partial class ProfileV2Model
 		Brands.Clear();
 		_legacyBrands.Clear();
 		_legacyLoaded.Clear();
+		_legacyLoaded.AddRange(LegacyProfileImportService.LoadLegacyProfiles(_db));
 		string? brand_folder = null;
 		string? legacy_brand_folder = null;
 		if (Directory.Exists(ProfilesV2Browser.db_file_name))
