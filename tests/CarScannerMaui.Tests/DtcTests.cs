@@ -177,4 +177,16 @@ public class DtcFlowTests : IDisposable
         await engine.ReadDTCAsync([engine], () => { }, CancellationToken.None);
         Assert.Equal(["P0301", "P0420"], engine.DTCCollection.Select(d => d.DTC));
     }
+
+    [Fact]
+    public async Task A_BYD_unit_built_without_clear_commands_clears_its_codes()
+    {
+        Connect();
+        var unit = new BydCANECU(BaseECU.ECU_ENGINE_NAME, 0x7E0);
+        var engine = new BaseCAN11bitECU { Name = BaseECU.ECU_ENGINE_NAME, RequestHeader = "7E0", ResponseHeader = "7E8", ReadDTCCommands = ["03"] };
+
+        Assert.True(await unit.ClearDTCAsync(CancellationToken.None));
+        await engine.ReadDTCAsync([engine], () => { }, CancellationToken.None);
+        Assert.Empty(engine.DTCCollection);
+    }
 }

@@ -33,10 +33,9 @@ internal class BydCANECU : BaseCAN11bitECU
         ReadDTCCommands =
             readDTCCommands == null || readDTCCommands.Length == 0 ? [$"19 02 ff"] : new List<string>(readDTCCommands);
 
-        // With no clear commands, this is the same list instance as ReadDTCCommands, so editing
-        // one changes the other.
+        // With no clear commands, all the unit's codes are cleared (UDS 14 FF FF FF).
         ClearDTCCommands =
-            clearDTCCommands == null || clearDTCCommands.Length == 0 ? ReadDTCCommands : new List<string>(clearDTCCommands);
+            clearDTCCommands == null || clearDTCCommands.Length == 0 ? [$"14 ff ff ff"] : new List<string>(clearDTCCommands);
 
     }
     /// <summary>
