@@ -172,12 +172,13 @@ internal partial class BaseKWPECU : BaseECU
         var requests = GetTestECUExistsRequest();
         if (requests != null && requests.Length > 0)
         {
-            // Every other KWP ECU is marked absent before probing. A positive reply then re-marks
-            // only those with the same response header.
+            // Every other KWP ECU with the same response header is marked absent before probing. A
+            // positive reply then re-marks them.
             ECUExists = false;
             foreach (var otherECU in otherECUs)
             {
-                if (otherECU is BaseKWPECU && otherECU != this)
+                if (otherECU is BaseKWPECU && otherECU != this &&
+                (otherECU as BaseKWPECU).ResponseHeader == ResponseHeader)
                 {
                     BaseKWPECU _ecu = (otherECU as BaseKWPECU);
                     _ecu.ECUExists = false;
