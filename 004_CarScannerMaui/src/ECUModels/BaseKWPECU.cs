@@ -178,7 +178,7 @@ internal partial class BaseKWPECU : BaseECU
             foreach (var otherECU in otherECUs)
             {
                 if (otherECU is BaseKWPECU && otherECU != this &&
-                (otherECU as BaseKWPECU).ResponseHeader == ResponseHeader)
+                    (otherECU as BaseKWPECU).ResponseHeader == ResponseHeader)
                 {
                     BaseKWPECU _ecu = (otherECU as BaseKWPECU);
                     _ecu.ECUExists = false;

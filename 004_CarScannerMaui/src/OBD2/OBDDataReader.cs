@@ -788,8 +788,8 @@ public partial class OBDDataReader : INotifyPropertyChanged
                 }
             }
 
-            // Once every line is read (and a header was), so an ECU answering on a later line is
-            // neither dropped nor queued for deletion
+            // Once every line is read, and only when one gave a header, so an ECU answering on a
+            // later line is neither dropped nor queued for deletion.
             if (tHeaders.Count > 0)
             {
                 // Remove obsolete ECUs

@@ -70,8 +70,8 @@ namespace CarScannerMaui.Pages
 					Title = "WelcomePage_FuelTypes".Translate() + ": " + SelectedText;
 					if (Enum.TryParse(SelectedText, out OBD2.FuelTypes fuelType)) SharedSettings.Instance.FuelType = fuelType;
 
-					// Only a disabled button gets re-enabled, pulsed and followed by navigation;
-					// an enabled one just gets the new title.
+					// An enabled button is pulsed and followed by navigation; a disabled one just
+					// gets the new title.
 					if (btnNext.IsEnabled)
 					{
 						btnNext.Opacity = 1.0;
