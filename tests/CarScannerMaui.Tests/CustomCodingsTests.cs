@@ -157,6 +157,22 @@ public class CustomCodingsTests
         Assert.Empty(translations);
     }
 
+    [Fact]
+    public void Deleting_an_option_translation_removes_only_the_selected_one()
+    {
+        AppEnvironment.Ensure();
+        var option = new MQBAdaptationOption();
+        option.Options.Add(new CarScannerMaui.OBD2.PIDS.TranslationItem(0, "00", "Off"));
+        option.Options.Add(new CarScannerMaui.OBD2.PIDS.TranslationItem(1, "01", "On"));
+        var editor = new CustomCodingEditor();
+
+        editor.FindByName<CollectionView>("lvOptions").SelectedItem = option;
+        editor.FindByName<CollectionView>("lvOptionTranslations").SelectedItem = option.Options[0];
+        editor.FindByName<Button>("btnDelOptionTranslation").SendClicked();
+
+        Assert.Equal("On", Assert.Single(option.Options).Translation);
+    }
+
     private sealed class WindowStandIn : ElementHandler<IElement, object>
     {
         public WindowStandIn(IMauiContext context) : base(new PropertyMapper<IElement, WindowStandIn>(), new CommandMapper<IElement, WindowStandIn>()) => SetMauiContext(context);

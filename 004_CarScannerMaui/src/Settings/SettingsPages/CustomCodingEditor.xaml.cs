@@ -544,8 +544,9 @@ public partial class CustomCodingEditor : IQueryAttributable
         var option = (MQBAdaptationOption)lvOptions.SelectedItem;
         if (option == null) return;
 
-        // Clears every entry of option.Options, not only a selected one.
-        option.Options.Clear();
+        // Removes only the translation selected in lvOptionTranslations.
+        if (lvOptionTranslations.SelectedItem is not TranslationItem translation) return;
+        option.Options.Remove(translation);
 
         lvOptions.SelectedItem = null;
         lvOptions.SelectedItem = option;
