@@ -74,6 +74,34 @@ public class SettingsJobsTests
         }
     }
 
+    /// <summary>Finish with these entries from start values of zero; the page then goes back to the main page, which throws with no Shell.</summary>
+    private static void FinishCalibration(string odometer, string fuel)
+    {
+        SharedSettings.FuelCalibrationOdometerStart = SharedSettings.FuelCalibrationTotalFuelAtStart = 0;
+        var page = new SettingsFuelCalibration();
+        ((Entry)page.FindByName("entryOdometerFinish")!).Text = odometer;
+        ((Entry)page.FindByName("entryFuelFilled")!).Text = fuel;
+        try { Call(page, "btnFinishCalibration_Tapped", null, EventArgs.Empty); }
+        catch (TargetInvocationException) { }
+        CarScannerMaui.Terminal.TerminalBackground.finishFuelCalibrationProcess = false;
+    }
+
+    [Fact]
+    public void Finishing_the_calibration_in_miles_takes_the_odometer_to_km()
+    {
+        try
+        {
+            SharedSettings.Instance.DistanceUnits = DistanceUnits.MI;
+            FinishCalibration("10", "2");
+            Assert.Equal(8.04672, SharedSettings.FuelCorrectionFactor, 5);
+        }
+        finally
+        {
+            SharedSettings.Instance.DistanceUnits = DistanceUnits.KM;
+            SharedSettings.FuelCorrectionFactor = 1.0;
+        }
+    }
+
     [Fact]
     public async Task Calibration_start_stores_the_trip_logs_distance_and_fuel_and_finish_clears_the_flags()
     {

@@ -48,9 +48,9 @@ public partial class SettingsFuelCalibration : ContentPage
         //Getting odometer final (in Kilometers)
         Double lastOdometerKm = Double.TryParse(entryOdometerFinish.Text,out Double valueKm) ? valueKm : 0;
 
-        //Converting odometer final to miles if it is adequated to user's preferences
+        //Converting odometer final from miles (as a US user enters it) to km, as the start is stored
         lastOdometerKm = SharedSettings.MetricsStandard == "us" 
-               ? Convert.ToDouble(Converters.KmToMilesConverter(valueKm)) 
+               ? Length.FromMiles(valueKm).Kilometers 
                : valueKm;
 
         //Getting total fuel filled at last up
