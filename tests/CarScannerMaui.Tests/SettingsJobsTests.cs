@@ -103,6 +103,14 @@ public class SettingsJobsTests
     }
 
     [Fact]
+    public void Finishing_the_calibration_with_no_fuel_filled_keeps_the_factor()
+    {
+        SharedSettings.FuelCorrectionFactor = 1.0;
+        FinishCalibration("100", "");
+        Assert.Equal(1.0, SharedSettings.FuelCorrectionFactor);
+    }
+
+    [Fact]
     public async Task Calibration_start_stores_the_trip_logs_distance_and_fuel_and_finish_clears_the_flags()
     {
         var recorder = CarScannerMaui.DriveCyclesV2.DriveCycleRecorderV2.Instance;

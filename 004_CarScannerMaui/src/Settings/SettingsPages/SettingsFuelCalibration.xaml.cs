@@ -69,8 +69,9 @@ public partial class SettingsFuelCalibration : ContentPage
            ~ */
         Double _calculatedfuelTotalFilled   = lastLitersNet - SharedSettings.FuelCalibrationTotalFuelAtStart;
 
-        //In Preferences, create a property to store user's fuel correction factor at his car
-        SharedSettings.FuelCorrectionFactor = _calculatedOdometer / _calculatedfuelTotalFilled; 
+        //In Preferences, create a property to store user's fuel correction factor at his car (only from a distance and fuel both above zero)
+        if (_calculatedOdometer > 0 && _calculatedfuelTotalFilled > 0)
+            SharedSettings.FuelCorrectionFactor = _calculatedOdometer / _calculatedfuelTotalFilled; 
 
         //Returns to main page
         Shell.Current.GoToAsync("//Root");
