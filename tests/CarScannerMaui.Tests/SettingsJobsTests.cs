@@ -74,6 +74,29 @@ public class SettingsJobsTests
         }
     }
 
+    [Fact]
+    public void A_manual_fuel_factor_left_empty_or_not_a_number_changes_nothing()
+    {
+        SharedSettings.FuelCorrectionFactor = 1.0;
+        try
+        {
+            foreach (var units in new[] { DistanceUnits.MI, DistanceUnits.KM })
+                foreach (var text in new[] { "", "abc" })
+                {
+                    SharedSettings.Instance.DistanceUnits = units;
+                    var page = new SettingsFuelCalibration();
+                    ((Entry)page.FindByName("entryFuelCorrectionManual")!).Text = text;
+                    Call(page, "btnOK_ManualCalibration_Tapped", null, EventArgs.Empty);
+                    Assert.Equal(1.0, SharedSettings.FuelCorrectionFactor);
+                }
+        }
+        finally
+        {
+            SharedSettings.Instance.DistanceUnits = DistanceUnits.KM;
+            SharedSettings.Instance.Save();
+        }
+    }
+
     /// <summary>Finish with these entries from start values of zero; the page then goes back to the main page, which throws with no Shell.</summary>
     private static void FinishCalibration(string odometer, string fuel)
     {

@@ -94,6 +94,8 @@ public partial class SettingsFuelCalibration : ContentPage
     {
         //Fetching information - manually inputed value: odometer correction factor
         string tempString = entryFuelCorrectionManual.Text;
+        // An entry left empty or holding no number changes nothing.
+        if (!Double.TryParse(tempString, out Double enteredFactor)) return;
 
         // Only "metric" and "us" are handled; any other value keeps the entered text as it is.
         switch (SharedSettings.MetricsStandard)
@@ -106,7 +108,7 @@ public partial class SettingsFuelCalibration : ContentPage
             case "us":
                 // convert from US units (miles) to metric units (km)
                 Length temporaryLength = Length.FromMiles(
-                        Convert.ToDouble(entryFuelCorrectionManual.Text)
+                        enteredFactor
                     );
                 tempString = temporaryLength.Kilometers.ToString();
                 break;  
