@@ -71,6 +71,22 @@ public class DashboardEditorSectionsTests
     }
 
     [Fact]
+    public void Apply_to_this_page_gives_the_copied_style_to_the_tiles_of_the_same_type()
+    {
+        var source = new DashboardItem { Idx = 0, ItemType = DashboardItemTypes.WidgetBasic, BackgroundColor = Colors.Navy };
+        var (page, editor) = Edit(0, source, new DashboardItem { Idx = 1, ItemType = DashboardItemTypes.WidgetBasic },
+            new DashboardItem { Idx = 2, ItemType = DashboardItemTypes.Chart });
+        var applyTo = Section<SectionApplyTo>(editor, "btnApplyTo");
+
+        Tap(applyTo.FindByName<LabeledElement>("btnCopyStyle"));
+        Tap(applyTo.FindByName<LabeledElement>("btnApplyCurrentPage"));
+
+        var items = page.ToModel().Items;
+        Assert.Equal(Colors.Navy.ToArgbHex(), items.Single(i => i.Idx == 1).BackgroundColor.ToArgbHex());
+        Assert.NotEqual(Colors.Navy.ToArgbHex(), items.Single(i => i.Idx == 2).BackgroundColor.ToArgbHex());
+    }
+
+    [Fact]
     public void Section_rows_show_for_the_edited_item_type_only()
     {
         var (_, editor) = Edit(0, new DashboardItem { Idx = 0, ItemType = DashboardItemTypes.Chart });

@@ -59,9 +59,12 @@ public partial class SectionApplyTo : ContentView
 
     private void btnApplyCurrentPage_Tapped(object? sender, EventArgs e)
     {
-        // Redraws the current page without force and copies nothing.
+        // Copies the style to the items of the source's type on the current page, then redraws it.
+        foreach (var item in ElementReflection.EnumerateElementItems(currentPageIdx, (pasteItem ?? copyItem!).ItemType, pages))
+            item.Model.copyStylesFrom(pasteItem ?? copyItem!);
+
         foreach (BaseDashboardItem item in pages[currentPageIdx])
-            item.updateStyle();
+            item.updateStyle(force: true);
     }
     private void btnApplyToPageAllTypes_Tapped(object? sender, EventArgs e)
     {
