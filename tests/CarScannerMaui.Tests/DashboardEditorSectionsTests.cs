@@ -99,6 +99,19 @@ public class DashboardEditorSectionsTests
         Assert.All(barRows, r => Assert.False(r.IsVisible));
     }
 
+    [Fact]
+    public void An_apply_to_section_no_longer_referenced_is_collected()
+    {
+        var section = MakeSection();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        GC.Collect();
+        Assert.False(section.IsAlive);
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private static WeakReference MakeSection() => new(new SectionApplyTo([], 0));
+
     private static void Tap(View view) =>
         typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic)!
             .Invoke(view.GestureRecognizers.OfType<TapGestureRecognizer>().Single(), [view, null]);

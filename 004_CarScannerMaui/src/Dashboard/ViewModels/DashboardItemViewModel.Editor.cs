@@ -27,7 +27,14 @@ namespace CarScannerMaui.Dashboard.ViewModels
     {
         private DashboardItem? item;
 
-        public event PropertyChangedEventHandler? PropertyChanged;
+        // Held weakly: the instance is static, and each editor section subscribes as it is made.
+        private readonly WeakEventManager propertyChanged = new();
+
+        public event PropertyChangedEventHandler? PropertyChanged
+        {
+            add => propertyChanged.AddEventHandler(value);
+            remove => propertyChanged.RemoveEventHandler(value);
+        }
 
         /// <summary>The edited item; setting it (again) re-evaluates every row.</summary>
         public DashboardItem? EditedItem
@@ -36,7 +43,7 @@ namespace CarScannerMaui.Dashboard.ViewModels
             set
             {
                 item = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(EditedItem)));
+                propertyChanged.HandleEvent(this, new PropertyChangedEventArgs(nameof(EditedItem)), nameof(PropertyChanged));
             }
         }
 
