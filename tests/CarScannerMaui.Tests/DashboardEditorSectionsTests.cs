@@ -87,6 +87,21 @@ public class DashboardEditorSectionsTests
     }
 
     [Fact]
+    public void The_apply_actions_with_no_style_copied_change_nothing()
+    {
+        var (page, editor) = Edit(0, new DashboardItem { Idx = 0, ItemType = DashboardItemTypes.WidgetBasic, BackgroundColor = Colors.Navy },
+            new DashboardItem { Idx = 1, ItemType = DashboardItemTypes.WidgetBasic });
+        var applyTo = Section<SectionApplyTo>(editor, "btnApplyTo");
+        DashboardItemViewModel.copiedStyleItem = null;
+
+        foreach (var row in new[] { "btnApplyCurrentPage", "btnApplyToPageAllTypes", "btnApplyToAllPages", "btnApplyColorToPageAllTypes",
+            "btnApplyColorToPage", "btnApplyColorToAllPagesSameType", "btnApplyColorToAllPages" })
+            Tap(applyTo.FindByName<LabeledElement>(row));
+
+        Assert.NotEqual(Colors.Navy.ToArgbHex(), page.ToModel().Items.Single(i => i.Idx == 1).BackgroundColor.ToArgbHex());
+    }
+
+    [Fact]
     public void Section_rows_show_for_the_edited_item_type_only()
     {
         var (_, editor) = Edit(0, new DashboardItem { Idx = 0, ItemType = DashboardItemTypes.Chart });

@@ -59,6 +59,7 @@ public partial class SectionApplyTo : ContentView
 
     private void btnApplyCurrentPage_Tapped(object? sender, EventArgs e)
     {
+        if ((pasteItem ?? copyItem) == null) return;   // nothing copied yet
         // Copies the style to the items of the source's type on the current page, then redraws it.
         foreach (var item in ElementReflection.EnumerateElementItems(currentPageIdx, (pasteItem ?? copyItem!).ItemType, pages))
             item.Model.copyStylesFrom(pasteItem ?? copyItem!);
@@ -68,6 +69,7 @@ public partial class SectionApplyTo : ContentView
     }
     private void btnApplyToPageAllTypes_Tapped(object? sender, EventArgs e)
     {
+        if ((pasteItem ?? copyItem) == null) return;   // nothing copied yet
         // The source is the pasted item if set, else the copied one, so Copy must have run first.
         foreach (var item in ElementReflection.EnumerateElementItems(currentPageIdx, pages))
             item.Model.copyStylesFrom(pasteItem ?? copyItem!);
@@ -79,6 +81,7 @@ public partial class SectionApplyTo : ContentView
 
     private void btnApplyToAllPages_Tapped(object? sender, EventArgs e)
     {
+        if ((pasteItem ?? copyItem) == null) return;   // nothing copied yet
         foreach (var item in ElementReflection.EnumerateElementItems(pages))
             item.Model.copyStylesFrom(pasteItem ?? copyItem!);
 
@@ -89,6 +92,7 @@ public partial class SectionApplyTo : ContentView
 
     private void btnApplyColorToPageAllTypes_Tapped(object? sender, EventArgs e)
     {
+        if ((pasteItem ?? copyItem) == null) return;   // nothing copied yet
         BaseViewModelItemWithColor sourceItem = pasteItem ?? copyItem!;
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(currentPageIdx, pages))
@@ -104,6 +108,7 @@ public partial class SectionApplyTo : ContentView
     }
     private void btnApplyColorToPage_Tapped(object? sender, EventArgs e)
     {
+        if ((pasteItem ?? copyItem) == null) return;   // nothing copied yet
         // The source's item type limits the enumeration.
         var itemType = (pasteItem ?? copyItem!).ItemType;
         BaseViewModelItemWithColor sourceItem = pasteItem ?? copyItem!;
@@ -121,6 +126,7 @@ public partial class SectionApplyTo : ContentView
     }
     private void btnApplyColorToAllPagesSameType_Tapped(object? sender, EventArgs e)
     {
+        if ((pasteItem ?? copyItem) == null) return;   // nothing copied yet
         var itemType = (pasteItem ?? copyItem!).ItemType;
         BaseViewModelItemWithColor sourceItem = pasteItem ?? copyItem!;
         BaseViewModelItemWithColor destinationItem;
@@ -138,6 +144,7 @@ public partial class SectionApplyTo : ContentView
 
     private void btnApplyColorToAllPages_Tapped(object? sender, EventArgs e)
     {
+        if ((pasteItem ?? copyItem) == null) return;   // nothing copied yet
         BaseViewModelItemWithColor sourceItem = pasteItem ?? copyItem!;
         BaseViewModelItemWithColor destinationItem;
         foreach (var item in ElementReflection.EnumerateElementItems(pages))
