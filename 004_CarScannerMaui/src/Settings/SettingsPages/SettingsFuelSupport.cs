@@ -31,12 +31,6 @@ namespace CarScannerMaui.Settings
         public void FuelFlowCalculationInitCoeffPageLoad2() => FuelCorrectionFactor = 1.0;
     }
 
-    /// <summary>Unit conversions the fuel calibration page uses.</summary>
-    public static class Converters
-    {
-        public static double KmToMilesConverter(double km) => km / 1.609344;
-    }
-
     public readonly record struct Length(double Kilometers)
     {
         public static Length FromMiles(double miles) => new(miles * 1.609344);
